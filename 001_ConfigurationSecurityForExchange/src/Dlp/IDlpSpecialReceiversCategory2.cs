@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using Enterprise.Configuration.Subsets.Dlp;
+
+namespace Configuration.SecurityForExchange.Dlp
+{
+	/// <summary>
+	/// Содержит свойства, описывающие категорию специальных получателей.
+	/// </summary>
+	public interface IDlpSpecialReceiversCategory2 : IDlpUserCategory
+	{
+		/// <summary>
+		/// Паттерны получателей электронной почты, которые указываются как белый список.
+		/// </summary>
+		IList<string> IncludedPatterns { get; set; }
+
+		/// <summary>
+		/// Паттерны получателей электронной почты, которые указываются как черный список.
+		/// </summary>
+		IList<string> ExcludedPatterns { get; set; }
+	}
+}

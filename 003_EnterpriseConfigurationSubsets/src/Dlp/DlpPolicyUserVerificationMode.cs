@@ -1,0 +1,8 @@
+namespace Enterprise.Configuration.Subsets.Dlp
+{
+    public enum DlpPolicyUserVerificationMode
+    {
+        All,
+        Specific
+    }
+}

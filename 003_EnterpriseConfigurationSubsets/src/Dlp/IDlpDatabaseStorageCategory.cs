@@ -1,0 +1,7 @@
+namespace Enterprise.Configuration.Subsets.Dlp
+{
+    public interface IDlpDatabaseStorageCategory : IDlpUserCategory
+    {
+        int DatabaseVersion { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Enterprise.Configuration.Subsets.Dlp
+{
+    public interface IDlpLocalDatabaseStorageCategory : IDlpDatabaseStorageCategory
+    {
+        string DatabaseFileName { get; set; }
+    }
+}

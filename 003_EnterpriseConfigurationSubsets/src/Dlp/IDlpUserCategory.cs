@@ -1,0 +1,7 @@
+namespace Enterprise.Configuration.Subsets.Dlp
+{
+    public interface IDlpUserCategory : IDlpCategory
+    {
+        string Comment { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using Enterprise.Configuration.Subsets;
+
+namespace Enterprise.Configuration.Subsets.Dlp
+{
+    public enum PolicyCacheEvents
+    {
+        PolicyCacheWasReset
+    }
+}

@@ -1,0 +1,8 @@
+namespace Enterprise.Configuration.Subsets.Dlp.Reports
+{
+    public enum CategoriesAndPoliciesFiltrationMode
+    {
+        All,
+        Specific
+    }
+}

@@ -1,0 +1,12 @@
+namespace Enterprise.Configuration.Subsets.Statistics
+{
+    /// <summary>
+    /// How often a statistics task repeats.
+    /// </summary>
+    public enum StatisticsScheduleType
+    {
+        Daily,
+        Weekly,
+        Monthly
+    }
+}

@@ -1,0 +1,9 @@
+namespace Enterprise.Configuration.Subsets
+{
+    public enum TaskServerBoundingType
+    {
+        Fixed,
+        AutomaticMigration,
+        AnyServerWithLoadBalancing
+    }
+}

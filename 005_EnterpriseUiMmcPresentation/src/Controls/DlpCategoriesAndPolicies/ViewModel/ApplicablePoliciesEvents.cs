@@ -1,0 +1,13 @@
+using Enterprise.Common.Logging;
+
+namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel
+{
+    public enum ApplicablePoliciesEvents
+    {
+        /// <summary>
+        /// Logged at notice severity whenever the applicable policy list is refreshed.
+        /// </summary>
+        [EventSeverity(EventSeverity.Notice)]
+        PoliciesUpdated
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.View
+{
+    public partial class DlpClosedIncidentsByCategoryStatisticsView : UserControl
+    {
+        public DlpClosedIncidentsByCategoryStatisticsView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Enterprise.Logging.ComponentLogging
+{
+    /// <summary>
+    /// Gives grouping settings for an event id.
+    /// </summary>
+    public interface IGroupingInfoProvider
+    {
+        GroupingInfo GetGroupingInfoForEventId(int eventId);
+    }
+}

@@ -1,0 +1,11 @@
+namespace Enterprise.Logging
+{
+    /// <summary>
+    /// Events raised when log files are handled.
+    /// </summary>
+    public enum LogsHandlingEvents
+    {
+        LogsArchived,
+        LogsRemoved
+    }
+}

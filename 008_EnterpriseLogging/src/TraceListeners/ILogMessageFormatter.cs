@@ -1,0 +1,10 @@
+namespace Enterprise.Logging.TraceListeners
+{
+    /// <summary>
+    /// Turns a log message into its text form.
+    /// </summary>
+    public interface ILogMessageFormatter
+    {
+        string Format(LogMessage logMessage);
+    }
+}

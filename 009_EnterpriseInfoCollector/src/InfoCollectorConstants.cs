@@ -1,0 +1,7 @@
+namespace Enterprise.InfoCollector
+{
+	public static class InfoCollectorConstants
+	{
+		public const string ArchiveRoot = "";
+	}
+}

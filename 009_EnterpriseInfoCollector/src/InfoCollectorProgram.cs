@@ -1,0 +1,59 @@
+using System;
+using System.Windows;
+using Enterprise.Common.Archiving;
+using Environment = System.Environment;
+using Enterprise.InfoCollector.Services;
+
+namespace Enterprise.InfoCollector
+{
+    public static class InfoCollectorProgram
+    {
+        /// <summary>
+        /// Returns the controller's ExecutionResult as the exit code, or 1 on any exception that
+        /// escapes.
+        /// </summary>
+        public static int Run(string[] arguments, string defaultArchiveFileNamePrefix,
+            Func<IArchiveFactory, InfoCollectorSettings, InfoCollectorLogger, ITaskGroupsFactory> taskGroupFactoryCreator)
+        {
+            // Starts as true so that a failure while parsing settings is reported on the console
+            // rather than in a message box.
+            var isSilentMode = true;
+            try
+            {
+                var settings = new InfoCollectorSettings(arguments, defaultArchiveFileNamePrefix);
+                isSilentMode = settings.IsSilentMode;
+
+                using (var logger = new InfoCollectorLogger(settings.InfoCollectorLogPath))
+                {
+                    var archiveFactory = new ZipArchiveFactory();
+                    var taskGroupsFactory = taskGroupFactoryCreator(archiveFactory, settings, logger);
+
+                    ApplicationControllerBase newController;
+                    if (!settings.IsSilentMode)
+                        newController = new InteractiveModeApplicationController(taskGroupsFactory, settings, logger);
+                    else
+                        newController = new SilentModeApplicationController(taskGroupsFactory, settings, logger);
+
+                    // The controller is disposed before the logger, which is still needed while
+                    // the worker is torn down.
+                    using (var controller = newController)
+                        return (int)controller.Execute();
+                }
+            }
+            catch (Exception ex)
+            {
+                HandleException(ex, isSilentMode);
+                return 1;
+            }
+        }
+
+        private static void HandleException(Exception exception, bool isSilentMode)
+        {
+            var message = "Critical exception occured. Program will be closed." + Environment.NewLine + exception.Message;
+            if (isSilentMode)
+                Console.Error.WriteLine(message);
+            else
+                MessageBox.Show(message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Enterprise.InfoCollector.Services
+{
+	public interface ITaskGroupsFactory
+	{
+		CollectorTaskGroup[] CreateTaskGroups(InfoCollectorLogger logger);
+	}
+}

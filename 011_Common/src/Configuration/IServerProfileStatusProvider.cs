@@ -1,0 +1,12 @@
+using global::Configuration.SecurityForExchange.Statuses;
+
+namespace Common.Configuration
+{
+    /// <summary>
+    /// Reports the status of the profile the current server belongs to.
+    /// </summary>
+    public interface IServerProfileStatusProvider
+    {
+        ServerProfileStatus GetServerProfileStatus();
+    }
+}

@@ -1,0 +1,16 @@
+using Enterprise.Common.Localizing;
+
+using Common.Dashboard.Resources;
+
+namespace Common.Dashboard
+{
+    /// <summary>
+    /// Display names come from the localizer named in the attribute.
+    /// </summary>
+    [EnumLocalizerType(typeof(AdditionalLicenseStatusLocalizer))]
+    public enum AdditionalLicenseStatus
+    {
+        Installed,
+        NotInstalled,
+    }
+}

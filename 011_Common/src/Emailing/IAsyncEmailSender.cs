@@ -1,0 +1,10 @@
+namespace Common.Emailing
+{
+    /// <summary>
+    /// Sending returns without waiting for delivery.
+    /// </summary>
+    public interface IAsyncEmailSender
+    {
+        void AsyncSendEmail(IEmailMessageWithHeaders message);
+    }
+}

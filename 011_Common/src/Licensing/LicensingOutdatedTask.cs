@@ -1,0 +1,23 @@
+using Common.Notifications;
+using Enterprise.Common.Localizing;
+using Enterprise.Common.Licensing;
+using Enterprise.Pelnelix.Interfaces.Licensing;
+using Enterprise.Configuration.Subsets.Notifications;
+using Configuration.SecurityForExchange.Notifications;
+
+namespace Common.Licensing
+{
+    public sealed class LicensingOutdatedTask : LicensingNotificationTaskBase
+    {
+        public LicensingOutdatedTask(INotifier notifier, ILicensingStatusProvider licensingStatusProvider, IResourceProvider resourceProvider)
+            : base(notifier, licensingStatusProvider, resourceProvider)
+        {
+        }
+
+        public override bool ShouldSendNotification
+        {
+            // Fires only when the reason is an outdated keycard.
+            get { return LicensingStatus.InvalidityReason == InvalidityReason.OutdatedKeycard; }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Logging
+{
+    public enum ConsoleLogEvents
+    {
+        EnpdointNotFound,
+    }
+}

@@ -1,0 +1,12 @@
+namespace Common.Logging
+{
+    public enum CytazoStateChangedEvent
+    {
+        /// <summary>
+        /// States and a segment change reported by the cloud reputation service.
+        /// </summary>
+        CytazoIsInLimitedState,
+        CytazoIsInNormalState,
+        CytazoSegmentChanged
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Logging
+{
+    public enum WatchdogLifeCycleLoggerEvents
+    {
+        ServiceStart,
+        ServiceStop,
+        ClientConnected,
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
+using Enterprise.Common;
+using Enterprise.Common.Logging;
+using Enterprise.Common.ProcessUtils;
+using Enterprise.Common.Utilities;
+
+namespace Common.PowerShell
+{
+	public class PowerShellScript
+	{
+		private readonly IComponentLogger _logger;
+
+		private readonly PowershellVersion _powershellVersion;
+
+		[DllImport("kernel32.dll", SetLastError = true)]
+		private static extern bool Wow64EnableWow64FsRedirection(bool redirectionEnabled);
+
+		public PowerShellScript(IComponentLogger logger, PowershellVersion version = PowershellVersion.Default)
+		{
+			_logger = logger;
+			_powershellVersion = version;
+		}
+
+		public string Run(string scriptText, [Optional] string arguments)
+		{
+			// The script file lives in a temporary directory for the run only, and is gone once
+			// Run returns or throws.
+			using (TemporaryDirectory temporaryDirectory = new TemporaryDirectory())
+			{
+				string text = Path.Combine(temporaryDirectory.Path, "script.ps1");
+				string text2 = FormatScript(scriptText);
+				File.WriteAllText(text, text2, Encoding.UTF8);
+				string text3 = MakeCommandLine(text, arguments);
+				_logger.WriteVerbose("executing powershell script: " + text2);
+				_logger.WriteVerbose("powershell command: " + text3);
+				// Arguments are appended to the command line unquoted, so the caller must quote
+				// any values that contain spaces.
+				return ExecuteProcessSilently(text3);
+			}
+		}
+
+		protected virtual string FormatScript(string script)
+		{
+			return script;
+		}
+
+		private string ExecuteProcessSilently(string commandLine)
+		{
+			try
+			{
+				// Redirection is turned off so that a 32-bit process resolves System32 to the
+				// 64-bit PowerShell; the finally block turns it back on even when the run fails.
+				Wow64EnableWow64FsRedirection(redirectionEnabled: false);
+				string folderPath = Environment.GetFolderPath(Environment.SpecialFolder.System);
+				string text = Path.Combine(folderPath, "WindowsPowerShell\\v1.0\\powershell.exe");
+				// With TimeSpan.MaxValue as the timeout, a hanging script blocks the caller
+				// indefinitely.
+				ConsoleProcessExecutionResult consoleProcessExecutionResult = ProcessUtils.ExecuteConsoleProcess(text, commandLine, TimeSpan.MaxValue);
+				// Any text on stderr counts as failure even when the exit code is 0.
+				Guard.CheckTrue(consoleProcessExecutionResult.ExitCode == 0 && consoleProcessExecutionResult.ErrorOutput.IsNullOrWhiteSpace(), () => new PowerShellScriptExecutionException(text, commandLine, consoleProcessExecutionResult));
+				_logger.WriteInformation("Powershell execution succeeded: " + consoleProcessExecutionResult);
+				return consoleProcessExecutionResult.Output;
+			}
+			finally
+			{
+				Wow64EnableWow64FsRedirection(redirectionEnabled: true);
+			}
+		}
+
+		private string MakeCommandLine(string scriptFileName, string arguments)
+		{
+			string text;
+			switch (_powershellVersion)
+			{
+			case PowershellVersion.Default:
+				text = string.Empty;
+				break;
+			case PowershellVersion.Version2:
+				text = "-ver 2";
+				break;
+			case PowershellVersion.Version3:
+				text = "-ver 3";
+				break;
+			default:
+				throw new InvalidEnumValueException(_powershellVersion);
+			}
+			// With Default this starts with a leading space, for example " -NoProfile ... -File
+			// \"C:\\t\\script.ps1\" ", which PowerShell accepts.
+			return text + " -NoProfile -NonInteractive -NoLogo -File \"" + scriptFileName + "\" " + arguments;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace Common.Registry.Logging
+{
+    public enum VsapiReloaderEvents
+    {
+        FlagSet,
+    }
+}
