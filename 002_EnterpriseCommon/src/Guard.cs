@@ -1,0 +1,32 @@
+using System;
+
+namespace Enterprise.Common
+{
+    /// <summary>
+    /// Checks of conditions that throw when the condition does not hold.
+    /// </summary>
+    public static class Guard
+    {
+        /// <summary>
+        /// Throws <see cref="InvalidOperationException"/> with the condition text when the check is false.
+        /// </summary>
+        public static void CheckTrue(bool check, string condition)
+        {
+            if (!check)
+            {
+                throw new InvalidOperationException("Condition " + condition + " cannot be false");
+            }
+        }
+
+        /// <summary>
+        /// Throws the exception that the factory makes when the check is false.
+        /// </summary>
+        public static void CheckTrue(bool check, Func<Exception> exceptionFactory)
+        {
+            if (!check)
+            {
+                throw exceptionFactory();
+            }
+        }
+    }
+}

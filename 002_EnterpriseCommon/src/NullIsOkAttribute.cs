@@ -1,0 +1,12 @@
+using System;
+
+namespace Enterprise.Common
+{
+    /// <summary>
+    /// Marks a parameter, field or return value for which null is a valid value.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.ReturnValue)]
+    public sealed class NullIsOkAttribute : Attribute
+    {
+    }
+}
