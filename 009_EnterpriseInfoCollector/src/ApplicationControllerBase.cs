@@ -88,13 +88,16 @@ namespace Enterprise.InfoCollector
 
         /// <summary>
         /// Does nothing, and never starts the worker, when the general archive cannot be opened for
-        /// writing. In that case the completion event is never set, so a caller that then waits on
-        /// it would block.
+        /// writing. In that case the completion event is set at once, so a caller that then waits on
+        /// it goes on.
         /// </summary>
         public void CollectInformation()
         {
             if(!CheckStorageIsAccessible())
+            {
+                _workCompleteEvent.Set();
                 return;
+            }
 
             // Raised before the background work starts, so listeners see "in progress" ahead of
             // any progress event.

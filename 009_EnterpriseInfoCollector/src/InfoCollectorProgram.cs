@@ -30,7 +30,7 @@ namespace Enterprise.InfoCollector
 
                     ApplicationControllerBase newController;
                     if (!settings.IsSilentMode)
-                        newController = new InteractiveModeApplicationController(taskGroupsFactory, settings, logger);
+                        newController = CreateInteractiveModeApplicationController(taskGroupsFactory, settings, logger);
                     else
                         newController = new SilentModeApplicationController(taskGroupsFactory, settings, logger);
 
@@ -45,6 +45,16 @@ namespace Enterprise.InfoCollector
                 HandleException(ex, isSilentMode);
                 return 1;
             }
+        }
+
+        /// <summary>
+        /// Kept out of Run, so that a silent run never loads the types of the WPF window: a runtime
+        /// without WPF, such as Mono, fails on them as soon as it compiles the method that creates it.
+        /// </summary>
+        private static ApplicationControllerBase CreateInteractiveModeApplicationController(ITaskGroupsFactory taskGroupsFactory,
+            InfoCollectorSettings settings, InfoCollectorLogger logger)
+        {
+            return new InteractiveModeApplicationController(taskGroupsFactory, settings, logger);
         }
 
         private static void HandleException(Exception exception, bool isSilentMode)

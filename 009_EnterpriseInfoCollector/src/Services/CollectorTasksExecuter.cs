@@ -65,42 +65,33 @@ namespace Enterprise.InfoCollector.Services
         private void CollectInformation()
         {
             _currentTaskIndex = 0;
-            try
+            // Errors are isolated per group, so one failed archive does not stop the later
+            // ones.
+            foreach (var group in _collectorTaskGroups)
             {
-                // Errors are isolated per group, so one failed archive does not stop the later
-                // ones.
-                foreach (var group in _collectorTaskGroups)
-                {
-                    try
-                    {
-                        _logger.WriteInformation(Environment.NewLine);
-                        _logger.WriteInformation("Started to build " + group.Description + " archive.");
-                        group.Execute(NotifyNextTaskStarted);
-                        _logger.WriteInformation("Finished to build " + group.Description + " archive.");
-                    }
-                    catch (Exception ex)
-                    {
-                        AnErrorHappend = true;
-                        _logger.WriteCollectorFailException(ex, group.Description);
-                    }
-                }
-
                 try
                 {
-                    // Runs after all groups, so the collector's log includes their entries.
-                    _collectInfoCollectorLog();
+                    _logger.WriteInformation(Environment.NewLine);
+                    _logger.WriteInformation("Started to build " + group.Description + " archive.");
+                    group.Execute(NotifyNextTaskStarted);
+                    _logger.WriteInformation("Finished to build " + group.Description + " archive.");
                 }
                 catch (Exception ex)
                 {
                     AnErrorHappend = true;
-                    _logger.WriteCollectorFailException(ex, "Collect InfoCollector log");
+                    _logger.WriteCollectorFailException(ex, group.Description);
                 }
             }
-            finally
+
+            try
             {
-                // Set in finally so a silent-mode wait is released even if something unexpected
-                // throws.
-                _workCompleteEvent.Set();
+                // Runs after all groups, so the collector's log includes their entries.
+                _collectInfoCollectorLog();
+            }
+            catch (Exception ex)
+            {
+                AnErrorHappend = true;
+                _logger.WriteCollectorFailException(ex, "Collect InfoCollector log");
             }
         }
 
@@ -115,7 +106,16 @@ namespace Enterprise.InfoCollector.Services
 
             worker.RunWorkerCompleted += (sender, eventArgs) =>
             {
-                _uiNotifier.NotifyOperationFinished();
+                try
+                {
+                    _uiNotifier.NotifyOperationFinished();
+                }
+                finally
+                {
+                    // Set after the finish notice, so a silent-mode wait is released once the
+                    // user is told, even if something unexpected throws.
+                    _workCompleteEvent.Set();
+                }
             };
 
             return worker;

@@ -62,7 +62,7 @@ namespace Common.PowerShell
 				// Any text on stderr counts as failure even when the exit code is 0.
 				Guard.CheckTrue(consoleProcessExecutionResult.ExitCode == 0 && consoleProcessExecutionResult.ErrorOutput.IsNullOrWhiteSpace(), () => new PowerShellScriptExecutionException(text, commandLine, consoleProcessExecutionResult));
 				_logger.WriteInformation("Powershell execution succeeded: " + consoleProcessExecutionResult);
-				return consoleProcessExecutionResult.Output;
+				return consoleProcessExecutionResult.StandardOutput;
 			}
 			finally
 			{
