@@ -63,7 +63,16 @@ namespace Enterprise.InfoCollector
             if (isSilentMode)
                 Console.Error.WriteLine(message);
             else
-                MessageBox.Show(message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                ShowErrorMessage(message);
+        }
+
+        /// <summary>
+        /// Kept out of HandleException for the same reason as CreateInteractiveModeApplicationController:
+        /// a silent run must not load WPF to report its error.
+        /// </summary>
+        private static void ShowErrorMessage(string message)
+        {
+            MessageBox.Show(message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -32,6 +31,18 @@ namespace Security.Tests
                 Assert.Contains(general.Entries, entry => entry.FullName == "InfoCollector.log");
             }
             Assert.True(File.Exists(Path.Combine(folder, "InfoCollector.log")));
+        }
+
+        [Fact]
+        public void UnwritableArchivePathEndsTheRunWithAFailure()
+        {
+            string folder = ProgramRunner.CopyProgramToNewFolder();
+            Directory.CreateDirectory(Path.Combine(folder, "RENVILIA-Info-GeneralInfo.zip"));
+
+            ProgramRunner.Result result = ProgramRunner.Run(folder, "/silent");
+
+            Assert.Equal(1, result.ExitCode);
+            Assert.Contains("Cannot write to specified path", result.StandardOutput);
         }
 
         [Theory]
