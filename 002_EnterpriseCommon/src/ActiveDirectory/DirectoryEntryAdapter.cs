@@ -1,0 +1,67 @@
+using System;
+using System.DirectoryServices;
+using System.Linq;
+
+namespace Enterprise.Common.ActiveDirectory
+{
+    /// <summary>
+    /// <see cref="IDirectoryEntry"/> over a <see cref="DirectoryEntry"/>, which it owns.
+    /// </summary>
+    internal sealed class DirectoryEntryAdapter : IDirectoryEntry
+    {
+        private const string ContainerClassName = "container";
+        private const string BinaryDataClassName = "msDS-App-Configuration";
+        private const string BinaryDataPropertyName = "msDS-ByteArray";
+
+        private readonly DirectoryEntry _entry;
+
+        public DirectoryEntryAdapter(DirectoryEntry entry)
+        {
+            _entry = entry;
+        }
+
+        public string Name
+        {
+            get { return _entry.Name; }
+        }
+
+        public IDirectoryEntries Children
+        {
+            get { return new DirectoryEntriesAdapter(_entry.Children); }
+        }
+
+        public IPropertyCollection Properties
+        {
+            get { return new PropertyCollectionAdapter(_entry.Properties); }
+        }
+
+        public bool IsContainer()
+        {
+            return HasObjectClass(ContainerClassName);
+        }
+
+        public bool IsBinaryDataEntry()
+        {
+            return HasObjectClass(BinaryDataClassName) && _entry.Properties.Contains(BinaryDataPropertyName);
+        }
+
+        public string GetDistinguishedName()
+        {
+            return (string)_entry.Properties["distinguishedName"].Value;
+        }
+
+        public void Dispose()
+        {
+            _entry.Dispose();
+        }
+
+        /// <summary>
+        /// Looks in objectClass, which lists the class of the object and all its superclasses.
+        /// </summary>
+        private bool HasObjectClass(string className)
+        {
+            return _entry.Properties["objectClass"].Cast<string>()
+                .Any(objectClass => string.Equals(objectClass, className, StringComparison.OrdinalIgnoreCase));
+        }
+    }
+}
