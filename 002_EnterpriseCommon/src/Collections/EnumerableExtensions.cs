@@ -18,5 +18,17 @@ namespace Enterprise.Common.Collections
                 action(item);
             }
         }
+
+        /// <summary>
+        /// Runs the action on each item, in order, with the item's position counted from 0.
+        /// </summary>
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T, int> action)
+        {
+            int position = 0;
+            foreach (T item in items)
+            {
+                action(item, position++);
+            }
+        }
     }
 }
