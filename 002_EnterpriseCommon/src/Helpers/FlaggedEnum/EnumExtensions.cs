@@ -1,0 +1,18 @@
+using System;
+
+namespace Enterprise.Common.Helpers.FlaggedEnum
+{
+    /// <summary>
+    /// Tests of [Flags] enum values.
+    /// </summary>
+    public static class EnumExtensions
+    {
+        /// <summary>
+        /// True when the value has any of the flags set.
+        /// </summary>
+        public static bool IsFlagSet<T>(this T value, T flags) where T : struct, Enum
+        {
+            return (Convert.ToUInt64(value) & Convert.ToUInt64(flags)) != 0;
+        }
+    }
+}
