@@ -1,0 +1,24 @@
+using System;
+using System.Linq;
+using Enterprise.Common;
+
+namespace Enterprise.Configuration.Storage
+{
+	/// <summary>
+	/// Chooses how a subset is encoded when stored; subsets holding sensitive information are told
+	/// apart from the others.
+	/// </summary>
+	public sealed class CryptographyCodecProvider
+	{
+		/// <summary>
+		/// True when the subset type, an interface it implements, or a property of either is marked
+		/// [SensitiveInformation]; a generated subset class is judged by its interfaces.
+		/// </summary>
+		public static bool ContainsSensitiveInformation(Type subsetType)
+		{
+			return new[] { subsetType }.Concat(subsetType.GetInterfaces()).Any(type =>
+				type.IsDefined(typeof(SensitiveInformationAttribute), false) ||
+				type.GetProperties().Any(property => property.IsDefined(typeof(SensitiveInformationAttribute), true)));
+		}
+	}
+}
