@@ -1,6 +1,5 @@
 using Enterprise.Common;
 using Enterprise.Configuration.Subsets.Notifications;
-using Enterprise.Configuration.Subsets.PropertyPagesExtensions.PropertyRepository;
 using Enterprise.Configuration.Validation;
 
 namespace Configuration.SecurityForExchange.ExchangeAuthentication

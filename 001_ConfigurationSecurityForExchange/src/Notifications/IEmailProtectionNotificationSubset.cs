@@ -1,6 +1,5 @@
 using Enterprise.Configuration;
 using Enterprise.Configuration.Subsets.Notifications;
-using Enterprise.Configuration.Subsets.PropertyPagesExtensions;
 using Enterprise.Configuration.Validation;
 
 namespace Configuration.SecurityForExchange.Notifications

@@ -1,5 +1,4 @@
 using Enterprise.Configuration.Subsets.Notifications;
-using Enterprise.Configuration.Subsets.PropertyPagesExtensions.PropertyRepository;
 
 namespace Configuration.SecurityForExchange.Notifications
 {

@@ -1,0 +1,18 @@
+namespace Configuration.SecurityForExchange.Antivirus
+{
+	// Интерфейсы, которые называет каталог SubsetDescriptionProvider или используют его блоки
+	// конфигурации. Члены объявляются, когда их использует код сборки.
+	public interface ITransportAntivirusActionSettings { }
+	public interface ITransportAntivirusActionSubjectPrefixSubset2 { }
+	public interface ITransportAntivirusGeneralSettings { }
+	public interface IAntivirusExclusionSettings3 { }
+	public interface IMailboxAntivirusActionSettings { }
+	public interface IVsapiBackgroundScanningLowerAgeLimitSettings { }
+	public interface IVsapiBackgroundScanningScheduleSettings { }
+	public interface IVsapiScanningSettings2 { }
+	public interface IVsapiVersionSettings { }
+	public interface ICommonAntivirusSettings2 { }
+	public interface IGroupExpandedAntivirusUserScanExclusions { }
+	public interface IBackgroundScanningInformationSubset2 { }
+	public interface IAntivirusActionSubjectPrefixSettings { }
+}

@@ -1,0 +1,6 @@
+namespace Enterprise.Configuration.Subsets.DeploymentInformation
+{
+    // Interfaces that the SubsetDescriptionProvider catalogue names or its subsets use. Members are
+    // declared when code in the build uses them.
+    public interface IInstallationIdentitySubset { }
+}

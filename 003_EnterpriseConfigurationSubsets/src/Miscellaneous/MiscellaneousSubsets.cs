@@ -1,0 +1,18 @@
+using Enterprise.Common;
+
+namespace Enterprise.Configuration.Subsets.Miscellaneous
+{
+    // Interfaces that the SubsetDescriptionProvider catalogue names or its subsets use. Members are
+    // declared when code in the build uses them.
+    public interface IProxySettings { }
+    public interface IProxyAuthenticationLoginSubset { }
+
+    /// <summary>
+    /// Holds a password, so it is treated as sensitive.
+    /// </summary>
+    [SensitiveInformation]
+    public interface IProxyAuthenticationPasswordSubset { }
+
+    public interface IDebuggingSettings { }
+    public interface IProductFolders { }
+}

@@ -1,0 +1,7 @@
+namespace Enterprise.Configuration.Subsets.Notifications
+{
+    // Interfaces that the SubsetDescriptionProvider catalogue names or its subsets use. Members are
+    // declared when code in the build uses them.
+    public interface ICommonSystemEventsNotificationsSettings { }
+    public interface ISystemEventsNotificationsSettings { }
+}

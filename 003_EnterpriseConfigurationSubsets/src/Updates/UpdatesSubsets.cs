@@ -1,0 +1,7 @@
+namespace Enterprise.Configuration.Subsets.Updates
+{
+    // Interfaces that the SubsetDescriptionProvider catalogue names or its subsets use. Members are
+    // declared when code in the build uses them.
+    public interface IUpdaterConnectionSettingsSubset2 { }
+    public interface IAntivirusUpdateStatusSubset { }
+}
