@@ -1,17 +1,16 @@
-using Common.ActiveDirectoryConfigurationStorage;
 using Enterprise.Configuration.SubsetTraits;
 
 namespace Common.Configuration.SubsetsInformation.Traits
 {
 	public sealed class SecuritySubsetTrait : ISubsetTrait
 	{
-		public SecuritySubsetTrait(UserRole userRole, SubsetAccessLevel accessLevel = SubsetAccessLevel.ReadWrite)
+		public SecuritySubsetTrait(string securityGroup, SubsetAccessLevel accessLevel = SubsetAccessLevel.Write)
 		{
-			UserRole = userRole;
+			SecurityGroup = securityGroup;
 			AccessLevel = accessLevel;
 		}
 
-		public UserRole UserRole { get; }
+		public string SecurityGroup { get; }
 
 		public SubsetAccessLevel AccessLevel { get; }
 	}
