@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using Enterprise.Common;
+using Enterprise.Common.Archiving;
 using Enterprise.InfoCollector;
 using Enterprise.InfoCollector.Services;
 using Renvilia.InfoCollector.Services;
@@ -25,8 +26,22 @@ namespace Renvilia.InfoCollector
 		[STAThread]
 		private static int Main(string[] arguments)
 		{
-			return InfoCollectorProgram.Run(arguments, DefaultArchiveFileNamePrefix,
-				(archiveFactory, settings, logger) => new RenviliaTaskGroupsFactory(archiveFactory, settings, logger));
+			return Run(arguments);
+		}
+
+		/// <summary>
+		/// Kept out of Main, so that compiling Main needs no type of the embedded assemblies: Mono compiles
+		/// Main before the static constructor runs. For the same reason the factory is a method rather than a
+		/// lambda, whose cached delegate would share a class with the handler's.
+		/// </summary>
+		private static int Run(string[] arguments)
+		{
+			return InfoCollectorProgram.Run(arguments, DefaultArchiveFileNamePrefix, CreateTaskGroupsFactory);
+		}
+
+		private static ITaskGroupsFactory CreateTaskGroupsFactory(IArchiveFactory archiveFactory, InfoCollectorSettings settings, InfoCollectorLogger logger)
+		{
+			return new RenviliaTaskGroupsFactory(archiveFactory, settings, logger);
 		}
 
 		private static Assembly ResolveEmbeddedAssembly(string assemblyName)

@@ -2,8 +2,8 @@
 # Seeds this machine like a server that the program is made for: Exchange with a mailbox role, the product
 # installed with its logs, configuration, service and a crash dump, the .NET folder, and the Windows tools
 # that the collectors start (stand-ins in stubs/tools). Values go to Mono's registry, files under
-# /var/lib/renvilia-machine. It builds stubs/tools/libkernel32.so and the file name under which PowerShellScript
-# starts powershell.exe. Run it as root before the program; running it again seeds the machine anew.
+# /var/lib/renvilia-machine. It builds the stand-ins of Windows libraries into stubs/tools. Run it as root
+# before start.sh; running it again seeds the machine anew.
 set -euo pipefail
 tools="$(cd "$(dirname "$0")/../tools" && pwd)"
 machine=/var/lib/renvilia-machine
@@ -65,9 +65,15 @@ Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\ExchangeServer\v15\Fro
 Registry.SetValue(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\KSCM8", "ObjectName", "LocalSystem");
 Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "EnableLUA", 1, RegistryValueKind.DWord);
 Registry.SetValue(@"HKEY_LOCAL_MACHINE\Software\Microsoft\.NetFramework", "InstallRoot", @"$framework/");
+Registry.SetValue(@"HKEY_LOCAL_MACHINE\Software\Microsoft\Windows NT\CurrentVersion", "InstallationType", "Server");
 CS
 
-# PowerShellScript starts "<System folder>\WindowsPowerShell\v1.0\powershell.exe"; Mono's System folder is
-# empty, so that is a file name to look up on PATH. Mono looks kernel32's functions up in its own process.
-cp "$tools/powershell.exe" "$tools/WindowsPowerShell\\v1.0\\powershell.exe"
+# PowerShellScript starts "<System folder>\WindowsPowerShell\v1.0\powershell.exe". Mono's System folder is
+# empty: it looks that name up on PATH as it stands, then starts the file at the name with '/' for '\'.
+mkdir -p "$tools/WindowsPowerShell/v1.0"
+ln -sf ../../powershell.exe "$tools/WindowsPowerShell/v1.0/powershell.exe"
+ln -sf powershell.exe "$tools/WindowsPowerShell\\v1.0\\powershell.exe"
+
+# Stand-ins of Windows libraries (see kernel32.c and ole32.c).
 gcc -shared -fPIC -o "$tools/libkernel32.so" "$(dirname "$0")/kernel32.c"
+gcc -shared -fPIC -o "$tools/libole32.so" "$(dirname "$0")/ole32.c"

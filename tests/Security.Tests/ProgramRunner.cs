@@ -1,14 +1,18 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using Xunit;
 
 namespace Security.Tests
 {
     /// <summary>
-    /// Copies the built program to a new folder and runs it there under Mono.
+    /// Runs the built program under Mono the way the README starts it: through stubs/machine/start.sh, on the
+    /// machine that stubs/machine/setup.sh seeds (once a test run), from a folder that holds the exe alone.
     /// </summary>
     internal static class ProgramRunner
     {
+        private static readonly Lazy<string> Repository = new Lazy<string>(SeedMachine);
+
         internal sealed class Result
         {
             public int ExitCode;
@@ -25,23 +29,53 @@ namespace Security.Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), "infocollector-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            string built = AppDomain.CurrentDomain.BaseDirectory;
-            foreach (string name in new[] { "RenviliaInfoCollector.exe", "Security.dll", "Stubs.dll" })
-            {
-                File.Copy(Path.Combine(built, name), Path.Combine(folder, name));
-            }
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RenviliaInfoCollector.exe"), Path.Combine(folder, "RenviliaInfoCollector.exe"));
             return folder;
         }
 
         public static Result Run(string folder, string arguments)
         {
-            var startInfo = new ProcessStartInfo("mono", "RenviliaInfoCollector.exe " + arguments)
+            var startInfo = new ProcessStartInfo(Path.Combine(Repository.Value, "stubs", "machine", "start.sh"), arguments)
             {
                 WorkingDirectory = folder,
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
                 RedirectStandardError = true
             };
+            startInfo.EnvironmentVariables["INFOCOLLECTOR_EXE"] = Path.Combine(folder, "RenviliaInfoCollector.exe");
+            return Execute(startInfo);
+        }
+
+        /// <summary>
+        /// Seeds the machine, for a test that runs the program's code in its own process.
+        /// </summary>
+        public static void SeedMachineOnce()
+        {
+            Assert.NotNull(Repository.Value);
+        }
+
+        private static string SeedMachine()
+        {
+            string repository = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(repository, "stubs", "machine", "setup.sh")))
+            {
+                repository = Path.GetDirectoryName(repository.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            Result setup = Execute(new ProcessStartInfo(Path.Combine(repository, "stubs", "machine", "setup.sh"))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            });
+            if (setup.ExitCode != 0)
+            {
+                throw new InvalidOperationException("stubs/machine/setup.sh failed: " + setup);
+            }
+            return repository;
+        }
+
+        private static Result Execute(ProcessStartInfo startInfo)
+        {
             using (Process process = Process.Start(startInfo))
             {
                 var standardOutput = process.StandardOutput.ReadToEndAsync();
@@ -49,7 +83,7 @@ namespace Security.Tests
                 if (!process.WaitForExit(300000))
                 {
                     process.Kill();
-                    throw new TimeoutException("The program did not end within 5 minutes.");
+                    throw new TimeoutException(startInfo.FileName + " did not end within 5 minutes.");
                 }
                 process.WaitForExit();
                 return new Result { ExitCode = process.ExitCode, StandardOutput = standardOutput.Result, ErrorOutput = errorOutput.Result };

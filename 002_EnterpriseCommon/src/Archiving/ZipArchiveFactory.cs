@@ -1,10 +1,14 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 
 namespace Enterprise.Common.Archiving
 {
     /// <summary>
-    /// Makes zip archives: a new file is created, a non-empty existing one is added to.
+    /// Makes zip archives: a new file is created, a non-empty existing one is added to. A name that the
+    /// archive holds already gets a number, e.g. "files-not-found_2.txt".
     /// </summary>
     public sealed class ZipArchiveFactory : IArchiveFactory
     {
@@ -26,10 +30,14 @@ namespace Enterprise.Common.Archiving
         private sealed class ZipFileArchive : IArchive
         {
             private readonly ZipArchive _zipArchive;
+            private readonly HashSet<string> _entryNames;
 
             public ZipFileArchive(ZipArchive zipArchive)
             {
                 _zipArchive = zipArchive;
+                _entryNames = new HashSet<string>(
+                    zipArchive.Mode == ZipArchiveMode.Create ? Enumerable.Empty<string>() : zipArchive.Entries.Select(entry => entry.FullName),
+                    StringComparer.OrdinalIgnoreCase);
             }
 
             /// <summary>
@@ -37,11 +45,23 @@ namespace Enterprise.Common.Archiving
             /// </summary>
             public void AddFile(string pathInArchive, Stream content)
             {
-                ZipArchiveEntry entry = _zipArchive.CreateEntry(pathInArchive.Replace('\\', '/').TrimStart('/'));
+                ZipArchiveEntry entry = _zipArchive.CreateEntry(MakeUniqueEntryName(pathInArchive.Replace('\\', '/').TrimStart('/')));
                 using (Stream entryStream = entry.Open())
                 {
                     content.CopyTo(entryStream);
                 }
+            }
+
+            private string MakeUniqueEntryName(string entryName)
+            {
+                string uniqueName = entryName;
+                string extension = Path.GetExtension(entryName);
+                string nameWithoutExtension = entryName.Substring(0, entryName.Length - extension.Length);
+                for (int number = 2; !_entryNames.Add(uniqueName); number++)
+                {
+                    uniqueName = nameWithoutExtension + "_" + number + extension;
+                }
+                return uniqueName;
             }
 
             public void Dispose()

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Text;
 
@@ -27,7 +28,17 @@ namespace Enterprise.InfoCollector.Collectors
 			if (DoesObjectExist())
 			{
 				contentBuilder.AppendLine(ObjectPermissionsTitle);
-				InternalCollectInto(contentBuilder);
+				try
+				{
+					InternalCollectInto(contentBuilder);
+				}
+				catch (Exception exception)
+				{
+					// As the other parts of the environment report do, a failure goes into the text,
+					// so that the rest of the report is still collected.
+					Logger.WriteException(exception);
+					contentBuilder.AppendLine("could not be collected. " + exception.Message);
+				}
 			}
 			else
 			{

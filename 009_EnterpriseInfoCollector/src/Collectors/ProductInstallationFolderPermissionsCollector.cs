@@ -21,17 +21,17 @@ namespace Enterprise.InfoCollector.Collectors
 		/// </summary>
 		private static readonly Dictionary<int, string> BitPositionToRight = 
 			new Dictionary<int, string>{
-				{0, "GenericRead"},
-				{1, "GenericWrite"},
-				{2, "GenericExecute"},
-				{3, "GenericAll"},
-				{6, "MaximumAllowed"},
-				{7, "AccessSystemSecurity"},
-				{11, "Synchronize"},
-				{12, "WriteOwner"},
-				{13, "WriteDac"},
-				{14, "ReadControl"},
-				{15, "Delete"}};
+				{31, "GenericRead"},
+				{30, "GenericWrite"},
+				{29, "GenericExecute"},
+				{28, "GenericAll"},
+				{25, "MaximumAllowed"},
+				{24, "AccessSystemSecurity"},
+				{20, "Synchronize"},
+				{19, "WriteOwner"},
+				{18, "WriteDac"},
+				{17, "ReadControl"},
+				{16, "Delete"}};
 
 		private readonly RuntimeEnvironmentBase _runtimeEnvironment;
 
@@ -134,7 +134,7 @@ namespace Enterprise.InfoCollector.Collectors
 		{
 			for (int position = 0; position < permitionBits.Count(); position++)
 			{
-				if (BitPositionToRight.ContainsKey(position) == false)
+				if (permitionBits.ElementAt(position) && BitPositionToRight.ContainsKey(position) == false)
 				{
 					return true;
 				}
