@@ -28,5 +28,16 @@ namespace Enterprise.Common
                 throw exceptionFactory();
             }
         }
+
+        /// <summary>
+        /// Throws <see cref="ArgumentException"/> named <paramref name="valueName"/> when the value is null or empty.
+        /// </summary>
+        public static void CheckNotEmpty(string value, string valueName)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                throw new ArgumentException("Argument '" + valueName + "' cannot be null or empty.", valueName);
+            }
+        }
     }
 }

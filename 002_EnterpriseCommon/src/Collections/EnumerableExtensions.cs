@@ -30,5 +30,13 @@ namespace Enterprise.Common.Collections
                 action(item, position++);
             }
         }
+
+        /// <summary>
+        /// Joins the items' texts with the separator between them.
+        /// </summary>
+        public static string JoinToString<T>(this IEnumerable<T> items, string separator)
+        {
+            return string.Join(separator, items);
+        }
     }
 }

@@ -29,5 +29,15 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("DlpDashboard_DlpModuleErrorType_License");
         }
+
+        public static string GetString_Licensing_EmptyLicenseOwner(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Licensing_EmptyLicenseOwner");
+        }
+
+        public static string GetString_Licensing_EmptyLicenseNumber(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Licensing_EmptyLicenseNumber");
+        }
     }
 }

@@ -1,0 +1,12 @@
+namespace Enterprise.Common
+{
+    /// <summary>
+    /// Actions for the places where one is required and nothing is to be done.
+    /// </summary>
+    public static class Actions
+    {
+        public static void DoNothing()
+        {
+        }
+    }
+}
