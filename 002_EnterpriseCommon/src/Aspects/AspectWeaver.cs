@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using AopAlliance.Intercept;
+using IMethodInterceptor = AopAlliance.Intercept.IMethodInterceptor;
 using Enterprise.Common.Aop;
 using PostSharp.Aspects;
 
