@@ -1,3 +1,5 @@
+using Enterprise.Pelnelix.Interfaces.Licensing;
+
 namespace Enterprise.Common.Licensing
 {
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using Enterprise.Pelnelix.Interfaces.Licensing;
 
 namespace Enterprise.Common.Licensing
 {

@@ -65,7 +65,7 @@ namespace Enterprise.Common.Localizing
 
         private static string GetEnumFieldLocalizedName(LocalizationIdAttribute localizationIdAttribute, IResourceProvider resourceProvider)
         {
-            object localizedEnumValue = resourceProvider.GetResource(localizationIdAttribute.ResourceName);
+            object localizedEnumValue = resourceProvider.GetString(localizationIdAttribute.ResourceName);
             // A missing resource gives null, not the resource name.
             return localizedEnumValue != null ? localizedEnumValue.ToString() : null;
         }

@@ -1,0 +1,10 @@
+namespace Enterprise.Common.Licensing
+{
+    /// <summary>
+    /// Gives the current licensing status.
+    /// </summary>
+    public interface ILicensingStatusProvider
+    {
+        LicensingStatusInfo GetLicensingStatusInfo();
+    }
+}
