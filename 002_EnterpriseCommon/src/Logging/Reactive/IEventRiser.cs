@@ -1,0 +1,10 @@
+namespace Enterprise.Common.Logging.Reactive
+{
+    /// <summary>
+    /// Raises the events that reactive tests watch.
+    /// </summary>
+    public interface IEventRiser
+    {
+        void RiseEvent(ReactiveTestsEvent eventToRise);
+    }
+}
