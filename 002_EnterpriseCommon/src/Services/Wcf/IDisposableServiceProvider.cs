@@ -1,0 +1,11 @@
+using System;
+
+namespace Enterprise.Common.Services.Wcf
+{
+    /// <summary>
+    /// Gives services, and releases what stands behind them when disposed.
+    /// </summary>
+    public interface IDisposableServiceProvider : IServiceProvider, IDisposable
+    {
+    }
+}
