@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 
 namespace Enterprise.Common.ActiveDirectory
 {
@@ -10,12 +11,29 @@ namespace Enterprise.Common.ActiveDirectory
         private const string LdapPrefix = "LDAP://";
 
         /// <summary>
-        /// Prefixes a distinguished name with "LDAP://"; a path that has the prefix is returned as
-        /// it is.
+        /// The application setting that names the directory server, "host" or "host:port".
+        /// </summary>
+        private const string ServerSettingName = "ActiveDirectoryServer";
+
+        /// <summary>
+        /// "LDAP://", followed by the server of the setting and "/" when the setting names one. A
+        /// path without a server is bound to a controller of the computer's domain under .NET;
+        /// Mono's System.DirectoryServices has no such lookup and needs the server in the path.
+        /// </summary>
+        private static readonly string LdapPathStart = LdapPrefix + GetServerPathPart(ConfigurationManager.AppSettings[ServerSettingName]);
+
+        /// <summary>
+        /// Prefixes a distinguished name, or "RootDSE", with "LDAP://" and the server of the
+        /// setting; a path that has the prefix is returned as it is.
         /// </summary>
         public static string ToLdapPath(this string path)
         {
-            return path.StartsWith(LdapPrefix, StringComparison.Ordinal) ? path : LdapPrefix + path;
+            return path.StartsWith(LdapPrefix, StringComparison.Ordinal) ? path : LdapPathStart + path;
+        }
+
+        private static string GetServerPathPart(string server)
+        {
+            return string.IsNullOrEmpty(server) ? string.Empty : server + "/";
         }
     }
 }

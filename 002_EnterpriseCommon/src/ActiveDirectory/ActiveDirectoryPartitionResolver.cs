@@ -13,7 +13,7 @@ namespace Enterprise.Common.ActiveDirectory
     /// </summary>
     public sealed class ActiveDirectoryPartitionResolver : IActiveDirectoryPartitionResolver
     {
-        private const string RootDsePath = "LDAP://RootDSE";
+        private static readonly string RootDsePath = "RootDSE".ToLdapPath();
         private const string ConfigurationNamingContextPropertyName = "configurationNamingContext";
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System;
 using System.DirectoryServices;
 using System.Runtime.InteropServices;
 
@@ -15,6 +16,8 @@ namespace Enterprise.Common.ActiveDirectory
         /// ERROR_DS_NO_SUCH_OBJECT as an HRESULT: no object at the bound path.
         /// </summary>
         private const int NoSuchObjectErrorCode = unchecked((int)0x80072030);
+
+        private const string RootDsePathEnd = "/RootDSE";
 
         private readonly IComponentLogger _logger;
         private readonly AuthenticationTypes _authenticationTypes;
@@ -41,7 +44,16 @@ namespace Enterprise.Common.ActiveDirectory
 
         public IDirectoryEntry CreateDirectoryEntry(string path)
         {
-            return new DirectoryEntryAdapter(CreateEntry(path));
+            var entry = CreateEntry(path);
+            if (path.EndsWith(RootDsePathEnd, StringComparison.OrdinalIgnoreCase))
+            {
+                // Mono's DirectoryEntry reads RootDSE when it binds, which reading the name does;
+                // unbound, its properties are searched for with "RootDSE" as a distinguished name,
+                // which fails. Under .NET this binds a little earlier than the first use.
+                _ = entry.Name;
+            }
+
+            return new DirectoryEntryAdapter(entry);
         }
 
         public bool DoesDirectoryEntryExist(string path)
