@@ -32,7 +32,7 @@ namespace Enterprise.Common.ActiveDirectory
 
         public IPropertyCollection Properties
         {
-            get { return new PropertyCollectionAdapter(_entry.Properties); }
+            get { return new PropertyCollectionAdapter(_entry); }
         }
 
         public bool IsContainer()

@@ -3,20 +3,21 @@ using System.DirectoryServices;
 namespace Enterprise.Common.ActiveDirectory
 {
     /// <summary>
-    /// <see cref="IPropertyCollection"/> over <see cref="PropertyCollection"/>.
+    /// <see cref="IPropertyCollection"/> over the <see cref="PropertyCollection"/> of a
+    /// <see cref="DirectoryEntry"/>.
     /// </summary>
     internal sealed class PropertyCollectionAdapter : IPropertyCollection
     {
-        private readonly PropertyCollection _properties;
+        private readonly DirectoryEntry _entry;
 
-        public PropertyCollectionAdapter(PropertyCollection properties)
+        public PropertyCollectionAdapter(DirectoryEntry entry)
         {
-            _properties = properties;
+            _entry = entry;
         }
 
         public IPropertyValueCollection this[string propertyName]
         {
-            get { return new PropertyValueCollectionAdapter(_properties[propertyName]); }
+            get { return new PropertyValueCollectionAdapter(_entry, propertyName); }
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.DirectoryServices;
 using System.Linq;
@@ -5,20 +6,29 @@ using System.Linq;
 namespace Enterprise.Common.ActiveDirectory
 {
     /// <summary>
-    /// <see cref="IPropertyValueCollection"/> over <see cref="PropertyValueCollection"/>.
+    /// <see cref="IPropertyValueCollection"/> over a <see cref="PropertyValueCollection"/>.
     /// </summary>
     internal sealed class PropertyValueCollectionAdapter : IPropertyValueCollection
     {
-        private readonly PropertyValueCollection _values;
+        private readonly DirectoryEntry _entry;
+        private readonly string _propertyName;
 
-        public PropertyValueCollectionAdapter(PropertyValueCollection values)
+        public PropertyValueCollectionAdapter(DirectoryEntry entry, string propertyName)
         {
-            _values = values;
+            _entry = entry;
+            _propertyName = propertyName;
         }
 
         public IEnumerable<AdPropertyValue> Values
         {
-            get { return _values.Cast<object>().Select(value => new AdPropertyValue(value)); }
+            get
+            {
+                // Mono gives the values of octet strings as text too; their bytes are read from
+                // the directory once, when a caller first asks for them.
+                var bytes = new Lazy<byte[][]>(() => MonoLdapValuesReader.ReadBytes(_entry, _propertyName));
+                return _entry.Properties[_propertyName].Cast<object>()
+                    .Select((value, index) => new AdPropertyValue(value, () => bytes.Value[index]));
+            }
         }
     }
 }
