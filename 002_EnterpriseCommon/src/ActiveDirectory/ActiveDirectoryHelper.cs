@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.DirectoryServices;
 using System.Linq;
@@ -12,19 +13,36 @@ namespace Enterprise.Common.ActiveDirectory
     {
         /// <summary>
         /// Gets the access rules of the entry's discretionary ACL, explicit and inherited, with
-        /// the accounts as names where they resolve and as SIDs otherwise. Empty when the current
-        /// account may not read the security descriptor.
+        /// the accounts as names where they resolve and as SIDs otherwise. Empty when the security
+        /// descriptor cannot be read: the current account may not read it, or, under Mono,
+        /// System.DirectoryServices does not implement reading it.
         /// </summary>
         public static IEnumerable<ActiveDirectoryAccessRule> GetPermissions(DirectoryEntry entry)
         {
             // ObjectSecurity is null when the directory does not return the security descriptor.
-            var security = entry.ObjectSecurity;
+            var security = ReadObjectSecurity(entry);
             if (security == null)
             {
                 return Enumerable.Empty<ActiveDirectoryAccessRule>();
             }
 
             return security.GetAccessRules(true, true, typeof(NTAccount)).Cast<ActiveDirectoryAccessRule>().ToArray();
+        }
+
+        /// <summary>
+        /// Gets the entry's security descriptor; null where Mono's DirectoryEntry, which throws
+        /// NotImplementedException for it, cannot read it.
+        /// </summary>
+        private static ActiveDirectorySecurity ReadObjectSecurity(DirectoryEntry entry)
+        {
+            try
+            {
+                return entry.ObjectSecurity;
+            }
+            catch (NotImplementedException)
+            {
+                return null;
+            }
         }
     }
 }
