@@ -21,11 +21,12 @@ namespace Renvilia.InfoCollector.ADConfig
 			// The container path is "CN=RENVILIA8.0,CN=DaldarioLab," followed by the resolved services
 			// partition; RenviliaPermissionsInfoCollector builds the same path, so the two must change
 			// together.
-			_baseObjectPath = "LDAP://CN=RENVILIA8.0,CN=DaldarioLab," + directoryPathResolver.ServicesPartition;
+			string baseObjectDistinguishedName = "CN=RENVILIA8.0,CN=DaldarioLab," + directoryPathResolver.ServicesPartition;
+			_baseObjectPath = baseObjectDistinguishedName.ToLdapPath();
 			_directoryEntryFactory = directoryEntryFactory;
 
 			// This prefix-free form is compared against entry names in ExtractNameFromAdoPath.
-			_baseObjectPathWithoutAdoPrefix = CutOffLdapPrefix(_baseObjectPath);
+			_baseObjectPathWithoutAdoPrefix = baseObjectDistinguishedName;
 			_subsetDescriptionProvider = new Common.Configuration.SubsetsInformation.SubsetDescriptionProvider();
 
 			// The existence check is done once in the constructor; a directory that becomes
@@ -88,21 +89,21 @@ namespace Renvilia.InfoCollector.ADConfig
 			return subsetDescription != null && CryptographyCodecProvider.ContainsSensitiveInformation(subsetDescription.Type);
 		}
 
-		private static string CreateFullFileName(string distinguishedName, int index)
+		private string CreateFullFileName(string distinguishedName, int index)
 		{
 			return CreateFullFilePathFromDistinguishedName(distinguishedName) + (index > 0 ? "_" + index : string.Empty);
 		}
 
-		private static string CreateFullFilePathFromDistinguishedName(string distinguishedName)
+		private string CreateFullFilePathFromDistinguishedName(string distinguishedName)
 		{
 			// The distinguished name is split into its values, reversed so the root comes first,
-			// and the first six are dropped; for example a DN ending in two DC parts plus
-			// Services, Configuration, DaldarioLab and RENVILIA8.0 keeps only the names below RENVILIA8.0 as
+			// and as many are dropped as the base object's name has, the DC parts, Configuration,
+			// Services, DaldarioLab and RENVILIA8.0, so only the names below RENVILIA8.0 are kept as
 			// folders.
-			const int SizeOfRenviliaBasePathWithoutRenviliaName = 6;
+			var separators = new[] { "CN=", "DC=" };
 			// We need to revert "Cn=1" to "1/Cn"
-			string[] partsOfDistinguishedName = distinguishedName.Split(new[] { "CN=", "DC=" }, StringSplitOptions.RemoveEmptyEntries).
-				Select(path => path.TrimEnd(',')).Reverse().Skip(SizeOfRenviliaBasePathWithoutRenviliaName).ToArray();
+			string[] partsOfDistinguishedName = distinguishedName.Split(separators, StringSplitOptions.RemoveEmptyEntries).
+				Select(path => path.TrimEnd(',')).Reverse().Skip(_baseObjectPathWithoutAdoPrefix.Split(separators, StringSplitOptions.RemoveEmptyEntries).Length).ToArray();
 
 			return Path.Combine(partsOfDistinguishedName);
 		}
@@ -121,7 +122,8 @@ namespace Renvilia.InfoCollector.ADConfig
 		{
 			entryName = CutOffLdapPrefix(entryName);
 
-			if (entryName.StartsWith("CN="))
+			// Attribute names are case-insensitive: Active Directory writes "CN=", other LDAP servers "cn=".
+			if (entryName.StartsWith("CN=", StringComparison.OrdinalIgnoreCase))
 			{
 				entryName = entryName.Remove(0, "CN=".Length);
 			}

@@ -10,8 +10,8 @@ namespace Renvilia.InfoCollector.ADConfig
 		public SubsetInActiveDirectoryData([NotEmpty] string name, byte[] unicodeData)
 		{
 			Name = name;
-			// The bytes are decoded as UTF-8 whatever the property name suggests.
-			UnicodeData = new MemoryStream(unicodeData).ConvertToString(Encoding.UTF8, false);
+			// The product writes these values as UTF-16 with a byte-order mark (ActiveDirectorySubsetModifier).
+			UnicodeData = new MemoryStream(unicodeData).ConvertToString(Encoding.Unicode, false);
 		}
 
 		public string UnicodeData { get; }
