@@ -15,7 +15,7 @@ configuration="CN=Configuration,$domain"
 services="CN=Services,$configuration"
 product="CN=RENVILIA8.0,CN=DaldarioLab,$services"
 
-if ! command -v slapd >/dev/null 2>&1 && [ ! -x /usr/sbin/slapd ]; then
+if [ ! -x /usr/sbin/slapd ] || ! command -v ldapsearch >/dev/null 2>&1; then
     apt-get update
     DEBIAN_FRONTEND=noninteractive apt-get install -y slapd ldap-utils
 fi
