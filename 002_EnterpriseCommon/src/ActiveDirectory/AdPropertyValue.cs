@@ -32,6 +32,14 @@ namespace Enterprise.Common.ActiveDirectory
         }
 
         /// <summary>
+        /// Gets the value as System.DirectoryServices gives and takes it.
+        /// </summary>
+        internal object Value
+        {
+            get { return _value; }
+        }
+
+        /// <summary>
         /// Gets the value of an octet-string attribute such as msDS-ByteArray. A value that came
         /// as text is read again as bytes, since text decoded from bytes may not give them back.
         /// </summary>

@@ -20,5 +20,18 @@ namespace Enterprise.Common.ActiveDirectory
         {
             get { return _entries.Cast<DirectoryEntry>().Select(entry => new DirectoryEntryAdapter(entry)); }
         }
+
+        public IDirectoryEntry Add(string name, string schemaClassName)
+        {
+            return new DirectoryEntryAdapter(_entries.Add(name, schemaClassName));
+        }
+
+        public void RemoveRecursive(IDirectoryEntry entry)
+        {
+            using (var child = _entries.Find(entry.Name))
+            {
+                child.DeleteTree();
+            }
+        }
     }
 }

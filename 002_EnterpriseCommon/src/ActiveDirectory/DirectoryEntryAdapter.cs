@@ -25,6 +25,11 @@ namespace Enterprise.Common.ActiveDirectory
             get { return _entry.Name; }
         }
 
+        public string Path
+        {
+            get { return _entry.Path; }
+        }
+
         public IDirectoryEntries Children
         {
             get { return new DirectoryEntriesAdapter(_entry.Children); }
@@ -48,6 +53,29 @@ namespace Enterprise.Common.ActiveDirectory
         public string GetDistinguishedName()
         {
             return (string)_entry.Properties["distinguishedName"].Value;
+        }
+
+        public IDirectoryEntry CreateContainer(string name)
+        {
+            return Children.Add(name, ContainerClassName);
+        }
+
+        public void CommitChanges()
+        {
+            _entry.CommitChanges();
+        }
+
+        public void Delete()
+        {
+            using (var parent = _entry.Parent)
+            {
+                parent.Children.Remove(_entry);
+            }
+        }
+
+        public DirectorySearchResults Find(string filter, params string[] propertiesToLoad)
+        {
+            return DirectorySearchResults.Search(_entry, filter, propertiesToLoad);
         }
 
         public void Dispose()

@@ -74,6 +74,25 @@ namespace Enterprise.Common.ActiveDirectory
             }
         }
 
+        public bool Exists(string path)
+        {
+            return DirectoryEntry.Exists(path);
+        }
+
+        public DirectorySearchResults FindByPath(string searchRootPath, string filter, string[] propertiesToLoad)
+        {
+            using (var searchRoot = CreateEntry(searchRootPath))
+            {
+                return DirectorySearchResults.Search(searchRoot, filter, propertiesToLoad);
+            }
+        }
+
+        public IDirectoryEntry SearchInGlobalCatalogByGuid(Guid objectGuid)
+        {
+            // A GUID binding: "GC://<GUID=...>" names the object wherever it is in the forest.
+            return CreateDirectoryEntry(string.Format("GC://<GUID={0}>", objectGuid));
+        }
+
         private DirectoryEntry CreateEntry(string path)
         {
             // No user name and password: the current account's credentials are used.

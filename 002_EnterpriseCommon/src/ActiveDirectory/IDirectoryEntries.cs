@@ -11,5 +11,16 @@ namespace Enterprise.Common.ActiveDirectory
         /// Gets the child objects; the directory is read on each enumeration.
         /// </summary>
         IEnumerable<IDirectoryEntry> Items { get; }
+
+        /// <summary>
+        /// Creates a child object of the class, for example "CN=X" of "msDS-App-Configuration";
+        /// it is written to the directory by its <see cref="IDirectoryEntry.CommitChanges"/>.
+        /// </summary>
+        IDirectoryEntry Add(string name, string schemaClassName);
+
+        /// <summary>
+        /// Deletes the child object with all the objects under it.
+        /// </summary>
+        void RemoveRecursive(IDirectoryEntry entry);
     }
 }

@@ -13,6 +13,12 @@ namespace Enterprise.Common.ActiveDirectory
         string Name { get; }
 
         /// <summary>
+        /// Gets the ADsPath the object is bound by, for example
+        /// "LDAP://CN=Services,CN=Configuration,DC=corp,DC=com".
+        /// </summary>
+        string Path { get; }
+
+        /// <summary>
         /// Gets the objects directly under this one.
         /// </summary>
         IDirectoryEntries Children { get; }
@@ -37,5 +43,27 @@ namespace Enterprise.Common.ActiveDirectory
         /// Gets the distinguished name, for example "CN=Services,CN=Configuration,DC=corp,DC=com".
         /// </summary>
         string GetDistinguishedName();
+
+        /// <summary>
+        /// Creates a child object of class "container" with the relative name, for example "CN=X";
+        /// it is written to the directory by its <see cref="CommitChanges"/>.
+        /// </summary>
+        IDirectoryEntry CreateContainer(string name);
+
+        /// <summary>
+        /// Writes the changes of the object's attributes, or the new object, to the directory.
+        /// </summary>
+        void CommitChanges();
+
+        /// <summary>
+        /// Deletes the object, which must have no children, from the directory.
+        /// </summary>
+        void Delete();
+
+        /// <summary>
+        /// Searches the subtree under this object for the objects that match the LDAP filter,
+        /// loading the attributes named, all of them when none is.
+        /// </summary>
+        DirectorySearchResults Find(string filter, params string[] propertiesToLoad);
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace Enterprise.Common.ActiveDirectory
 {
     /// <summary>
@@ -16,5 +18,23 @@ namespace Enterprise.Common.ActiveDirectory
         /// object, for example an unreachable server, are thrown.
         /// </summary>
         bool DoesDirectoryEntryExist(string path);
+
+        /// <summary>
+        /// Tells whether an object is at the path, bound as the current account whatever the
+        /// factory's binding options; failures other than an absent object are thrown.
+        /// </summary>
+        bool Exists(string path);
+
+        /// <summary>
+        /// Searches the subtree under the object at the path for the objects that match the LDAP
+        /// filter, loading the attributes named.
+        /// </summary>
+        DirectorySearchResults FindByPath(string searchRootPath, string filter, string[] propertiesToLoad);
+
+        /// <summary>
+        /// Creates an entry for the object with the GUID in the global catalog, which holds the
+        /// objects of every domain of the forest.
+        /// </summary>
+        IDirectoryEntry SearchInGlobalCatalogByGuid(Guid objectGuid);
     }
 }

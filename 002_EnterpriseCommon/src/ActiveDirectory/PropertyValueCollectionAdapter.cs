@@ -30,5 +30,26 @@ namespace Enterprise.Common.ActiveDirectory
                     .Select((value, index) => new AdPropertyValue(value, () => bytes.Value[index]));
             }
         }
+
+        public AdPropertyValue Value
+        {
+            get { return Values.FirstOrDefault(); }
+            set { _entry.Properties[_propertyName].Value = value.Value; }
+        }
+
+        public int Count
+        {
+            get { return _entry.Properties[_propertyName].Count; }
+        }
+
+        public void Add(AdPropertyValue value)
+        {
+            _entry.Properties[_propertyName].Add(value.Value);
+        }
+
+        public void RemoveAt(int index)
+        {
+            _entry.Properties[_propertyName].RemoveAt(index);
+        }
     }
 }
