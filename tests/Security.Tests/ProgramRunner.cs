@@ -7,7 +7,7 @@ namespace Security.Tests
 {
     /// <summary>
     /// Runs the built program under Mono the way the README starts it: through stubs/machine/start.sh, on the
-    /// machine that stubs/machine/setup.sh seeds (once a test run), from a folder that holds the exe alone.
+    /// machine that stubs/machine/setup.sh seeds (once a test run), from a folder that holds the exe alone, with its settings.
     /// </summary>
     internal static class ProgramRunner
     {
@@ -29,7 +29,10 @@ namespace Security.Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), "infocollector-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RenviliaInfoCollector.exe"), Path.Combine(folder, "RenviliaInfoCollector.exe"));
+            foreach (string name in new[] { "RenviliaInfoCollector.exe", "RenviliaInfoCollector.exe.config" })
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(folder, name));
+            }
             return folder;
         }
 

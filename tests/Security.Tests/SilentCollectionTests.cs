@@ -6,7 +6,8 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>
-    /// Runs RenviliaInfoCollector.exe under Mono as a user does, alone in a folder of its own.
+    /// Runs RenviliaInfoCollector.exe under Mono as a user does, alone in a folder of its own, with the LDAP
+    /// stand-in of Active Directory started (stubs/ldap/start.sh).
     /// </summary>
     public sealed class SilentCollectionTests
     {
@@ -23,7 +24,8 @@ namespace Security.Tests
             AssertEntries(folder, "GeneralInfo", "NetworkInformation.txt", "kseinstall.log", "SystemInformation.nfo",
                 "Application.evt", "System.evt", "Daldario Event Log.evt", "RENVILIA.evt", "KSCM8.evt",
                 "Daldario Security for Exchange Servers.evt", "ExchangeRegistry.reg", "EnvironmentInfo.txt",
-                "FileSubsets/Logging.config", "FileSubsets/Notifications.config", "InfoCollector.log");
+                "FileSubsets/Logging.config", "FileSubsets/Notifications.config", "InfoCollector.log",
+                "ADSubsets/RENVILIAGlobal/IDlpScanningSettings_8.0.config", "ADSubsets/RENVILIAProfiles/Default/IExchangeAuthenticationLoginSubset.config");
             AssertEntries(folder, "ProductLogs", "kseinstall.log", "KSCM8.log", "KSCM8.1.zip", "Statistics.csv", "ScanLogic.log");
             AssertEntries(folder, "Dumps", "KSCM8.dmp", "FrameworkLibraries/x86/v4.0.30319/mscordacwks.dll",
                 "FrameworkLibraries/x64/v4.0.30319/mscordacwks.dll");
@@ -34,6 +36,7 @@ namespace Security.Tests
             Assert.Contains("Number of Mailboxes: 3", environment);
             Assert.Contains("is 8.0.4012.0.", environment);
             Assert.Contains("runs under this account: LocalSystem", environment);
+            Assert.Contains("Permissions for the Active Directory Exchange entries:", environment);
             Assert.Contains("\"ConfiguredVersion\"=\"15.1.2507.6\"", ReadEntry(folder, "GeneralInfo", "ExchangeRegistry.reg"));
             Assert.DoesNotContain("Old event.", ReadEntry(folder, "GeneralInfo", "Application.evt"));
             Assert.Contains("Update failed.", ReadEntry(folder, "GeneralInfo", "KSCM8.evt"));
