@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -17,8 +16,6 @@ namespace Security.Tests
         public void SubsetsInActiveDirectoryAreCollectedAsFormattedXmlAndSensitiveOnesAreLeftOut()
         {
             string folder = ProgramRunner.CopyProgramToNewFolder();
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RenviliaInfoCollector.exe.config"),
-                Path.Combine(folder, "RenviliaInfoCollector.exe.config"));
 
             ProgramRunner.Result result = ProgramRunner.Run(folder, "/silent");
 
