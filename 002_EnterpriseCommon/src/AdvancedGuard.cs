@@ -12,7 +12,7 @@ namespace Enterprise.Common
         /// null, named after that property: <c>CheckValuesNotNull(new { stream })</c> names "stream".
         /// </summary>
         /// <param name="values">An anonymous object whose properties are the checked values.</param>
-        public static void CheckValuesNotNull(object values)
+        public static void CheckValuesNotNull(this object values)
         {
             if (values == null)
             {

@@ -26,6 +26,22 @@ namespace Enterprise.Common
             }
         }
 
+        /// <summary>
+        /// Runs <paramref name="action"/>; an exception from it that is not critical goes to
+        /// <paramref name="handleException"/> instead of up.
+        /// </summary>
+        public static void CriticalExceptionSafeHandle(this Action action, Action<Exception> handleException)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception exception) when (!IsCritical(exception))
+            {
+                handleException(exception);
+            }
+        }
+
         private static bool IsCritical(Exception exception)
         {
             return exception is OutOfMemoryException

@@ -39,5 +39,25 @@ namespace Enterprise.Common
                 throw new ArgumentException("Argument '" + valueName + "' cannot be null or empty.", valueName);
             }
         }
+    
+        /// <summary>
+        /// The value itself, or the exception that the factory makes when the value is null.
+        /// </summary>
+        public static T GetNotNull<T>(this T value, Func<Exception> exceptionFactory)
+            where T : class
+        {
+            CheckTrue(value != null, exceptionFactory);
+            return value;
+        }
+
+        /// <summary>
+        /// The value itself; throws <see cref="ArgumentException"/> named <paramref name="valueName"/> when it is
+        /// null or empty.
+        /// </summary>
+        public static string GetNotEmpty(this string value, string valueName)
+        {
+            CheckNotEmpty(value, valueName);
+            return value;
+        }
     }
 }

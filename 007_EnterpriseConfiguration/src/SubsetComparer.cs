@@ -154,12 +154,12 @@ namespace Enterprise.Configuration
             }
 
             // Each right item is paired with the first left item that has the same identifier.
-            // Pair.Right holds the left item, or null if there is none, which is why the null
+            // Pair.Left holds the left item, or null if there is none, which is why the null
             // filter below drops added items.
-            var sameItemsPairs = rightList.Select(rightItem => new Pair<object, object>(rightItem, leftList.FirstOrDefault(leftItem => ItemsHaveSameIdentifier(leftItem, rightItem, itemDescriber))));
+            var sameItemsPairs = rightList.Select(rightItem => new Pair<object, object>(leftList.FirstOrDefault(leftItem => ItemsHaveSameIdentifier(leftItem, rightItem, itemDescriber)), rightItem));
             // Pairs whose serialized forms match are dropped before the detailed comparison, so
             // unchanged items open no scope in the report.
-            var itemsToCompare = sameItemsPairs.Where(pair => pair.Right != null).Where(pair => Serialize(pair.Left) != Serialize(pair.Right));
+            var itemsToCompare = sameItemsPairs.Where(pair => pair.Left != null).Where(pair => Serialize(pair.Left) != Serialize(pair.Right));
 
             foreach (var items in itemsToCompare.ToArray())
             {

@@ -22,5 +22,32 @@ namespace Enterprise.Common.Helpers
                 ? Enumerable.Empty<TAttribute>()
                 : field.GetCustomAttributes(typeof(TAttribute), false).Cast<TAttribute>();
         }
+    
+        /// <summary>
+        /// True for the types that are compared and printed as one value: primitives, enums, strings, decimals,
+        /// dates, time spans and GUIDs.
+        /// </summary>
+        public static bool IsPrimitiveType(Type type)
+        {
+            return type.IsPrimitive
+                || type.IsEnum
+                || type == typeof(string)
+                || type == typeof(decimal)
+                || type == typeof(DateTime)
+                || type == typeof(DateTimeOffset)
+                || type == typeof(TimeSpan)
+                || type == typeof(Guid);
+        }
+
+        /// <summary>
+        /// True for a generic collection type: one that is, or implements, <see cref="IEnumerable{T}"/> of some
+        /// item type (a string is none).
+        /// </summary>
+        public static bool IsGenericCollection(Type type)
+        {
+            return type != typeof(string)
+                && new[] { type }.Concat(type.GetInterfaces())
+                    .Any(candidate => candidate.IsGenericType && candidate.GetGenericTypeDefinition() == typeof(IEnumerable<>));
+        }
     }
 }

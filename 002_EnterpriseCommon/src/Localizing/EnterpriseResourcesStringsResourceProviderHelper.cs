@@ -39,5 +39,10 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("Licensing_EmptyLicenseNumber");
         }
+    
+        public static string GetString_Error_OperationAccessDeniedMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Error_OperationAccessDeniedMessage");
+        }
     }
 }

@@ -29,11 +29,11 @@ namespace Enterprise.Configuration.Transport
 		}
 
 		/// <summary>
-		/// Writing needs Full access, which maps to Write.
+		/// Writing needs Write access.
 		/// </summary>
 		public void SetSerializedSettings(Type settingsType, String serializedSettings)
 		{
-			ValidateAccessPermissions(settingsType, SubsetAccessLevel.Full);
+			ValidateAccessPermissions(settingsType, SubsetAccessLevel.Write);
 
 			_settingsTransport.SetSerializedSettings(settingsType, serializedSettings);
 		}

@@ -1,0 +1,20 @@
+using System;
+
+namespace Enterprise.Configuration.Persistence
+{
+	/// <summary>
+	/// Knows the subset interfaces and the classes that implement them.
+	/// </summary>
+	public interface ISubsetTypeManager
+	{
+		/// <summary>
+		/// The subset interface that an object of <paramref name="subsetType"/> implements.
+		/// </summary>
+		Type GetImplementedInterface(Type subsetType);
+
+		/// <summary>
+		/// Creates a blank object that implements the subset interface <paramref name="subsetType"/>.
+		/// </summary>
+		object CreateObject(Type subsetType);
+	}
+}
