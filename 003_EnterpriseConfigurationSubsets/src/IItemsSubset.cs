@@ -1,9 +1,12 @@
+using System.Collections.Generic;
+
 namespace Enterprise.Configuration.Subsets
 {
     /// <summary>
-    /// A subset holding a list of items. Members are declared when code in the build uses them.
+    /// A subset holding a list of items.
     /// </summary>
     public interface IItemsSubset<T>
     {
+        IList<T> Items { get; set; }
     }
 }

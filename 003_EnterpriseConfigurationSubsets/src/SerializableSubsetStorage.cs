@@ -1,7 +1,6 @@
 using System;
 using Enterprise.Common.XmlSerialization;
 using Enterprise.Configuration.Storage;
-using PostSharp.Extensibility;
 
 namespace Enterprise.Configuration.Subsets
 {

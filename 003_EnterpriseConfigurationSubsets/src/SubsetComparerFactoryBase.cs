@@ -8,8 +8,6 @@ using Enterprise.Configuration.FormatRecognizer;
 using Enterprise.Configuration.Persistence;
 using Enterprise.Configuration.Storage;
 
-using PostSharp.Extensibility;
-
 namespace Enterprise.Configuration.Subsets
 {
 	public abstract class SubsetComparerFactoryBase

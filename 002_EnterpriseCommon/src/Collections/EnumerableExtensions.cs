@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Enterprise.Common.Collections
 {
@@ -37,6 +38,65 @@ namespace Enterprise.Common.Collections
         public static string JoinToString<T>(this IEnumerable<T> items, string separator)
         {
             return string.Join(separator, items);
+        }
+
+        /// <summary>
+        /// The items, seen as items of a type they derive from.
+        /// </summary>
+        public static IEnumerable<TTarget> StaticCast<TSource, TTarget>(this IEnumerable<TSource> items)
+            where TSource : TTarget
+        {
+            return items.Select(item => (TTarget)item);
+        }
+
+        /// <summary>
+        /// What <paramref name="select"/> makes of the first item that <paramref name="predicate"/> accepts, or what
+        /// <paramref name="getDefault"/> gives when none is accepted.
+        /// </summary>
+        public static TResult SelectDefaultableFirstElement<T, TResult>(this IEnumerable<T> items, Func<T, bool> predicate, Func<T, TResult> select, Func<TResult> getDefault)
+        {
+            foreach (T item in items)
+            {
+                if (predicate(item))
+                {
+                    return select(item);
+                }
+            }
+            return getDefault();
+        }
+
+        /// <summary>
+        /// What <paramref name="select"/> makes of the one item that <paramref name="predicate"/> accepts, or what
+        /// <paramref name="getDefault"/> gives when none is accepted; throws <see cref="InvalidOperationException"/>
+        /// when several are.
+        /// </summary>
+        public static TResult SelectDefaultableSingleElement<T, TResult>(this IEnumerable<T> items, Func<T, bool> predicate, Func<T, TResult> select, Func<TResult> getDefault)
+        {
+            T[] acceptedItems = items.Where(predicate).Take(2).ToArray();
+            Guard.CheckTrue(acceptedItems.Length < 2, () => new InvalidOperationException("More than one item matches."));
+
+            return acceptedItems.Length == 1 ? select(acceptedItems[0]) : getDefault();
+        }
+
+        /// <summary>
+        /// Replaces what the collection holds with the items, in their order.
+        /// </summary>
+        public static void ReplaceContentWithRange<T>(this ICollection<T> collection, IEnumerable<T> items)
+        {
+            T[] newItems = items.ToArray();
+            collection.Clear();
+            foreach (T item in newItems)
+            {
+                collection.Add(item);
+            }
+        }
+
+        /// <summary>
+        /// A sequence of the one item.
+        /// </summary>
+        public static IEnumerable<T> Yield<T>(this T item)
+        {
+            yield return item;
         }
     }
 }

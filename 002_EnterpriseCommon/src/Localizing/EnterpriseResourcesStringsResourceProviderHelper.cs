@@ -39,10 +39,135 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("Licensing_EmptyLicenseNumber");
         }
-    
+
         public static string GetString_Error_OperationAccessDeniedMessage(this IResourceProvider resourceProvider)
         {
             return resourceProvider.GetString("Error_OperationAccessDeniedMessage");
+        }
+
+        public static string GetString_DlpPolicy_SkipObjects(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_SkipObjects");
+        }
+
+        public static string GetString_DlpPolicy_BlockObjectsAction(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_BlockObjectsAction");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentId(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentId");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentStatus(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentStatus");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentDateTime(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentDateTime");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentDetectedViolationsCount(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentDetectedViolationsCount");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentAction(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentAction");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentManager(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentManager");
+        }
+
+        public static string GetString_DlpByUsersReport_Sorting_IncidentsCount(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpByUsersReport_Sorting_IncidentsCount");
+        }
+
+        public static string GetString_DlpByUsersReport_Sorting_UserName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpByUsersReport_Sorting_UserName");
+        }
+
+        public static string GetString_DlpByUsersReport_Sorting_Department(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpByUsersReport_Sorting_Department");
+        }
+
+        public static string GetString_DlpReports_DetailedIncidentReport(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_DetailedIncidentReport");
+        }
+
+        public static string GetString_DlpReports_UsersStatisticsReport(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_UsersStatisticsReport");
+        }
+
+        public static string GetString_DlpReports_KpiReport(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_KpiReport");
+        }
+
+        public static string GetString_DlpReports_PoliciesStatisticsReport(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_PoliciesStatisticsReport");
+        }
+
+        public static string GetString_DlpIncidentFilterOperation_Equals(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentFilterOperation_Equals");
+        }
+
+        public static string GetString_DlpIncidentFilterOperation_NotEquals(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentFilterOperation_NotEquals");
+        }
+
+        public static string GetString_DlpIncidentFilterOperation_Closed(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentFilterOperation_Closed");
+        }
+
+        public static string GetString_DlpIncidentFilterOperation_Opened(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentFilterOperation_Opened");
+        }
+
+        public static string GetString_DlpIncidents_Status_New(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_Status_New");
+        }
+
+        public static string GetString_DlpIncidents_Status_InProgress(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_Status_InProgress");
+        }
+
+        public static string GetString_DlpIncidents_Status_ResolvedIssue(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_Status_ResolvedIssue");
+        }
+
+        public static string GetString_DlpIncidents_Status_FalsePositive(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_Status_FalsePositive");
+        }
+
+        public static string GetString_DlpIncidents_Status_NotAnIncident(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_Status_NotAnIncident");
+        }
+
+        public static string GetString_DlpIncidents_Status_ClosedByOtherReason(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_Status_ClosedByOtherReason");
         }
     }
 }

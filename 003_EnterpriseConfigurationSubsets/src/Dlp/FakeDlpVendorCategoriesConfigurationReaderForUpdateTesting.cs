@@ -3,8 +3,6 @@ using System.Globalization;
 using Enterprise.Configuration.Subsets.Dlp.Updates;
 using Enterprise.Configuration.Subsets.Updates;
 
-using PostSharp.Extensibility;
-
 namespace Enterprise.Configuration.Subsets.Dlp
 {
 	/// <summary>

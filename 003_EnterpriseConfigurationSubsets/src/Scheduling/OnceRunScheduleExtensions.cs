@@ -16,7 +16,7 @@ namespace Enterprise.Configuration.Subsets.Scheduling
 		{
 			AdvancedGuard.CheckValuesNotNull(new { onceRunSchedule });
 			// The stored date must be UTC, as SetRunDate makes it, or this throws.
-			Guard.CheckTrue<NotSupportedException>(onceRunSchedule.RunDate.Kind == DateTimeKind.Utc,
+			Guard.CheckTrue(onceRunSchedule.RunDate.Kind == DateTimeKind.Utc,
 											   () =>
 											   new NotSupportedException("RunDate for 'run once' schedule must be specified in UTC"));
 			// Date parts come from the UTC date while hour and minute come from the schedule, and

@@ -1,8 +1,6 @@
 using System;
 using Enterprise.Common;
 
-using PostSharp.Extensibility;
-
 namespace Enterprise.Configuration.Subsets.Scheduling
 {
 	public sealed class TimeZoneInfoSubsetManager :

@@ -3,5 +3,9 @@ namespace Enterprise.Configuration.Subsets.Updates
     // Interfaces that the SubsetDescriptionProvider catalogue names or its subsets use. Members are
     // declared when code in the build uses them.
     public interface IUpdaterConnectionSettingsSubset2 { }
-    public interface IAntivirusUpdateStatusSubset { }
+    public interface IAntivirusUpdateStatusSubset
+    {
+        bool IsConsistent { get; set; }
+        int NumberOfRecords { get; set; }
+    }
 }

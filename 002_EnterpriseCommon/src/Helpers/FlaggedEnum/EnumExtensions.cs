@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Enterprise.Common.Helpers.FlaggedEnum
 {
@@ -13,6 +15,14 @@ namespace Enterprise.Common.Helpers.FlaggedEnum
         public static bool IsFlagSet<T>(this T value, T flags) where T : struct, Enum
         {
             return (Convert.ToUInt64(value) & Convert.ToUInt64(flags)) != 0;
+        }
+
+        /// <summary>
+        /// All the members of <typeparamref name="T"/>, in the order of their values.
+        /// </summary>
+        public static IEnumerable<T> GetValues<T>() where T : struct, Enum
+        {
+            return Enum.GetValues(typeof(T)).Cast<T>();
         }
     }
 }

@@ -4,5 +4,9 @@ namespace Enterprise.Configuration.Subsets.Ui.Mmc.Filters
     // declared when code in the build uses them.
     public interface IUserFiltersListSubset { }
     public interface IUserFiltersListsForAllServersSubset { }
-    public interface IDlpFilterItemSettings { }
+    public interface IDlpFilterItemSettings
+    {
+        string FieldName { get; set; }
+        string EnumerationFilterValue { get; set; }
+    }
 }
