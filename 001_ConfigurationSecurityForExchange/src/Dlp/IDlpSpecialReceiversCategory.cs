@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Configuration.Validation;
-using Enterprise.Configuration.Subsets.PropertyPagesExtensions;
 
 namespace Configuration.SecurityForExchange.Dlp
 {

@@ -169,5 +169,115 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("DlpIncidents_Status_ClosedByOtherReason");
         }
+    
+        public static string GetString_DlpIncidentDetailedReport_IncidentSender(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentSender");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentToAddresses(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentToAddresses");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentSubject(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentSubject");
+        }
+
+        public static string GetString_Antivirus_Notification_AdministratorNotificationSubjectTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_AdministratorNotificationSubjectTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_GeneralNotificationSubjectTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_GeneralNotificationSubjectTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_SenderCorruptedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_SenderCorruptedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_RecepientCorruptedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_RecepientCorruptedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_AdministratorCorruptedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_AdministratorCorruptedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_GeneralCorruptedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_GeneralCorruptedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_SenderInfectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_SenderInfectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_RecepientInfectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_RecepientInfectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_AdministratorInfectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_AdministratorInfectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_GeneralInfectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_GeneralInfectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_SenderProtectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_SenderProtectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_RecepientProtectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_RecepientProtectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_AdministratorProtectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_AdministratorProtectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_GeneralProtectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_GeneralProtectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_AttachmentFiltering_Notification_SenderAndReceiverNotificationSubjectTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("AttachmentFiltering_Notification_SenderAndReceiverNotificationSubjectTemplate");
+        }
+
+        public static string GetString_AttachmentFiltering_Notification_GeneralNotificationSubjectTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("AttachmentFiltering_Notification_GeneralNotificationSubjectTemplate");
+        }
+
+        public static string GetString_AttachmentFiltering_Notification_SenderNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("AttachmentFiltering_Notification_SenderNotificationBodyTemplate");
+        }
+
+        public static string GetString_AttachmentFiltering_Notification_ReceiverNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("AttachmentFiltering_Notification_ReceiverNotificationBodyTemplate");
+        }
+
+        public static string GetString_AttachmentFiltering_Notification_GeneralNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("AttachmentFiltering_Notification_GeneralNotificationBodyTemplate");
+        }
     }
 }

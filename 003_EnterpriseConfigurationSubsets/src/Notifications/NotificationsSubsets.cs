@@ -3,5 +3,9 @@ namespace Enterprise.Configuration.Subsets.Notifications
     // Interfaces that the SubsetDescriptionProvider catalogue names or its subsets use. Members are
     // declared when code in the build uses them.
     public interface ICommonSystemEventsNotificationsSettings { }
-    public interface ISystemEventsNotificationsSettings { }
+    public interface ISystemEventsNotificationsSettings
+    {
+        bool DoSendToAdministrator { get; set; }
+        bool DoSaveToEventLog { get; set; }
+    }
 }

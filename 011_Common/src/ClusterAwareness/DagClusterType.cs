@@ -1,0 +1,8 @@
+namespace ClusterAwareness.Interfaces
+{
+	public enum DagClusterType
+	{
+		None,
+		DagCluster
+	}
+}
