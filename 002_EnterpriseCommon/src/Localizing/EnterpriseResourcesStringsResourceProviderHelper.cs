@@ -39,5 +39,245 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("Licensing_EmptyLicenseNumber");
         }
+
+        public static string GetString_Error_OperationAccessDeniedMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Error_OperationAccessDeniedMessage");
+        }
+
+        public static string GetString_DlpPolicy_SkipObjects(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_SkipObjects");
+        }
+
+        public static string GetString_DlpPolicy_BlockObjectsAction(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_BlockObjectsAction");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentId(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentId");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentStatus(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentStatus");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentDateTime(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentDateTime");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentDetectedViolationsCount(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentDetectedViolationsCount");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentAction(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentAction");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentManager(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentManager");
+        }
+
+        public static string GetString_DlpByUsersReport_Sorting_IncidentsCount(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpByUsersReport_Sorting_IncidentsCount");
+        }
+
+        public static string GetString_DlpByUsersReport_Sorting_UserName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpByUsersReport_Sorting_UserName");
+        }
+
+        public static string GetString_DlpByUsersReport_Sorting_Department(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpByUsersReport_Sorting_Department");
+        }
+
+        public static string GetString_DlpReports_DetailedIncidentReport(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_DetailedIncidentReport");
+        }
+
+        public static string GetString_DlpReports_UsersStatisticsReport(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_UsersStatisticsReport");
+        }
+
+        public static string GetString_DlpReports_KpiReport(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_KpiReport");
+        }
+
+        public static string GetString_DlpReports_PoliciesStatisticsReport(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_PoliciesStatisticsReport");
+        }
+
+        public static string GetString_DlpIncidentFilterOperation_Equals(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentFilterOperation_Equals");
+        }
+
+        public static string GetString_DlpIncidentFilterOperation_NotEquals(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentFilterOperation_NotEquals");
+        }
+
+        public static string GetString_DlpIncidentFilterOperation_Closed(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentFilterOperation_Closed");
+        }
+
+        public static string GetString_DlpIncidentFilterOperation_Opened(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentFilterOperation_Opened");
+        }
+
+        public static string GetString_DlpIncidents_Status_New(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_Status_New");
+        }
+
+        public static string GetString_DlpIncidents_Status_InProgress(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_Status_InProgress");
+        }
+
+        public static string GetString_DlpIncidents_Status_ResolvedIssue(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_Status_ResolvedIssue");
+        }
+
+        public static string GetString_DlpIncidents_Status_FalsePositive(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_Status_FalsePositive");
+        }
+
+        public static string GetString_DlpIncidents_Status_NotAnIncident(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_Status_NotAnIncident");
+        }
+
+        public static string GetString_DlpIncidents_Status_ClosedByOtherReason(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_Status_ClosedByOtherReason");
+        }
+    
+        public static string GetString_DlpIncidentDetailedReport_IncidentSender(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentSender");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentToAddresses(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentToAddresses");
+        }
+
+        public static string GetString_DlpIncidentDetailedReport_IncidentSubject(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetailedReport_IncidentSubject");
+        }
+
+        public static string GetString_Antivirus_Notification_AdministratorNotificationSubjectTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_AdministratorNotificationSubjectTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_GeneralNotificationSubjectTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_GeneralNotificationSubjectTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_SenderCorruptedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_SenderCorruptedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_RecepientCorruptedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_RecepientCorruptedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_AdministratorCorruptedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_AdministratorCorruptedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_GeneralCorruptedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_GeneralCorruptedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_SenderInfectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_SenderInfectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_RecepientInfectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_RecepientInfectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_AdministratorInfectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_AdministratorInfectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_GeneralInfectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_GeneralInfectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_SenderProtectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_SenderProtectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_RecepientProtectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_RecepientProtectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_AdministratorProtectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_AdministratorProtectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_Antivirus_Notification_GeneralProtectedObjectNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Notification_GeneralProtectedObjectNotificationBodyTemplate");
+        }
+
+        public static string GetString_AttachmentFiltering_Notification_SenderAndReceiverNotificationSubjectTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("AttachmentFiltering_Notification_SenderAndReceiverNotificationSubjectTemplate");
+        }
+
+        public static string GetString_AttachmentFiltering_Notification_GeneralNotificationSubjectTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("AttachmentFiltering_Notification_GeneralNotificationSubjectTemplate");
+        }
+
+        public static string GetString_AttachmentFiltering_Notification_SenderNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("AttachmentFiltering_Notification_SenderNotificationBodyTemplate");
+        }
+
+        public static string GetString_AttachmentFiltering_Notification_ReceiverNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("AttachmentFiltering_Notification_ReceiverNotificationBodyTemplate");
+        }
+
+        public static string GetString_AttachmentFiltering_Notification_GeneralNotificationBodyTemplate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("AttachmentFiltering_Notification_GeneralNotificationBodyTemplate");
+        }
     }
 }
