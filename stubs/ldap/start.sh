@@ -62,6 +62,10 @@ xml='<?xml version="1.0" encoding="utf-16"?>'
     container "CN=RENVILIAGlobal,$product"
     subset "CN=IDlpScanningSettings_8.0,CN=RENVILIAGlobal,$product" \
         "$xml<IDlpScanningSettings><Enabled>true</Enabled><Comment>Größe ≤ 10 МБ</Comment></IDlpScanningSettings>"
+    # A list subset stored as a container with an object an item; this one is sensitive.
+    container "CN=IProxyAuthenticationPasswordSubset,CN=RENVILIAGlobal,$product"
+    subset "CN=Item1,CN=IProxyAuthenticationPasswordSubset,CN=RENVILIAGlobal,$product" \
+        "$xml<Item><Password>Secret-Stand-In-2</Password></Item>"
     container "CN=RENVILIAProfiles,$product"
     container "CN=Default,CN=RENVILIAProfiles,$product"
     subset "CN=IExchangeAuthenticationLoginSubset,CN=Default,CN=RENVILIAProfiles,$product" \

@@ -24,7 +24,7 @@ namespace Security.Tests
             {
                 string[] subsets = general.Entries.Select(entry => entry.FullName).Where(name => name.StartsWith("ADSubsets/")).ToArray();
                 // The folders are the containers below the product's container, in a domain of three
-                // DC parts; the password subset is sensitive.
+                // DC parts; the password subset and the items of the password list are sensitive.
                 Assert.Equal(new[]
                 {
                     "ADSubsets/RENVILIAGlobal/IDlpScanningSettings_8.0.config",

@@ -56,11 +56,10 @@ namespace Renvilia.InfoCollector.ADConfig
 		{
 			var subsetPartDatas = new List<SubsetInActiveDirectoryData>();
 			
-			// The filter tests the parent's name, not the child's, so every child container is
-			// either skipped or walked together.
+			// A child container named after a sensitive subset is not walked.
 			foreach (IDirectoryEntry directoryEntry in
 				entry.Children.Items.Where(directoryEntry => directoryEntry.IsContainer() &&
-				!DoesContainSensitiveInformation(entry.Name)))
+				!DoesContainSensitiveInformation(directoryEntry.Name)))
 			{
 				subsetPartDatas.AddRange(GetSubsetsDataFromDirectoryEntry(directoryEntry));
 			}
