@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace Enterprise.Common
 {
@@ -24,6 +25,21 @@ namespace Enterprise.Common
                 if (property.GetValue(values, null) == null)
                 {
                     throw new ArgumentNullException(property.Name);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Throws <see cref="ArgumentNullException"/> when one of the values is null, naming its position.
+        /// </summary>
+        public static void CheckValuesNotNull(object first, object second, params object[] others)
+        {
+            object[] values = new[] { first, second }.Concat(others).ToArray();
+            for (int index = 0; index < values.Length; index++)
+            {
+                if (values[index] == null)
+                {
+                    throw new ArgumentNullException("value " + index);
                 }
             }
         }

@@ -30,6 +30,29 @@ namespace Enterprise.Common
         }
 
         /// <summary>
+        /// Throws the exception that the factory makes when the check is false.
+        /// </summary>
+        public static void CheckTrue<TException>(bool check, Func<TException> exceptionFactory)
+            where TException : Exception
+        {
+            if (!check)
+            {
+                throw exceptionFactory();
+            }
+        }
+
+        /// <summary>
+        /// Throws <see cref="ArgumentNullException"/> named <paramref name="valueName"/> when the value is null.
+        /// </summary>
+        public static void CheckNotNull(string valueName, object value)
+        {
+            if (value == null)
+            {
+                throw new ArgumentNullException(valueName);
+            }
+        }
+
+        /// <summary>
         /// Throws <see cref="ArgumentException"/> named <paramref name="valueName"/> when the value is null or empty.
         /// </summary>
         public static void CheckNotEmpty(string value, string valueName)

@@ -63,11 +63,11 @@ namespace Common
         public static readonly Version CurrentProductVersion = new Version(Enterprise.Common.Helpers.AssemblyHelper.GetProductVersion());
 
         /// <summary>
-        /// The product version which was previous to current.
+        /// The product version which was previous to current: the previous minor version, or for an x.0 version the previous major one.
         /// </summary>
-        public static readonly Version PreviousProductVersion = new Version(
-            CurrentProductVersion.Major,
-            CurrentProductVersion.Minor - 1);
+        public static readonly Version PreviousProductVersion = CurrentProductVersion.Minor > 0
+            ? new Version(CurrentProductVersion.Major, CurrentProductVersion.Minor - 1)
+            : new Version(CurrentProductVersion.Major - 1, 0);
 
         /// <summary>
         /// The WCF service prefix built from the major and minor parts of the current product version.

@@ -2,8 +2,6 @@ namespace Common
 {
     using System.Linq;
 
-    using Configuration.SecurityForExchange.ExchangeWebServices;
-
     using Microsoft.Win32;
 
     /// <summary>

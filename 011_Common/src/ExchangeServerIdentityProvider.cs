@@ -5,7 +5,6 @@ namespace Common
     using ClusterAwareness.Interfaces;
 
     using Enterprise.Common;
-    using Enterprise.Common.Eka.AgentCommon;
 
     /// <summary>
     /// Represents an object which provides a cluster unique server identifying string. In the case of

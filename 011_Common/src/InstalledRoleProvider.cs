@@ -13,9 +13,9 @@ namespace Common
     public class InstalledRoleProvider : ISubsetStorage
     {
         private readonly ISubsetTypeManager _subsetTypeManager;
-        private readonly IExchangeServerEnvironment _exchangeServerEnvironment;        
+        private readonly IExchangeRolesProvider _exchangeServerEnvironment;        
 
-        public InstalledRoleProvider(ISubsetTypeManager subsetTypeManager, IExchangeServerEnvironment exchangeServerEnvironment)
+        public InstalledRoleProvider(ISubsetTypeManager subsetTypeManager, IExchangeRolesProvider exchangeServerEnvironment)
         {
             AdvancedGuard.CheckValuesNotNull(subsetTypeManager, exchangeServerEnvironment);
             _subsetTypeManager = subsetTypeManager;
@@ -25,13 +25,13 @@ namespace Common
         /// <summary>
         /// Builds a fresh subset on every call; values reflect the environment at load time.
         /// </summary>
-        public object Load()
+        public SubsetLoadingResult Load()
         {
             IInstalledRoleSubset installedRoleSubset = CreateTargetSubset();
             installedRoleSubset.IsEdge = _exchangeServerEnvironment.IsEdgeTransportRoleExist;
             installedRoleSubset.IsHub = _exchangeServerEnvironment.IsHubTransportRoleExist;
             installedRoleSubset.IsMailbox = _exchangeServerEnvironment.IsMailboxRoleExist;
-            return installedRoleSubset;
+            return new SubsetLoadingResult(installedRoleSubset);
         }
 
         /// <summary>

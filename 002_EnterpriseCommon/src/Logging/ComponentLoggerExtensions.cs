@@ -28,6 +28,14 @@ namespace Enterprise.Common.Logging
         }
 
         /// <summary>
+        /// Writes a typed event of the component, its name as the message.
+        /// </summary>
+        public static void Write<T>(this IComponentLogger<T> logger, T eventType) where T : struct
+        {
+            logger.Write(eventType.ToString(), eventType);
+        }
+
+        /// <summary>
         /// Writes the whole exception, its stack and inner exceptions included, as an error.
         /// </summary>
         public static void WriteException(this IComponentLogger logger, Exception exception)

@@ -5,7 +5,7 @@ namespace Enterprise.Configuration.Persistence
 	/// <summary>
 	/// Knows the subset interfaces and the classes that implement them.
 	/// </summary>
-	public interface ISubsetTypeManager
+	public interface ISubsetTypeManager : IObjectCreator
 	{
 		/// <summary>
 		/// The subset interface that an object of <paramref name="subsetType"/> implements.
