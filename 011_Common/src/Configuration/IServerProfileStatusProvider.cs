@@ -1,5 +1,3 @@
-using global::Configuration.SecurityForExchange.Statuses;
-
 namespace Common.Configuration
 {
     /// <summary>

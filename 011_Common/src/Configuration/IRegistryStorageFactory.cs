@@ -1,0 +1,11 @@
+using Enterprise.Configuration.Storage;
+
+namespace Common.Configuration
+{
+	/// <summary>
+	/// Makes the storages of the subsets kept in the registry.
+	/// </summary>
+	public interface IRegistryStorageFactory : ISubsetStorageFactory
+	{
+	}
+}
