@@ -53,6 +53,14 @@ namespace Enterprise.Common
         }
 
         /// <summary>
+        /// Throws the exception that the factory makes when the check is true.
+        /// </summary>
+        public static void CheckFalse(bool check, Func<Exception> exceptionFactory)
+        {
+            CheckTrue(!check, exceptionFactory);
+        }
+
+        /// <summary>
         /// Throws <see cref="ArgumentException"/> named <paramref name="valueName"/> when the value is null or empty.
         /// </summary>
         public static void CheckNotEmpty(string value, string valueName)

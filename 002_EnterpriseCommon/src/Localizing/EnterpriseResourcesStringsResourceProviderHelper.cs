@@ -279,5 +279,15 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("AttachmentFiltering_Notification_GeneralNotificationBodyTemplate");
         }
+
+        public static string GetString_ImportExportConfiguration_ConfigurationIsInvalid(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("ImportExportConfiguration_ConfigurationIsInvalid");
+        }
+
+        public static string GetString_ImportExportConfiguration_ConfigurationVersionIsIncompatible(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("ImportExportConfiguration_ConfigurationVersionIsIncompatible");
+        }
     }
 }

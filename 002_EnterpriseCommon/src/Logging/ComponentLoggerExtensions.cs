@@ -42,5 +42,14 @@ namespace Enterprise.Common.Logging
         {
             logger.Write(EventSeverity.Error, exception.ToString());
         }
+
+        /// <summary>
+        /// Writes the exception with the given severity: whole, or only its type and message when
+        /// <paramref name="withStackTrace"/> is false.
+        /// </summary>
+        public static void WriteException(this IComponentLogger logger, EventSeverity severity, Exception exception, bool withStackTrace)
+        {
+            logger.Write(severity, withStackTrace ? exception.ToString() : exception.GetType().FullName + ": " + exception.Message);
+        }
     }
 }

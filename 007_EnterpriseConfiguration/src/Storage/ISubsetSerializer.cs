@@ -8,5 +8,7 @@ namespace Enterprise.Configuration.Storage
 		string Serialize(object subset);
 
 		T Deserialize<T>(string serializedSubset);
+
+		object Deserialize(string serializedSubset);
 	}
 }
