@@ -28,11 +28,28 @@ namespace Enterprise.Common.Logging
         }
 
         /// <summary>
+        /// Writes a typed event of the component, its name as the message.
+        /// </summary>
+        public static void Write<T>(this IComponentLogger<T> logger, T eventType) where T : struct
+        {
+            logger.Write(eventType.ToString(), eventType);
+        }
+
+        /// <summary>
         /// Writes the whole exception, its stack and inner exceptions included, as an error.
         /// </summary>
         public static void WriteException(this IComponentLogger logger, Exception exception)
         {
             logger.Write(EventSeverity.Error, exception.ToString());
+        }
+
+        /// <summary>
+        /// Writes the exception with the given severity: whole, or only its type and message when
+        /// <paramref name="withStackTrace"/> is false.
+        /// </summary>
+        public static void WriteException(this IComponentLogger logger, EventSeverity severity, Exception exception, bool withStackTrace)
+        {
+            logger.Write(severity, withStackTrace ? exception.ToString() : exception.GetType().FullName + ": " + exception.Message);
         }
     }
 }
