@@ -8,5 +8,9 @@ namespace Enterprise.Common
         public static void DoNothing()
         {
         }
+
+        public static void DoNothing<T>(T argument)
+        {
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
 
@@ -41,6 +42,61 @@ namespace Enterprise.Common
                 handleException(exception);
             }
         }
+
+        /// <summary>
+        /// The whole exception as text: type, message, stack and inner exceptions.
+        /// </summary>
+        public static string ConvertToString(Exception exception)
+        {
+            return exception.ToString();
+        }
+
+        /// <summary>
+        /// True for the exceptions that opening, creating or deleting a file throws when the file system refuses:
+        /// input/output errors (a name taken, a file in use, a missing folder) and denied access.
+        /// </summary>
+        public static bool IsFileAccessException(Exception exception)
+        {
+            return exception is IOException || exception is UnauthorizedAccessException;
+        }
+
+        /// <summary>
+        /// Runs <paramref name="action"/>; a sharing or lock violation on a file (another process holds it) is ignored.
+        /// </summary>
+        public static void IgnoreFileBlockedError(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (IOException exception) when (IsFileBlockedException(exception))
+            {
+            }
+        }
+
+        /// <summary>
+        /// Runs <paramref name="action"/>; a file that another process holds, or a file or folder that is gone, is
+        /// ignored.
+        /// </summary>
+        public static void IgnoreFileBlockedOrNotFoundError(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (IOException exception) when (IsFileBlockedException(exception) || exception is FileNotFoundException || exception is DirectoryNotFoundException)
+            {
+            }
+        }
+
+        private static bool IsFileBlockedException(IOException exception)
+        {
+            int win32ErrorCode = exception.HResult & 0xFFFF;
+            return win32ErrorCode == ErrorSharingViolation || win32ErrorCode == ErrorLockViolation;
+        }
+
+        private const int ErrorSharingViolation = 32;
+        private const int ErrorLockViolation = 33;
 
         private static bool IsCritical(Exception exception)
         {

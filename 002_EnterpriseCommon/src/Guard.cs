@@ -51,6 +51,35 @@ namespace Enterprise.Common
         }
 
         /// <summary>
+        /// The value itself; throws <see cref="ArgumentNullException"/> named <paramref name="valueName"/> when it is
+        /// null.
+        /// </summary>
+        public static T GetNotNull<T>(this T value, string valueName)
+            where T : class
+        {
+            return GetNotNull(value, () => new ArgumentNullException(valueName));
+        }
+
+        /// <summary>
+        /// Throws the exception that the factory makes when the value is null.
+        /// </summary>
+        public static void CheckNotNull(object value, Func<Exception> exceptionFactory)
+        {
+            CheckTrue(value != null, exceptionFactory);
+        }
+
+        /// <summary>
+        /// Throws <see cref="ObjectDisposedException"/> naming the object's type once it is disposed.
+        /// </summary>
+        public static void CheckDisposed(bool disposed, object disposableObject)
+        {
+            if (disposed)
+            {
+                throw new ObjectDisposedException(disposableObject.GetType().FullName);
+            }
+        }
+
+        /// <summary>
         /// The value itself; throws <see cref="ArgumentException"/> named <paramref name="valueName"/> when it is
         /// null or empty.
         /// </summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Castle.DynamicProxy;
-using IMethodInterceptor = AopAlliance.Intercept.IMethodInterceptor;
+using AllianceMethodInterceptor = AopAlliance.Intercept.IMethodInterceptor;
 using IMethodInvocation = AopAlliance.Intercept.IMethodInvocation;
 
 namespace Enterprise.Common.Aop
@@ -18,12 +18,12 @@ namespace Enterprise.Common.Aop
 
         private readonly IInterceptor[] _interceptors;
 
-        public AspectApplier(IMethodInterceptor methodInterceptor)
+        public AspectApplier(AllianceMethodInterceptor methodInterceptor)
             : this(new[] { methodInterceptor })
         {
         }
 
-        public AspectApplier(IEnumerable<IMethodInterceptor> methodInterceptors)
+        public AspectApplier(IEnumerable<AllianceMethodInterceptor> methodInterceptors)
         {
             _interceptors = methodInterceptors.Select(interceptor => (IInterceptor)new InterceptorAdapter(interceptor)).ToArray();
         }
@@ -49,9 +49,9 @@ namespace Enterprise.Common.Aop
         /// </summary>
         private sealed class InterceptorAdapter : IInterceptor
         {
-            private readonly IMethodInterceptor _interceptor;
+            private readonly AllianceMethodInterceptor _interceptor;
 
-            public InterceptorAdapter(IMethodInterceptor interceptor)
+            public InterceptorAdapter(AllianceMethodInterceptor interceptor)
             {
                 _interceptor = interceptor;
             }

@@ -40,6 +40,19 @@ namespace Enterprise.Common.Collections
             return string.Join(separator, items);
         }
 
+        public static string JoinToString<T>(this IEnumerable<T> items, char separator)
+        {
+            return items.JoinToString(separator.ToString());
+        }
+
+        /// <summary>
+        /// Joins the texts that <paramref name="toString"/> gives for the items, with the separator between them.
+        /// </summary>
+        public static string JoinToString<T>(this IEnumerable<T> items, string separator, Func<T, string> toString)
+        {
+            return string.Join(separator, items.Select(toString));
+        }
+
         /// <summary>
         /// The items, seen as items of a type they derive from.
         /// </summary>

@@ -15,5 +15,13 @@ namespace Enterprise.Common.Helpers
         {
             return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + extension);
         }
+
+        /// <summary>
+        /// The full path of the folder that holds the assembly of this code.
+        /// </summary>
+        public static string GetExecutingAssemblyDirectoryFullPath()
+        {
+            return Path.GetDirectoryName(Path.GetFullPath(typeof(PathHelper).Assembly.Location));
+        }
     }
 }

@@ -14,6 +14,11 @@ namespace Enterprise.Common.LiteContainer
             _container = container;
         }
 
+        protected ILiteContainerContentManager Container
+        {
+            get { return _container; }
+        }
+
         /// <summary>
         /// Registers an object in the container, made on its first request.
         /// </summary>

@@ -279,5 +279,15 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("AttachmentFiltering_Notification_GeneralNotificationBodyTemplate");
         }
+
+        public static string GetString_Logging_NumberOfEventsOccured(this IResourceProvider resourceProvider, string numberOfEvents, string firstEventTime, string lastEventTime)
+        {
+            return string.Format(resourceProvider.GetString("Logging_NumberOfEventsOccured"), numberOfEvents, firstEventTime, lastEventTime);
+        }
+
+        public static string GetString_Logging_Path_Unavailable_Old_Path_Used(this IResourceProvider resourceProvider, string error, string usedPath, string unavailablePath)
+        {
+            return string.Format(resourceProvider.GetString("Logging_Path_Unavailable_Old_Path_Used"), error, usedPath, unavailablePath);
+        }
     }
 }

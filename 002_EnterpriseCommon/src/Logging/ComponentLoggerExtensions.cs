@@ -34,5 +34,18 @@ namespace Enterprise.Common.Logging
         {
             logger.Write(EventSeverity.Error, exception.ToString());
         }
+
+        public static void WriteError(this IComponentLogger logger, Exception exception)
+        {
+            logger.WriteException(exception);
+        }
+
+        /// <summary>
+        /// Writes the message, then the whole exception on the next line, as an error.
+        /// </summary>
+        public static void WriteException(this IComponentLogger logger, string message, Exception exception)
+        {
+            logger.Write(EventSeverity.Error, message + Environment.NewLine + exception);
+        }
     }
 }

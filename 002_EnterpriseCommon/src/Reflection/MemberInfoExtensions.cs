@@ -16,5 +16,14 @@ namespace Enterprise.Common.Reflection
         {
             return member.IsDefined(typeof(TAttribute), true);
         }
+
+        /// <summary>
+        /// The attribute of type <typeparamref name="TAttribute"/> that the member carries; throws when it carries none.
+        /// </summary>
+        public static TAttribute RequestCustomAttribute<TAttribute>(this MemberInfo member)
+            where TAttribute : Attribute
+        {
+            return member.GetCustomAttribute<TAttribute>(true).GetNotNull(() => new InvalidOperationException(member.Name + " has no " + typeof(TAttribute).Name + "."));
+        }
     }
 }

@@ -1,0 +1,12 @@
+namespace Enterprise.Common.Scheduling
+{
+    /// <summary>
+    /// What started a task: an administrator, its schedule, or an on-demand scan request (Odn).
+    /// </summary>
+    public enum TaskStartReason
+    {
+        Manual,
+        Scheduled,
+        Odn
+    }
+}

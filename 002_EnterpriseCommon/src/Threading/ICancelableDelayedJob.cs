@@ -1,0 +1,10 @@
+namespace Enterprise.Common.Threading
+{
+    /// <summary>
+    /// A job waiting for its delay; once canceled it does not run.
+    /// </summary>
+    public interface ICancelableDelayedJob
+    {
+        void Cancel();
+    }
+}

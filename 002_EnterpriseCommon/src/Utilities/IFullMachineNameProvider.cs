@@ -1,0 +1,10 @@
+namespace Enterprise.Common.Utilities
+{
+    /// <summary>
+    /// Gives the fully qualified domain name of this machine.
+    /// </summary>
+    public interface IFullMachineNameProvider
+    {
+        string GetFullMachineName();
+    }
+}
