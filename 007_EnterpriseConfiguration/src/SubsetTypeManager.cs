@@ -40,6 +40,14 @@ namespace Enterprise.Configuration
 			return mostDerivedInterfaces[0];
 		}
 
+		/// <summary>
+		/// True for the classes that this manager generated for subset interfaces.
+		/// </summary>
+		public static bool IsPersistenceGenerated(Type type)
+		{
+			return InterfacesOfGeneratedTypes.ContainsKey(type);
+		}
+
 		public object CreateObject(Type subsetType)
 		{
 			Guard.CheckTrue(subsetType.IsInterface, () => new ArgumentException("Type " + subsetType + " is not a subset interface.", "subsetType"));

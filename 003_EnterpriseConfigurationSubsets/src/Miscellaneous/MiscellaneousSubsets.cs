@@ -1,3 +1,4 @@
+using System;
 using Enterprise.Common;
 
 namespace Enterprise.Configuration.Subsets.Miscellaneous
@@ -13,6 +14,10 @@ namespace Enterprise.Configuration.Subsets.Miscellaneous
     [SensitiveInformation]
     public interface IProxyAuthenticationPasswordSubset { }
 
-    public interface IDebuggingSettings { }
+    public interface IDebuggingSettings
+    {
+        Guid LogFilesRotationHandlerGuid { get; set; }
+    }
+
     public interface IProductFolders { }
 }
