@@ -13,7 +13,7 @@ namespace Enterprise.Logging.Aop
 	/// through the Configuration setter, which replaces the cache.
 	/// </summary>
 	[Concurrent]
-	public class ShouldLogVerboseDescriber<TLoggerSettingsSubset> : IShouldLogVerboseDescriber
+	public partial class ShouldLogVerboseDescriber<TLoggerSettingsSubset> : IShouldLogVerboseDescriber
 		where TLoggerSettingsSubset : class, ILoggerSettingsSubset2
 	{
 		private TLoggerSettingsSubset _configuration;

@@ -5,9 +5,9 @@ namespace Enterprise.Logging.ComponentLogging
 
     public class ConfigurableComponentMaximumTraceLevelProvider : IComponentMaximumTraceLevelProvider
     {
-        private readonly EkaTraceLevel _ekaTraceLevel;
+        private readonly PelnelixTraceLevel _ekaTraceLevel;
 
-        public ConfigurableComponentMaximumTraceLevelProvider(EkaTraceLevel ekaTraceLevel)
+        public ConfigurableComponentMaximumTraceLevelProvider(PelnelixTraceLevel ekaTraceLevel)
         {
             _ekaTraceLevel = ekaTraceLevel;
         }
@@ -16,7 +16,7 @@ namespace Enterprise.Logging.ComponentLogging
         /// The enabler file is checked on every call, so adding or removing it takes effect without
         /// a restart.
         /// </summary>
-        public EkaTraceLevel GetMaximumTraceLevel()
+        public PelnelixTraceLevel GetMaximumTraceLevel()
         {
             const string fileName = "full_traces_in_memory_log.enabler";
 
@@ -24,7 +24,7 @@ namespace Enterprise.Logging.ComponentLogging
                 .DoesFileExistInProductBinaryDirectory(fileName);
 
             // With the file present, the configured level is ignored and full tracing is returned.
-            return shouldDisableFullTracesInMemoryLog ? _ekaTraceLevel : EkaTraceLevel.e_Full;
+            return shouldDisableFullTracesInMemoryLog ? _ekaTraceLevel : PelnelixTraceLevel.Any;
         }
     }
 }

@@ -7,6 +7,6 @@ namespace Enterprise.Logging.ComponentLogging
     /// </summary>
     public interface IComponentMaximumTraceLevelProvider
     {
-        EkaTraceLevel GetMaximumTraceLevel();
+        PelnelixTraceLevel GetMaximumTraceLevel();
     }
 }

@@ -20,15 +20,20 @@ namespace Enterprise.Logging.ComponentLogging
             => this.AllowedBySeverity(eventSeverity) && this._byIdFilter.Allow(eventId);
 
         /// <summary>
-        /// An Error threshold keeps Error and Critical only; an Information threshold drops only
-        /// Verbose; any other threshold, Verbose included, lets everything through.
+        /// A threshold keeps its own severity and the more severe ones: Critical keeps Critical only,
+        /// Warning drops Verbose and Information; any other threshold, Verbose included, lets
+        /// everything through.
         /// </summary>
         private bool AllowedBySeverity(EventSeverity eventSeverity)
         {
             switch (this._severityThreshold)
             {
+                case EventSeverity.Critical:
+                    return eventSeverity == EventSeverity.Critical;
                 case EventSeverity.Error:
                     return eventSeverity == EventSeverity.Error || eventSeverity == EventSeverity.Critical;
+                case EventSeverity.Warning:
+                    return eventSeverity != EventSeverity.Verbose && eventSeverity != EventSeverity.Information;
                 case EventSeverity.Information:
                     return eventSeverity != EventSeverity.Verbose;
                 default:

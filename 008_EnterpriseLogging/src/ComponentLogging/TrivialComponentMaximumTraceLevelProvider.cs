@@ -1,15 +1,15 @@
 namespace Enterprise.Logging.ComponentLogging
 {
-  using Eka.Interfaces;
+  using Enterprise.Pelnelix.Interfaces;
 
   public class TrivialComponentMaximumTraceLevelProvider : IComponentMaximumTraceLevelProvider
   {
     /// <summary>
     /// Always returns the same level and reads no settings.
     /// </summary>
-    public EkaTraceLevel GetMaximumTraceLevel()
+    public PelnelixTraceLevel GetMaximumTraceLevel()
     {
-      return EkaTraceLevel.LOW;
+      return PelnelixTraceLevel.Always;
     }
   }
 }

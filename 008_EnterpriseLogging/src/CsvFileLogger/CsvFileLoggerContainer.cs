@@ -92,7 +92,8 @@ namespace Enterprise.Logging.CsvFileLogger
                         this._messageProcessingLogger().Write(
                             message,
                             EventSeverity.Information,
-                            Category),
+                            Category,
+                            0),
                     logHeaders()));
         }
 

@@ -11,8 +11,6 @@ namespace Enterprise.Logging.TraceListeners
     using Enterprise.Common.Threading;
     using Enterprise.Configuration.Subsets.Logging;
     using Enterprise.Configuration.Subsets.Miscellaneous;
-    using Enterprise.Notifications.Notifiers;
-    using Enterprise.Resources.Strings;
 
     /// <summary>
     /// Writes go to the configured folder and fall back to the relative log path when that folder

@@ -16,7 +16,7 @@ namespace Enterprise.Logging.TraceListeners
             // The folder path is quoted so paths with spaces arrive as one argument.
             ConsoleProcessExecutionResult result = ProcessUtils.ExecuteConsoleProcess(Path.Combine(PathHelper.GetExecutingAssemblyDirectoryFullPath(), "Enterprise.LogArchiver.exe"),
                 "\"" + logsFolderPath + "\"");
-            Guard.CheckTrue(result.ExitCode == 0, result.Output);
+            Guard.CheckTrue(result.ExitCode == 0, result.StandardOutput);
         }
     }
 }

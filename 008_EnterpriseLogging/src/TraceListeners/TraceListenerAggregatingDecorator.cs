@@ -36,10 +36,10 @@ namespace Enterprise.Logging.TraceListeners
 
         public void Dispose()
         {
-            // The wrapped listener is disposed before the grouper, so any messages the grouper
-            // still holds reach a listener that has already been disposed.
-            _decoratedListener.Dispose();
+            // The grouper is disposed first, so the summaries it still holds reach the wrapped
+            // listener before that listener is disposed.
             _entriesGrouper.Dispose();
+            _decoratedListener.Dispose();
         }
 
         private void ProcessLogTask([NotNull] LogMessage message)

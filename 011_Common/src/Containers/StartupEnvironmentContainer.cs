@@ -143,7 +143,7 @@ namespace Common.Containers
                         LoggerEventsContainer.LoggerEventRegistry(),
                         CommonContainer.CurrentTimeProvider(),
                         TimeSpan.FromMinutes(30),
-                        FirstElementAggregationHandling.LeaveInResultList,
+                        FirstElementAggregationHandling.HandleSeparetely,
                         CommonContainer.ResourceProvider(),
                         CommonContainer.RegionalSettingsCulture()),
                     new TraceListenerFilter(
