@@ -46,5 +46,15 @@ namespace Enterprise.Logging.TraceListeners
             base.Write(value);
             Size += Encoding.GetByteCount(value);
         }
+
+        /// <summary>
+        /// Goes through the counting writes, because a runtime whose StreamWriter writes whole
+        /// lines itself (Mono's) would otherwise leave lines uncounted.
+        /// </summary>
+        public override void WriteLine(string value)
+        {
+            Write(value);
+            Write(CoreNewLine);
+        }
     }
 }
