@@ -18,5 +18,14 @@ namespace Enterprise.Common.ExtensionAlgorithms
         {
             return _values.GetOrAdd(key, _ => new Lazy<TValue>(getValue)).Value;
         }
+
+        /// <summary>
+        /// Gives the value remembered for <paramref name="key"/>, computing it from the key by <paramref name="getValue"/>
+        /// once, on the first request of that key.
+        /// </summary>
+        public TValue GetValue(TKey key, Func<TKey, TValue> getValue)
+        {
+            return _values.GetOrAdd(key, _ => new Lazy<TValue>(() => getValue(key))).Value;
+        }
     }
 }

@@ -51,5 +51,18 @@ namespace Enterprise.Common.Logging
         {
             logger.Write(severity, withStackTrace ? exception.ToString() : exception.GetType().FullName + ": " + exception.Message);
         }
+
+        public static void WriteError(this IComponentLogger logger, Exception exception)
+        {
+            logger.WriteException(exception);
+        }
+
+        /// <summary>
+        /// Writes the message, then the whole exception on the next line, as an error.
+        /// </summary>
+        public static void WriteException(this IComponentLogger logger, string message, Exception exception)
+        {
+            logger.Write(EventSeverity.Error, message + Environment.NewLine + exception);
+        }
     }
 }
