@@ -8,5 +8,12 @@ namespace Enterprise.Common
         public static void DoNothing()
         {
         }
+
+        /// <summary>
+        /// The handler of an event with a sender and arguments that does nothing with them.
+        /// </summary>
+        public static void DoNothing<TSender, TArguments>(TSender sender, TArguments arguments)
+        {
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
 
@@ -10,6 +11,56 @@ namespace Enterprise.Common
     /// </summary>
     public static class ExceptionHandling
     {
+        private const int SharingViolationHResult = unchecked((int)0x80070020);
+        private const int LockViolationHResult = unchecked((int)0x80070021);
+        private const int HandleDiskFullHResult = unchecked((int)0x80070027);
+        private const int DiskFullHResult = unchecked((int)0x80070070);
+
+        /// <summary>
+        /// Runs <paramref name="action"/>; a failure because another process holds the file open is ignored.
+        /// </summary>
+        public static void IgnoreFileBlockedError(Action action)
+        {
+            action.SafeHandleFileBlockedError(exception => { });
+        }
+
+        /// <summary>
+        /// Runs <paramref name="action"/>; a failure because another process holds the file open goes to
+        /// <paramref name="handleException"/> instead of up.
+        /// </summary>
+        public static void SafeHandleFileBlockedError(this Action action, Action<Exception> handleException)
+        {
+            try
+            {
+                action();
+            }
+            catch (IOException exception) when (exception.HResult == SharingViolationHResult || exception.HResult == LockViolationHResult)
+            {
+                handleException(exception);
+            }
+        }
+
+        /// <summary>
+        /// True for a failure to reach a file: access denied, a missing folder, a path too long or a file that
+        /// another process holds open.
+        /// </summary>
+        public static bool IsFileAccessException(this Exception exception)
+        {
+            return exception is UnauthorizedAccessException
+                || exception is DirectoryNotFoundException
+                || exception is PathTooLongException
+                || exception.HResult == SharingViolationHResult
+                || exception.HResult == LockViolationHResult;
+        }
+
+        /// <summary>
+        /// True for a failure to write because the disk is full.
+        /// </summary>
+        public static bool IsNotEnoughDiskSpaceException(this Exception exception)
+        {
+            return exception is IOException && (exception.HResult == DiskFullHResult || exception.HResult == HandleDiskFullHResult);
+        }
+
         /// <summary>
         /// Returns what <paramref name="function"/> returns or, when it throws an exception that is not critical,
         /// what <paramref name="handleException"/> makes of that exception.

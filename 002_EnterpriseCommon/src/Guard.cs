@@ -8,6 +8,38 @@ namespace Enterprise.Common
     public static class Guard
     {
         /// <summary>
+        /// The value itself; throws <see cref="ArgumentNullException"/> with the message when it is null.
+        /// </summary>
+        public static T GetNotNull<T>(T value, string message)
+            where T : class
+        {
+            CheckTrue(value != null, () => new ArgumentNullException(null, message));
+            return value;
+        }
+
+        /// <summary>
+        /// The value itself, or the exception of the given type that the factory makes when the value is null.
+        /// </summary>
+        public static T GetNotNull<T, TException>(T value, Func<TException> exceptionFactory)
+            where T : class
+            where TException : Exception
+        {
+            CheckTrue(value != null, exceptionFactory);
+            return value;
+        }
+
+        /// <summary>
+        /// Throws <see cref="ArgumentNullException"/> named <paramref name="valueName"/> when the value is null.
+        /// </summary>
+        public static void CheckNotNull(object value, string valueName)
+        {
+            if (value == null)
+            {
+                throw new ArgumentNullException(valueName);
+            }
+        }
+
+        /// <summary>
         /// Throws <see cref="InvalidOperationException"/> with the condition text when the check is false.
         /// </summary>
         public static void CheckTrue(bool check, string condition)

@@ -1,3 +1,4 @@
+using System;
 namespace Enterprise.Common
 {
     /// <summary>
@@ -5,6 +6,15 @@ namespace Enterprise.Common
     /// </summary>
     public static class StringExtensions
     {
+        /// <summary>
+        /// The text without leading and trailing white space and with each run of white space inside made one
+        /// space: "  a \t b " gives "a b".
+        /// </summary>
+        public static string NormalizeWhiteSpaces(this string value)
+        {
+            return string.Join(" ", value.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
+        }
+
         public static bool IsNullOrWhiteSpace(this string value)
         {
             return string.IsNullOrWhiteSpace(value);

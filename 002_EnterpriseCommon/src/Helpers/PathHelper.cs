@@ -9,6 +9,21 @@ namespace Enterprise.Common.Helpers
     public static class PathHelper
     {
         /// <summary>
+        /// The path of a file named <paramref name="fileName"/> with the extension in the folder, with " (2)",
+        /// " (3)" and so on added to the name while a file of that name is there.
+        /// </summary>
+        public static string GetUniqueFileName(this string directoryPath, string fileName, string extension)
+        {
+            string filePath = Path.Combine(directoryPath, fileName + extension);
+            for (int index = 2; File.Exists(filePath); index++)
+            {
+                filePath = Path.Combine(directoryPath, fileName + " (" + index + ")" + extension);
+            }
+
+            return filePath;
+        }
+
+        /// <summary>
         /// A path in the temporary folder that no file has yet, ending with the given extension.
         /// </summary>
         public static string GenerateTempFilePath(string extension)

@@ -5,6 +5,146 @@ namespace Enterprise.Common.Localizing
     /// </summary>
     public static class EnterpriseResourcesStringsResourceProviderHelper
     {
+        public static string GetString_Common_Ok(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_Ok");
+        }
+
+        public static string GetString_Common_Cancel(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_Cancel");
+        }
+
+        public static string GetString_Common_LoadingData(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_LoadingData");
+        }
+
+        public static string GetString_Common_SavingData(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_SavingData");
+        }
+
+        public static string GetString_Common_FileDialogAllFilesFilter(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_FileDialogAllFilesFilter");
+        }
+
+        public static string GetString_Common_MoreItemsSkippedMessage(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("Common_MoreItemsSkippedMessage"), arg0);
+        }
+
+        public static string GetString_DlpPolicy_NameEmpty(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_NameEmpty");
+        }
+
+        public static string GetString_DlpPolicy_PolicyNameIsTooLong(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpPolicy_PolicyNameIsTooLong"), arg0);
+        }
+
+        public static string GetString_DlpPolicy_NameAlreadyExists(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_NameAlreadyExists");
+        }
+
+        public static string GetString_DlpPolicy_RegulationReferenceTextIsTooLong(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpPolicy_RegulationReferenceTextIsTooLong"), arg0);
+        }
+
+        public static string GetString_Notification_RecipientsAreEmpty(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Notification_RecipientsAreEmpty");
+        }
+
+        public static string GetString_Emailing_TrySendTestEmailRunning(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Emailing_TrySendTestEmailRunning");
+        }
+
+        public static string GetString_Emailing_TrySendTestEmailSuccessfully(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Emailing_TrySendTestEmailSuccessfully");
+        }
+
+        public static string GetString_Emailing_TrySendTestEmailFailed(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Emailing_TrySendTestEmailFailed");
+        }
+
+        public static string GetString_Reports_Incorrect_Period(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_Incorrect_Period");
+        }
+
+        public static string GetString_Reports_CreatingReport(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_CreatingReport");
+        }
+
+        public static string GetString_Reports_Saving(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_Saving");
+        }
+
+        public static string GetString_Reports_SavingError(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("Reports_SavingError"), arg0);
+        }
+
+        public static string GetString_Reports_ReportRemoveQuestionMessage(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("Reports_ReportRemoveQuestionMessage"), arg0);
+        }
+
+        public static string GetString_Reports_ReportRemovingMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_ReportRemovingMessage");
+        }
+
+        public static string GetString_Reports_ReportRemovedMessage(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("Reports_ReportRemovedMessage"), arg0);
+        }
+
+        public static string GetString_RootPane_ServerOnHostDetailed(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("RootPane_ServerOnHostDetailed"), arg0);
+        }
+
+        public static string GetString_Storage_SavingFile(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Storage_SavingFile");
+        }
+
+        public static string GetString_Storage_SavingFileCollection(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Storage_SavingFileCollection");
+        }
+
+        public static string GetString_Storage_SavingFileProgress(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("Storage_SavingFileProgress"), arg0);
+        }
+
+        public static string GetString_Storage_FilesNotSavedErrorMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Storage_FilesNotSavedErrorMessage");
+        }
+
+        public static string GetString_Storage_FileNotCreatedErrorMessage(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("Storage_FileNotCreatedErrorMessage"), arg0);
+        }
+
+        public static string GetString_Storage_NotEnoughDiskSpaceErrorMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Storage_NotEnoughDiskSpaceErrorMessage");
+        }
+
         public static string GetString_DlpDashboard_DlpModuleErrorType_DatabaseConnection(this IResourceProvider resourceProvider)
         {
             return resourceProvider.GetString("DlpDashboard_DlpModuleErrorType_DatabaseConnection");

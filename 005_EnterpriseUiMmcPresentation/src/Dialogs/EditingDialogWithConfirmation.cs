@@ -1,7 +1,6 @@
 using System.Windows;
 using Enterprise.Ui.Mmc.InputServices;
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
-using PostSharp.Extensibility;
 using PostSharp.Laos;
 
 namespace Enterprise.Ui.Mmc.Presentation.Dialogs

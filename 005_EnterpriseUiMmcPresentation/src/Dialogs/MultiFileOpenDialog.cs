@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Enterprise.Ui.Mmc.InputServices;
-using PostSharp.Extensibility;
 using PostSharp.Laos;
 
 namespace Enterprise.Ui.Mmc.Presentation.Dialogs

@@ -1,5 +1,5 @@
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
-using Enterprise.Common.Threading;using PostSharp.Extensibility;
+using Enterprise.Common.Threading;
 using PostSharp.Laos;
 
 namespace Enterprise.Ui.Mmc.Presentation.Dialogs

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Windows.Input;
 using Enterprise.Ui.Mmc.Presentation.Commands;
 using Enterprise.Ui.Mmc.Presentation.Dialogs.Closers;
-using PostSharp.Extensibility;
 using PostSharp.Laos;
 
 namespace Enterprise.Ui.Mmc.Presentation.Dialogs

@@ -1,3 +1,4 @@
+using Enterprise.Common;
 using Enterprise.Common.Aop;
 using Enterprise.Ui.Mmc.FileStorage;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Web.UI;
 using System.Windows.Forms;
 using Enterprise.Common.Collections;
-using PostSharp.Extensibility;
 using PostSharp.Laos;
 using RichTextBox=System.Windows.Forms.RichTextBox;
 

@@ -10,7 +10,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Logging
     /// <summary>
     /// Данные обновлены.
     /// </summary>
-    [EventSeverity(EventSeverity.Info)]
+    [EventSeverity(EventSeverity.Information)]
     ViewModelRefreshed
   }
 }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.ServiceModel;
 
 using Enterprise.Common;
-using Enterprise.Common.ExceptionHandling;
 using Enterprise.Common.Helpers;
 using Enterprise.Common.IO;
 using Enterprise.Common.Localizing;

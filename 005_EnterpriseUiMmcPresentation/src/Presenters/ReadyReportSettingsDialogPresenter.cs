@@ -2,6 +2,7 @@ using System;
 using System.ServiceModel;
 using Enterprise.Common;
 using Enterprise.Common.Localizing;
+using Enterprise.Ui.Mmc.InputServices;
 using Enterprise.Common.Threading;
 using Enterprise.Statistics;
 using Enterprise.Ui.Mmc.Common.Bootstrapping.Logging;
@@ -73,7 +74,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Presenters
 					{
 						// Marks the operation as cancellable by the user while the report is
 						// generated.
-						CancellationMode = OperationCancellationMode.Cancellable
+						CancellationMode = OperationCancellationMode.Cancelable
 					}),
 				_reportEditStartedEvents);
 		}

@@ -14,7 +14,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Validation
         }
 
         /// <summary>
-        /// Only the Selected mode needs content. It fails when neither category nor policy ids are
+        /// Only the Specific mode needs content. It fails when neither category nor policy ids are
         /// present; one id of either kind is enough to pass. Other modes always pass. Null id
         /// collections would throw from Any.
         /// </summary>
@@ -22,7 +22,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Validation
         {
             return
                 categoriesAndPoliciesFilter.FiltrationMode ==
-                CategoriesAndPoliciesFiltrationMode.Selected
+                CategoriesAndPoliciesFiltrationMode.Specific
                 && !categoriesAndPoliciesFilter.SelectedCategoryIds.Any()
                 && !categoriesAndPoliciesFilter.SelectedPolicyIds.Any()
                     ? new ValidationResult(_errorMessage)

@@ -3,19 +3,16 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Common;
-    using Common.Threading;
+    using Enterprise.Common;
+    using Enterprise.Common.Threading;
     using Configuration;
-    using Configuration.Extensions;
+    using Configuration.Subsets;
     using Configuration.Validation;
     using Dialogs;
-    using InputServices;
-    using Localization;
-    using MessageTemplates;
+    using Enterprise.Ui.Mmc.InputServices;
+    using Configuration.Subsets.Dlp.Reports;
     using Model;
     using Presentation.Model;
-    using Resources.Strings;
-    using UserInteraction;
 
     /// <summary>
     /// Implements logic for initiating task settings management actions and provides view model for task settings edition.

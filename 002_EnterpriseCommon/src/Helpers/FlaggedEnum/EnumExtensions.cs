@@ -20,7 +20,7 @@ namespace Enterprise.Common.Helpers.FlaggedEnum
         /// <summary>
         /// All the members of <typeparamref name="T"/>, in the order of their values.
         /// </summary>
-        public static IEnumerable<T> GetValues<T>() where T : struct, Enum
+        public static IEnumerable<T> GetValues<T>() where T : struct
         {
             return Enum.GetValues(typeof(T)).Cast<T>();
         }

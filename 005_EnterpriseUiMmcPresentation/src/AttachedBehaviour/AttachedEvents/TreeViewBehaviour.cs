@@ -58,7 +58,7 @@ namespace Enterprise.Ui.Mmc.Presentation.AttachedBehaviour.AttachedEvents
 
             protected override void CheckSender(DependencyObject sender)
             {
-                Guard.CheckTrue<NotSupportedException>(sender is TreeView, () => new NotSupportedException("Only TreeView is supported."));
+                Guard.CheckTrue(sender is TreeView, () => new NotSupportedException("Only TreeView is supported."));
             }
 
             private void SelectionChangedEventHandler(object sender, RoutedEventArgs eventArgs)
@@ -102,7 +102,7 @@ namespace Enterprise.Ui.Mmc.Presentation.AttachedBehaviour.AttachedEvents
 
             protected override void CheckSender(DependencyObject sender)
             {
-                Guard.CheckTrue<NotSupportedException>(sender is TreeView, () => new NotSupportedException("Only TreeView is supported."));
+                Guard.CheckTrue(sender is TreeView, () => new NotSupportedException("Only TreeView is supported."));
             }
 
             private void SelectionChangedEventHandler(object sender, RoutedEventArgs eventArgs)

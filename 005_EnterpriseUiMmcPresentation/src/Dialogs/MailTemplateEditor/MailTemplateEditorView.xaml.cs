@@ -1,5 +1,3 @@
-using Enterprise.Ui.WpfResources.ResourceValues.Components;
-
 namespace Enterprise.Ui.Mmc.Presentation.Dialogs.MailTemplateEditor
 {
 	public sealed partial class MailTemplateEditorView
