@@ -311,9 +311,8 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
             // Trimmed name must match exactly one stored name, ignoring case in the current
             // culture; an empty trimmed name always fails. The edited item is already in
             // _settings.Items (added by AddNewTask or CopyTaskSettings, or found there for edit),
-            // so a count of 1 means no other task shares the name. Example: names "Backup", "
-            // backup " and edited name "Backup" give a count of 1, because stored names are
-            // compared untrimmed and " backup " does not equal "Backup".
+            // so a count of 1 means no other task shares the name. Stored names are trimmed too:
+            // names "Backup", " backup " and edited name "Backup" give a count of 2.
             if (!ListContainsExactlyOneTaskWithName(GetAllTaskNames(), taskName) || taskName == string.Empty)
             {
                 yield return _taskSettingsManagerArguments.EnterUniqueNameMessage;
@@ -326,7 +325,7 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
         /// <returns>The list of task name.</returns>
         private IEnumerable<string> GetAllTaskNames()
         {
-            return _settings.Items.Select(task => task.Name);
+            return _settings.Items.Select(task => task.Name.Trim());
         }
 
         /// <summary>
