@@ -11,6 +11,52 @@ namespace Enterprise.Common
     /// </summary>
     public static class ExceptionHandling
     {
+        private const int SharingViolationHResult = unchecked((int)0x80070020);
+        private const int LockViolationHResult = unchecked((int)0x80070021);
+        private const int HandleDiskFullHResult = unchecked((int)0x80070027);
+        private const int DiskFullHResult = unchecked((int)0x80070070);
+
+        /// <summary>
+        /// Runs <paramref name="action"/>; a failure because another process holds the file open is ignored.
+        /// </summary>
+        public static void IgnoreFileBlockedError(Action action)
+        {
+            action.SafeHandleFileBlockedError(exception => { });
+        }
+
+        /// <summary>
+        /// Runs <paramref name="action"/>; a failure because another process holds the file open goes to
+        /// <paramref name="handleException"/> instead of up.
+        /// </summary>
+        public static void SafeHandleFileBlockedError(this Action action, Action<Exception> handleException)
+        {
+            try
+            {
+                action();
+            }
+            catch (IOException exception) when (exception.HResult == SharingViolationHResult || exception.HResult == LockViolationHResult)
+            {
+                handleException(exception);
+            }
+        }
+
+        /// <summary>
+        /// True for the exceptions that opening, creating or deleting a file throws when the file system refuses:
+        /// input/output errors (a name taken, a file in use, a missing folder) and denied access.
+        /// </summary>
+        public static bool IsFileAccessException(this Exception exception)
+        {
+            return exception is IOException || exception is UnauthorizedAccessException;
+        }
+
+        /// <summary>
+        /// True for a failure to write because the disk is full.
+        /// </summary>
+        public static bool IsNotEnoughDiskSpaceException(this Exception exception)
+        {
+            return exception is IOException && (exception.HResult == DiskFullHResult || exception.HResult == HandleDiskFullHResult);
+        }
+
         /// <summary>
         /// Returns what <paramref name="function"/> returns or, when it throws an exception that is not critical,
         /// what <paramref name="handleException"/> makes of that exception.
@@ -49,29 +95,6 @@ namespace Enterprise.Common
         public static string ConvertToString(Exception exception)
         {
             return exception.ToString();
-        }
-
-        /// <summary>
-        /// True for the exceptions that opening, creating or deleting a file throws when the file system refuses:
-        /// input/output errors (a name taken, a file in use, a missing folder) and denied access.
-        /// </summary>
-        public static bool IsFileAccessException(Exception exception)
-        {
-            return exception is IOException || exception is UnauthorizedAccessException;
-        }
-
-        /// <summary>
-        /// Runs <paramref name="action"/>; a sharing or lock violation on a file (another process holds it) is ignored.
-        /// </summary>
-        public static void IgnoreFileBlockedError(Action action)
-        {
-            try
-            {
-                action();
-            }
-            catch (IOException exception) when (IsFileBlockedException(exception))
-            {
-            }
         }
 
         /// <summary>

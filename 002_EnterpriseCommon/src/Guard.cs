@@ -8,6 +8,28 @@ namespace Enterprise.Common
     public static class Guard
     {
         /// <summary>
+        /// The value itself, or the exception of the given type that the factory makes when the value is null.
+        /// </summary>
+        public static T GetNotNull<T, TException>(T value, Func<TException> exceptionFactory)
+            where T : class
+            where TException : Exception
+        {
+            CheckTrue(value != null, exceptionFactory);
+            return value;
+        }
+
+        /// <summary>
+        /// Throws <see cref="ArgumentNullException"/> named <paramref name="valueName"/> when the value is null.
+        /// </summary>
+        public static void CheckNotNull(object value, string valueName)
+        {
+            if (value == null)
+            {
+                throw new ArgumentNullException(valueName);
+            }
+        }
+
+        /// <summary>
         /// Throws <see cref="InvalidOperationException"/> with the condition text when the check is false.
         /// </summary>
         public static void CheckTrue(bool check, string condition)

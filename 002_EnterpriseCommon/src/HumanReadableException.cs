@@ -1,15 +1,21 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace Enterprise.Common
 {
     /// <summary>
-    /// An exception whose message is written for the user and is shown to them as it is.
+    /// A failure whose message is written for the user; services send it as the detail of their faults.
     /// </summary>
     [Serializable]
     public sealed class HumanReadableException : Exception
     {
         public HumanReadableException(string message)
             : base(message)
+        {
+        }
+
+        private HumanReadableException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
         {
         }
     }
