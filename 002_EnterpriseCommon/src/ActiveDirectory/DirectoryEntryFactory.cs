@@ -1,6 +1,9 @@
 using System;
 using System.DirectoryServices;
+using System.Linq;
 using System.Runtime.InteropServices;
+using System.Security.Principal;
+using System.Text;
 
 using Enterprise.Common.Logging;
 
@@ -18,6 +21,11 @@ namespace Enterprise.Common.ActiveDirectory
         private const int NoSuchObjectErrorCode = unchecked((int)0x80072030);
 
         private const string RootDsePathEnd = "/RootDSE";
+
+        private const string DefaultNamingContextPropertyName = "defaultNamingContext";
+        private const string ObjectGuidPropertyName = "objectGUID";
+        private const string ObjectSidPropertyName = "objectSid";
+        private const string ObjectClassPropertyName = "objectClass";
 
         private readonly IComponentLogger _logger;
         private readonly AuthenticationTypes _authenticationTypes;
@@ -91,6 +99,64 @@ namespace Enterprise.Common.ActiveDirectory
         {
             // A GUID binding: "GC://<GUID=...>" names the object wherever it is in the forest.
             return CreateDirectoryEntry(string.Format("GC://<GUID={0}>", objectGuid));
+        }
+
+        public bool TryGetObjectBySid(SecurityIdentifier securityIdentifier, out ActiveDirectoryObject activeDirectoryObject)
+        {
+            activeDirectoryObject = FindInDomain("(" + ObjectSidPropertyName + "=" + ToLdapFilterValue(securityIdentifier) + ")");
+            return activeDirectoryObject != null;
+        }
+
+        public ActiveDirectoryObject GetCurrentComputerFromAd()
+        {
+            // A computer's account name is its NetBIOS name followed by "$".
+            string accountName = Environment.MachineName + "$";
+            var computer = FindInDomain("(&(objectCategory=computer)(sAMAccountName=" + accountName + "))");
+            if (computer == null)
+            {
+                throw new ActiveDirectoryUserNotFoundException("The computer account " + accountName + " is not in Active Directory.");
+            }
+
+            return computer;
+        }
+
+        /// <summary>
+        /// Searches the domain of RootDSE's default naming context for one account; null when none matches.
+        /// </summary>
+        private ActiveDirectoryObject FindInDomain(string filter)
+        {
+            string domainPath;
+            using (var rootDse = CreateDirectoryEntry("RootDSE".ToLdapPath()))
+            {
+                domainPath = rootDse.Properties[DefaultNamingContextPropertyName].Value.GetString().ToLdapPath();
+            }
+
+            var found = FindByPath(domainPath, filter, new[] { ObjectGuidPropertyName, ObjectSidPropertyName, ObjectClassPropertyName }).Items.FirstOrDefault();
+            if (found == null)
+            {
+                return null;
+            }
+
+            return new ActiveDirectoryObject(
+                new Guid(found[ObjectGuidPropertyName][0].GetBytes()),
+                new SecurityIdentifier(found[ObjectSidPropertyName][0].GetBytes(), 0),
+                found[ObjectClassPropertyName].Any(value => string.Equals(value.GetString(), "group", StringComparison.OrdinalIgnoreCase)));
+        }
+
+        /// <summary>
+        /// Writes the SID's binary form as an LDAP filter value, each byte escaped as "\xx".
+        /// </summary>
+        private static string ToLdapFilterValue(SecurityIdentifier securityIdentifier)
+        {
+            var bytes = new byte[securityIdentifier.BinaryLength];
+            securityIdentifier.GetBinaryForm(bytes, 0);
+            var value = new StringBuilder();
+            foreach (byte item in bytes)
+            {
+                value.Append('\\').Append(item.ToString("x2"));
+            }
+
+            return value.ToString();
         }
 
         private DirectoryEntry CreateEntry(string path)

@@ -1,4 +1,5 @@
 using System;
+using System.Security.Principal;
 
 namespace Enterprise.Common.ActiveDirectory
 {
@@ -36,5 +37,16 @@ namespace Enterprise.Common.ActiveDirectory
         /// objects of every domain of the forest.
         /// </summary>
         IDirectoryEntry SearchInGlobalCatalogByGuid(Guid objectGuid);
+
+        /// <summary>
+        /// Finds the account with the SID in the domain; false when there is none.
+        /// </summary>
+        bool TryGetObjectBySid(SecurityIdentifier securityIdentifier, out ActiveDirectoryObject activeDirectoryObject);
+
+        /// <summary>
+        /// Finds the account of this computer in the domain.
+        /// </summary>
+        /// <exception cref="ActiveDirectoryUserNotFoundException">The domain has no account of this computer.</exception>
+        ActiveDirectoryObject GetCurrentComputerFromAd();
     }
 }

@@ -5,6 +5,16 @@ namespace Enterprise.Common.Localizing
     /// </summary>
     public static class EnterpriseResourcesStringsResourceProviderHelper
     {
+        public static string GetString_ActiveDirectory_GroupWasNotFound(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("ActiveDirectory_GroupWasNotFound"), arg0);
+        }
+
+        public static string GetString_ActiveDirectory_UserWasNotFound(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("ActiveDirectory_UserWasNotFound"), arg0);
+        }
+
         public static string GetString_Common_Ok(this IResourceProvider resourceProvider)
         {
             return resourceProvider.GetString("Common_Ok");
