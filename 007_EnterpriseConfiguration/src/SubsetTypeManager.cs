@@ -200,58 +200,62 @@ namespace Enterprise.Configuration
 
 		private static Type GenerateType(Type subsetInterface)
 		{
-			TypeBuilder typeBuilder = GeneratedTypesModule.DefineType(
-				"Enterprise.Configuration.Persistence.Generated." + subsetInterface.Name + "_" + Interlocked.Increment(ref _generatedTypesCount),
-				TypeAttributes.Public | TypeAttributes.Sealed | TypeAttributes.Class | TypeAttributes.Serializable,
-				typeof(object),
-				new[] { subsetInterface });
-			typeBuilder.DefineDefaultConstructor(MethodAttributes.Public);
-
-			var fields = new Dictionary<string, FieldBuilder>();
-			foreach (PropertyInfo property in GetAllProperties(subsetInterface))
+			// A module builder takes one type at a time, so threads that create subsets wait for each other.
+			lock (GeneratedTypesModule)
 			{
-				string fieldName = GetFieldName(property);
-				FieldBuilder field;
-				if (!fields.TryGetValue(fieldName, out field))
+				TypeBuilder typeBuilder = GeneratedTypesModule.DefineType(
+					"Enterprise.Configuration.Persistence.Generated." + subsetInterface.Name + "_" + Interlocked.Increment(ref _generatedTypesCount),
+					TypeAttributes.Public | TypeAttributes.Sealed | TypeAttributes.Class | TypeAttributes.Serializable,
+					typeof(object),
+					new[] { subsetInterface });
+				typeBuilder.DefineDefaultConstructor(MethodAttributes.Public);
+
+				var fields = new Dictionary<string, FieldBuilder>();
+				foreach (PropertyInfo property in GetAllProperties(subsetInterface))
 				{
-					field = typeBuilder.DefineField(fieldName, property.PropertyType, FieldAttributes.Private);
-					fields.Add(fieldName, field);
+					string fieldName = GetFieldName(property);
+					FieldBuilder field;
+					if (!fields.TryGetValue(fieldName, out field))
+					{
+						field = typeBuilder.DefineField(fieldName, property.PropertyType, FieldAttributes.Private);
+						fields.Add(fieldName, field);
+					}
+
+					string propertyName = property.DeclaringType.FullName + "." + property.Name;
+					PropertyBuilder propertyBuilder = typeBuilder.DefineProperty(propertyName, PropertyAttributes.None, property.PropertyType, Type.EmptyTypes);
+					const MethodAttributes accessorAttributes = MethodAttributes.Private | MethodAttributes.HideBySig | MethodAttributes.NewSlot | MethodAttributes.Virtual | MethodAttributes.Final | MethodAttributes.SpecialName;
+
+					MethodInfo interfaceGetter = property.GetGetMethod();
+					if (interfaceGetter != null)
+					{
+						MethodBuilder getter = typeBuilder.DefineMethod(property.DeclaringType.FullName + ".get_" + property.Name, accessorAttributes, property.PropertyType, Type.EmptyTypes);
+						ILGenerator il = getter.GetILGenerator();
+						il.Emit(OpCodes.Ldarg_0);
+						il.Emit(OpCodes.Ldfld, field);
+						il.Emit(OpCodes.Ret);
+						typeBuilder.DefineMethodOverride(getter, interfaceGetter);
+						propertyBuilder.SetGetMethod(getter);
+					}
+
+					MethodInfo interfaceSetter = property.GetSetMethod();
+					if (interfaceSetter != null)
+					{
+						MethodBuilder setter = typeBuilder.DefineMethod(property.DeclaringType.FullName + ".set_" + property.Name, accessorAttributes, null, new[] { property.PropertyType });
+						ILGenerator il = setter.GetILGenerator();
+						il.Emit(OpCodes.Ldarg_0);
+						il.Emit(OpCodes.Ldarg_1);
+						il.Emit(OpCodes.Stfld, field);
+						il.Emit(OpCodes.Ret);
+						typeBuilder.DefineMethodOverride(setter, interfaceSetter);
+						propertyBuilder.SetSetMethod(setter);
+					}
 				}
 
-				string propertyName = property.DeclaringType.FullName + "." + property.Name;
-				PropertyBuilder propertyBuilder = typeBuilder.DefineProperty(propertyName, PropertyAttributes.None, property.PropertyType, Type.EmptyTypes);
-				const MethodAttributes accessorAttributes = MethodAttributes.Private | MethodAttributes.HideBySig | MethodAttributes.NewSlot | MethodAttributes.Virtual | MethodAttributes.Final | MethodAttributes.SpecialName;
+				Type generatedType = typeBuilder.CreateType();
+				InterfacesOfGeneratedTypes[generatedType] = subsetInterface;
 
-				MethodInfo interfaceGetter = property.GetGetMethod();
-				if (interfaceGetter != null)
-				{
-					MethodBuilder getter = typeBuilder.DefineMethod(property.DeclaringType.FullName + ".get_" + property.Name, accessorAttributes, property.PropertyType, Type.EmptyTypes);
-					ILGenerator il = getter.GetILGenerator();
-					il.Emit(OpCodes.Ldarg_0);
-					il.Emit(OpCodes.Ldfld, field);
-					il.Emit(OpCodes.Ret);
-					typeBuilder.DefineMethodOverride(getter, interfaceGetter);
-					propertyBuilder.SetGetMethod(getter);
-				}
-
-				MethodInfo interfaceSetter = property.GetSetMethod();
-				if (interfaceSetter != null)
-				{
-					MethodBuilder setter = typeBuilder.DefineMethod(property.DeclaringType.FullName + ".set_" + property.Name, accessorAttributes, null, new[] { property.PropertyType });
-					ILGenerator il = setter.GetILGenerator();
-					il.Emit(OpCodes.Ldarg_0);
-					il.Emit(OpCodes.Ldarg_1);
-					il.Emit(OpCodes.Stfld, field);
-					il.Emit(OpCodes.Ret);
-					typeBuilder.DefineMethodOverride(setter, interfaceSetter);
-					propertyBuilder.SetSetMethod(setter);
-				}
+				return generatedType;
 			}
-
-			Type generatedType = typeBuilder.CreateType();
-			InterfacesOfGeneratedTypes[generatedType] = subsetInterface;
-
-			return generatedType;
 		}
 
 		private static readonly ModuleBuilder GeneratedTypesModule = AppDomain.CurrentDomain
