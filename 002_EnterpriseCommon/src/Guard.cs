@@ -75,6 +75,17 @@ namespace Enterprise.Common
         }
 
         /// <summary>
+        /// Throws <see cref="InvalidOperationException"/> with the condition text when the check is true.
+        /// </summary>
+        public static void CheckFalse(bool check, string condition)
+        {
+            if (check)
+            {
+                throw new InvalidOperationException("Condition " + condition + " cannot be true");
+            }
+        }
+
+        /// <summary>
         /// Throws the exception that the factory makes when the check is true.
         /// </summary>
         public static void CheckFalse(bool check, Func<Exception> exceptionFactory)

@@ -12,5 +12,13 @@ namespace Enterprise.Common.Helpers
         {
             return typeof(AssemblyHelper).Assembly.GetName().Version.ToString();
         }
+
+        /// <summary>
+        /// The major number of the product's version.
+        /// </summary>
+        public static string GetProductMajorVersion()
+        {
+            return typeof(AssemblyHelper).Assembly.GetName().Version.Major.ToString();
+        }
     }
 }

@@ -439,5 +439,25 @@ namespace Enterprise.Common.Localizing
         {
             return string.Format(resourceProvider.GetString("Logging_Path_Unavailable_Old_Path_Used"), error, usedPath, unavailablePath);
         }
+
+        public static string GetString_PerformanceCounters_MailboxAntivirusInterceptorDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("PerformanceCounters_MailboxAntivirusInterceptorDescription");
+        }
+
+        public static string GetString_PerformanceCounters_TransportAntivirusInterceptorDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("PerformanceCounters_TransportAntivirusInterceptorDescription");
+        }
+
+        public static string GetString_PerformanceCounters_TransportAntispamInterceptorDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("PerformanceCounters_TransportAntispamInterceptorDescription");
+        }
+
+        public static string GetString_PerformanceCounters_TransportDlpInterceptorDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("PerformanceCounters_TransportDlpInterceptorDescription");
+        }
     }
 }

@@ -12,6 +12,14 @@ namespace Enterprise.Common.Logging
             logger.Write(EventSeverity.Verbose, message);
         }
 
+        /// <summary>
+        /// Writes the whole exception, its stack and inner exceptions included, as a verbose message.
+        /// </summary>
+        public static void WriteVerbose(this IComponentLogger logger, Exception exception)
+        {
+            logger.Write(EventSeverity.Verbose, exception.ToString());
+        }
+
         public static void WriteInformation(this IComponentLogger logger, string message)
         {
             logger.Write(EventSeverity.Information, message);

@@ -3,8 +3,6 @@ using System.Diagnostics;
 
 using Enterprise.Common;
 
-using PostSharp.Patterns.Contracts;
-
 namespace Common.PerformanceCounters
 {
 	/// <summary>
