@@ -15,6 +15,14 @@ namespace Enterprise.Common
             return string.Join(" ", value.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
         }
 
+        /// <summary>
+        /// True when the string holds the other one, compared as the comparison says.
+        /// </summary>
+        public static bool Contains(this string value, string other, StringComparison comparison)
+        {
+            return value.IndexOf(other, comparison) >= 0;
+        }
+
         public static bool IsNullOrWhiteSpace(this string value)
         {
             return string.IsNullOrWhiteSpace(value);

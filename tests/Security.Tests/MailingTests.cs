@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Enterprise.Common.Mailing;
 using Xunit;
 
@@ -35,23 +34,15 @@ namespace Security.Tests
             Assert.StartsWith("mailto:a%40x%3Bc%40z?", new DefaultMailMessageFormatter().Format(message));
         }
 
-        private sealed class Message : IEmailMessage
+        private sealed class Message : EmailMessage
         {
             public Message(string subject, string body, string to, string cc)
             {
                 Subject = subject;
                 Body = body;
-                ToRecipients = new List<string> { to };
-                CcRecipients = new List<string> { cc };
+                ToRecipients.Add(to);
+                CcRecipients.Add(cc);
             }
-
-            public IList<string> ToRecipients { get; }
-
-            public IList<string> CcRecipients { get; }
-
-            public string Subject { get; }
-
-            public string Body { get; }
         }
     }
 }

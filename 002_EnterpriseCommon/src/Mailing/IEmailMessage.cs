@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Enterprise.Common.Mailing
 {
     /// <summary>
-    /// An e-mail message: its recipients, subject and body.
+    /// An e-mail message: its recipients, subject, body and the paths of the files it attaches.
     /// </summary>
     public interface IEmailMessage
     {
@@ -14,5 +14,11 @@ namespace Enterprise.Common.Mailing
         string Subject { get; }
 
         string Body { get; }
+
+        EmailMessageBodyType BodyType { get; }
+
+        IList<string> ReplayToRecipients { get; }
+
+        IList<string> Attachments { get; }
     }
 }

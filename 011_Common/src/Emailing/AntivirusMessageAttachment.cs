@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using Enterprise.Common;
 using PostSharp.Patterns.Diagnostics;
 
 namespace Common.Emailing

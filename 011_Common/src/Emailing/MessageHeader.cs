@@ -1,5 +1,5 @@
 using System.Diagnostics;
-using Enterprise.Common.Messaging;
+using Enterprise.Common;
 using PostSharp.Patterns.Diagnostics;
 
 namespace Common.Emailing
