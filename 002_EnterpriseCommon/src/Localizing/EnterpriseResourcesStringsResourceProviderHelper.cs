@@ -459,5 +459,10 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("PerformanceCounters_TransportDlpInterceptorDescription");
         }
+
+        public static string GetString_Report_QuickReportName(this IResourceProvider resourceProvider, string reportType)
+        {
+            return string.Format(resourceProvider.GetString("Report_QuickReportName"), reportType);
+        }
     }
 }

@@ -3,7 +3,6 @@ namespace Common.Statistics
     using System;
 
     using Enterprise.Common;
-    using Enterprise.Common.Eka;
 
     using global::Configuration.SecurityForExchange.Statistics;
 
@@ -123,7 +122,7 @@ namespace Common.Statistics
         private static void ValidateValues(string name, DateTime fromDate, DateTime toDate)
         {
             // The name must not be empty.
-            Guard.CheckNotEmpty("name", name);
+            Guard.CheckNotEmpty(name, "name");
             // The start must be strictly after the date part of the FILETIME epoch, taken in local
             // time. This matches the minimum that ReportGeneratorChecks enforces.
             Guard.CheckTrue<ArgumentOutOfRangeException>(fromDate > DateTimeOffset.FromFileTime(0L).Date, () => new ArgumentOutOfRangeException("fromDate", "It's so long time ago!"));

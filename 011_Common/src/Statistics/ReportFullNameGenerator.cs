@@ -2,7 +2,6 @@ using Enterprise.Common;
 using Enterprise.Common.Localizing;
 using global::Configuration.SecurityForExchange.Statistics;
 using System;
-using Enterprise.Resources.Strings;
 
 namespace Common.Statistics
 {
@@ -22,7 +21,7 @@ namespace Common.Statistics
             Guard.CheckNotNull("resourceProvider", resourceProvider);
             _resourceProvider = resourceProvider;
             // The localizer is built once from the same provider and reused for every call.
-            _reportTypeLocalizer = new AttributeBasedEnumValueLocalizer<ReportType>(resourceProvider);
+            _reportTypeLocalizer = new EnumValueAttributeBasedValueLocalizer<ReportType>(resourceProvider);
         }
 
         /// <summary>

@@ -1,0 +1,12 @@
+namespace Configuration.SecurityForExchange.Statistics
+{
+	/// <summary>
+	/// The length of a report's time frame.
+	/// </summary>
+	public enum ReportTimeFrameLength
+	{
+		Day,
+		Week,
+		Month
+	}
+}
