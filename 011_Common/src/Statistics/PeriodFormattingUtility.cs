@@ -30,7 +30,7 @@ namespace Common.Statistics
 		/// </summary>
 		public static string GetTimeFrame( DateTimeOffset from, ReportTimeFrameLength length, IFormatProvider regionalSettingsProvider )
 		{
-			AdvancedGuard.CheckValuesNotNull( regionalSettingsProvider );
+			AdvancedGuard.CheckValuesNotNull( new { regionalSettingsProvider } );
 			Func<DateTimeOffset, string> dateFormatter = dateTime => string.Format( "{0} (UTC)", FormatPeriodBoundary( dateTime.ToUniversalTime(), regionalSettingsProvider ) );
 			Func<DateTimeOffset, DateTimeOffset, string> formatPeriod = ( start, end ) => string.Format( "{0} - {1}", dateFormatter( start ), dateFormatter( end ) );
 			return SelectWithLength( length,
