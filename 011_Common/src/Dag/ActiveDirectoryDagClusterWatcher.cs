@@ -1,8 +1,6 @@
 using ClusterAwareness.Interfaces;
-using Common.Helpers;
 using Enterprise.Common.ActiveDirectory;
 using Enterprise.Common.Logging;
-using Enterprise.Common.ObjectModel;
 using System;
 using System.Collections.Generic;
 using System.DirectoryServices;
@@ -11,8 +9,8 @@ using System.Linq;
 namespace Common.Dag
 {
     /// <summary>
-    /// Reports the DAG this machine belongs to, found by searching the directory configuration
-    /// partition for availability group objects.
+    /// Reports the DAG this machine belongs to, found by searching the Services container of the
+    /// directory configuration partition, which holds Exchange's objects, for availability group objects.
     /// </summary>
     public sealed class ActiveDirectoryDagClusterWatcher : IDagClusterWatcher
     {
@@ -61,9 +59,9 @@ namespace Common.Dag
 
         private DagClusterInformation GetDagClusterInformation()
         {
-            // The search root is the configuration partition; the entry is disposed once the
-            // result array is built.
-            using (IDirectoryEntry configurationRootEntry = _directoryEntryFactory.CreateDirectoryEntry(_activeDirectoryPartitionResolver.ConfigurationPartition.ToLdapPath()))
+            // The search root is the Services container of the configuration partition; the entry is
+            // disposed once the result array is built.
+            using (IDirectoryEntry configurationRootEntry = _directoryEntryFactory.CreateDirectoryEntry(_activeDirectoryPartitionResolver.ServicesPartition.ToLdapPath()))
             {
                 var dagEntries = configurationRootEntry.Find("(objectClass=msExchMDBAvailabilityGroup)",
                     "msExchMDBAvailabilityGroupName",

@@ -62,7 +62,7 @@ namespace Common.Dag
 
 		private void LogDagStatus()
 		{
-			_logger.Write(EventSeverity.Info, "Dag cluster infogmation:" + ClusterInformation);
+			_logger.Write(EventSeverity.Information, "Dag cluster infogmation:" + ClusterInformation);
 		}
 	}
 }
