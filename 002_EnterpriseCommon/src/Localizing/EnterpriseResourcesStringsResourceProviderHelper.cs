@@ -474,5 +474,20 @@ namespace Enterprise.Common.Localizing
         {
             return string.Format(resourceProvider.GetString("Report_QuickReportName"), reportType);
         }
+
+        public static string GetString_Action_Skip(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Action_Skip");
+        }
+
+        public static string GetString_Action_DeleteObject(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Action_DeleteObject");
+        }
+
+        public static string GetString_Action_DeleteMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Action_DeleteMessage");
+        }
     }
 }

@@ -5,7 +5,8 @@ using System.Resources;
 namespace Enterprise.Common.Localizing
 {
     /// <summary>
-    /// The product's string resources, read by a <see cref="ResourceManager"/> in the current UI culture.
+    /// The product's string resources, read by a <see cref="ResourceManager"/> in the given culture, or else in
+    /// the current UI culture.
     /// </summary>
     public sealed class ResourceProvider : IResourceProvider
     {
@@ -16,10 +17,17 @@ namespace Enterprise.Common.Localizing
             new ResourceManager("Enterprise.Common.Localizing.EnterpriseResources", typeof(ResourceProvider).Assembly));
 
         private readonly ResourceManager _resourceManager;
+        private readonly CultureInfo _culture;
 
         public ResourceProvider(ResourceManager resourceManager)
         {
             _resourceManager = resourceManager;
+        }
+
+        public ResourceProvider(ResourceManager resourceManager, CultureInfo culture)
+        {
+            _resourceManager = resourceManager;
+            _culture = culture;
         }
 
         /// <summary>
@@ -27,7 +35,7 @@ namespace Enterprise.Common.Localizing
         /// </summary>
         public string GetString(string name)
         {
-            return _resourceManager.GetString(name, CultureInfo.CurrentUICulture)
+            return _resourceManager.GetString(name, _culture ?? CultureInfo.CurrentUICulture)
                 .GetNotNull(() => new KeyNotFoundException("No string resource is named " + name));
         }
     }

@@ -1,0 +1,12 @@
+namespace Enterprise.Configuration.Subsets.Antivirus
+{
+    /// <summary>
+    /// What the anti-virus does with an infected object.
+    /// </summary>
+    public enum AntivirusAction
+    {
+        Skip,
+        DeleteObject,
+        DeleteMessage
+    }
+}
