@@ -135,6 +135,10 @@ namespace Security.Tests
             public DirectorySearchResults FindByPath(string searchRootPath, string filter, string[] propertiesToLoad) => throw new NotSupportedException();
 
             public IDirectoryEntry SearchInGlobalCatalogByGuid(Guid objectGuid) => throw new NotSupportedException();
+
+            public SecurityIdentifier GetGroupSid(string groupName) => throw new NotSupportedException();
+
+            public string GetGroupDistinguishedName(string groupName, IResourceProvider resourceProvider) => throw new NotSupportedException();
         }
 
         private sealed class Roles : IRoleSidProvider

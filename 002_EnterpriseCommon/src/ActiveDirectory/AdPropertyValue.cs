@@ -55,5 +55,13 @@ namespace Enterprise.Common.ActiveDirectory
         {
             return (string)_value;
         }
+
+        /// <summary>
+        /// Gets the value of an integer attribute such as uSNChanged, which may come as text.
+        /// </summary>
+        public long GetLong()
+        {
+            return Convert.ToInt64(_value, System.Globalization.CultureInfo.InvariantCulture);
+        }
     }
 }

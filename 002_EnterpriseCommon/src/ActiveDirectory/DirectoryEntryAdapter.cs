@@ -1,6 +1,8 @@
 using System;
 using System.DirectoryServices;
 using System.Linq;
+using System.Security.AccessControl;
+using System.Security.Principal;
 
 namespace Enterprise.Common.ActiveDirectory
 {
@@ -76,6 +78,13 @@ namespace Enterprise.Common.ActiveDirectory
         public DirectorySearchResults Find(string filter, params string[] propertiesToLoad)
         {
             return DirectorySearchResults.Search(_entry, filter, propertiesToLoad);
+        }
+
+        public void SetAccess(SecurityIdentifier sid, ActiveDirectoryAccess access, ActiveDirectorySecurityInheritance inheritance = ActiveDirectorySecurityInheritance.None)
+        {
+            // The access list is written with the next CommitChanges only when the mask names it.
+            _entry.Options.SecurityMasks = SecurityMasks.Dacl;
+            _entry.ObjectSecurity.AddAccessRule(new ActiveDirectoryAccessRule(sid, (ActiveDirectoryRights)access, AccessControlType.Allow, inheritance));
         }
 
         public void Dispose()

@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.DirectoryServices;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Security.Principal;
 using System.Text;
 
+using Enterprise.Common.Localizing;
 using Enterprise.Common.Logging;
 
 namespace Enterprise.Common.ActiveDirectory
@@ -26,6 +28,7 @@ namespace Enterprise.Common.ActiveDirectory
         private const string ObjectGuidPropertyName = "objectGUID";
         private const string ObjectSidPropertyName = "objectSid";
         private const string ObjectClassPropertyName = "objectClass";
+        private const string DistinguishedNamePropertyName = "distinguishedName";
 
         private readonly IComponentLogger _logger;
         private readonly AuthenticationTypes _authenticationTypes;
@@ -123,15 +126,36 @@ namespace Enterprise.Common.ActiveDirectory
         /// <summary>
         /// Searches the domain of RootDSE's default naming context for one account; null when none matches.
         /// </summary>
-        private ActiveDirectoryObject FindInDomain(string filter)
+        public SecurityIdentifier GetGroupSid(string groupName)
         {
-            string domainPath;
-            using (var rootDse = CreateDirectoryEntry("RootDSE".ToLdapPath()))
+            var group = FindInDomain(GetGroupFilter(groupName));
+            if (group == null)
             {
-                domainPath = rootDse.Properties[DefaultNamingContextPropertyName].Value.GetString().ToLdapPath();
+                throw new ActiveDirectoryUserNotFoundException("The group " + groupName + " is not in Active Directory.");
             }
 
-            var found = FindByPath(domainPath, filter, new[] { ObjectGuidPropertyName, ObjectSidPropertyName, ObjectClassPropertyName }).Items.FirstOrDefault();
+            return group.SecurityIdentifier;
+        }
+
+        public string GetGroupDistinguishedName(string groupName, IResourceProvider resourceProvider)
+        {
+            var found = FindItemInDomain(GetGroupFilter(groupName), new[] { DistinguishedNamePropertyName });
+            if (found == null)
+            {
+                throw new ActiveDirectoryUserNotFoundException(resourceProvider.GetString_ActiveDirectory_GroupWasNotFound(groupName));
+            }
+
+            return found[DistinguishedNamePropertyName][0].GetString();
+        }
+
+        private static string GetGroupFilter(string groupName)
+        {
+            return "(&(objectCategory=group)(sAMAccountName=" + groupName + "))";
+        }
+
+        private ActiveDirectoryObject FindInDomain(string filter)
+        {
+            var found = FindItemInDomain(filter, new[] { ObjectGuidPropertyName, ObjectSidPropertyName, ObjectClassPropertyName });
             if (found == null)
             {
                 return null;
@@ -141,6 +165,17 @@ namespace Enterprise.Common.ActiveDirectory
                 new Guid(found[ObjectGuidPropertyName][0].GetBytes()),
                 new SecurityIdentifier(found[ObjectSidPropertyName][0].GetBytes(), 0),
                 found[ObjectClassPropertyName].Any(value => string.Equals(value.GetString(), "group", StringComparison.OrdinalIgnoreCase)));
+        }
+
+        private IDictionary<string, AdPropertyValue[]> FindItemInDomain(string filter, string[] propertiesToLoad)
+        {
+            string domainPath;
+            using (var rootDse = CreateDirectoryEntry("RootDSE".ToLdapPath()))
+            {
+                domainPath = rootDse.Properties[DefaultNamingContextPropertyName].Value.GetString().ToLdapPath();
+            }
+
+            return FindByPath(domainPath, filter, propertiesToLoad).Items.FirstOrDefault();
         }
 
         /// <summary>

@@ -1,4 +1,6 @@
 using System;
+using System.DirectoryServices;
+using System.Security.Principal;
 
 namespace Enterprise.Common.ActiveDirectory
 {
@@ -65,5 +67,11 @@ namespace Enterprise.Common.ActiveDirectory
         /// loading the attributes named, all of them when none is.
         /// </summary>
         DirectorySearchResults Find(string filter, params string[] propertiesToLoad);
+
+        /// <summary>
+        /// Grants the account the access to this object, and to its children as the inheritance says;
+        /// written with <see cref="CommitChanges"/>.
+        /// </summary>
+        void SetAccess(SecurityIdentifier sid, ActiveDirectoryAccess access, ActiveDirectorySecurityInheritance inheritance = ActiveDirectorySecurityInheritance.None);
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Security.Principal;
 
+using Enterprise.Common.Localizing;
+
 namespace Enterprise.Common.ActiveDirectory
 {
     /// <summary>
@@ -48,5 +50,15 @@ namespace Enterprise.Common.ActiveDirectory
         /// </summary>
         /// <exception cref="ActiveDirectoryUserNotFoundException">The domain has no account of this computer.</exception>
         ActiveDirectoryObject GetCurrentComputerFromAd();
+
+        /// <summary>
+        /// The SID of the domain group with this account name.
+        /// </summary>
+        SecurityIdentifier GetGroupSid(string groupName);
+
+        /// <summary>
+        /// The distinguished name of the domain group with this account name.
+        /// </summary>
+        string GetGroupDistinguishedName(string groupName, IResourceProvider resourceProvider);
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 
 namespace Enterprise.Common.Collections
@@ -30,6 +31,14 @@ namespace Enterprise.Common.Collections
             {
                 action(item, position++);
             }
+        }
+
+        /// <summary>
+        /// The items, read once, as a collection that cannot be changed.
+        /// </summary>
+        public static ReadOnlyCollection<T> ToReadOnlyCollection<T>(this IEnumerable<T> items)
+        {
+            return items.ToList().AsReadOnly();
         }
 
         /// <summary>

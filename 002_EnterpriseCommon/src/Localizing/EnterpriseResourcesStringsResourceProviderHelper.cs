@@ -15,6 +15,21 @@ namespace Enterprise.Common.Localizing
             return string.Format(resourceProvider.GetString("ActiveDirectory_UserWasNotFound"), arg0);
         }
 
+        public static string GetString_Configuration_ActiveDirectoryObjectNotFound(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("Configuration_ActiveDirectoryObjectNotFound"), arg0);
+        }
+
+        public static string GetString_Installer_RootActiveDirectoryContainerName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Installer_RootActiveDirectoryContainerName");
+        }
+
+        public static string GetString_Installer_RootActiveDirectoryObjectName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Installer_RootActiveDirectoryObjectName");
+        }
+
         public static string GetString_Common_Ok(this IResourceProvider resourceProvider)
         {
             return resourceProvider.GetString("Common_Ok");

@@ -6,17 +6,17 @@ namespace Enterprise.Configuration.SubsetTraits
 	public static class SubsetAccessLevelExtensions
 	{
 		/// <summary>
-		/// Full maps to Write; any other value throws.
+		/// Read maps to reading the properties, Write to writing them; any other value throws.
 		/// </summary>
 		public static ActiveDirectoryAccess MapToActiveDirectoryAccess(this SubsetAccessLevel subsetAccessLevel)
 		{
 			switch (subsetAccessLevel)
 			{
 				case SubsetAccessLevel.Read:
-					return ActiveDirectoryAccess.Read;
+					return ActiveDirectoryAccess.ReadProperty;
 
-				case SubsetAccessLevel.Full:
-					return ActiveDirectoryAccess.Write;
+				case SubsetAccessLevel.Write:
+					return ActiveDirectoryAccess.WriteProperty;
 
 				default:
 					throw new InvalidEnumValueException(subsetAccessLevel);

@@ -5,7 +5,6 @@ namespace Common.ActiveDirectory
     using System.Security.Principal;
 
     using Enterprise.Common.ActiveDirectory;
-    using Enterprise.Common.Contracts;
 
     /// <summary>
     /// Class which is able to set access rights on active directory containers.
@@ -34,10 +33,10 @@ namespace Common.ActiveDirectory
         {
             // Group names are passed as plain names and resolved to SIDs one by one; an unknown
             // name fails in the factory and stops the remaining grants.
-            SetAccessForGroups(container, new[] { "Renvilia Watchdog Service", "Renvilia Administrators" }, ActiveDirectoryAccess.ReadAndWrite);
+            SetAccessForGroups(container, new[] { "Renvilia Watchdog Service", "Renvilia Administrators" }, ActiveDirectoryAccess.WriteProperty);
             // Read-only groups are applied after the read-write ones, so each group keeps only the
             // right given to it in this list.
-            SetAccessForGroups(container, new[] { "Renvilia AV Security Officers", "Renvilia AV Operators", "Renvilia Security Officers" }, ActiveDirectoryAccess.ReadOnly);
+            SetAccessForGroups(container, new[] { "Renvilia AV Security Officers", "Renvilia AV Operators", "Renvilia Security Officers" }, ActiveDirectoryAccess.ReadProperty);
         }
 
         private void SetAccessForGroups(IDirectoryEntry result, IEnumerable<string> groupNames, ActiveDirectoryAccess access)

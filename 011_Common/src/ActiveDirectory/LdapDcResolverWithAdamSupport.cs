@@ -4,7 +4,6 @@ namespace Common.ActiveDirectory
 
     using Enterprise.Common;
     using Enterprise.Common.ActiveDirectory;
-    using Enterprise.Common.Contracts;
     using Enterprise.Common.Localizing;
     using Enterprise.Common.Logging;
 

@@ -82,7 +82,7 @@ namespace Common.ActiveDirectoryConfigurationStorage
 
         private string Serialize(object subset)
         {
-            return _subsetSerializer.Serialize(subset, true);
+            return _subsetSerializer.Serialize(subset);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Enterprise.Common.Threading.SynchronizedCollections
         private readonly Dictionary<TKey, TValue> _items = new Dictionary<TKey, TValue>();
 
         /// <summary>
-        /// Throws <see cref="KeyNotFoundException"/> for a key the dictionary does not hold.
+        /// Reading throws <see cref="KeyNotFoundException"/> for a key the dictionary does not hold; writing adds or replaces.
         /// </summary>
         public TValue this[TKey key]
         {
@@ -22,6 +22,14 @@ namespace Enterprise.Common.Threading.SynchronizedCollections
                 lock (_items)
                 {
                     return _items[key];
+                }
+            }
+
+            set
+            {
+                lock (_items)
+                {
+                    _items[key] = value;
                 }
             }
         }

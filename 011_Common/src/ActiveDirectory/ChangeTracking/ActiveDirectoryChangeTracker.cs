@@ -4,7 +4,6 @@ namespace Common.ActiveDirectory.ChangeTracking
     using System.Linq;
     using Enterprise.Common;
     using Enterprise.Common.ActiveDirectory;
-    using Enterprise.Common.ActiveDirectory.ChangeTracking;
     using Enterprise.Common.Logging;
     using Enterprise.Common.Threading;
 

@@ -3,7 +3,6 @@ namespace Common.ActiveDirectory.ChangeTracking
     using System;
 
     using Enterprise.Common;
-    using Enterprise.Common.ActiveDirectory.ChangeTracking;
     using Enterprise.Common.Logging;
     using Enterprise.Common.Threading;
 
