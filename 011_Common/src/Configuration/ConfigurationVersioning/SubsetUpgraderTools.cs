@@ -6,6 +6,7 @@ namespace Common.Configuration.ConfigurationVersioning
     using global::Enterprise.Common.Collections;
     using global::Enterprise.Common.Logging;
     using global::Enterprise.Configuration;
+    using global::Enterprise.Configuration.ClientHolder.Interfaces;
     using global::Enterprise.Configuration.Storage;
 
     /// <summary>
