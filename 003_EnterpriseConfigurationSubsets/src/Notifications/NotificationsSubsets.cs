@@ -7,5 +7,7 @@ namespace Enterprise.Configuration.Subsets.Notifications
     {
         bool DoSendToAdministrator { get; set; }
         bool DoSaveToEventLog { get; set; }
+        bool DoSendToAdditionalAddresses { get; set; }
+        string AdditionalAddresses { get; set; }
     }
 }

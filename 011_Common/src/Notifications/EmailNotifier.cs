@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Configuration.SecurityForExchange.Localizing;
 using Configuration.SecurityForExchange.Notifications;
 using Enterprise.Common;
 using Enterprise.Common.Aop;

@@ -1,7 +1,6 @@
 using Enterprise.Common;
 using Enterprise.Common.Aop;
 using Enterprise.Common.Logging;
-using Enterprise.Common.Misc.ServiceLocation;
 using Enterprise.Notifications;
 using Enterprise.Notifications.Notifiers;
 using Enterprise.Notifications.Transformation;
