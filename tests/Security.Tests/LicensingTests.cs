@@ -117,6 +117,8 @@ namespace Security.Tests
             public LicensingStatusInfo Status { get; set; }
 
             public LicensingStatusInfo GetLicensingStatusInfo() => Status;
+
+            public LicensingStatusInfo2 GetLicensingStatusInfo2() => throw new NotSupportedException();
         }
 
         private sealed class Refresher : ILicensingStatusRefresher

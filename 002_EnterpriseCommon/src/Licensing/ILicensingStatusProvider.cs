@@ -1,3 +1,5 @@
+using Enterprise.Pelnelix.Interfaces.Licensing;
+
 namespace Enterprise.Common.Licensing
 {
     /// <summary>
@@ -6,5 +8,7 @@ namespace Enterprise.Common.Licensing
     public interface ILicensingStatusProvider
     {
         LicensingStatusInfo GetLicensingStatusInfo();
+
+        LicensingStatusInfo2 GetLicensingStatusInfo2();
     }
 }

@@ -17,7 +17,7 @@ namespace Common.Licensing
         public override bool ShouldSendNotification
         {
             // Fires only when the reason is exactly a missing license.
-            get { return LicensingStatus.InvalidityReason == InvalidityReason.NoLicense; }
+            get { return LicensingStatus.InvalidityReason == InvalidityReason.NoLicenseKey; }
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Common.Licensing
 
         public override bool ShouldSendNotification
         {
-            get { return LicensingStatus.InvalidityReason == InvalidityReason.IsBlacklisted; }
+            get { return LicensingStatus.InvalidityReason == InvalidityReason.BlackListed; }
         }
 
         public object ReportProgress()

@@ -18,7 +18,7 @@ namespace Common.Licensing
         {
         }
 
-        public NotificationEntities.INotificationListSubset5 NotificationsSubset { get; set; }
+        public NotificationEntities.INotificationListSubset3 NotificationsSubset { get; set; }
 
         public override bool ShouldSendNotification
         {
@@ -29,7 +29,7 @@ namespace Common.Licensing
                 // every run after. An outdated keycard is left to its own task.
                 return
                     LicensingStatus.IsFunctional && 
-                    LicensingStatus.InvalidityReason != InvalidityReason.OutdatedKeycard && 
+                    LicensingStatus.InvalidityReason != InvalidityReason.Expired && 
                     LicensingStatus.DaysTillExpirationDate <= NotificationsSubset.LicenseNotificationsSettings.ExpirationDays;
             }
         }

@@ -34,7 +34,7 @@ namespace Common.Licensing
         {
             // Each read fetches the status again, so a check and the notice built from it may see
             // different states.
-            get { return _licensingStatusProvider.GetLicensingStatusInfo(); }
+            get { return _licensingStatusProvider.GetLicensingStatusInfo2(); }
         }
 
         public virtual void TryAbort()

@@ -17,7 +17,7 @@ namespace Common.Licensing
         public override bool ShouldSendNotification
         {
             // Fires only when the reason is an outdated keycard.
-            get { return LicensingStatus.InvalidityReason == InvalidityReason.OutdatedKeycard; }
+            get { return LicensingStatus.InvalidityReason == InvalidityReason.Expired; }
         }
     }
 }
