@@ -474,5 +474,40 @@ namespace Enterprise.Common.Localizing
         {
             return string.Format(resourceProvider.GetString("Report_QuickReportName"), reportType);
         }
+
+        public static string GetString_Dashboard_ProductComponentStateNotInstalled(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Dashboard_ProductComponentStateNotInstalled");
+        }
+
+        public static string GetString_Dashboard_ProductComponentStateTurnedOff(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Dashboard_ProductComponentStateTurnedOff");
+        }
+
+        public static string GetString_Dashboard_ProductComponentStateRunning(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Dashboard_ProductComponentStateRunning");
+        }
+
+        public static string GetString_Dashboard_ProductComponentStateWorksWithErrors(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Dashboard_ProductComponentStateWorksWithErrors");
+        }
+
+        public static string GetString_Dashboard_ProductComponentStateImpossibleToInstall(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Dashboard_ProductComponentStateImpossibleToInstall");
+        }
+
+        public static string GetString_Dashboard_AdditionalLicenceInstalled(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Dashboard_AdditionalLicenceInstalled");
+        }
+
+        public static string GetString_Dashboard_AdditionalLicenceNotInstalled(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Dashboard_AdditionalLicenceNotInstalled");
+        }
     }
 }

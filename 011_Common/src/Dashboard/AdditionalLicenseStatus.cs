@@ -1,7 +1,5 @@
 using Enterprise.Common.Localizing;
 
-using Common.Dashboard.Resources;
-
 namespace Common.Dashboard
 {
     /// <summary>

@@ -18,7 +18,7 @@ namespace Common.Dashboard
         /// The parameter order differs from the assignment order, and isConsistent comes third, so
         /// positional callers must follow this signature.
         /// </summary>
-        public DatabaseUpdateStatus(DatabaseType type, bool lastUpdateSucceeded, bool isConsistent, UpdateResultCode? lastUpdateResultCode, DateTime? dateOfLastUpdate, DateTime? issueDate, int? recordsCount)
+        public DatabaseUpdateStatus(DatabaseType type, bool lastUpdateSucceeded, bool isConsistent, LastUpdateState? lastUpdateResultCode, DateTime? dateOfLastUpdate, DateTime? issueDate, int? recordsCount)
         {
             this.Type = type;
             this.LastUpdateSucceeded = lastUpdateSucceeded;
@@ -35,7 +35,7 @@ namespace Common.Dashboard
 
         public bool IsConsistent { get; set; }
 
-        public UpdateResultCode? LastUpdateResultCode { get; set; }
+        public LastUpdateState? LastUpdateResultCode { get; set; }
 
         public DateTime? DateOfLastUpdate { get; set; }
 

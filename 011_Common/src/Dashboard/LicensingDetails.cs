@@ -1,5 +1,6 @@
 using System;
 using Enterprise.Common.Licensing;
+using Enterprise.Pelnelix.Interfaces.Licensing;
 
 namespace Common.Dashboard
 {

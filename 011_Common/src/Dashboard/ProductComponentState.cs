@@ -1,5 +1,3 @@
-using Common.Dashboard.Resources;
-
 using Enterprise.Common.Localizing;
 
 namespace Common.Dashboard
