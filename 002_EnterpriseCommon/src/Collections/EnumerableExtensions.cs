@@ -105,6 +105,28 @@ namespace Enterprise.Common.Collections
         }
 
         /// <summary>
+        /// Adds the items to the collection, in their order.
+        /// </summary>
+        public static void AddRange<T>(this ICollection<T> collection, IEnumerable<T> items)
+        {
+            foreach (T item in items)
+            {
+                collection.Add(item);
+            }
+        }
+
+        /// <summary>
+        /// Removes the items from the collection.
+        /// </summary>
+        public static void RemoveRange<T>(this ICollection<T> collection, IEnumerable<T> items)
+        {
+            foreach (T item in items)
+            {
+                collection.Remove(item);
+            }
+        }
+
+        /// <summary>
         /// A sequence of the one item.
         /// </summary>
         public static IEnumerable<T> Yield<T>(this T item)

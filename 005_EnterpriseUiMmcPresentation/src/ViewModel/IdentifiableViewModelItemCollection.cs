@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Input;
 using Enterprise.Common;
 using Enterprise.Common.Collections;
+using Enterprise.Configuration;
 using Enterprise.Configuration.Subsets;
 using Enterprise.Ui.Mmc.Presentation.AttachedBehaviour;
 using Enterprise.Ui.Mmc.Presentation.Commands;
