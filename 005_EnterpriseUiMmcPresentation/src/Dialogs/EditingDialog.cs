@@ -17,6 +17,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Dialogs
     {
         private readonly System.Windows.Forms.Label _validationErrorLabel;
         private readonly CommandSkeleton _okCommand;
+        private readonly Button _okButton;
 
         public EditingDialog(string caption, FrameworkElement settingsView, IHelpExecuter helpExecuter)
         {
@@ -29,7 +30,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Dialogs
             MinimizeBox = false;
             ClientSize = new System.Drawing.Size(520, 420);
 
-            var okButton = new Button { Text = ResourceProvider.Default.GetString_Common_Ok(), Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new System.Drawing.Point(340, 8) };
+            var okButton = _okButton = new Button { Text = ResourceProvider.Default.GetString_Common_Ok(), Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new System.Drawing.Point(340, 8) };
             okButton.Click += (sender, args) => ExecuteIfPossible(ViewModel.OkCommand);
             var cancelButton = new Button { Text = ResourceProvider.Default.GetString_Common_Cancel(), Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new System.Drawing.Point(425, 8) };
             cancelButton.Click += (sender, args) => ExecuteIfPossible(ViewModel.CancelCommand);
@@ -56,6 +57,14 @@ namespace Enterprise.Ui.Mmc.Presentation.Dialogs
         /// The commands of the dialog's buttons.
         /// </summary>
         public EditingDialogViewModel ViewModel { get; private set; }
+
+        /// <summary>
+        /// Whether Enter presses OK.
+        /// </summary>
+        public bool IsOkDefaultButton
+        {
+            set { AcceptButton = value ? _okButton : null; }
+        }
 
         /// <summary>
         /// Whether OK may be pressed now; always, when not set.
