@@ -110,6 +110,11 @@ namespace Enterprise.Common.Localizing
             return string.Format(resourceProvider.GetString("Reports_ReportRemovedMessage"), arg0);
         }
 
+        public static string GetString_RootPane_ServerOnHost(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("RootPane_ServerOnHost"), arg0);
+        }
+
         public static string GetString_RootPane_ServerOnHostDetailed(this IResourceProvider resourceProvider, string arg0)
         {
             return string.Format(resourceProvider.GetString("RootPane_ServerOnHostDetailed"), arg0);
