@@ -11,7 +11,10 @@ namespace Configuration.SecurityForExchange.Antivirus
 	public interface IVsapiBackgroundScanningScheduleSettings { }
 	public interface IVsapiScanningSettings2 { }
 	public interface IVsapiVersionSettings { }
-	public interface ICommonAntivirusSettings2 { }
+	public interface ICommonAntivirusSettings2
+	{
+		bool UseCloud { get; set; }
+	}
 	public interface IGroupExpandedAntivirusUserScanExclusions { }
 	public interface IBackgroundScanningInformationSubset2 { }
 	public interface IAntivirusActionSubjectPrefixSettings { }

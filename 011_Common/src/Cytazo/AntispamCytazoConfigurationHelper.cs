@@ -14,10 +14,10 @@ namespace Common.Cytazo
 			IAntispamAdvancedSettings2 antispamSettings)
 		{
 			// Cloud detection needs all three: a cloud mode other than Off, the antispam cloud
-			// option, and an Active functionality level; any one failing disables it.
+			// option, and full functionality; any one failing disables it.
 			return cytazoCloudTypeSubset.CytazoCloudType != CytazoCloudType.Off &&
 					antispamSettings.UseCloud &&
-					licensingStatus.FunctionalityLevel == FunctionalityLevel.Active;
+					licensingStatus.FunctionalityLevel == FunctionalityLevel.FullFunctionality;
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using Enterprise.Configuration;
 using Enterprise.Configuration.UpdateNotifications;
-using Enterprise.Configuration.ValidateExport;
 using Exchange.Scanning.Antispam.Interop;
 
 namespace Common.Cytazo

@@ -6,8 +6,8 @@ using Enterprise.AmPDK.Interop;
 using Enterprise.Configuration;
 using Enterprise.Configuration.Cytazo;
 using Enterprise.Configuration.Subsets.Cytazo;
+using Enterprise.Scanning.Antivirus;
 using Enterprise.Configuration.UpdateNotifications;
-using Enterprise.Configuration.ValidateExport;
 
 namespace Common.Cytazo
 {

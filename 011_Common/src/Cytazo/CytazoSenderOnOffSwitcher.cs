@@ -2,7 +2,6 @@ using System;
 using Enterprise.AI.Interop;
 using Enterprise.Configuration;
 using Enterprise.Configuration.UpdateNotifications;
-using Enterprise.Configuration.ValidateExport;
 
 namespace Common.Cytazo
 {

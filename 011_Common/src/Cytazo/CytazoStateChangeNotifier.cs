@@ -79,7 +79,7 @@ namespace Common.Cytazo
 						_resourceProvider.GetString_Cytazo_LimitedStateNotificationSubject(),
 						isInLimitedState ? _resourceProvider.GetString_Cytazo_LimitedStateNotificationBody() : _resourceProvider.GetString_Cytazo_LimitedStateOverNotificationBody(),
 						_currentTimeProvider.GetCurrentUtcTime(),
-						isInLimitedState ? CytazoStateChangedEvent.CytazoLimitedState : CytazoStateChangedEvent.CytazoUnlimitedState));
+						isInLimitedState ? CytazoStateChangedEvent.CytazoIsInLimitedState : CytazoStateChangedEvent.CytazoIsInNormalState));
 			}
 		}
 
@@ -178,7 +178,7 @@ namespace Common.Cytazo
 
 		private bool IsNotificationPossible()
 		{
-			return LicensingStatusSubset.FunctionalityLevel == FunctionalityLevel.Active && CytazoCloudSettingsSubset.CytazoCloudType != CytazoCloudType.Off;
+			return LicensingStatusSubset.FunctionalityLevel == FunctionalityLevel.FullFunctionality && CytazoCloudSettingsSubset.CytazoCloudType != CytazoCloudType.Off;
 		}
 
 		private class Message

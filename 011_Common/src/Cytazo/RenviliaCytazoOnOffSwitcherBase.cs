@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Configuration.SecurityForExchange.Licensing;
-using Enterprise.Common.Licensing;
+using Enterprise.Pelnelix.Interfaces.Licensing;
 using Enterprise.Configuration;
 using Enterprise.Configuration.Cytazo;
 using Enterprise.Configuration.Subsets.Cytazo;
 using Enterprise.Configuration.UpdateNotifications;
-using Enterprise.Configuration.ValidateExport;
 
 namespace Common.Cytazo
 {

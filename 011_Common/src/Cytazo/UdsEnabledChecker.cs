@@ -1,13 +1,13 @@
 using Configuration.SecurityForExchange.Antivirus;
 using Configuration.SecurityForExchange.Licensing;
-using Enterprise.Common.Licensing;
+using Enterprise.Pelnelix.Interfaces.Licensing;
 using Enterprise.Configuration.Subsets.Cytazo;
 
 namespace Common.Cytazo
 {
     /// <summary>
     /// Cloud reputation lookups require all three: accepted agreement, cloud use switched on in
-    /// antivirus settings, and a commercial functionality level.
+    /// antivirus settings, and a licence of full functionality.
     /// </summary>
     public static class UdsEnabledChecker
     {
@@ -21,7 +21,7 @@ namespace Common.Cytazo
             return 
                 cytazoAgreement.IsCytazoAgreementAccepted && 
                 commonAntivirusSettings.UseCloud && 
-                licensingStatus.FunctionalityLevel == FunctionalityLevel.Commercial;
+                licensingStatus.FunctionalityLevel == FunctionalityLevel.FullFunctionality;
         }
     }
 }

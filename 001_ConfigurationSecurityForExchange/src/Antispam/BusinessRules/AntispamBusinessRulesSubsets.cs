@@ -4,7 +4,10 @@ namespace Configuration.SecurityForExchange.Antispam.BusinessRules
 	// конфигурации. Члены объявляются, когда их использует код сборки.
 	public interface IAntispamGeneralSettings { }
 	public interface IAntispamActionSettings2 { }
-	public interface IAntispamAdvancedSettings2 { }
+	public interface IAntispamAdvancedSettings2
+	{
+		bool UseCloud { get; set; }
+	}
 	public interface IAntispamPerformanceSettings { }
 	public interface IAntispamUserScanExclusions3 { }
 	public interface IGroupExpandedAntispamUserScanExclusions { }
