@@ -14,7 +14,8 @@ namespace Enterprise.Configuration
 {
 	/// <summary>
 	/// Implements subset interfaces with classes generated at run time: a generated class keeps each property of its
-	/// interface (and of the interfaces it inherits) in a field of its own. A new object starts with empty strings,
+	/// interface (and of the interfaces it inherits) in a field of its own, and so does the login of
+	/// <see cref="IAuditDataHolder"/>, which every generated class implements. A new object starts with empty strings,
 	/// empty lists and blank nested subsets, so no property of a subset is null.
 	/// </summary>
 	public sealed class SubsetTypeManager : ISubsetTypeManager, IObjectCreator
@@ -207,11 +208,11 @@ namespace Enterprise.Configuration
 					"Enterprise.Configuration.Persistence.Generated." + subsetInterface.Name + "_" + Interlocked.Increment(ref _generatedTypesCount),
 					TypeAttributes.Public | TypeAttributes.Sealed | TypeAttributes.Class | TypeAttributes.Serializable,
 					typeof(object),
-					new[] { subsetInterface });
+					new[] { subsetInterface, typeof(IAuditDataHolder) });
 				typeBuilder.DefineDefaultConstructor(MethodAttributes.Public);
 
 				var fields = new Dictionary<string, FieldBuilder>();
-				foreach (PropertyInfo property in GetAllProperties(subsetInterface))
+				foreach (PropertyInfo property in GetAllProperties(subsetInterface).Concat(typeof(IAuditDataHolder).GetProperties()))
 				{
 					string fieldName = GetFieldName(property);
 					FieldBuilder field;
