@@ -167,7 +167,7 @@ namespace Common.Configuration.ConfigurationVersioning
       /// True when at least one destination subset differs from its default, which is taken to mean
       /// the data is already in place.
       /// </summary>
-      private bool IsSubsetAlreadyUpgraded(ISubsetUpgrader upgrader)
+      protected bool IsSubsetAlreadyUpgraded(ISubsetUpgrader upgrader)
       {
          return upgrader.DestinationSubsets.Any(subset => !Parameters.SubsetSerializerProvider.IsSubsetDefault(Parameters.DefaultSubsetProvider,
                                                                                                                Parameters.ConfigurationManager.Load(subset),
@@ -195,7 +195,7 @@ namespace Common.Configuration.ConfigurationVersioning
          }
       }
 
-      private void GetConfigurationVersion()
+      protected void GetConfigurationVersion()
       {
          // Versions are read through the previous-version loader, so they describe what the
          // earlier installation left behind.

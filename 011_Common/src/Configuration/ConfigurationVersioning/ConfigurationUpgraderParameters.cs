@@ -24,6 +24,7 @@ namespace Common.Configuration.ConfigurationVersioning
         /// <param name="subsetUpgraders">The subset upgraders.</param>
         /// <param name="subsetDescriptionProvider">The subset description provider.</param>
         /// <param name="previousProductVersionSubsetLoader">The previous product version subset loader.</param>
+        /// <param name="previousSubsetStorageFactory">The storage factory of the previous product version's subsets.</param>
         /// <param name="subsetSerializerProvider">The subset serializer provider.</param>
         /// <param name="defaultSubsetProvider">The default subset provider.</param>
         /// <param name="useLastInstallationData">if set to <c>true</c> [use last installation data].</param>
@@ -34,6 +35,7 @@ namespace Common.Configuration.ConfigurationVersioning
             ISubsetUpgrader[] subsetUpgraders,
             ISubsetDescriptionProvider subsetDescriptionProvider,
             ISubsetLoader previousProductVersionSubsetLoader,
+            ISubsetStorageFactory previousSubsetStorageFactory,
             IXmlSubsetSerializerProvider subsetSerializerProvider,
             IDefaultSubsetProvider defaultSubsetProvider,
             bool useLastInstallationData)
@@ -50,6 +52,7 @@ namespace Common.Configuration.ConfigurationVersioning
             // Used to read settings written by the previous product version, which are the source
             // side of each upgrade.
             this.PreviousProductVersionSubsetLoader = previousProductVersionSubsetLoader;
+            this.PreviousSubsetStorageFactory = previousSubsetStorageFactory;
             this.SubsetSerializerProvider = subsetSerializerProvider;
             // Paired with the serializer provider to decide whether a previous-version subset
             // still holds only default content, in which case it is not carried over.
@@ -93,6 +96,11 @@ namespace Common.Configuration.ConfigurationVersioning
         /// Gets the previous product version subset loader.
         /// </summary>
         public ISubsetLoader PreviousProductVersionSubsetLoader { get; }
+
+        /// <summary>
+        /// Gets the storage factory of the previous product version's subsets.
+        /// </summary>
+        public ISubsetStorageFactory PreviousSubsetStorageFactory { get; }
 
         /// <summary>
         /// Gets the subset serializer provider.
