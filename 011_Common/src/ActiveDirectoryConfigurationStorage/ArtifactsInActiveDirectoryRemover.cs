@@ -34,7 +34,7 @@ namespace Common.ActiveDirectoryConfigurationStorage
         {
             // Profiles sit under one container named by the fixed key "RENVILIAProfiles"; a profile is
             // a direct child of it.
-            var renviliaProfilesPath = _wellKnownActiveDirectoryPathsProvider.GetSubsetContainerPath("RENVILIAProfiles");
+            var renviliaProfilesPath = _wellKnownActiveDirectoryPathsProvider.GetSubsetContainerPath(new[] { "RENVILIAProfiles" });
             var profilesContainer = 
                 _directoryEntryFactory.CreateDirectoryEntry(renviliaProfilesPath.Path.ToLdapPath());
             // A missing profile is not an error: nothing is removed and no exception is raised.

@@ -15,21 +15,21 @@ namespace Common.ActiveDirectoryConfigurationStorage
 				case ConfigurationContainerType.Global:
 					return new[]
 					{
-						new RoleAccess(UserRole.WatchdogService, SubsetAccessLevel.Enrollment),
-						new RoleAccess(UserRole.ProductAdministrator, SubsetAccessLevel.Enrollment),
-						new RoleAccess(UserRole.ProfileAdministrator, SubsetAccessLevel.Custom),
-						new RoleAccess(UserRole.AvSecurityOfficer, SubsetAccessLevel.Custom),
-						new RoleAccess(UserRole.AvOperator, SubsetAccessLevel.Custom),
-						new RoleAccess(UserRole.AuthenticatedUser, SubsetAccessLevel.Custom),
+						new RoleAccess(UserRole.WatchdogService, SubsetAccessLevel.Write),
+						new RoleAccess(UserRole.ProductAdministrator, SubsetAccessLevel.Write),
+						new RoleAccess(UserRole.ProfileAdministrator, SubsetAccessLevel.Read),
+						new RoleAccess(UserRole.AvSecurityOfficer, SubsetAccessLevel.Read),
+						new RoleAccess(UserRole.AvOperator, SubsetAccessLevel.Read),
+						new RoleAccess(UserRole.AuthenticatedUser, SubsetAccessLevel.Read),
 					};
 				case ConfigurationContainerType.Profile:
 					return new[]
 					{
-						new RoleAccess(UserRole.WatchdogService, SubsetAccessLevel.Enrollment),
-						new RoleAccess(UserRole.ProductAdministrator, SubsetAccessLevel.Enrollment),
-						new RoleAccess(UserRole.ProfileAdministrator, SubsetAccessLevel.Enrollment),
-						new RoleAccess(UserRole.AvSecurityOfficer, SubsetAccessLevel.Custom),
-						new RoleAccess(UserRole.AvOperator, SubsetAccessLevel.Custom)
+						new RoleAccess(UserRole.WatchdogService, SubsetAccessLevel.Write),
+						new RoleAccess(UserRole.ProductAdministrator, SubsetAccessLevel.Write),
+						new RoleAccess(UserRole.ProfileAdministrator, SubsetAccessLevel.Write),
+						new RoleAccess(UserRole.AvSecurityOfficer, SubsetAccessLevel.Read),
+						new RoleAccess(UserRole.AvOperator, SubsetAccessLevel.Read)
 					};
 				// Any container type not listed throws rather than returning an empty grant list.
 				default:

@@ -5,6 +5,7 @@ using Common.ActiveDirectory;
 using Enterprise.Common.ActiveDirectory;
 using Enterprise.Configuration.SubsetTraits;
 using Common.Configuration.SubsetsInformation;
+using Common.Configuration.SubsetsInformation.Traits;
 using PostSharp.Patterns.Diagnostics;
 
 namespace Common.ActiveDirectoryConfigurationStorage

@@ -34,18 +34,21 @@ namespace Common.ActiveDirectoryConfigurationStorage
         {
             var description = _subsetDescriptionProvider[subset];
 
-            // Each SecuritySubsetTrait adds one role/access pair. A subset with no such trait
-            // still gets the watchdog entry.
+            // Each SecuritySubsetTrait of a role's well-known group adds one role/access pair; a
+            // group of no role adds none. A subset with no such trait still gets the watchdog entry.
             var traits = description.Traits.OfType<SecuritySubsetTrait>().ToArray();
-            foreach (var trait in traits) 
+            foreach (var role in new[] { UserRole.ProductAdministrator, UserRole.WatchdogService, UserRole.AvOperator, UserRole.AvSecurityOfficer })
             {
-                yield return new RoleAccess(trait.UserRole, trait.AccessLevel);
+                foreach (var trait in traits.Where(trait => trait.SecurityGroup == role.GetWellKnownGroup()))
+                {
+                    yield return new RoleAccess(role, trait.AccessLevel);
+                }
             }
 
-            // WatchdogService is always added last with Full access to every subset.
+            // WatchdogService is always added last with Write access to every subset.
             // ProfileRoleSidProvider yields no SID for this role, so with a profile provider this
             // entry produces nothing.
-            yield return new RoleAccess(UserRole.WatchdogService, SubsetAccessLevel.Full);
+            yield return new RoleAccess(UserRole.WatchdogService, SubsetAccessLevel.Write);
         }
     }
 }

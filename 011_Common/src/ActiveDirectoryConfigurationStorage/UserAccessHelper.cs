@@ -16,8 +16,8 @@ namespace Common.ActiveDirectoryConfigurationStorage
         /// <param name="permissions">Permissions to select from.</param>
         public static UserAccess[] SelectMostPowerfulPermissions(UserAccess[] permissions)
         {
-            // Grouping by SID merges duplicates. Example: one SID listed with None and with Full
-            // gives a single Full entry. Empty input gives an empty array.
+            // Grouping by SID merges duplicates. Example: one SID listed with Read and with Write
+            // gives a single Write entry. Empty input gives an empty array.
             var groupedPermissions = permissions.GroupBy(userAccess => userAccess.Sid);
 
             var selectedPermissions = groupedPermissions.Select(
@@ -31,11 +31,9 @@ namespace Common.ActiveDirectoryConfigurationStorage
         /// </summary>
         private static SubsetAccessLevel SelectMostPowerfulAccessLevel(System.Collections.Generic.IEnumerable<UserAccess> userPermissions)
         {
-            var isFullAccessAvailable = userPermissions.Any(userAccess => userAccess.Access == SubsetAccessLevel.Full);
+            var isWriteAccessAvailable = userPermissions.Any(userAccess => userAccess.Access == SubsetAccessLevel.Write);
 
-            // We assume that there only two access levels: Full and None.
-            // Should update logic after introducing new access level.
-            return isFullAccessAvailable ? SubsetAccessLevel.Full : SubsetAccessLevel.None;
+            return isWriteAccessAvailable ? SubsetAccessLevel.Write : SubsetAccessLevel.Read;
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Common.Configuration.SubsetsInformation.Traits
 			RoleAccess[] subsetAccessTypes = _subsetRoleAccessProvider.GetAccessForSubset(settingType);
 			return subsetAccessTypes
 				.Any(roleAccess => _domainUserMemberOfUserRoleChecker.IsUserMemberOfRole(sid, roleAccess.Role) &&
-				                   (roleAccess.Access == SubsetAccessLevel.ReadWrite || minimumRequiredAccessLevel == SubsetAccessLevel.ReadOnly));
+				                   (roleAccess.Access == SubsetAccessLevel.Write || minimumRequiredAccessLevel == SubsetAccessLevel.Read));
 		}
 	}
 }
