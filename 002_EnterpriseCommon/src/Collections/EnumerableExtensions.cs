@@ -142,5 +142,13 @@ namespace Enterprise.Common.Collections
         {
             yield return item;
         }
+
+        /// <summary>
+        /// The items followed by <paramref name="others"/> when <paramref name="condition"/> holds, else the items alone.
+        /// </summary>
+        public static IEnumerable<T> ConcatIf<T>(this IEnumerable<T> items, bool condition, IEnumerable<T> others)
+        {
+            return condition ? items.Concat(others) : items;
+        }
     }
 }

@@ -544,5 +544,50 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("Dashboard_AdditionalLicenceNotInstalled");
         }
+
+        public static string GetString_Antivirus_ScanningTaskUserTriedToRun(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("Antivirus_ScanningTaskUserTriedToRun"), arg0);
+        }
+
+        public static string GetString_Antivirus_ScanningTaskUserTriedToAbort(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("Antivirus_ScanningTaskUserTriedToAbort"), arg0);
+        }
+
+        public static string GetString_Antivirus_ScanningTaskStarted(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("Antivirus_ScanningTaskStarted"), arg0);
+        }
+
+        public static string GetString_Antivirus_ScanningTaskStopped(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_ScanningTaskStopped");
+        }
+
+        public static string GetString_Antivirus_ScanningTaskTypeFull(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_ScanningTaskTypeFull");
+        }
+
+        public static string GetString_Antivirus_ScanningTaskTypeCustom(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_ScanningTaskTypeCustom");
+        }
+
+        public static string GetString_Scheduling_TaskStartReasonManual(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Scheduling_TaskStartReasonManual");
+        }
+
+        public static string GetString_Scheduling_TaskStartReasonScheduled(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Scheduling_TaskStartReasonScheduled");
+        }
+
+        public static string GetString_Scheduling_TaskStartReasonOdn(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Scheduling_TaskStartReasonOdn");
+        }
     }
 }

@@ -20,7 +20,7 @@ namespace Common.Containers
 			return new SubsystemEventRegistry(
 				new[]
 				{
-					CreateLogEventSettings(SupportInformationEvent.SupportInformation, Enumerable.Max(settings, it => it.EventId) + 1, EventSeverity.Info)
+					CreateLogEventSettings(SupportInformationEvent.SupportInformation, Enumerable.Max(settings, it => it.EventId) + 1, EventSeverity.Information)
 				}.Concat(settings));
 		}
 
@@ -50,7 +50,7 @@ namespace Common.Containers
 		    // Critical and error events always gain the eventLog listener, and gain emailLog
 		    // unless the code is a generic severity code; duplicates are never added.
 		    IEnumerable<string> listeners =
-		        eventSeverity != EventSeverity.Critical && eventSeverity != EventSeverity.ErrorWarning
+		        eventSeverity != EventSeverity.Critical && eventSeverity != EventSeverity.Error
 		            ? enabledListeners
 		            : enabledListeners
 		                .ConcatIf(!enabledListeners.Contains("emailLog") && !IsGenericEventCode(sourceEventCode),
@@ -61,7 +61,7 @@ namespace Common.Containers
 		}
 
 		/// <summary>
-		/// Treats a Critical or ErrorWarning severity value used as an event code as generic, so it
+		/// Treats a Critical or Error severity value used as an event code as generic, so it
 		/// gets no e-mail listener.
 		/// </summary>
 		private static bool IsGenericEventCode<TEventCode>(TEventCode eventCode)
@@ -69,7 +69,7 @@ namespace Common.Containers
 			if (eventCode is EventSeverity)
 			{
 				var severity = EnumExtensions.GetValue<EventSeverity>(eventCode);
-				return severity == EventSeverity.Critical || severity == EventSeverity.ErrorWarning;
+				return severity == EventSeverity.Critical || severity == EventSeverity.Error;
 			}
 
 			return false;

@@ -11,9 +11,9 @@ namespace Common.Logging
     public class ComponentLoggerFilterRecord
     {
         /// <summary>
-        /// Without an explicit target severity, matched messages are downgraded to Informational.
+        /// Without an explicit target severity, matched messages are downgraded to Information.
         /// </summary>
-        public ComponentLoggerFilterRecord(EventSeverity messageSeverity, string messagePattern) : this(messageSeverity, EventSeverity.Informational, messagePattern){ }
+        public ComponentLoggerFilterRecord(EventSeverity messageSeverity, string messagePattern) : this(messageSeverity, EventSeverity.Information, messagePattern){ }
 
 		public ComponentLoggerFilterRecord(EventSeverity messageSeverity, EventSeverity newMessageSeverity, string messagePattern)
 		{

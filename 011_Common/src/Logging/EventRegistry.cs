@@ -26,7 +26,7 @@ namespace Common.Logging
         public Func<T, int> GetEventIdResolver<T>(string componentId) 
             where T : struct 
         {
-            Guard.CheckNotNull(componentId, "componentId");
+            Guard.CheckNotNull((object)componentId, "componentId");
             
             CheckRegistryHasComponent(componentId);
             return SubsystemRegistry[componentId].GetEventIdResolver<T>();
@@ -35,7 +35,7 @@ namespace Common.Logging
         public Func<T, EventSeverity> GetEventSeverityResolver<T>(string componentId) 
             where T : struct
         {
-            Guard.CheckNotNull(componentId, "componentId");
+            Guard.CheckNotNull((object)componentId, "componentId");
             
             CheckRegistryHasComponent(componentId);
             return SubsystemRegistry[componentId].GetEventSeverityResolver<T>();

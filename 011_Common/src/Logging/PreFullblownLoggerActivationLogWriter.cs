@@ -11,7 +11,7 @@ namespace Common.Logging
         public PreFullblownLoggerActivationLogWriter(IComponentLogger logger)
         {
             AdvancedGuard.CheckValuesNotNull(logger);
-            logger.Write(EventSeverity.Informational, "You should see this entry in Watchdog Startup log file if startup logging works correctly.");
+            logger.Write(EventSeverity.Information, "You should see this entry in Watchdog Startup log file if startup logging works correctly.");
         }
     }
 }

@@ -24,5 +24,13 @@ namespace Enterprise.Common.Helpers.FlaggedEnum
         {
             return Enum.GetValues(typeof(T)).Cast<T>();
         }
+
+        /// <summary>
+        /// The value, given as an object, as a member of <typeparamref name="T"/>.
+        /// </summary>
+        public static T GetValue<T>(object value) where T : struct
+        {
+            return (T)Enum.ToObject(typeof(T), value);
+        }
     }
 }
