@@ -49,7 +49,7 @@ namespace Common.Helpers
 	        {
 	            // Relative sources have nothing to combine with until SetReferencePath has been
 	            // called.
-	            Guard.CheckNotNull(_referencePath, "ReferencePath not set");
+	            Guard.CheckNotNull((object)_referencePath, "ReferencePath not set");
 	            var exceptions = new List<KeyValuePair<string, Exception>>();
 		        string[] sources = GetSources(_uri);
 		        foreach (var source in sources)
