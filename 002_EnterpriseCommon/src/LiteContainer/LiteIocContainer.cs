@@ -20,10 +20,21 @@ namespace Enterprise.Common.LiteContainer
             _logger = logger;
         }
 
+        public event EventHandler ProvidersRegistrationIsComplete;
+
         public Func<T> RegisterSingleton<T>(Func<T> createInstance)
         {
             var instance = new Lazy<T>(() => Create(createInstance));
             return () => instance.Value;
+        }
+
+        public void OnProvidersRegistrationIsComplete()
+        {
+            EventHandler handler = ProvidersRegistrationIsComplete;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
         }
 
         /// <summary>

@@ -1,0 +1,10 @@
+namespace Enterprise.Common.LiteContainer
+{
+    /// <summary>
+    /// Makes the named containers of the product.
+    /// </summary>
+    public interface ILiteContainerFactory
+    {
+        ILiteContainer CreateContainer(string containerName);
+    }
+}
