@@ -23,7 +23,7 @@ namespace Common.Services
 
 			public object GetService(System.Type serviceType)
 			{
-				return _aspectApplier.Apply(_provider.GetService(serviceType), serviceType);
+				return _aspectApplier.Apply(serviceType, _provider.GetService(serviceType));
 			}
 		}
 

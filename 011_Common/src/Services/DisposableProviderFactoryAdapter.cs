@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Enterprise.Common.Services;
 using Enterprise.Common.Services.Wcf;
 using Enterprise.Common.Threading.SynchronizedCollections;
@@ -33,7 +34,7 @@ namespace Common.Services
 		/// </summary>
 		public void Dispose()
 		{
-			foreach (IDisposableServiceProvider item in _providersCache.Values)
+			foreach (IDisposableServiceProvider item in _providersCache.Select(pair => pair.Value))
 			{
 				item.Dispose();
 			}

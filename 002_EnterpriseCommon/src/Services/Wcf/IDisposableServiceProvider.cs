@@ -5,7 +5,7 @@ namespace Enterprise.Common.Services.Wcf
     /// <summary>
     /// Gives services, and releases what stands behind them when disposed.
     /// </summary>
-    public interface IDisposableServiceProvider : IServiceProvider, IDisposable
+    public interface IDisposableServiceProvider : IProvider, IDisposable
     {
     }
 }
