@@ -150,5 +150,13 @@ namespace Enterprise.Common.Collections
         {
             return condition ? items.Concat(others) : items;
         }
+
+        /// <summary>
+        /// Whether the sequence has no items.
+        /// </summary>
+        public static bool IsEmpty<T>(this IEnumerable<T> items)
+        {
+            return !items.Any();
+        }
     }
 }
