@@ -128,6 +128,8 @@ namespace Security.Tests
 
             public IDirectoryEntry CreateDirectoryEntry(string path) => throw new NotSupportedException();
 
+            public IEnumerable<ActiveDirectoryObject> GetGroupsFromAd(string groupName) => throw new NotSupportedException();
+
             public bool DoesDirectoryEntryExist(string path) => throw new NotSupportedException();
 
             public bool Exists(string path) => throw new NotSupportedException();

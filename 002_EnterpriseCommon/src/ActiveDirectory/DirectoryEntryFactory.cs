@@ -148,6 +148,26 @@ namespace Enterprise.Common.ActiveDirectory
             return found[DistinguishedNamePropertyName][0].GetString();
         }
 
+        /// <summary>
+        /// Searches the domain of RootDSE's default naming context for the groups of that account name.
+        /// </summary>
+        public IEnumerable<ActiveDirectoryObject> GetGroupsFromAd(string groupName)
+        {
+            string domainPath;
+            using (var rootDse = CreateDirectoryEntry("RootDSE".ToLdapPath()))
+            {
+                domainPath = rootDse.Properties[DefaultNamingContextPropertyName].Value.GetString().ToLdapPath();
+            }
+
+            return FindByPath(domainPath, GetGroupFilter(groupName), new[] { ObjectGuidPropertyName, ObjectSidPropertyName })
+                .Items
+                .Select(found => new ActiveDirectoryObject(
+                    new Guid(found[ObjectGuidPropertyName][0].GetBytes()),
+                    new SecurityIdentifier(found[ObjectSidPropertyName][0].GetBytes(), 0),
+                    true))
+                .ToList();
+        }
+
         private static string GetGroupFilter(string groupName)
         {
             return "(&(objectCategory=group)(sAMAccountName=" + groupName + "))";

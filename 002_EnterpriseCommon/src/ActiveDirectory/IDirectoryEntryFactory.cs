@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Security.Principal;
 
 using Enterprise.Common.Localizing;
@@ -55,6 +56,11 @@ namespace Enterprise.Common.ActiveDirectory
         /// The SID of the domain group with this account name.
         /// </summary>
         SecurityIdentifier GetGroupSid(string groupName);
+
+        /// <summary>
+        /// The groups of the domain with the given account name.
+        /// </summary>
+        IEnumerable<ActiveDirectoryObject> GetGroupsFromAd(string groupName);
 
         /// <summary>
         /// The distinguished name of the domain group with this account name.

@@ -589,5 +589,10 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("Scheduling_TaskStartReasonOdn");
         }
+
+        public static string GetString_Installer_ServiceName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Installer_ServiceName");
+        }
     }
 }
