@@ -134,7 +134,7 @@ namespace Common.Containers
                         CommonContainer.ResourceProvider().GetString_Installer_ServiceName(),
                         CommonContainer.ResourceProvider().GetString_Installer_EventLogCategory(),
                         LoggerEventsContainer.LoggerCategoryCodesLookuper(),
-                        new TraceListenerFilter(new AllowAllTraceByIdFilter(), EventSeverity.Maximum)),
+                        new TraceListenerFilter(new AllowAllTraceByIdFilter(), EventSeverity.Verbose)),
                     new AggregatingSameTextEntriesGrouperFactory(
                         new TimePollingDelayedJobExecuter(
                             new DelayedJobExecuter(JobExecuter()),
@@ -149,7 +149,7 @@ namespace Common.Containers
                     new TraceListenerFilter(
                         LoggerEventsContainer.LoggerEventRegistry()
                             .GetEventFilter("eventLog"),
-                        EventSeverity.Maximum)));
+                        EventSeverity.Verbose)));
 
             this._configurationDirectory = container.RegisterSingleton(() =>
                 this.CommonContainer.InstallationPathResolver().Resolve("Configuration"));
