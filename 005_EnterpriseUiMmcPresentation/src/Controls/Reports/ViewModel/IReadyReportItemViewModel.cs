@@ -1,5 +1,5 @@
 using System;
-using Enterprise.Configuration.Subsets;
+using Enterprise.Configuration;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.Reports.ViewModel
 {

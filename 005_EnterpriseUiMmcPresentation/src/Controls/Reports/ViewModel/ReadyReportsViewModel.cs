@@ -83,7 +83,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.Reports.ViewModel
         {
             // The body is fetched inside the factory, so the presenter decides when, or whether,
             // the data is loaded.
-            _reportPresenter.TryPresentReport(() => new Enterprise.Statistics.Report(report.ReportName, _reportDataProvider.GetReportBody(report.Id)), report.CreationDate);
+            _reportPresenter.TryPresentReport(() => new Enterprise.Statistics.Report(report.ReportName, _reportDataProvider.GetReportBody(report.Id)));
         }
 
 
