@@ -35,5 +35,13 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
             var memberExpression = (MemberExpression)property.Body;
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(memberExpression.Member.Name));
         }
+
+        /// <summary>
+        /// Raises <see cref="PropertyChanged"/> for all the properties at once.
+        /// </summary>
+        protected void OnPropertiesChanged()
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(string.Empty));
+        }
     }
 }
