@@ -589,5 +589,25 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("Scheduling_TaskStartReasonOdn");
         }
+
+        public static string GetString_DlpDashboard_DlpModuleError_AffectedServerFqdnList(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpDashboard_DlpModuleError_AffectedServerFqdnList"), arg0);
+        }
+
+        public static string GetString_DlpDashboard_AllCategoriesText(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpDashboard_AllCategoriesText");
+        }
+
+        public static string GetString_DlpDashboard_IncidentsCountTooltip(this IResourceProvider resourceProvider, string arg0, string arg1, string arg2)
+        {
+            return string.Format(resourceProvider.GetString("DlpDashboard_IncidentsCountTooltip"), arg0, arg1, arg2);
+        }
+
+        public static string GetString_DlpNotifications_DialogHeader(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpNotifications_DialogHeader");
+        }
     }
 }

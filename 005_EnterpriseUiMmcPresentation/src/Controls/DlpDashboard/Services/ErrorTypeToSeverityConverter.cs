@@ -9,21 +9,20 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.Services
     public sealed class ErrorTypeToSeverityConverter : IValueConverter
     {
         /// <summary>
-        /// MaintenanceError maps to Warning, three errors map to Error, and
-        /// UnsupportedAsFalsePositiveError maps to FatalError. Any other value throws, so extend
-        /// this switch when the enum grows.
+        /// A module that is not installed or a server that does not answer maps to FatalError; a
+        /// database connection, scanning or licence error maps to Error. Any other value throws, so
+        /// extend this switch when the enum grows.
         /// </summary>
         public static ErrorTypeSeverity Convert(DlpModuleErrorType errorType)
         {
             switch (errorType)
             {
-                case DlpModuleErrorType.MaintenanceError:
-                    return ErrorTypeSeverity.Warning;
-                case DlpModuleErrorType.EngineError:
-                case DlpModuleErrorType.PackageKeysError:
-                case DlpModuleErrorType.PolicyCatalogError:
+                case DlpModuleErrorType.DatabaseConnection:
+                case DlpModuleErrorType.Scanning:
+                case DlpModuleErrorType.License:
                     return ErrorTypeSeverity.Error;
-                case DlpModuleErrorType.UnsupportedAsFalsePositiveError:
+                case DlpModuleErrorType.NotInstalled:
+                case DlpModuleErrorType.ServerUnavailable:
                     return ErrorTypeSeverity.FatalError;
                 default:
                     throw new InvalidEnumValueException(errorType);

@@ -1,19 +1,15 @@
 using System.Globalization;
 using Enterprise.Common.Collections;
-using Enterprise.Common.Collections.Concurrent;
-using Enterprise.Common.Linq;
 using Enterprise.Common.Localizing;
-using Enterprise.Common.Utility;
 using Enterprise.Configuration.Subsets.Dlp.Dashboard;
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
-using Enterprise.Ui.Mmc.Presentation.Windows;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.ViewModel
 {
     public sealed class DlpAggregatedErrorViewModel : ViewModelBase
     {
         private readonly IDlpErroneousServersByErrorType _dlpErroneousServersByErrorType;
-        private readonly AttributeBasedEnumValueLocalizer<DlpModuleErrorType> _dlpModuleErrorTypeLocalizer;
+        private readonly EnumValueAttributeBasedValueLocalizer<DlpModuleErrorType> _dlpModuleErrorTypeLocalizer;
         private readonly IResourceProvider _resourceProvider;
 
         public DlpAggregatedErrorViewModel(IDlpErroneousServersByErrorType dlpErroneousServersByErrorType, IResourceProvider resourceProvider)
@@ -22,7 +18,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.ViewModel
             _resourceProvider = resourceProvider;
             // The localizer uses the same resource provider as the server-list text, so both
             // strings come from one provider.
-            _dlpModuleErrorTypeLocalizer = new AttributeBasedEnumValueLocalizer<DlpModuleErrorType>(_resourceProvider);
+            _dlpModuleErrorTypeLocalizer = new EnumValueAttributeBasedValueLocalizer<DlpModuleErrorType>(_resourceProvider);
         }
 
 

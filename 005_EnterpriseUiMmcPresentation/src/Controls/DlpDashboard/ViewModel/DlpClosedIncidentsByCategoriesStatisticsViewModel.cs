@@ -13,7 +13,6 @@ using Enterprise.Configuration.Subsets.Ui.Mmc.Filters;
 using Enterprise.Ui.Mmc.Presentation.Commands;
 using Enterprise.Ui.Mmc.Presentation.Helpers;
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
-using PostSharp.Extensibility;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.ViewModel
 {
@@ -34,7 +33,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.ViewModel
         public DlpClosedIncidentsByCategoriesStatisticsViewModel(IConfigurationManager configurationManager,
             IIncludedCategoriesPicker categoriesEntityRequester, IResourceProvider resourceProvider, IFormatProvider formatProvider)
         {
-            _resolvedIssueStatistcsItem = new StatistcsItemViewModel(IncidentStatusFilterOperations.Resolved);
+            _resolvedIssueStatistcsItem = new StatistcsItemViewModel(IncidentStatusFilterOperations.ResolvedIssue);
             _falsePositiveStatistcsItem = new StatistcsItemViewModel(IncidentStatusFilterOperations.FalsePositive);
             _notAnIncidentStatistcsItem = new StatistcsItemViewModel(IncidentStatusFilterOperations.NotAnIncident);
             _closedByOtherReasonStatistcsItem = new StatistcsItemViewModel(IncidentStatusFilterOperations.ClosedByOtherReason);

@@ -86,9 +86,9 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.ViewModel
 		{
 			get
 			{
-				// Any issue whose type maps to a severity other than Success counts as an error,
+				// Any issue whose type maps to a severity above Warning counts as an error,
 				// so an empty list gives false.
-				return Issues.Any(issue => ErrorTypeToSeverityConverter.Convert(issue.ErrorType) != global::Enterprise.Messages.Severity.Success);
+				return Issues.Any(issue => ErrorTypeToSeverityConverter.Convert(issue.ErrorType) != ErrorTypeSeverity.Warning);
 			}
 		}
 

@@ -122,9 +122,9 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.ViewModel
 			{
 				switch (Period)
 				{
-					case StatisticsPeriod.LastMonth:
+					case StatisticsPeriod.Month:
 						return _lastMonthStatistics;
-					case StatisticsPeriod.LastWeek:
+					case StatisticsPeriod.Week:
 						return _lastWeekStatistics;
 					default:
 						throw new InvalidEnumValueException(Period);

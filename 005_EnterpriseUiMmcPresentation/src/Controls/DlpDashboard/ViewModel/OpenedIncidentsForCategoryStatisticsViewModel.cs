@@ -1,6 +1,5 @@
 using System;
 using Enterprise.Common.Localizing;
-using Enterprise.Resources.Strings;
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.ViewModel
