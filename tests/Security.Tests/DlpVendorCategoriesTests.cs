@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using Enterprise.Common.XmlSerialization;
 using Enterprise.Configuration;
 using Enterprise.Configuration.Subsets.Dlp;
@@ -34,7 +33,7 @@ namespace Security.Tests
         public void TheUpdateDescriptionBecomesTheGlobalCategoryListWithItsVersionSubcategoriesAndTexts()
         {
             File.WriteAllText(Path.Combine(_basesFolder, "dlpupdatedescription.xml"), UpdateDescriptionXml);
-            var provider = new DlpUpdateDescriptionProvider(new XmlSerializerProvider(), _basesFolder);
+            var provider = new DlpUpdateDescriptionProvider(new StoredXmlSerializersProvider("StoredSerializers"), _basesFolder);
 
             var categories = new DlpVendorCategoriesConfigurationReader(provider, new SubsetTypeManager()).ReadConfiguration();
 
@@ -54,7 +53,7 @@ namespace Security.Tests
         [Fact]
         public void WithoutAnUpdateDescriptionItsTextIsEmpty()
         {
-            var provider = new DlpUpdateDescriptionProvider(new XmlSerializerProvider(), _basesFolder);
+            var provider = new DlpUpdateDescriptionProvider(new StoredXmlSerializersProvider("StoredSerializers"), _basesFolder);
 
             Assert.Equal(string.Empty, provider.GetDlpUpdateDescriptionTextOrEmpty());
             Assert.ThrowsAny<IOException>(() => provider.GetDlpUpdateDescription());
@@ -82,25 +81,5 @@ namespace Security.Tests
     </DlpUpdateableCategory>
   </Categories>
 </DlpUpdateDescription>";
-
-        private sealed class XmlSerializerProvider : IXmlSerializerProvider
-        {
-            public string Serialize(object value)
-            {
-                using (var writer = new StringWriter())
-                {
-                    new XmlSerializer(value.GetType()).Serialize(writer, value);
-                    return writer.ToString();
-                }
-            }
-
-            public T Deserialize<T>(string serializedValue)
-            {
-                using (var reader = new StringReader(serializedValue))
-                {
-                    return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
-                }
-            }
-        }
     }
 }

@@ -594,5 +594,15 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("Installer_ServiceName");
         }
+
+        public static string GetString_Configuration_SubsetLoadingFailed(this IResourceProvider resourceProvider, string subsetName, string location, string reason)
+        {
+            return string.Format(resourceProvider.GetString("Configuration_SubsetLoadingFailed"), subsetName, location, reason);
+        }
+
+        public static string GetString_Installer_EventLogCategory(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Installer_EventLogCategory");
+        }
     }
 }

@@ -5,9 +5,19 @@ namespace Enterprise.Common.Localizing
     /// </summary>
     public static class ResourceProviderForUiFactory
     {
+        private static IResourceProvider _resourceProvider = ResourceProvider.Default;
+
         public static IResourceProvider Create()
         {
-            return ResourceProvider.Default;
+            return _resourceProvider;
+        }
+
+        /// <summary>
+        /// The product's resource provider, set up at its start, is given from then on.
+        /// </summary>
+        public static void SetResourceProvider(IResourceProvider resourceProvider)
+        {
+            _resourceProvider = resourceProvider;
         }
     }
 }

@@ -1,3 +1,5 @@
+using Enterprise.Common.Logging;
+
 namespace Enterprise.Common.Threading
 {
     /// <summary>
@@ -5,6 +7,15 @@ namespace Enterprise.Common.Threading
     /// </summary>
     public abstract class JobExecuterFactory
     {
+        /// <summary>
+        /// Makes an executer whose failed jobs go to <paramref name="exceptionHandlingStrategy"/> with
+        /// <paramref name="logger"/>.
+        /// </summary>
+        public IJobExecuter CreateJobExecuter(BackgroundTaskJobExceptionHandlingStrategy exceptionHandlingStrategy, IComponentLogger logger)
+        {
+            return new ExceptionHandlingJobExecuter(CreateCoreJobExecuter(), exceptionHandlingStrategy, logger);
+        }
+
         /// <summary>
         /// Makes the executer that runs the jobs.
         /// </summary>

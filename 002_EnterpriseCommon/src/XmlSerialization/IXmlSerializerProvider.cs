@@ -1,3 +1,5 @@
+using System;
+
 namespace Enterprise.Common.XmlSerialization
 {
     /// <summary>
@@ -8,5 +10,7 @@ namespace Enterprise.Common.XmlSerialization
         string Serialize(object value);
 
         T Deserialize<T>(string serializedValue);
+
+        IXmlSerializer GetXmlSerializer(Type type);
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Enterprise.Common;
+using Enterprise.Configuration.Cryptography;
 
 namespace Enterprise.Configuration.Storage
 {
@@ -10,6 +11,23 @@ namespace Enterprise.Configuration.Storage
 	/// </summary>
 	public sealed class CryptographyCodecProvider
 	{
+		private readonly ICodec _codec;
+		private readonly ICodec _sensitiveInformationCodec;
+
+		public CryptographyCodecProvider(ICodec codec, ICodec sensitiveInformationCodec)
+		{
+			_codec = codec;
+			_sensitiveInformationCodec = sensitiveInformationCodec;
+		}
+
+		/// <summary>
+		/// The codec of the subsets of the type: the sensitive information codec for those holding sensitive information.
+		/// </summary>
+		public ICodec GetCodec(Type subsetType)
+		{
+			return ContainsSensitiveInformation(subsetType) ? _sensitiveInformationCodec : _codec;
+		}
+
 		/// <summary>
 		/// True when the subset type, an interface it implements, or a property of either is marked
 		/// [SensitiveInformation]; a generated subset class is judged by its interfaces.

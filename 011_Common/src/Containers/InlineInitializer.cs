@@ -7,7 +7,7 @@ namespace Common.Containers
 		/// <summary>
 		/// Runs the action on the given object and returns that same object.
 		/// </summary>
-		public static T Initialize<T>(T t, Action<T> initialize)
+		public static T Initialize<T>(this T t, Action<T> initialize)
 		{
 			initialize(t);
 

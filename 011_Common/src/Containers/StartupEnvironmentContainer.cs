@@ -22,7 +22,6 @@ using Enterprise.Logging;
 using Enterprise.Logging.Aggregation;
 using Enterprise.Logging.ComponentLogging;
 using Enterprise.Logging.TraceListeners;
-using PostSharp.Patterns.Contracts;
 using StringResources;
 
 namespace Common.Containers
@@ -183,7 +182,7 @@ namespace Common.Containers
 
             // If no stored file can be loaded, the storage falls back to a new subset filled with
             // its type's default values.
-            return storage.Load(() => this._subsetTypeManager().CreateObjectWithDefaultValues<TSubset>());
+            return (TSubset)storage.Load(() => this._subsetTypeManager().CreateObjectWithDefaultValues<TSubset>());
         }
     }
 }

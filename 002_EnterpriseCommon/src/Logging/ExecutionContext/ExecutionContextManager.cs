@@ -6,7 +6,7 @@ namespace Enterprise.Common.Logging.ExecutionContext
     /// Keeps the name of the execution context for the current thread and the tasks it starts; every instance sees
     /// the same name.
     /// </summary>
-    public sealed class ExecutionContextManager : IExecutionContextGetter, IExecutionContextSetter
+    public sealed class ExecutionContextManager : IExecutionContextManager
     {
         private static readonly AsyncLocal<string> CurrentExecutionContext = new AsyncLocal<string>();
 
