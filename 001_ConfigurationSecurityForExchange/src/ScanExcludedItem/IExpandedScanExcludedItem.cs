@@ -5,5 +5,12 @@ namespace Configuration.SecurityForExchange.ScanExcludedItem
 	/// </summary>
 	public interface IExpandedScanExcludedItem
 	{
+		string Email { get; set; }
+
+		string LegacyExchangeDn { get; set; }
+
+		string DisplayName { get; set; }
+
+		string MailboxFolderName { get; set; }
 	}
 }

@@ -6,7 +6,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Enterprise.Common;
 using Enterprise.Common.Collections;
-using Enterprise.Common.Linq;
 using Enterprise.Common.Logging;
 using Enterprise.Common.Threading;
 using Enterprise.Configuration;

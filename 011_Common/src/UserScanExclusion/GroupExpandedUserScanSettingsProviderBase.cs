@@ -155,7 +155,7 @@ namespace Common.UserScanExclusion
             string resultString = result
                 .Select(user => string.Format("({0}, {1})", user.Email, user.LegacyExchangeDn))
                 .JoinToString("; ");
-            Arguments.Logger.Write(EventSeverity.Debug, string.Format("ExpandAdItem Parsing entry {0}: objects: {1}",
+            Arguments.Logger.Write(EventSeverity.Verbose, string.Format("ExpandAdItem Parsing entry {0}: objects: {1}",
                 itemGuid, resultString));
             return result;
         }
@@ -224,7 +224,7 @@ namespace Common.UserScanExclusion
         {
             var newSubset = CreateTargetSubset();
 
-            Arguments.Logger.Write(EventSeverity.Debug, "ReloadExpandedUserScanExclusionSubset()");
+            Arguments.Logger.Write(EventSeverity.Verbose, "ReloadExpandedUserScanExclusionSubset()");
 
             ExpandExclusionList(newSubset);
 
