@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.DirectoryServices;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Security.Principal;
+
+using Enterprise.Common.Logging;
 
 namespace Enterprise.Common.ActiveDirectory
 {
@@ -42,6 +45,27 @@ namespace Enterprise.Common.ActiveDirectory
             catch (NotImplementedException)
             {
                 return null;
+            }
+        }
+
+        /// <summary>
+        /// Tells whether the domain controller of the resolver answers: its RootDSE is bound and
+        /// read. A controller that cannot be bound is logged as a warning and is not available.
+        /// </summary>
+        public static bool IsDcAvailable(ILdapDcResolver ldapDcResolver, IComponentLogger logger)
+        {
+            try
+            {
+                using (var rootDse = ldapDcResolver.ResolveDc("RootDSE".ToLdapPath()))
+                {
+                    rootDse.RefreshCache();
+                    return true;
+                }
+            }
+            catch (Exception exception) when (exception is COMException || exception.GetType().Namespace == "Novell.Directory.Ldap")
+            {
+                logger.WriteWarning("The domain controller is not available: " + exception.GetType().Name + ": " + exception.Message);
+                return false;
             }
         }
     }

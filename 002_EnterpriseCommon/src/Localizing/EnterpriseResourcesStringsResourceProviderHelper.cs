@@ -544,5 +544,10 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("Dashboard_AdditionalLicenceNotInstalled");
         }
+
+        public static string GetString_ServiceCannotBeStarted_AdIsUnavailable(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("ServiceCannotBeStarted_AdIsUnavailable");
+        }
     }
 }

@@ -31,7 +31,7 @@ namespace Common.ActiveDirectory
 
             // The key is opened read-only. A missing key leaves port at 0, which the caller treats
             // as "not found".
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\ADAM_MSExchange\Parameters", false))
+            using (RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\ADAM_MSExchange\Parameters", false))
             {
                 if (key != null)
                 {

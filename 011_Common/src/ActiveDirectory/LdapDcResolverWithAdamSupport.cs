@@ -112,10 +112,10 @@ namespace Common.ActiveDirectory
                 }
                 else
                 {
-                    logger.WriteError(ResourcesBrandInvariantResourceProviderHelper.GetString_ServiceCannotBeStarted_AdIsUnavailable(resourceProvider));
+                    logger.WriteError(EnterpriseResourcesStringsResourceProviderHelper.GetString_ServiceCannotBeStarted_AdIsUnavailable(resourceProvider));
                     // The same localized text is logged and thrown, so the log shows why startup
                     // stopped even if the exception is swallowed higher up.
-                    throw new HumanReadableException(ResourcesBrandInvariantResourceProviderHelper.GetString_ServiceCannotBeStarted_AdIsUnavailable(resourceProvider));
+                    throw new HumanReadableException(EnterpriseResourcesStringsResourceProviderHelper.GetString_ServiceCannotBeStarted_AdIsUnavailable(resourceProvider));
                 } 
             }
         }
