@@ -68,5 +68,29 @@ namespace Enterprise.Common.ActiveDirectory
                 return false;
             }
         }
+
+        /// <summary>
+        /// Escapes a value to stand in a distinguished name, as in "CN=" + value (RFC 4514): the
+        /// characters , + " \ &lt; &gt; ; = and a leading space or # and a trailing space get a
+        /// backslash.
+        /// </summary>
+        public static string EscapeLdapString(this string value)
+        {
+            var escaped = new System.Text.StringBuilder(value.Length);
+            for (var i = 0; i < value.Length; i++)
+            {
+                var character = value[i];
+                if (",+\"\\<>;=".IndexOf(character) >= 0
+                    || (i == 0 && (character == ' ' || character == '#'))
+                    || (i == value.Length - 1 && character == ' '))
+                {
+                    escaped.Append('\\');
+                }
+
+                escaped.Append(character);
+            }
+
+            return escaped.ToString();
+        }
     }
 }

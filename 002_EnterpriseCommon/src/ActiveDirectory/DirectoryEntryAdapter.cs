@@ -87,6 +87,23 @@ namespace Enterprise.Common.ActiveDirectory
             _entry.ObjectSecurity.AddAccessRule(new ActiveDirectoryAccessRule(sid, (ActiveDirectoryRights)access, AccessControlType.Allow, inheritance));
         }
 
+        public SecurityIdentifier[] GetAccessAllowSids()
+        {
+            return _entry.ObjectSecurity.GetAccessRules(true, false, typeof(SecurityIdentifier))
+                .Cast<ActiveDirectoryAccessRule>()
+                .Where(rule => rule.AccessControlType == AccessControlType.Allow)
+                .Select(rule => (SecurityIdentifier)rule.IdentityReference)
+                .Distinct()
+                .ToArray();
+        }
+
+        public void RemoveAccess(SecurityIdentifier sid)
+        {
+            // As with SetAccess, the access list is written with the next CommitChanges only when the mask names it.
+            _entry.Options.SecurityMasks = SecurityMasks.Dacl;
+            _entry.ObjectSecurity.RemoveAccess(sid, AccessControlType.Allow);
+        }
+
         public void Dispose()
         {
             _entry.Dispose();

@@ -73,5 +73,16 @@ namespace Enterprise.Common.ActiveDirectory
         /// written with <see cref="CommitChanges"/>.
         /// </summary>
         void SetAccess(SecurityIdentifier sid, ActiveDirectoryAccess access, ActiveDirectorySecurityInheritance inheritance = ActiveDirectorySecurityInheritance.None);
+
+        /// <summary>
+        /// Gets the accounts that the entry's own access rules allow anything, each once.
+        /// </summary>
+        SecurityIdentifier[] GetAccessAllowSids();
+
+        /// <summary>
+        /// Removes the entry's own access rules that allow the account anything; written with the
+        /// next <see cref="CommitChanges"/>.
+        /// </summary>
+        void RemoveAccess(SecurityIdentifier sid);
     }
 }

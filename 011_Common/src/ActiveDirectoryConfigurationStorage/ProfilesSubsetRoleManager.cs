@@ -3,6 +3,7 @@ namespace Common.ActiveDirectoryConfigurationStorage {
     using System.Linq;
 
     using Common.Configuration.SubsetsInformation;
+    using Common.Configuration.SubsetsInformation.Traits;
 
     using Enterprise.Common;
     using Enterprise.Common.ActiveDirectory;
@@ -147,7 +148,7 @@ namespace Common.ActiveDirectoryConfigurationStorage {
 
             // Big list subsets keep their items as child objects. Each child gets the same access
             // list. Only direct children are visited.
-            if (_subsetDescriptionProvider[subsetType].IsBigListSubset())
+            if (_subsetDescriptionProvider[subsetType].HasTrait<BigListSubsetTrait>())
             {
                 var childrenDirectoryEntries = subsetObject.Children.Items;
                 foreach (var childDirectoryEntry in childrenDirectoryEntries)
