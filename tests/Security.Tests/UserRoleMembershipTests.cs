@@ -138,6 +138,8 @@ namespace Security.Tests
 
             public SecurityIdentifier GetGroupSid(string groupName) => throw new NotSupportedException();
 
+            public SecurityIdentifier[] FindGroupSids(string groupName) => throw new NotSupportedException();
+
             public string GetGroupDistinguishedName(string groupName, IResourceProvider resourceProvider) => throw new NotSupportedException();
         }
 

@@ -137,6 +137,13 @@ namespace Enterprise.Common.ActiveDirectory
             return group.SecurityIdentifier;
         }
 
+        public SecurityIdentifier[] FindGroupSids(string groupName)
+        {
+            return FindItemsInDomain(GetGroupFilter(groupName), new[] { ObjectSidPropertyName })
+                .Select(found => new SecurityIdentifier(found[ObjectSidPropertyName][0].GetBytes(), 0))
+                .ToArray();
+        }
+
         public string GetGroupDistinguishedName(string groupName, IResourceProvider resourceProvider)
         {
             var found = FindItemInDomain(GetGroupFilter(groupName), new[] { DistinguishedNamePropertyName });
@@ -169,13 +176,18 @@ namespace Enterprise.Common.ActiveDirectory
 
         private IDictionary<string, AdPropertyValue[]> FindItemInDomain(string filter, string[] propertiesToLoad)
         {
+            return FindItemsInDomain(filter, propertiesToLoad).FirstOrDefault();
+        }
+
+        private IEnumerable<IDictionary<string, AdPropertyValue[]>> FindItemsInDomain(string filter, string[] propertiesToLoad)
+        {
             string domainPath;
             using (var rootDse = CreateDirectoryEntry("RootDSE".ToLdapPath()))
             {
                 domainPath = rootDse.Properties[DefaultNamingContextPropertyName].Value.GetString().ToLdapPath();
             }
 
-            return FindByPath(domainPath, filter, propertiesToLoad).Items.FirstOrDefault();
+            return FindByPath(domainPath, filter, propertiesToLoad).Items;
         }
 
         /// <summary>

@@ -57,6 +57,11 @@ namespace Enterprise.Common.ActiveDirectory
         SecurityIdentifier GetGroupSid(string groupName);
 
         /// <summary>
+        /// The SIDs of every domain group with this account name; empty when there is none.
+        /// </summary>
+        SecurityIdentifier[] FindGroupSids(string groupName);
+
+        /// <summary>
         /// The distinguished name of the domain group with this account name.
         /// </summary>
         string GetGroupDistinguishedName(string groupName, IResourceProvider resourceProvider);

@@ -549,5 +549,10 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("ServiceCannotBeStarted_AdIsUnavailable");
         }
+
+        public static string GetString_ActiveDirectory_SeveralGroupsWereFound(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("ActiveDirectory_SeveralGroupsWereFound"), arg0);
+        }
     }
 }

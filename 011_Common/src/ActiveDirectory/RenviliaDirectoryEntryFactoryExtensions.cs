@@ -3,12 +3,16 @@ namespace Common.ActiveDirectory
     using Enterprise.Common.ActiveDirectory;
     using Common;
     using Enterprise.Common.Localizing;
+    using Enterprise.Common.ExtensionAlgorithms;
+    using System.Security.Principal;
 
     /// <summary>
     /// product specific extensions
     /// </summary>
     public static class RenviliaDirectoryEntryFactoryExtensions
     {
+        private const string AuthenticatedUsersGroupName = "Authenticated Users";
+
         /// <summary>
         /// Gets the watchdog group distinguished name.
         /// </summary>
@@ -24,6 +28,21 @@ namespace Common.ActiveDirectory
             // Must match the group name used when granting read-write rights on the product
             // container.
             return directoryEntryFactory.GetGroupDistinguishedName("Renvilia Watchdog Service", resourceProvider);
+        }
+
+        /// <summary>
+        /// Gets the SID of a well-known group (Authenticated Users) by its name, or the SIDs of the
+        /// domain groups with the account name: none when the domain has none, several when it
+        /// has several.
+        /// </summary>
+        public static SecurityIdentifier[] GetWellKnownSidOrFindFromAd(this IDirectoryEntryFactory directoryEntryFactory, string groupName)
+        {
+            if (groupName.EqualsIgnoreCase(AuthenticatedUsersGroupName))
+            {
+                return new[] { new SecurityIdentifier(WellKnownSidType.AuthenticatedUserSid, null) };
+            }
+
+            return directoryEntryFactory.FindGroupSids(groupName);
         }
 
         /// <summary>
