@@ -33,5 +33,15 @@ namespace Enterprise.Common.ActiveDirectory
         /// Removes the value at the index, in the order of <see cref="Values"/>.
         /// </summary>
         void RemoveAt(int index);
+
+        /// <summary>
+        /// Gets the value at the index.
+        /// </summary>
+        AdPropertyValue Get(int index);
+
+        /// <summary>
+        /// Replaces the value at the index; written with the entry's next CommitChanges.
+        /// </summary>
+        void Set(int index, AdPropertyValue value);
     }
 }

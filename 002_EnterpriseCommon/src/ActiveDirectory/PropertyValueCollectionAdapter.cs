@@ -51,5 +51,15 @@ namespace Enterprise.Common.ActiveDirectory
         {
             _entry.Properties[_propertyName].RemoveAt(index);
         }
+
+        public AdPropertyValue Get(int index)
+        {
+            return Values.ElementAt(index);
+        }
+
+        public void Set(int index, AdPropertyValue value)
+        {
+            _entry.Properties[_propertyName][index] = value.Value;
+        }
     }
 }

@@ -1,5 +1,5 @@
 using Enterprise.Common.ActiveDirectory;
-using Enterprise.Configuration.Subsets;
+using Enterprise.Configuration;
 
 namespace Common.ActiveDirectoryConfigurationStorage
 {

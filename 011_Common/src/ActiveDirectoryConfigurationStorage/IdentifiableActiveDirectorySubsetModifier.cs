@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Enterprise.Common.ActiveDirectory;
 using Enterprise.Configuration.Storage;
-using Enterprise.Configuration.Subsets;
+using Enterprise.Configuration;
 using PostSharp.Patterns.Diagnostics;
 
 namespace Common.ActiveDirectoryConfigurationStorage
