@@ -17,7 +17,7 @@ namespace Common.ActiveDirectoryConfigurationStorage
     /// <typeparam name="TDistributedItem">Distributed item type.</typeparam>
     public sealed class ActiveDirectoryGlobalListConfigurationStorage<TGlobalList, TDistributedItem> : GlobalActiveDirectoryConfigurationStorage
         where TGlobalList : IGlobalListSubset<TDistributedItem>
-        where TDistributedItem : global::Enterprise.Configuration.Subsets.IIdentifiable
+        where TDistributedItem : global::Enterprise.Configuration.IIdentifiable
     {
         private readonly ISubsetTypeManager _subsetTypeManager;
         private readonly ISubsetStorage _identifiableStorage;

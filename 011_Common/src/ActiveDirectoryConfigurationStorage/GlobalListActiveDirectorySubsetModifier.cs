@@ -19,7 +19,7 @@ namespace Common.ActiveDirectoryConfigurationStorage
     /// <typeparam name="TDistributedItem">Item type.</typeparam>
     public class GlobalListActiveDirectorySubsetModifier<TGlobalList, TDistributedItem> : ActiveDirectorySubsetModifier
         where TGlobalList : IGlobalListSubset<TDistributedItem>
-        where TDistributedItem : Enterprise.Configuration.Subsets.IIdentifiable
+        where TDistributedItem : Enterprise.Configuration.IIdentifiable
     {
         private readonly ISubsetTypeManager _subsetTypeManager;
 
