@@ -25,13 +25,13 @@ namespace Common.ActiveDirectoryConfigurationStorage
 			{
 				SecurityIdentifier currentUserSecurityIdentifier = WindowsIdentity.GetCurrent().User;
 				IsProductAdministrator = domainUserMemberOfUserRoleChecker.IsUserMemberOfRole(currentUserSecurityIdentifier, UserRole.ProductAdministrator);
-				IsProfileAdministrator = domainUserMemberOfUserRoleChecker.IsUserMemberOfRole(currentUserSecurityIdentifier, UserRole.ProfileAdministrator);
+				IsSecurityOfficer = domainUserMemberOfUserRoleChecker.IsUserMemberOfRole(currentUserSecurityIdentifier, UserRole.ProfileAdministrator);
 				IsAvOperator = domainUserMemberOfUserRoleChecker.IsUserMemberOfRole(currentUserSecurityIdentifier, UserRole.AvOperator);
 				IsAvSecurityOfficer = domainUserMemberOfUserRoleChecker.IsUserMemberOfRole(currentUserSecurityIdentifier, UserRole.AvSecurityOfficer);
 			},
 			exception =>
 			{
-				// IsProfileAdministrator is not cleared here; it keeps whatever value was set
+				// IsSecurityOfficer is not cleared here; it keeps whatever value was set
 				// before the failure.
 				IsProductAdministrator = IsAvOperator = IsAvSecurityOfficer = false;
 				// ReSharper disable once PossibleNullReferenceException
@@ -46,7 +46,7 @@ namespace Common.ActiveDirectoryConfigurationStorage
 
 		public bool IsProductAdministrator { get; private set; }
 
-		public bool IsProfileAdministrator { get; private set; }
+		public bool IsSecurityOfficer { get; private set; }
 
 		public bool IsAvOperator { get; private set; }
 
