@@ -48,11 +48,6 @@ namespace Common.ActiveDirectoryConfigurationStorage
 			Logger.WriteVerbose("Saved in " + GetType().Name);
 		}
 
-		public void Delete()
-		{
-			_wrappedSubsetStorage.Delete();
-		}
-
 		protected abstract void ModifyPermissions(object settings, SubsetLoadingResult oldSettings);
 	}
 }
