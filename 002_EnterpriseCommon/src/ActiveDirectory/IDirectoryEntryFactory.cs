@@ -63,6 +63,11 @@ namespace Enterprise.Common.ActiveDirectory
         IEnumerable<ActiveDirectoryObject> GetGroupsFromAd(string groupName);
 
         /// <summary>
+        /// The SIDs of every domain group with this account name; empty when there is none.
+        /// </summary>
+        SecurityIdentifier[] FindGroupSids(string groupName);
+
+        /// <summary>
         /// The distinguished name of the domain group with this account name.
         /// </summary>
         string GetGroupDistinguishedName(string groupName, IResourceProvider resourceProvider);

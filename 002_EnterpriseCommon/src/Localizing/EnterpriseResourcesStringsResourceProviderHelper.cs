@@ -624,5 +624,15 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("Installer_EventLogCategory");
         }
+
+        public static string GetString_ServiceCannotBeStarted_AdIsUnavailable(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("ServiceCannotBeStarted_AdIsUnavailable");
+        }
+
+        public static string GetString_ActiveDirectory_SeveralGroupsWereFound(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("ActiveDirectory_SeveralGroupsWereFound"), arg0);
+        }
     }
 }
