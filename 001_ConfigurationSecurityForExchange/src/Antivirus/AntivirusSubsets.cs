@@ -3,7 +3,10 @@ namespace Configuration.SecurityForExchange.Antivirus
 	// Интерфейсы, которые называет каталог SubsetDescriptionProvider или используют его блоки
 	// конфигурации. Члены объявляются, когда их использует код сборки.
 	public interface ITransportAntivirusActionSettings { }
-	public interface ITransportAntivirusActionSubjectPrefixSubset2 { }
+	public interface ITransportAntivirusActionSubjectPrefixSubset2 : ITransportAntivirusActionSubjectPrefixSubset
+	{
+		IAntivirusActionSubjectPrefixSettings InfectedForExternal { get; set; }
+	}
 	public interface ITransportAntivirusGeneralSettings { }
 	public interface IAntivirusExclusionSettings3 { }
 	public interface IMailboxAntivirusActionSettings { }
@@ -17,5 +20,9 @@ namespace Configuration.SecurityForExchange.Antivirus
 	}
 	public interface IGroupExpandedAntivirusUserScanExclusions { }
 	public interface IBackgroundScanningInformationSubset2 { }
-	public interface IAntivirusActionSubjectPrefixSettings { }
+	public interface IAntivirusActionSubjectPrefixSettings
+	{
+		bool AddSubjectPrefix { get; set; }
+		string SubjectPrefix { get; set; }
+	}
 }

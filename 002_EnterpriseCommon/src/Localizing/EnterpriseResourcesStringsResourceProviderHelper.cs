@@ -544,5 +544,15 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("Dashboard_AdditionalLicenceNotInstalled");
         }
+
+        public static string GetString_UserUpgradeNote_ForBlackAndWhiteLists(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("UserUpgradeNote_ForBlackAndWhiteLists");
+        }
+
+        public static string GetString_Antivirus_Infected_CleanSubjectPrefix(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Antivirus_Infected_CleanSubjectPrefix");
+        }
     }
 }

@@ -6,13 +6,19 @@ namespace Enterprise.Configuration.Subsets.Miscellaneous
     // Interfaces that the SubsetDescriptionProvider catalogue names or its subsets use. Members are
     // declared when code in the build uses them.
     public interface IProxySettings { }
-    public interface IProxyAuthenticationLoginSubset { }
+    public interface IProxyAuthenticationLoginSubset
+    {
+        string Value { get; set; }
+    }
 
     /// <summary>
     /// Holds a password, so it is treated as sensitive.
     /// </summary>
     [SensitiveInformation]
-    public interface IProxyAuthenticationPasswordSubset { }
+    public interface IProxyAuthenticationPasswordSubset
+    {
+        string Value { get; set; }
+    }
 
     public interface IDebuggingSettings
     {

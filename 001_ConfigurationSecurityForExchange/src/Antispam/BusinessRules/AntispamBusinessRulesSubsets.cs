@@ -1,3 +1,6 @@
+using Configuration.SecurityForExchange.ScanExcludedItem;
+using Enterprise.Configuration.Subsets;
+
 namespace Configuration.SecurityForExchange.Antispam.BusinessRules
 {
 	// Интерфейсы, которые называет каталог SubsetDescriptionProvider или используют его блоки
@@ -9,7 +12,7 @@ namespace Configuration.SecurityForExchange.Antispam.BusinessRules
 		bool UseCloud { get; set; }
 	}
 	public interface IAntispamPerformanceSettings { }
-	public interface IAntispamUserScanExclusions3 { }
+	public interface IAntispamUserScanExclusions3 : IEntityListSettings<IScanExcludedItem> { }
 	public interface IGroupExpandedAntispamUserScanExclusions { }
 	public interface IGroupExpandedAntispamMassMailReceiversWhitelistSubset { }
 }

@@ -1,14 +1,16 @@
+using Enterprise.Configuration.Subsets;
+
 namespace Configuration.SecurityForExchange.Antispam.Engine
 {
 	// Интерфейсы, которые называет каталог SubsetDescriptionProvider или используют его блоки
 	// конфигурации. Члены объявляются, когда их использует код сборки.
 	public interface IAntispamDnsBlacklistSettings { }
-	public interface IAntispamEmailBlacklistSettings { }
-	public interface IAntispamEmailWhitelistSettings { }
-	public interface IAntispamWhitelistSettings { }
-	public interface IAntispamIpBlacklistSettings { }
-	public interface IAntispamIpWhitelistSettings { }
-	public interface IAntispamBlacklistSettings { }
+	public interface IAntispamEmailBlacklistSettings : IEntityListSettings<IAntispamListItem> { }
+	public interface IAntispamEmailWhitelistSettings : IEntityListSettings<IAntispamListItem> { }
+	public interface IAntispamWhitelistSettings : IItemsSubset<IAntispamWhitelistItem> { }
+	public interface IAntispamIpBlacklistSettings : IEntityListSettings<IAntispamListItem> { }
+	public interface IAntispamIpWhitelistSettings : IEntityListSettings<IAntispamListItem> { }
+	public interface IAntispamBlacklistSettings : IItemsSubset<IAntispamBlacklistItem> { }
 	public interface IAntispamSpamUrlRealtimeBlocklistSettings { }
 	public interface IAntiphishingSettings2 { }
 	public interface IContentReputationSettings { }

@@ -1,0 +1,13 @@
+namespace Configuration.SecurityForExchange.Antispam.Engine
+{
+	/// <summary>
+	/// What an antispam allow list item holds.
+	/// </summary>
+	public enum AntispamWhitelistItemType
+	{
+		EmailAddress,
+		AntivirusInternalIp,
+		AntivirusAdObject,
+		AntivirusAdContainer
+	}
+}
