@@ -554,5 +554,40 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("Antivirus_Infected_CleanSubjectPrefix");
         }
+
+        public static string GetString_ModuleDiagnostics_AntispamModuleState(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("ModuleDiagnostics_AntispamModuleState"), arg0);
+        }
+
+        public static string GetString_ModuleDiagnostics_AttachmentFilteringModuleState(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("ModuleDiagnostics_AttachmentFilteringModuleState"), arg0);
+        }
+
+        public static string GetString_ModuleDiagnostics_DlpModuleState(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("ModuleDiagnostics_DlpModuleState"), arg0);
+        }
+
+        public static string GetString_ModuleDiagnostics_AntivirusModuleState(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("ModuleDiagnostics_AntivirusModuleState"), arg0);
+        }
+
+        public static string GetString_ModuleDiagnostics_DlpDatabaseState(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("ModuleDiagnostics_DlpDatabaseState"), arg0);
+        }
+
+        public static string GetString_ModuleDiagnostics_DatabaseState(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("ModuleDiagnostics_DatabaseState"), arg0);
+        }
+
+        public static string GetString_ModuleDiagnostics_SqlAvaliable(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("ModuleDiagnostics_SqlAvaliable");
+        }
     }
 }

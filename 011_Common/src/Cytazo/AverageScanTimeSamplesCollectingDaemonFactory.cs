@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using Enterprise.Common;
 using Enterprise.Common.Logging;
-using Enterprise.Common.PerformanceCounters;
+using Common.PerformanceCounters;
 using Enterprise.Common.Threading;
 
 namespace Common.Cytazo

@@ -185,7 +185,7 @@ namespace Common.Configuration.Diagnostics {
 
             // Moving to NotInstalled or ImpossibleToInstall is silent, as is a return to Running
             // from any state other than TurnedOff or WorksWithErrors. For example, NotInstalled to
-            // Running writes nothing, while TurnedOff to Running writes a Success entry.
+            // Running writes nothing, while TurnedOff to Running writes an Information entry.
             switch (newModuleState.State) {
                 case ProductComponentState.NotInstalled:
                 case ProductComponentState.ImpossibleToInstall:
@@ -215,7 +215,7 @@ namespace Common.Configuration.Diagnostics {
                         || oldModuleState.State == ProductComponentState.WorksWithErrors) {
                         this._eventLog.Write(
                             getModuleStateChangeMessage(newModuleState.State),
-                            EventSeverity.Success,
+                            EventSeverity.Information,
                             componentName,
                             eventId);
                     }
