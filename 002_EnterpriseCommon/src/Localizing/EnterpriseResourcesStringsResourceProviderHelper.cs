@@ -589,5 +589,15 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("ModuleDiagnostics_SqlAvaliable");
         }
+
+        public static string GetString_ModuleDiagnostics_AntivirusIsInFallbackMode(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("ModuleDiagnostics_AntivirusIsInFallbackMode");
+        }
+
+        public static string GetString_ModuleDiagnostics_ErrorOccuredWhenScanningTestMessageForVirus(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("ModuleDiagnostics_ErrorOccuredWhenScanningTestMessageForVirus");
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace Common.Configuration.Diagnostics {
 
         #region Constructors and Destructors
 
-        protected ModuleCheckerBase([NotNull] IComponentLogger logger) {
+        protected ModuleCheckerBase([PostSharp.Patterns.Contracts.NotNull] IComponentLogger logger) {
             this._logger = logger;
         }
 
