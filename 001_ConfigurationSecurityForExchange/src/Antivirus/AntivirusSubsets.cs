@@ -13,7 +13,10 @@ namespace Configuration.SecurityForExchange.Antivirus
 	public interface IVsapiBackgroundScanningLowerAgeLimitSettings { }
 	public interface IVsapiBackgroundScanningScheduleSettings { }
 	public interface IVsapiScanningSettings2 { }
-	public interface IVsapiVersionSettings { }
+	public interface IVsapiVersionSettings
+	{
+		uint Version { get; set; }
+	}
 	public interface ICommonAntivirusSettings2
 	{
 		bool UseCloud { get; set; }

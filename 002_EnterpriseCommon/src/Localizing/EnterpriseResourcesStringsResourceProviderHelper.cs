@@ -599,5 +599,10 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("ModuleDiagnostics_ErrorOccuredWhenScanningTestMessageForVirus");
         }
+
+        public static string GetString_Configuration_CanNotSaveSubsetBecauseItIsTooLarge(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("Configuration_CanNotSaveSubsetBecauseItIsTooLarge"), arg0);
+        }
     }
 }

@@ -35,7 +35,7 @@ namespace Common.Configuration
 
 		private void ThrowExceptionIfTypeHasObsoleteSubsetAttribute(Type subsetInterface)
 		{
-			if (subsetInterface.HasAttribute(_typeOfAbsoleteAttribute))
+			if (subsetInterface.IsDefined(_typeOfAbsoleteAttribute, true))
 			{
 				// The exception names the rejected type so the caller can tell which subset is
 				// obsolete.

@@ -27,7 +27,7 @@ namespace Common.Configuration
             var result = _settingsTransport.GetSerializedSettings(settingsType);
             // Only the first 1000 characters of the raw serialized text are logged; subsets marked
             // as holding sensitive information are replaced by a placeholder entirely.
-            _verboseLogger.Write(() => "Subset: " + (CryptographyCodecProvider.ContainsSensitiveInformation(settingsType) ? "#sensitive data#" : result.Take(1000)));
+            _verboseLogger.Write(() => "Subset: " + (CryptographyCodecProvider.ContainsSensitiveInformation(settingsType) ? "#sensitive data#" : result.Substring(0, Math.Min(result.Length, 1000))));
             return result;
         }
 
