@@ -10,7 +10,17 @@ namespace Enterprise.Common.Threading
         public static ICancelableDelayedJob StartPeriodicJob(this IDelayedJobExecuter delayedJobExecuter, TimeSpan period, Action job)
         {
             var periodicJob = new PeriodicJob(delayedJobExecuter, period, job);
-            periodicJob.Schedule();
+            periodicJob.Schedule(period);
+            return periodicJob;
+        }
+
+        /// <summary>
+        /// Runs the job now and then each period, until the returned job is canceled.
+        /// </summary>
+        public static ICancelableDelayedJob StartPeriodicJobNow(this IDelayedJobExecuter delayedJobExecuter, TimeSpan period, Action job)
+        {
+            var periodicJob = new PeriodicJob(delayedJobExecuter, period, job);
+            periodicJob.Schedule(TimeSpan.Zero);
             return periodicJob;
         }
 
@@ -33,13 +43,13 @@ namespace Enterprise.Common.Threading
                 _job = job;
             }
 
-            public void Schedule()
+            public void Schedule(TimeSpan delay)
             {
                 lock (_sync)
                 {
                     if (!_canceled)
                     {
-                        _scheduledJob = _delayedJobExecuter.AddDelayedJob(_period, Run);
+                        _scheduledJob = _delayedJobExecuter.AddDelayedJob(delay, Run);
                     }
                 }
             }
@@ -64,7 +74,7 @@ namespace Enterprise.Common.Threading
                 }
                 finally
                 {
-                    Schedule();
+                    Schedule(_period);
                 }
             }
         }
