@@ -3,19 +3,29 @@ namespace Configuration.SecurityForExchange.Antivirus
 	// Интерфейсы, которые называет каталог SubsetDescriptionProvider или используют его блоки
 	// конфигурации. Члены объявляются, когда их использует код сборки.
 	public interface ITransportAntivirusActionSettings { }
-	public interface ITransportAntivirusActionSubjectPrefixSubset2 { }
+	public interface ITransportAntivirusActionSubjectPrefixSubset2 : ITransportAntivirusActionSubjectPrefixSubset
+	{
+		IAntivirusActionSubjectPrefixSettings InfectedForExternal { get; set; }
+	}
 	public interface ITransportAntivirusGeneralSettings { }
 	public interface IAntivirusExclusionSettings3 { }
 	public interface IMailboxAntivirusActionSettings { }
 	public interface IVsapiBackgroundScanningLowerAgeLimitSettings { }
 	public interface IVsapiBackgroundScanningScheduleSettings { }
 	public interface IVsapiScanningSettings2 { }
-	public interface IVsapiVersionSettings { }
+	public interface IVsapiVersionSettings
+	{
+		uint Version { get; set; }
+	}
 	public interface ICommonAntivirusSettings2
 	{
 		bool UseCloud { get; set; }
 	}
 	public interface IGroupExpandedAntivirusUserScanExclusions { }
 	public interface IBackgroundScanningInformationSubset2 { }
-	public interface IAntivirusActionSubjectPrefixSettings { }
+	public interface IAntivirusActionSubjectPrefixSettings
+	{
+		bool AddSubjectPrefix { get; set; }
+		string SubjectPrefix { get; set; }
+	}
 }
