@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Linq.Expressions;
 using Enterprise.Configuration.Validation;
 
@@ -9,8 +11,10 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
     /// Base of the view models: tells bound views of changed properties and reports what is wrong with the
     /// edited data.
     /// </summary>
-    public abstract class ViewModelBase : INotifyPropertyChanged, IValidable
+    public abstract class ViewModelBase : INotifyPropertyChanged, IValidable, IDataErrorInfo
     {
+        private readonly Dictionary<string, Func<string>> _propertyValidators = new Dictionary<string, Func<string>>();
+
         /// <summary>
         /// The error text of a check that passed: no text.
         /// </summary>
@@ -34,6 +38,35 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
         {
             var memberExpression = (MemberExpression)property.Body;
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(memberExpression.Member.Name));
+        }
+
+        /// <summary>
+        /// The error text of a property that a bound view shows; no text when it has no check or passes it.
+        /// </summary>
+        public string this[string columnName]
+        {
+            get
+            {
+                Func<string> validate;
+                return _propertyValidators.TryGetValue(columnName, out validate) ? validate() : ValidationSucceeded;
+            }
+        }
+
+        /// <summary>
+        /// The first error text of the checked properties; no text when all pass.
+        /// </summary>
+        public string Error
+        {
+            get { return _propertyValidators.Values.Select(validate => validate()).FirstOrDefault(error => !string.IsNullOrEmpty(error)) ?? ValidationSucceeded; }
+        }
+
+        /// <summary>
+        /// Checks the property that the expression reads with the given check whenever a bound view asks for
+        /// its error text.
+        /// </summary>
+        protected void AddValidatedProperty<T>(Expression<Func<T>> property, Func<string> validate)
+        {
+            _propertyValidators[((MemberExpression)property.Body).Member.Name] = validate;
         }
 
         /// <summary>

@@ -3,9 +3,8 @@ using System.Windows;
 using Enterprise.Common;
 using Enterprise.Configuration.Subsets.Dlp.Reports;
 using Enterprise.Configuration.Validation;
-using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.View;
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
-using Enterprise.Ui.Mmc.Presentation.Validation.ReportPeriodValidator;
+using static Enterprise.Ui.Mmc.Presentation.Validation.ReportPeriodValidator;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel
 {

@@ -1,3 +1,4 @@
+using Enterprise.Configuration;
 using Enterprise.Configuration.Subsets;
 using Enterprise.Configuration.Subsets.Dlp.Reports;
 
