@@ -70,6 +70,15 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
         }
 
         /// <summary>
+        /// Checks the property that the expression reads with the given condition; the error text is
+        /// <paramref name="errorMessage"/> while the condition does not hold.
+        /// </summary>
+        protected void AddValidatedProperty<T>(Expression<Func<T>> property, Func<bool> isValid, string errorMessage)
+        {
+            AddValidatedProperty(property, () => isValid() ? ValidationSucceeded : errorMessage);
+        }
+
+        /// <summary>
         /// Raises <see cref="PropertyChanged"/> for all the properties at once.
         /// </summary>
         protected void OnPropertiesChanged()

@@ -3,11 +3,10 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel
   using System;
   using System.Collections.Generic;
   using System.Linq;
-  using Common.Collections;
+  using Enterprise.Common.Collections;
   using Configuration.Subsets.Dlp;
   using Configuration.Subsets.Dlp.Reports;
   using Configuration.Validation;
-  using Models.Dlp.Reports;
   using Presentation.ViewModel;
 
   public sealed class DlpCategoriesFilterViewModel : ViewModelBase
