@@ -1,9 +1,8 @@
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel
 {
-  using Common;
-  using Common.Localizing;
+  using Enterprise.Common;
+  using Enterprise.Common.Localizing;
   using Configuration.Subsets.Dlp.Reports;
-  using Models.Dlp.Reports;
   using Reports.ViewModel;
   
   public class DlpReadyReportViewModel : ReadyReportViewModel<IDlpReadyReport>
@@ -30,8 +29,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel
     {
       get
       {
-        var reportType = AttributeBasedEnumValueLocalizer<DlpReportType>.GetLocalizedValue(
-          _reportTypeEnumValue, _resourceProvider);
+        var reportType = _reportTypeEnumValue.GetLocalizedValue(_resourceProvider);
 
         return reportType;
       }
