@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using Enterprise.Common.Dlp;
+using Enterprise.Configuration.Subsets.Dlp;
+using Enterprise.Configuration.Subsets.Dlp.Reports;
+using Enterprise.Configuration.Validation;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel;
+using Xunit;
+
+namespace Security.Tests
+{
+    /// <summary>
+    /// The DLP report settings: the categories and policies that a report covers, kept in step with the
+    /// report's filter as the user checks them.
+    /// </summary>
+    public sealed class DlpReportSettingsTests
+    {
+        private static readonly Category Keywords = new Category("Keywords");
+        private static readonly Category Cards = new Category("Cards");
+
+        [Fact]
+        public void CheckingACategoryAddsItToTheFilterAndUncheckingRemovesIt()
+        {
+            var filter = new Filter { SelectedCategoryIds = new List<Guid> { Cards.Id } };
+            var nodes = new DlpCategoriesFilterViewModel(filter, new FilterValidator(), new[] { Keywords, Cards }, "All", "Selected")
+                .Categories.ToList();
+
+            Assert.Equal(new bool?[] { false, true }, nodes.Select(node => node.IsChecked));
+
+            nodes[0].IsChecked = true;
+            Assert.Equal(new[] { Cards.Id, Keywords.Id }, filter.SelectedCategoryIds);
+
+            nodes[1].IsChecked = false;
+            Assert.Equal(new[] { Keywords.Id }, filter.SelectedCategoryIds);
+        }
+
+        [Fact]
+        public void EachCategoryListsOnlyItsOwnPoliciesAndCheckingOneAddsItToTheFilter()
+        {
+            var pin = new Policy("PIN codes", Cards.Id);
+            var numbers = new Policy("Card numbers", Cards.Id);
+            var words = new Policy("Words", Keywords.Id);
+            var orphan = new Policy("Of no category", Guid.NewGuid());
+            var filter = new Filter { SelectedPolicyIds = new List<Guid> { numbers.Id } };
+            var nodes = new DlpCategoriesFilterViewModel(filter, new FilterValidator(), new[] { Keywords, Cards },
+                new[] { pin, numbers, words, orphan }, "All", "Selected").Categories.ToList();
+
+            Assert.Equal(new[] { "Words" }, nodes[0].Nodes.Select(node => node.Text));
+            Assert.Equal(new[] { "PIN codes", "Card numbers" }, nodes[1].Nodes.Select(node => node.Text));
+            Assert.Equal(new bool?[] { false, true }, nodes[1].Nodes.Select(node => node.IsChecked));
+
+            nodes[0].Nodes[0].IsChecked = true;
+            Assert.Equal(new[] { numbers.Id, words.Id }, filter.SelectedPolicyIds);
+
+            nodes[1].Nodes[1].IsChecked = false;
+            Assert.Equal(new[] { words.Id }, filter.SelectedPolicyIds);
+        }
+
+        [Fact]
+        public void TheCategoriesShowTheFiltersFirstErrorAfterEachChange()
+        {
+            var filter = new Filter { FiltrationMode = CategoriesAndPoliciesFiltrationMode.Specific };
+            var viewModel = new DlpCategoriesFilterViewModel(filter, new FilterValidator(), new[] { Keywords, Cards }, "All", "Selected");
+            var nodes = viewModel.Categories.ToList();
+            var errors = (IDataErrorInfo)viewModel;
+
+            Assert.Equal("Nothing chosen", errors["Categories"]);
+
+            nodes[1].IsChecked = true;
+            Assert.Equal(string.Empty, errors["Categories"]);
+
+            nodes[1].IsChecked = false;
+            Assert.Equal("Nothing chosen", errors["Categories"]);
+
+            viewModel.CategoriesAndPoliciesFiltrationMode = CategoriesAndPoliciesFiltrationMode.All;
+            Assert.Equal(CategoriesAndPoliciesFiltrationMode.All, filter.FiltrationMode);
+            Assert.Equal(string.Empty, errors["Categories"]);
+        }
+
+        private sealed class FilterValidator : IValidator<IDlpCategoriesAndPoliciesFilter>
+        {
+            public ValidationResult Validate(IDlpCategoriesAndPoliciesFilter filter)
+            {
+                return filter.FiltrationMode == CategoriesAndPoliciesFiltrationMode.All || filter.SelectedCategoryIds.Any()
+                           ? ValidationResult.Valid
+                           : new ValidationResult("Nothing chosen", "Second error");
+            }
+        }
+
+        private sealed class Filter : IDlpCategoriesAndPoliciesFilter
+        {
+            public CategoriesAndPoliciesFiltrationMode FiltrationMode { get; set; }
+            public ICollection<Guid> SelectedCategoryIds { get; set; } = new List<Guid>();
+            public ICollection<Guid> SelectedPolicyIds { get; set; } = new List<Guid>();
+        }
+
+        private sealed class Category : IDlpCategory
+        {
+            public Category(string name)
+            {
+                Name = name;
+                Id = Guid.NewGuid();
+            }
+
+            public Guid Id { get; set; }
+            public string Name { get; set; }
+        }
+
+        private sealed class Policy : IDlpPolicy
+        {
+            public Policy(string name, Guid categoryId)
+            {
+                Name = name;
+                CategoryId = categoryId;
+                Id = Guid.NewGuid();
+            }
+
+            public Guid Id { get; set; }
+            public string Name { get; set; }
+            public string RegulationReferenceText { get; set; }
+            public Guid CategoryId { get; set; }
+            public bool BlockObjects { get; set; }
+            public bool Enabled { get; set; }
+            public DlpIncidentSeverity Severity { get; set; }
+            public bool AttachObjectToIncident { get; set; }
+            public bool WriteToEventLogOnIncidentCreated { get; set; }
+            public bool SendNotification { get; set; }
+            public bool SendToSecurityOfficer { get; set; }
+            public bool SendToViolator { get; set; }
+            public bool SendToManager { get; set; }
+            public bool SendToAdditionalEmailAddresses { get; set; }
+            public string AdditionalEmailAddresses { get; set; }
+        }
+    }
+}
