@@ -90,6 +90,22 @@ namespace Enterprise.Common
         }
 
         /// <summary>
+        /// Runs <paramref name="action"/>; an exception from it that is not critical goes to
+        /// <paramref name="handleException"/> instead of up, and <paramref name="finallyAction"/> runs after either.
+        /// </summary>
+        public static void CriticalExceptionSafeHandle(this Action action, Action<Exception> handleException, Action finallyAction)
+        {
+            try
+            {
+                action.CriticalExceptionSafeHandle(handleException);
+            }
+            finally
+            {
+                finallyAction();
+            }
+        }
+
+        /// <summary>
         /// The whole exception as text: type, message, stack and inner exceptions.
         /// </summary>
         public static string ConvertToString(Exception exception)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using Enterprise.Common.XmlSerialization;
 
 namespace Enterprise.Common
 {
@@ -50,6 +51,60 @@ namespace Enterprise.Common
         public static Stream ConvertToStream(this string text, [NullIsOk] Encoding encoding)
         {
             return new MemoryStream((encoding ?? Encoding.UTF8).GetBytes(text));
+        }
+
+        /// <summary>
+        /// Puts the stream at its start, so that it is read or copied whole.
+        /// </summary>
+        public static void SetStreamToProcessingSuitableState(this Stream stream)
+        {
+            stream.Seek(0, SeekOrigin.Begin);
+        }
+
+        /// <summary>
+        /// Writes the time, as UTC, in 8 bytes; returns the stream, for the next write.
+        /// </summary>
+        public static Stream WriteUtcDateTime(this Stream stream, DateTime dateTime)
+        {
+            using (var writer = new BinaryWriter(stream, Encoding.UTF8, true))
+            {
+                writer.Write(dateTime.ToUniversalTime().Ticks);
+            }
+            return stream;
+        }
+
+        /// <summary>
+        /// Reads a time written by <see cref="WriteUtcDateTime"/>, as UTC.
+        /// </summary>
+        public static DateTime ReadDateTime(this Stream stream)
+        {
+            using (var reader = new BinaryReader(stream, Encoding.UTF8, true))
+            {
+                return new DateTime(reader.ReadInt64(), DateTimeKind.Utc);
+            }
+        }
+
+        /// <summary>
+        /// Writes the object as its XML, its length first; returns the stream, for the next write.
+        /// </summary>
+        public static Stream WriteObject(this Stream stream, IXmlSerializerProvider xmlSerializerProvider, object value)
+        {
+            using (var writer = new BinaryWriter(stream, Encoding.UTF8, true))
+            {
+                writer.Write(xmlSerializerProvider.Serialize(value));
+            }
+            return stream;
+        }
+
+        /// <summary>
+        /// Reads an object written by <see cref="WriteObject"/>.
+        /// </summary>
+        public static T ReadObject<T>(this Stream stream, IXmlSerializerProvider xmlSerializerProvider)
+        {
+            using (var reader = new BinaryReader(stream, Encoding.UTF8, true))
+            {
+                return xmlSerializerProvider.Deserialize<T>(reader.ReadString());
+            }
         }
     }
 }

@@ -158,5 +158,26 @@ namespace Enterprise.Common.Collections
         {
             return !items.Any();
         }
+
+        /// <summary>
+        /// The items taken in pairs, the first with the second, the third with the fourth and so on, each pair made
+        /// into one result; a last item without a pair is left.
+        /// </summary>
+        public static IEnumerable<TResult> Unzip<T, TResult>(this IEnumerable<T> items, Func<T, T, TResult> selector)
+        {
+            using (var enumerator = items.GetEnumerator())
+            {
+                while (enumerator.MoveNext())
+                {
+                    var first = enumerator.Current;
+                    if (!enumerator.MoveNext())
+                    {
+                        yield break;
+                    }
+
+                    yield return selector(first, enumerator.Current);
+                }
+            }
+        }
     }
 }

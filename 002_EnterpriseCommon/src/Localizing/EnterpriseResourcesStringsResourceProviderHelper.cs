@@ -614,5 +614,10 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("DlpNotifications_DialogHeader");
         }
+
+        public static string GetString_DlpIncidentRestore_BackupFileIsCorruptedErrorMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentRestore_BackupFileIsCorruptedErrorMessage");
+        }
     }
 }

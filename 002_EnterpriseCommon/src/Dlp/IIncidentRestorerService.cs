@@ -1,0 +1,13 @@
+namespace Enterprise.Common.Dlp
+{
+    /// <summary>
+    /// Puts incidents read from an archive back into the incidents store.
+    /// </summary>
+    public interface IIncidentRestorerService<TIncident> where TIncident : DlpIncidentBase
+    {
+        /// <summary>
+        /// Restores the incident unless the store holds it already; the result fails in that case.
+        /// </summary>
+        IncidentRestoringResult RestoreIfNotExists(IncidentRecord<TIncident> incident);
+    }
+}
