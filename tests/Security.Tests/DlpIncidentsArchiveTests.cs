@@ -1,0 +1,285 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml.Serialization;
+using Enterprise.Common.Dlp;
+using Enterprise.Common.Localizing;
+using Enterprise.Common.Logging;
+using Enterprise.Common.XmlSerialization;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.Services;
+using Xunit;
+
+namespace Security.Tests
+{
+    /// <summary>
+    /// The DLP incidents archive: incidents written with their attached content and read back, picked by their
+    /// detection time; the restore of an archive's incidents over a chosen period.
+    /// </summary>
+    public sealed class DlpIncidentsArchiveTests : IDisposable
+    {
+        private readonly string _archivePath = Path.GetTempFileName();
+        private readonly ArchiveStorage<ArchivedIncident> _storage =
+            new ArchiveStorage<ArchivedIncident>(new PlainStreamStorage(), new XmlSerializerProvider(), ResourceProvider.Default, new Version(9, 7, 0, 100));
+
+        public void Dispose()
+        {
+            File.Delete(_archivePath);
+        }
+
+        [Fact]
+        public void WrittenIncidentsAreReadBackInOrderWithTheirContent()
+        {
+            using (var archive = new MemoryStream())
+            {
+                var writer = _storage.CreateWriter(archive);
+                writer.Write(Incident(1, new DateTime(2013, 1, 5, 10, 0, 0, DateTimeKind.Utc)), Content("first"));
+                writer.Write(Incident(2, new DateTime(2013, 3, 20, 8, 30, 0, DateTimeKind.Utc)), Content(""));
+
+                var records = _storage.CreateReader(archive).ReadAll(DateTime.MinValue, DateTime.MaxValue).ToArray();
+
+                Assert.Equal(new[] { 1, 2 }, records.Select(record => record.Incident.IncidentDisplayId));
+                Assert.Equal("first", ReadText(records[0].Data));
+                Assert.Equal(new long[] { 5, 0 }, records.Select(record => record.DataLength));
+            }
+        }
+
+        [Fact]
+        public void ReadingForAPeriodKeepsTheIncidentsDetectedWithinBothBounds()
+        {
+            using (var archive = new MemoryStream())
+            {
+                var writer = _storage.CreateWriter(archive);
+                var from = new DateTime(2013, 2, 1, 0, 0, 0, DateTimeKind.Utc);
+                var to = new DateTime(2013, 2, 28, 0, 0, 0, DateTimeKind.Utc);
+                writer.Write(Incident(1, from.AddTicks(-1)), Content("a"));
+                writer.Write(Incident(2, from), Content("b"));
+                writer.Write(Incident(3, to), Content("c"));
+                writer.Write(Incident(4, to.AddTicks(1)), Content("d"));
+
+                var records = _storage.CreateReader(archive).ReadAll(from, to).ToArray();
+
+                Assert.Equal(new[] { 2, 3 }, records.Select(record => record.Incident.IncidentDisplayId));
+                Assert.Equal(new[] { "b", "c" }, records.Select(record => ReadText(record.Data)));
+            }
+        }
+
+        [Fact]
+        public void AnArchiveWithNothingInItIsRefusedAsCorrupted()
+        {
+            var reader = _storage.CreateReader(new MemoryStream());
+
+            var exception = Assert.Throws<InvalidOperationException>(() => reader.ReadAll(DateTime.MinValue, DateTime.MaxValue).ToArray());
+            Assert.Contains(ResourceProvider.Default.GetString_DlpIncidentRestore_BackupFileIsCorruptedErrorMessage(), exception.Message);
+        }
+
+        [Fact]
+        public void RestoringAPeriodTakesTheWholeOfItsLastDayAndRestoringEverythingIgnoresIt()
+        {
+            var to = new DateTime(2013, 2, 28);
+            WriteArchive(Incident(1, to.AddDays(-1).ToUniversalTime()), Incident(2, to.AddHours(23).ToUniversalTime()), Incident(3, to.AddDays(1).AddMinutes(1).ToUniversalTime()));
+
+            var period = Restore(new DlpIncidentsRestoreContext { BackupFilePath = _archivePath, RestoreEverything = false, From = to, To = to });
+            var everything = Restore(new DlpIncidentsRestoreContext { BackupFilePath = _archivePath, From = to, To = to });
+
+            Assert.Equal(new[] { 2 }, period.Restored);
+            Assert.Equal(1u, period.Statistics.TotalIncidentsCount);
+            Assert.Equal(new[] { 1, 2, 3 }, everything.Restored);
+            Assert.Equal(3u, everything.Statistics.TotalIncidentsCount);
+        }
+
+        [Fact]
+        public void IncidentsInTheStoreAreSkippedAndAFailureLeavesTheOthersRestored()
+        {
+            WriteArchive(Incident(1, DateTime.UtcNow), Incident(2, DateTime.UtcNow), Incident(3, DateTime.UtcNow), Incident(4, DateTime.UtcNow));
+            var service = new RecordingRestorerService { ExistingIds = { 2 }, FailingIds = { 3 } };
+            var progressCount = 0;
+            var restorer = new IncidentsRestorer<ArchivedIncident>(_storage, service, new NullLogger());
+            restorer.Progress += statistics => progressCount++;
+            IncidentsRestoringStatistics completed = null;
+            restorer.OperationCompleted += statistics => completed = statistics;
+
+            restorer.Restore(new DlpIncidentsRestoreContext { BackupFilePath = _archivePath });
+
+            Assert.Equal(new[] { 1, 4 }, service.Restored);
+            Assert.Equal(4, progressCount);
+            Assert.Equal(4u, completed.TotalIncidentsCount);
+            Assert.Equal(2u, completed.ProcessedIncidentsCount);
+            Assert.Equal(1u, completed.SkippedPreviouslyRestoredCount);
+            Assert.Equal(1u, completed.FailedToProcessIncidentsCount);
+        }
+
+        [Fact]
+        public void ACancelledRestoreStopsAfterTheIncidentInHandAndStillCompletes()
+        {
+            WriteArchive(Incident(1, DateTime.UtcNow), Incident(2, DateTime.UtcNow), Incident(3, DateTime.UtcNow));
+            var context = new DlpIncidentsRestoreContext { BackupFilePath = _archivePath };
+            var service = new RecordingRestorerService { OnRestore = () => context.CancelOperationRequested = true };
+            var restorer = new IncidentsRestorer<ArchivedIncident>(_storage, service, new NullLogger());
+            var completedCount = 0;
+            restorer.OperationCompleted += statistics => completedCount++;
+
+            restorer.Restore(context);
+
+            Assert.Equal(new[] { 1 }, service.Restored);
+            Assert.Equal(1, completedCount);
+        }
+
+        private (List<int> Restored, IncidentsRestoringStatistics Statistics) Restore(DlpIncidentsRestoreContext context)
+        {
+            var service = new RecordingRestorerService();
+            var restorer = new IncidentsRestorer<ArchivedIncident>(_storage, service, new NullLogger());
+            IncidentsRestoringStatistics completed = null;
+            restorer.OperationCompleted += statistics => completed = statistics;
+            restorer.Restore(context);
+            return (service.Restored, completed);
+        }
+
+        private void WriteArchive(params ArchivedIncident[] incidents)
+        {
+            using (var archive = new FileStream(_archivePath, FileMode.Create, FileAccess.ReadWrite))
+            {
+                var writer = _storage.CreateWriter(archive);
+                foreach (var incident in incidents)
+                {
+                    writer.Write(incident, Content("content " + incident.IncidentDisplayId));
+                }
+            }
+        }
+
+        private static ArchivedIncident Incident(int id, DateTime detectionTimeUtc)
+        {
+            return new ArchivedIncident { IncidentDisplayId = id, DetectionTimeUtc = detectionTimeUtc, Status = DlpIncidentStatus.Closed };
+        }
+
+        private static Stream Content(string text)
+        {
+            return new MemoryStream(Encoding.UTF8.GetBytes(text));
+        }
+
+        private static string ReadText(Stream stream)
+        {
+            using (var reader = new StreamReader(stream, Encoding.UTF8))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        public sealed class ArchivedIncident : DlpIncidentBase
+        {
+        }
+
+        private sealed class RecordingRestorerService : IIncidentRestorerService<ArchivedIncident>
+        {
+            public List<int> Restored { get; } = new List<int>();
+
+            public HashSet<int> ExistingIds { get; } = new HashSet<int>();
+
+            public HashSet<int> FailingIds { get; } = new HashSet<int>();
+
+            public Action OnRestore { get; set; } = () => { };
+
+            public IncidentRestoringResult RestoreIfNotExists(IncidentRecord<ArchivedIncident> incident)
+            {
+                var id = incident.Incident.IncidentDisplayId;
+                OnRestore();
+                if (FailingIds.Contains(id))
+                {
+                    throw new IOException("incident " + id);
+                }
+                if (ExistingIds.Contains(id))
+                {
+                    return new IncidentRestoringResult(false);
+                }
+                Restored.Add(id);
+                return new IncidentRestoringResult(true);
+            }
+        }
+
+        /// <summary>
+        /// Streams kept one after another, each after its length, as they are.
+        /// </summary>
+        private sealed class PlainStreamStorage : IStreamStorage
+        {
+            public IStreamStorageReader CreateStreamStorageReader(Stream storage) => new Reader(storage);
+
+            public IStreamStorageWriter CreateStreamStorageWriter(Stream storage) => new Writer(storage);
+
+            private sealed class Reader : IStreamStorageReader
+            {
+                private readonly Stream _storage;
+
+                public Reader(Stream storage) => _storage = storage;
+
+                public IEnumerable<Stream> GetStreams()
+                {
+                    _storage.Seek(0, SeekOrigin.Begin);
+                    var reader = new BinaryReader(_storage);
+                    while (_storage.Length - _storage.Position >= 8)
+                    {
+                        var content = reader.ReadBytes((int)reader.ReadInt64());
+                        var position = _storage.Position;
+                        yield return new MemoryStream(content);
+                        _storage.Seek(position, SeekOrigin.Begin);
+                    }
+                }
+            }
+
+            private sealed class Writer : IStreamStorageWriter
+            {
+                private readonly Stream _storage;
+
+                public Writer(Stream storage) => _storage = storage;
+
+                public void WriteStream(Stream stream)
+                {
+                    var content = new MemoryStream();
+                    stream.Seek(0, SeekOrigin.Begin);
+                    stream.CopyTo(content);
+                    var writer = new BinaryWriter(_storage);
+                    writer.Write(content.Length);
+                    writer.Write(content.ToArray());
+                    writer.Flush();
+                }
+            }
+        }
+
+        /// <summary>
+        /// XML serialization of the incidents but for their action, an enum of which the copy names no member.
+        /// </summary>
+        private sealed class XmlSerializerProvider : IXmlSerializerProvider
+        {
+            private static XmlSerializer Serializer(Type type)
+            {
+                var overrides = new XmlAttributeOverrides();
+                overrides.Add(typeof(DlpIncidentBase), nameof(DlpIncidentBase.Action), new XmlAttributes { XmlIgnore = true });
+                return new XmlSerializer(type, overrides);
+            }
+
+            public string Serialize(object value)
+            {
+                using (var writer = new StringWriter())
+                {
+                    Serializer(value.GetType()).Serialize(writer, value);
+                    return writer.ToString();
+                }
+            }
+
+            public T Deserialize<T>(string serializedValue)
+            {
+                using (var reader = new StringReader(serializedValue))
+                {
+                    return (T)Serializer(typeof(T)).Deserialize(reader);
+                }
+            }
+        }
+
+        private sealed class NullLogger : IComponentLogger
+        {
+            public void Write(EventSeverity severity, string eventMessage)
+            {
+            }
+        }
+    }
+}
