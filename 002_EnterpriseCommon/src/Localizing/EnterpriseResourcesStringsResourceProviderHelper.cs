@@ -694,5 +694,10 @@ namespace Enterprise.Common.Localizing
         {
             return string.Format(resourceProvider.GetString("Configuration_CanNotSaveSubsetBecauseItIsTooLarge"), arg0);
         }
+
+        public static string GetString_DlpIncidentRestore_BackupFileIsCorruptedErrorMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentRestore_BackupFileIsCorruptedErrorMessage");
+        }
     }
 }
