@@ -8,7 +8,10 @@ namespace Configuration.SecurityForExchange.Notifications
 	{
 		bool SendNotificationsToInternalUsersOnly { get; set; }
 	}
-	public interface IEmailSendingSettingsSubset { }
+	public interface IEmailSendingSettingsSubset
+	{
+		string AdministratorEmailAddress { get; set; }
+	}
 	public interface IProcessedEmailNotificationSettings
 	{
 		bool DoSaveToEventLog { get; set; }

@@ -694,5 +694,30 @@ namespace Enterprise.Common.Localizing
         {
             return string.Format(resourceProvider.GetString("Configuration_CanNotSaveSubsetBecauseItIsTooLarge"), arg0);
         }
+
+        public static string GetString_Cytazo_LimitedStateNotificationSubject(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Cytazo_LimitedStateNotificationSubject");
+        }
+
+        public static string GetString_Cytazo_LimitedStateNotificationBody(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Cytazo_LimitedStateNotificationBody");
+        }
+
+        public static string GetString_Cytazo_LimitedStateOverNotificationBody(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Cytazo_LimitedStateOverNotificationBody");
+        }
+
+        public static string GetString_Cytazo_SegmentChangedNotificationSubject(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Cytazo_SegmentChangedNotificationSubject");
+        }
+
+        public static string GetString_Cytazo_SegmentChangedNotificationBody(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("Cytazo_SegmentChangedNotificationBody"), arg0, arg1);
+        }
     }
 }

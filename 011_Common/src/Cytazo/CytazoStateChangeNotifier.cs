@@ -41,7 +41,7 @@ namespace Common.Cytazo
 
 		public IEmailSendingSettingsSubset EmailSendingSettings { get; set; }
 
-		public INotificationListSubset5 NotificationListSubset { get; set; }
+		public INotificationListSubset3 NotificationListSubset { get; set; }
 
 		public ICytazoCloudSettingsSubset4 CytazoCloudSettingsSubset { get; set; }
 
