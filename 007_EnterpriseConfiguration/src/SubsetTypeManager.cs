@@ -67,6 +67,13 @@ namespace Enterprise.Configuration
 			return subset;
 		}
 
+		public Type GetImplementationType(Type subsetType)
+		{
+			Guard.CheckTrue(subsetType.IsInterface, () => new ArgumentException("Type " + subsetType + " is not a subset interface.", "subsetType"));
+
+			return GeneratedTypes.GetOrAdd(subsetType, GenerateType);
+		}
+
 		T IObjectCreator.CreateObject<T>()
 		{
 			return (T)CreateObject(typeof(T));

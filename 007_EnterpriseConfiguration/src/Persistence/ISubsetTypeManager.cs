@@ -16,5 +16,10 @@ namespace Enterprise.Configuration.Persistence
 		/// Creates a blank object that implements the subset interface <paramref name="subsetType"/>.
 		/// </summary>
 		object CreateObject(Type subsetType);
+
+		/// <summary>
+		/// The class whose objects implement the subset interface <paramref name="subsetType"/>.
+		/// </summary>
+		Type GetImplementationType(Type subsetType);
 	}
 }

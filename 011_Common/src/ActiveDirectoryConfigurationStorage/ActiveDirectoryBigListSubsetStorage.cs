@@ -120,7 +120,7 @@ namespace Common.ActiveDirectoryConfigurationStorage
 			// The whole stored list is replaced by the given items together with the login of
 			// whoever made the change; settings must be a TBigListSubset and convertible to an
 			// audit data holder, or the cast throws.
-			_bigListModifier.Value.ReplaceContent(((TBigListSubset) settings).Items.ToArray(), settings.CastSubsetToAuditDataHolder().AuditDataUserLogin);
+			_bigListModifier.Value.ReplaceContent(((TBigListSubset) settings).Items.ToArray(), AuditDataHolderHelper.CastSubsetToAuditDataHolder(settings).AuditDataUserLogin);
 		}
 
 	}

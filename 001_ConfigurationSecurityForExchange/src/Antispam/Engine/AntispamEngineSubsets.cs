@@ -7,10 +7,10 @@ namespace Configuration.SecurityForExchange.Antispam.Engine
 	public interface IAntispamDnsBlacklistSettings { }
 	public interface IAntispamEmailBlacklistSettings : IEntityListSettings<IAntispamListItem> { }
 	public interface IAntispamEmailWhitelistSettings : IEntityListSettings<IAntispamListItem> { }
-	public interface IAntispamWhitelistSettings : IItemsSubset<IAntispamWhitelistItem> { }
+	public interface IAntispamWhitelistSettings : IBigListSubset<IAntispamWhitelistItem> { }
 	public interface IAntispamIpBlacklistSettings : IEntityListSettings<IAntispamListItem> { }
 	public interface IAntispamIpWhitelistSettings : IEntityListSettings<IAntispamListItem> { }
-	public interface IAntispamBlacklistSettings : IItemsSubset<IAntispamBlacklistItem> { }
+	public interface IAntispamBlacklistSettings : IBigListSubset<IAntispamBlacklistItem> { }
 	public interface IAntispamSpamUrlRealtimeBlocklistSettings { }
 	public interface IAntiphishingSettings2 { }
 	public interface IContentReputationSettings { }

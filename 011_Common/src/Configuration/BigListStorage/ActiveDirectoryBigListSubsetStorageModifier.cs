@@ -11,7 +11,7 @@ namespace Common.Configuration.BigListStorage
     /// Active directory big list subset storage modifier.
     /// </summary>
     public sealed class ActiveDirectoryBigListSubsetStorageModifier<TBigListSubset, TBigListItem> : IServiceSideBigListSubsetModifier<TBigListItem>
-        where TBigListItem: class, Enterprise.Configuration.Subsets.IIdentifiable
+        where TBigListItem: class, IIdentifiable
     {
         private readonly IDirectoryEntryFactory _directoryEntryFactory;
         private readonly string _containerPath;

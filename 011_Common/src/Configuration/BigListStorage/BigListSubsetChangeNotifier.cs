@@ -8,7 +8,7 @@ namespace Common.Configuration.BigListStorage
     /// <typeparam name="TBigListSubset">The type of the big list subset.</typeparam>
     /// <typeparam name="TBigListItem">The type of the big list item.</typeparam>
     public sealed class BigListSubsetChangeNotifier<TBigListSubset, TBigListItem> : IServiceSideBigListSubsetModifier<TBigListItem>
-        where TBigListItem : class, Enterprise.Configuration.Subsets.IIdentifiable
+        where TBigListItem : class, Enterprise.Configuration.IIdentifiable
     {
         /// <summary>
         /// Every mutation is forwarded to this modifier first; the event is raised only after the

@@ -2,7 +2,7 @@ using System.Linq;
 using Configuration.SecurityForExchange;
 using Enterprise.Common.XmlSerialization;
 using Enterprise.Configuration.Persistence;
-using Enterprise.Configuration.Subsets;
+using Enterprise.Configuration;
 
 namespace Common.Configuration.BigListStorage
 {

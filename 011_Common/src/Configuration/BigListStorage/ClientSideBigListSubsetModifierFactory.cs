@@ -1,7 +1,7 @@
 using Configuration.SecurityForExchange;
 using Enterprise.Common.XmlSerialization;
 using Enterprise.Configuration.Persistence;
-using Enterprise.Configuration.Subsets;
+using Enterprise.Configuration;
 
 namespace Common.Configuration.BigListStorage
 {

@@ -26,7 +26,7 @@ namespace Common.Configuration.BigListStorage
 
         public void SetSubsetPermissions(Type subsetType, IDirectoryEntry subsetObject)
         {
-            DirectoryEntryUserAccess directoryEntryPermissions = _subsetUserAccessProvider.GetSubsetPermissionsForGlobalUsers(subsetType);
+            UserAccess[] directoryEntryPermissions = _subsetUserAccessProvider.GetSubsetPermissionsForGlobalUsers(subsetType);
             _directoryEntryUserAccessSetter.SetDirectoryEntryPermissions(subsetObject, directoryEntryPermissions);
         }
     }

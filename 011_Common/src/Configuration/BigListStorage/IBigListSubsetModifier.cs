@@ -1,4 +1,4 @@
-using Enterprise.Configuration.Subsets;
+using Enterprise.Configuration;
 
 namespace Common.Configuration.BigListStorage
 {

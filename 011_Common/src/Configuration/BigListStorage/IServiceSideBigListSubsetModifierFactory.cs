@@ -1,6 +1,6 @@
 using Configuration.SecurityForExchange;
 
-using Enterprise.Configuration.Subsets;
+using Enterprise.Configuration;
 
 namespace Common.Configuration.BigListStorage
 {

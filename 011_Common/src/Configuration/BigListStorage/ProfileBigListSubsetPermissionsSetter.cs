@@ -30,7 +30,7 @@ namespace Common.Configuration.BigListStorage
 
         public void SetSubsetPermissions(Type subsetType, IDirectoryEntry subsetObject)
         {
-            DirectoryEntryUserAccess directoryEntryPermissions = _subsetUserAccessProvider.GetProfileSubsetPermissions(subsetType, _profileName);
+            UserAccess[] directoryEntryPermissions = _subsetUserAccessProvider.GetProfileSubsetPermissions(subsetType, _profileName);
             _directoryEntryUserAccessSetter.SetDirectoryEntryPermissions(subsetObject, directoryEntryPermissions);
         }
     }

@@ -4,7 +4,7 @@ using Configuration.SecurityForExchange;
 using Enterprise.Common.ActiveDirectory;
 using Enterprise.Configuration.Loader;
 using Enterprise.Configuration.Storage;
-using Enterprise.Configuration.Subsets;
+using Enterprise.Configuration;
 using Enterprise.Configuration.UpdateNotifications;
 
 namespace Common.Configuration.BigListStorage

@@ -1,5 +1,5 @@
 using Configuration.SecurityForExchange;
-using Enterprise.Configuration.Subsets;
+using Enterprise.Configuration;
 
 namespace Common.Configuration.BigListStorage
 {

@@ -8,7 +8,7 @@ using Enterprise.Common.Patterns;
 using Enterprise.Common.XmlSerialization;
 using Enterprise.Configuration.Persistence;
 using Enterprise.Configuration.SubsetTraits;
-using Enterprise.Configuration.Subsets;
+using Enterprise.Configuration;
 
 namespace Common.Configuration.BigListStorage
 {
@@ -103,7 +103,7 @@ namespace Common.Configuration.BigListStorage
             // first and then the serializer, or Activator fails at run time.
             return (IModifier) Activator.CreateInstance(modifierType,
                                                          modifierFactory,
-                                                         xmlSerializerProvider.Handle(_subsetTypeManager.GetImplementationType(itemType)));
+                                                         xmlSerializerProvider.GetXmlSerializer(_subsetTypeManager.GetImplementationType(itemType)));
         }
 
         /// <summary>
