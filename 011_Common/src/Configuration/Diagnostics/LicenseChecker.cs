@@ -11,7 +11,7 @@ namespace Common.Configuration.Diagnostics {
     public sealed class LicenseChecker : ModuleCheckerBase {
         #region Fields
 
-        private readonly ILicensingProvider _licensingProvider;
+        private readonly ILicensingStatusProvider _licensingProvider;
 
         private readonly IResourceProvider _resourceProvider;
         #endregion
@@ -23,7 +23,7 @@ namespace Common.Configuration.Diagnostics {
         /// </summary>
         public LicenseChecker(
             IComponentLogger logger,
-            ILicensingProvider licensingProvider,
+            ILicensingStatusProvider licensingProvider,
             IResourceProvider resourceProvider)
             : base(logger) {
             this._licensingProvider = licensingProvider;
