@@ -1,3 +1,5 @@
+using System;
+
 namespace Enterprise.Common
 {
     /// <summary>
@@ -11,6 +13,15 @@ namespace Enterprise.Common
         public static bool GetTrue<T>(T value)
         {
             return true;
+        }
+
+        /// <summary>
+        /// The function, throwing <see cref="InvalidOperationException"/> where it would give null.
+        /// </summary>
+        public static Func<T, TResult> ToNotNullResultGuarded<T, TResult>(this Func<T, TResult> function)
+            where TResult : class
+        {
+            return argument => Guard.GetNotNull(function(argument), () => new InvalidOperationException("The function gave null for " + argument + "."));
         }
     }
 }

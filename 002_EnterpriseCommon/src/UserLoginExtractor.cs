@@ -27,5 +27,16 @@ namespace Enterprise.Common
                 ? securityContext.WindowsIdentity.Name
                 : securityContext.PrimaryIdentity.Name;
         }
+
+        /// <summary>
+        /// The login of the Windows account that the current thread runs as (the impersonated one, if any).
+        /// </summary>
+        public static string GetCurrentWindowsIdentityLogin()
+        {
+            using (WindowsIdentity identity = WindowsIdentity.GetCurrent())
+            {
+                return identity.Name;
+            }
+        }
     }
 }

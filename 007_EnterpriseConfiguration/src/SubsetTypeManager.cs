@@ -74,6 +74,11 @@ namespace Enterprise.Configuration
 			return GeneratedTypes.GetOrAdd(subsetType, GenerateType);
 		}
 
+		public object CloneObjectUntyped(object source)
+		{
+			return Clone(source);
+		}
+
 		T IObjectCreator.CreateObject<T>()
 		{
 			return (T)CreateObject(typeof(T));

@@ -237,6 +237,10 @@ namespace Security.Tests
             public List<Func<Type, bool>> Selectors { get; } = new List<Func<Type, bool>>();
 
             public void RaiseSubsetUpdatedEvent(Func<Type, bool> subsetSelector) => Selectors.Add(subsetSelector);
+
+            public void RaiseSubsetUpdatingEvent(object newSubsetValue)
+            {
+            }
         }
 
         private sealed class NullLogger : IComponentLogger

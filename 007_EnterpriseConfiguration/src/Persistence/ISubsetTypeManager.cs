@@ -21,5 +21,10 @@ namespace Enterprise.Configuration.Persistence
 		/// The class whose objects implement the subset interface <paramref name="subsetType"/>.
 		/// </summary>
 		Type GetImplementationType(Type subsetType);
+
+		/// <summary>
+		/// A deep copy of the subset <paramref name="source"/>.
+		/// </summary>
+		object CloneObjectUntyped(object source);
 	}
 }

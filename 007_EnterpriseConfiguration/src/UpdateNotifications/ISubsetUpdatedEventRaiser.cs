@@ -8,5 +8,7 @@ namespace Enterprise.Configuration.UpdateNotifications
 	public interface ISubsetUpdatedEventRaiser
 	{
 		void RaiseSubsetUpdatedEvent(Func<Type, Boolean> subsetSelector);
+
+		void RaiseSubsetUpdatingEvent(Object newSubsetValue);
 	}
 }

@@ -92,7 +92,7 @@ namespace Common.Configuration
         /// <summary>
         /// This factory handles every type it accepts, so it returns itself.
         /// </summary>
-        public ISubsetStorageFactory Handle(Type settingsType)
+        public ISubsetTypeUnawareStorageFactory Handle(Type settingsType)
         {
             return this;
         }

@@ -53,6 +53,17 @@ namespace Enterprise.Common.Threading.SynchronizedCollections
             }
         }
 
+        /// <summary>
+        /// Removes the pair when the dictionary holds its key with its value.
+        /// </summary>
+        public bool Remove(KeyValuePair<TKey, TValue> item)
+        {
+            lock (_items)
+            {
+                return ((ICollection<KeyValuePair<TKey, TValue>>)_items).Remove(item);
+            }
+        }
+
         public IEnumerator<KeyValuePair<TKey, TValue>> GetEnumerator()
         {
             lock (_items)
