@@ -1,3 +1,5 @@
+using ClusterAwareness.Interfaces;
+
 namespace Configuration.SecurityForExchange.ExchangeServer
 {
 	// Интерфейсы, которые называет каталог SubsetDescriptionProvider или используют его блоки
@@ -5,6 +7,8 @@ namespace Configuration.SecurityForExchange.ExchangeServer
 	public interface IServerProductInstallation3
 	{
 		string ServerIdentifier { get; }
+		ClusterType ClusterType { get; }
+		string ClusterName { get; }
 	}
 	public interface IServerProductInstallationList2 { }
 	public interface IExchangeStoreProtectionState2 { }
