@@ -694,5 +694,10 @@ namespace Enterprise.Common.Localizing
         {
             return string.Format(resourceProvider.GetString("Configuration_CanNotSaveSubsetBecauseItIsTooLarge"), arg0);
         }
+
+        public static string GetString_Dashboard_SqlServerConnectionError(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("Dashboard_SqlServerConnectionError"), arg0, arg1);
+        }
     }
 }
