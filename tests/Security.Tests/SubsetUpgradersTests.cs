@@ -21,6 +21,7 @@ using Enterprise.Configuration.Subsets.Miscellaneous;
 using Enterprise.Configuration.Subsets.Notifications;
 using Enterprise.Configuration.SubsetTraits;
 using Xunit;
+using static Security.Tests.UpgradeTestSubsets;
 
 namespace Security.Tests
 {
@@ -213,66 +214,6 @@ namespace Security.Tests
                     typeof(Configuration.SecurityForExchange.Dlp.IDlpSpecialReceiversCategoryListSubset),
                     typeof(Configuration.SecurityForExchange.Dlp.IDlpSpecialReceiversCategoryListSubset2),
                 }.Select(type => new SubsetDescription(type, new ISubsetTrait[] { new ProfileStoredSubsetTrait() }));
-            }
-        }
-
-        private sealed class Defaults : IDefaultSubsetProvider
-        {
-            private readonly SubsetTypeManager _typeManager;
-
-            public Defaults(SubsetTypeManager typeManager)
-            {
-                _typeManager = typeManager;
-            }
-
-            public object CreateDefaultSubset(Type type)
-            {
-                object subset = _typeManager.CreateObject(type);
-                SubsetTypeManager.SetDefaultValues(subset, type);
-                return subset;
-            }
-        }
-
-        /// <summary>The subsets of the previous version: those stored, else the defaults.</summary>
-        private class Subsets : ISubsetLoader
-        {
-            protected readonly Dictionary<Type, object> Stored = new Dictionary<Type, object>();
-            private readonly Defaults _defaults;
-
-            public Subsets(Defaults defaults)
-            {
-                _defaults = defaults;
-            }
-
-            public void Store<T>(Action<T> set)
-            {
-                var subset = (T)_defaults.CreateDefaultSubset(typeof(T));
-                set(subset);
-                Stored[typeof(T)] = subset;
-            }
-
-            public object LoadSubset(Type subsetInterfaceType)
-            {
-                object subset;
-                return Stored.TryGetValue(subsetInterfaceType, out subset) ? subset : _defaults.CreateDefaultSubset(subsetInterfaceType);
-            }
-        }
-
-        private sealed class Manager : Subsets, IConfigurationManager
-        {
-            public readonly List<object> Saved = new List<object>();
-
-            public Manager(Defaults defaults)
-                : base(defaults)
-            {
-            }
-
-            public object Load(Type subsetInterface) => LoadSubset(subsetInterface);
-
-            public void Save(object subset)
-            {
-                Saved.Add(subset);
-                Stored[new SubsetTypeManager().GetImplementedInterface(subset.GetType())] = subset;
             }
         }
 
