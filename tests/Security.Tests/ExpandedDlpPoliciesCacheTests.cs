@@ -8,6 +8,7 @@ using Enterprise.Configuration;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Configuration.UpdateNotifications;
 using Xunit;
+using static Security.Tests.PendingDelayedJobs;
 
 namespace Security.Tests
 {
@@ -129,43 +130,6 @@ namespace Security.Tests
                 {
                 }
             }
-        }
-
-        private sealed class Executer : IDelayedJobExecuter
-        {
-            public readonly List<DelayedJob> Pending = new List<DelayedJob>();
-
-            public ICancelableDelayedJob AddDelayedJob(TimeSpan delay, Action job)
-            {
-                var delayedJob = new DelayedJob(this, delay, job);
-                Pending.Add(delayedJob);
-                return delayedJob;
-            }
-
-            public void RunPending()
-            {
-                var due = Pending.ToList();
-                Pending.Clear();
-                due.ForEach(job => job.Job());
-            }
-        }
-
-        private sealed class DelayedJob : ICancelableDelayedJob
-        {
-            private readonly Executer _executer;
-
-            public DelayedJob(Executer executer, TimeSpan delay, Action job)
-            {
-                _executer = executer;
-                Delay = delay;
-                Job = job;
-            }
-
-            public TimeSpan Delay { get; }
-
-            public Action Job { get; }
-
-            public void Cancel() => _executer.Pending.Remove(this);
         }
 
         private sealed class Logger : IComponentLogger<PolicyCacheEvents>, ISupportInformationLogger

@@ -8,6 +8,7 @@ using Enterprise.Common.Localizing;
 using Enterprise.Common.Logging;
 using Enterprise.Common.Threading;
 using Xunit;
+using static Security.Tests.PendingDelayedJobs;
 
 namespace Security.Tests
 {
@@ -137,44 +138,6 @@ namespace Security.Tests
             {
                 Entries.Add(severity + " " + category + " " + eventId + " " + message);
             }
-        }
-
-        private sealed class Executer : IDelayedJobExecuter
-        {
-            public readonly List<DelayedJob> Pending = new List<DelayedJob>();
-
-            public ICancelableDelayedJob AddDelayedJob(TimeSpan delay, Action job)
-            {
-                var delayedJob = new DelayedJob(this, delay, job);
-                Pending.Add(delayedJob);
-                return delayedJob;
-            }
-
-            /// <summary>Runs the jobs due now, as if their delay had passed.</summary>
-            public void RunPending()
-            {
-                var due = Pending.ToList();
-                Pending.Clear();
-                due.ForEach(job => job.Job());
-            }
-        }
-
-        private sealed class DelayedJob : ICancelableDelayedJob
-        {
-            private readonly Executer _executer;
-
-            public DelayedJob(Executer executer, TimeSpan delay, Action job)
-            {
-                _executer = executer;
-                Delay = delay;
-                Job = job;
-            }
-
-            public TimeSpan Delay { get; }
-
-            public Action Job { get; }
-
-            public void Cancel() => _executer.Pending.Remove(this);
         }
     }
 }
