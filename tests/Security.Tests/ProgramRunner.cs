@@ -3,6 +3,10 @@ using System.Diagnostics;
 using System.IO;
 using Xunit;
 
+// The test classes run one after another: run side by side under Mono, methods now and then fail to compile
+// ("Method has zero rva") while another thread loads the same assemblies.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Security.Tests
 {
     /// <summary>
