@@ -729,5 +729,30 @@ namespace Enterprise.Common.Localizing
         {
             return string.Format(resourceProvider.GetString("Dashboard_SqlServerConnectionError"), arg0, arg1);
         }
+
+        public static string GetString_DlpCategory_KeywordsCategory(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_KeywordsCategory");
+        }
+
+        public static string GetString_DlpCategory_QuoteFingerprinting(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_QuoteFingerprinting");
+        }
+
+        public static string GetString_DlpCategory_SdfCategory(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_SdfCategory");
+        }
+
+        public static string GetString_DlpCategory_TemplateFingerprinting(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_TemplateFingerprinting");
+        }
+
+        public static string GetString_DlpCategory_CaptionTemplate(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_CaptionTemplate"), arg0, arg1);
+        }
     }
 }
