@@ -1,4 +1,4 @@
-// Stands in for PostSharp (PostSharp.Aspects and its Advices, Dependencies and Reflection namespaces),
+// Stands in for PostSharp (PostSharp.Aspects and its Advices, Dependencies, Extensibility and Reflection namespaces),
 // which no package served here provides. PostSharp weaves its aspects into the code at build time; nothing
 // here weaves: it declares only the base classes, attributes and members that the product's aspects use.
 using System;
@@ -15,13 +15,22 @@ namespace PostSharp.Aspects
 
     /// <summary>An aspect that runs its handlers at the boundaries of the methods it is applied to.</summary>
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method | AttributeTargets.Constructor, Inherited = true)]
-    public abstract class OnMethodBoundaryAspect : Attribute
+    public abstract class OnMethodBoundaryAspect : PostSharp.Extensibility.MulticastAttribute
     {
         public virtual void OnEntry(MethodExecutionArgs args)
         {
         }
 
         public virtual void OnYield(MethodExecutionArgs args)
+        {
+        }
+    }
+
+    /// <summary>An aspect that runs its handler when the methods it is applied to throw.</summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method | AttributeTargets.Constructor, Inherited = true)]
+    public abstract class OnExceptionAspect : PostSharp.Extensibility.MulticastAttribute
+    {
+        public virtual void OnException(MethodExecutionArgs args)
         {
         }
     }
@@ -35,6 +44,20 @@ namespace PostSharp.Aspects
         }
 
         public Arguments Arguments { get; }
+
+        /// <summary>The exception that the method threw.</summary>
+        public Exception Exception { get; set; }
+
+        /// <summary>How the call goes on once the handler returns.</summary>
+        public FlowBehavior FlowBehavior { get; set; }
+    }
+
+    /// <summary>How a call goes on once an aspect's handler returns.</summary>
+    public enum FlowBehavior
+    {
+        Default,
+        Continue,
+        RethrowException
     }
 
     /// <summary>The argument values of a call, by position.</summary>
@@ -104,6 +127,25 @@ namespace PostSharp.Aspects.Dependencies
     public static class StandardRoles
     {
         public const string Validation = "Validation";
+    }
+}
+
+namespace PostSharp.Extensibility
+{
+    /// <summary>An attribute that can be applied to many members at once, filtered by their types and attributes.</summary>
+    public abstract class MulticastAttribute : Attribute
+    {
+        public MulticastAttributes AttributeTargetMemberAttributes { get; set; }
+
+        public string AttributeTargetTypes { get; set; }
+    }
+
+    [Flags]
+    public enum MulticastAttributes
+    {
+        Default = 0,
+        NonPublic = 2 | 4 | 8 | 16 | 32,
+        Public = 64
     }
 }
 

@@ -10,7 +10,7 @@ using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 using Enterprise.Ui.Mmc.Presentation.AttributeBasedAspects;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Services;
 using Enterprise.Ui.Mmc.Presentation.Dialogs;
-using PostSharp.Aspects;
+using PostSharp.Extensibility;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel
 {
