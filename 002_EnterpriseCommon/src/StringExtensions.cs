@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+
 namespace Enterprise.Common
 {
     /// <summary>
@@ -34,6 +36,21 @@ namespace Enterprise.Common
         public static bool IsNotBlank(this string value)
         {
             return !string.IsNullOrWhiteSpace(value);
+        }
+
+        /// <summary>
+        /// The first lines of the string, at most the given count; when lines were cut off, "..." stands on a line of
+        /// its own after them.
+        /// </summary>
+        public static string TruncateByLinesAndAddDots(this string value, int maxLinesCount)
+        {
+            string[] lines = value.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
+            if (lines.Length <= maxLinesCount)
+            {
+                return value;
+            }
+
+            return string.Join(Environment.NewLine, lines.Take(maxLinesCount).Concat(new[] { "..." }));
         }
     }
 }

@@ -754,5 +754,70 @@ namespace Enterprise.Common.Localizing
         {
             return string.Format(resourceProvider.GetString("DlpCategory_CaptionTemplate"), arg0, arg1);
         }
+
+        public static string GetString_DlpCategory_RemoveConfirmationMessage(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_RemoveConfirmationMessage"), arg0);
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_Category(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategoriesAndPolicies_Category"), arg0);
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_Policies(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategoriesAndPolicies_Policies"), arg0);
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_Policy(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategoriesAndPolicies_Policy"), arg0);
+        }
+
+        public static string GetString_DlpPolicyDescription_PolicyIsDisabled(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicyDescription_PolicyIsDisabled");
+        }
+
+        public static string GetString_DlpCategory_CommentIsTooLong(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_CommentIsTooLong"), arg0);
+        }
+
+        public static string GetString_Common_ReloadingData(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_ReloadingData");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyApplicability_PolicyResult_Block(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyApplicability_PolicyResult_Block");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyApplicability_PolicyResult_Pass(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyApplicability_PolicyResult_Pass");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyApplicability_PolicyResult_Disabled(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyApplicability_PolicyResult_Disabled");
+        }
+
+        public static string GetString_DlpNotification_SendEmailNotificationToSecurityOfficer(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpNotification_SendEmailNotificationToSecurityOfficer");
+        }
+
+        public static string GetString_DlpPolicy_NotificationReceivers_Violator(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_NotificationReceivers_Violator");
+        }
+
+        public static string GetString_DlpPolicy_NotificationReceivers_Manager(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_NotificationReceivers_Manager");
+        }
     }
 }

@@ -6,7 +6,7 @@ namespace Enterprise.Configuration.Subsets.Notifications
 {
 	public static class NotificationRecipientsProviderHelper
 	{
-		public static IEnumerable<string> GetNotificationRecipients(IDlpNotificationSettings notificationSettings, IEnumerable<string> securityOfficers, IEnumerable<string> violators, IEnumerable<string> managers)
+		public static IEnumerable<string> GetNotificationRecipients(this IDlpNotificationSettings notificationSettings, IEnumerable<string> securityOfficers, IEnumerable<string> violators, IEnumerable<string> managers)
 		{
 			var result = new List<string>();
 

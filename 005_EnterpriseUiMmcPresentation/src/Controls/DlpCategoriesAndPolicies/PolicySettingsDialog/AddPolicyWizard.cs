@@ -16,7 +16,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Polic
     public class AddPolicyWizard<TPolicy> : CancelableWindowsFormHostingWpfView
         where TPolicy : class, IDlpPolicy
     {
-        private readonly OnceDoer _editStartedQueueFiller;
+        private readonly OnceDoer _editStartedQueueFiller = new OnceDoer();
         private readonly NavigationWindowViewModel _navigationWindowViewModel;
         private readonly IBlockingQueue<NavigationWindowViewModel> _policyCreationWizardShows;
 

@@ -7,6 +7,7 @@ using Enterprise.Common.Threading;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Ui.Mmc.Presentation.Dialogs.Closers;
 using Enterprise.Ui.Mmc.Presentation.Navigation.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Dialogs;
 
 #endregion
 

@@ -8,6 +8,7 @@ using Enterprise.Configuration.Persistence;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Configuration.Subsets.Dlp.Updates;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
+using Enterprise.Common.Ui;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Services
 {

@@ -1,5 +1,6 @@
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.View;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Dialogs;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Services
 {

@@ -7,6 +7,7 @@ using Enterprise.Ui.Mmc.Presentation.Commands;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
 using System;
 using System.Linq;
+using Enterprise.Common.Ui;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Tests
 {

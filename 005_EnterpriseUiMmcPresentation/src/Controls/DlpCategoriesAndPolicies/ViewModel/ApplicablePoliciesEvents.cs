@@ -5,9 +5,9 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
     public enum ApplicablePoliciesEvents
     {
         /// <summary>
-        /// Logged at notice severity whenever the applicable policy list is refreshed.
+        /// Logged at information severity whenever the applicable policy list is refreshed.
         /// </summary>
-        [EventSeverity(EventSeverity.Notice)]
+        [EventSeverity(EventSeverity.Information)]
         PoliciesUpdated
     }
 }

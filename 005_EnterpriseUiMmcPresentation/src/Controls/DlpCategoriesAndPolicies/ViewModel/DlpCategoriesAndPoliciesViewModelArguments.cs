@@ -7,6 +7,7 @@ using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Services;
 using Enterprise.Ui.Mmc.Presentation.Dialogs;
 using PostSharp.Patterns.Contracts;
 using IHelpExecutor = Enterprise.Ui.Mmc.Presentation.ViewModel.IHelpExecuter;
+using Enterprise.Ui.Mmc.InputServices;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel
 {

@@ -20,7 +20,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
         /// argument. Every parameter is marked NotNull, but the constructor only stores them and
         /// performs no null checks.
         /// </summary>
-        public DlpCategoryItemViewModelArguments([NotNull] InputServices.IConfirmationRequester confirmationRequester,
+        public DlpCategoryItemViewModelArguments([NotNull] Enterprise.Ui.Mmc.InputServices.IConfirmationRequester confirmationRequester,
             [NotNull] ITrackableAsyncOperationPerformer operationPerformer, [NotNull] IResourceProvider resourceProvider,
             [NotNull] IFormatProvider formatProvider, [NotNull] Func<Action> onSuccessEdit,
             [NotNull] IRemoveCategoryConfirmationMessageProvider removeCategoryConfirmationMessageProvider,
@@ -49,7 +49,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
         /// <summary>
         /// All setters are private, so the bundle cannot be changed after construction.
         /// </summary>
-        public InputServices.IConfirmationRequester ConfirmationRequester { get; private set; }
+        public Enterprise.Ui.Mmc.InputServices.IConfirmationRequester ConfirmationRequester { get; private set; }
         public ITrackableAsyncOperationPerformer OperationPerformer { get; private set; }
         public IResourceProvider ResourceProvider { get; private set; }
         public IFormatProvider FormatProvider { get; private set; }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Enterprise.Common;
+using Enterprise.Common.Localizing;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Ui.Mmc.InputServices;
 using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
@@ -114,7 +115,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
           RemoveInternal();
           Arguments.OnSuccessEdit();
         }),
-        ConfirmationDefaultMessageBoxButton.Second);
+        ConfirmationDefaultMessageBoxButton.No);
     }
 
     public abstract void Edit();

@@ -7,6 +7,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Enterprise.Configuration.Subsets.Dlp;
+using Enterprise.Ui.Mmc.Presentation.Dialogs;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel
 {
@@ -23,9 +24,9 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
         public string FileName { get; private set; }
         public FingerprintCategoryOperationStatus OperationStatus { get; }
         /// <summary>
-        /// Success means exactly NoError. Every other status value counts as a skipped file.
+        /// Only Success counts as successful. Every other status value counts as a skipped file.
         /// </summary>
-        public bool IsOperationSuccessful => OperationStatus == FingerprintCategoryOperationStatus.NoError;
+        public bool IsOperationSuccessful => OperationStatus == FingerprintCategoryOperationStatus.Success;
     }
 
     [SuppressMessage("ReSharper", "CSharpWarnings::CS1591")]
@@ -47,7 +48,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
             Action showResultsAction = () =>
             {
                 // The enum value 0 is compared directly, so this test relies on
-                // FingerprintCategoryOperationStatus.NoError being 0. The dialog appears when at
+                // FingerprintCategoryOperationStatus.Success being 0. The dialog appears when at
                 // least one file was not successful. When every file succeeded, or the array is
                 // empty, no dialog appears and only the refresh runs.
                 if (results.Any(result => result.OperationStatus != 0))

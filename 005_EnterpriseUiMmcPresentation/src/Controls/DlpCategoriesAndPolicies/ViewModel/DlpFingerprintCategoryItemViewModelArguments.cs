@@ -1,4 +1,5 @@
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Dialogs;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel
 {

@@ -169,9 +169,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
             set
             {
                 categoryImportSettings.Comment = value;
-                // This raises the change for Name, not Comment. It still marks the dialog modified
-                // and refreshes OK.
-                InvokePropertyChanged(() => Name);
+                InvokePropertyChanged(() => Comment);
             }
         }
 

@@ -14,8 +14,8 @@ using Enterprise.Scanning.Dlp.Keywords.Expressions;
 using Enterprise.Ui.Mmc.HelpPresenting;
 using Enterprise.Ui.Mmc.Presentation.Commands;
 using Enterprise.Ui.Mmc.Presentation.Validation;
-using PostSharp.Aspects;
-using RelayCommand = Enterprise.Ui.Mmc.Presentation.Commands.RelayCommand;
+using JetBrains.Annotations;
+using RelayCommand = Enterprise.Ui.Mmc.Presentation.Commands.CommandSkeleton;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel
 {

@@ -11,7 +11,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
     {
         public EntityListToEntityListSettingsAdapter(IEntityList<T> list)
         {
-            Check.Argument.IsNotNull(list, "list");
+            Guard.CheckNotNull(list, "list");
 
             // Keeps the list reference taken at construction; a later reassignment of list.List is
             // not picked up here.

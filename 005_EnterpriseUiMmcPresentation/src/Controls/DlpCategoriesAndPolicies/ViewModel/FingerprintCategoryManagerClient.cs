@@ -9,6 +9,7 @@ using Enterprise.Scanning.Common.Dlp;
 using Enterprise.Scanning.Common.Dlp.Fingerprinting;
 using Enterprise.Scanning.Dlp;
 using Enterprise.Common.Localizing;
+using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel
 {
@@ -218,10 +219,8 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
         {
             var result = 
                 new List<DlpFingerprintCategoryFileOperationResult>();
-            // Progress starts at 1 and grows once per file, so it ends at Length + 1; for 3 files
-            // it reaches 4 of 3.
             tracker.TotalWork = filesToRemove.Length;
-            tracker.WorkProcessed = 1;
+            tracker.WorkProcessed = 0;
             tracker.CurrentStageCaption =
                 _resourceProvider.GetString_DlpCategory_Removing_SecondStepHeader();
 
@@ -277,7 +276,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
             var result = 
                 new List<DlpFingerprintCategoryFileOperationResult>();
             tracker.TotalWork = filesToAdd.Length;
-            tracker.WorkProcessed = 1;
+            tracker.WorkProcessed = 0;
             tracker.CurrentStageCaption =
                 _resourceProvider.GetString_DlpCategory_Import_SecondStepHeader();
 

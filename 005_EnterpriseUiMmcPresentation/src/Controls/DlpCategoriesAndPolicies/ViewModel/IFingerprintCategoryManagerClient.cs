@@ -1,6 +1,7 @@
 using Enterprise.Configuration.Subsets.Dlp;
 using System;
 using System.Collections.Generic;
+using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel
 {

@@ -1,4 +1,5 @@
 using System;
+using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel
 {

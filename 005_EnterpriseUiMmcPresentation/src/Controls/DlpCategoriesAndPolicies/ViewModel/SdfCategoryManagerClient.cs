@@ -4,6 +4,7 @@ using Enterprise.Common;
 using Enterprise.Scanning.Common.Dlp;
 using Enterprise.Scanning.Dlp;
 using Enterprise.Common.Threading;
+using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel
 {

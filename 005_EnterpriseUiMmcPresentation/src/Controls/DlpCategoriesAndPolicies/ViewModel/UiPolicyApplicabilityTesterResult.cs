@@ -10,7 +10,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
     {
         public UiPolicyApplicabilityTesterResult(TPolicy policy, bool isApplicable)
         {
-            Check.Arguments.ParamIsNotNull(policy, "policy");
+            Guard.CheckNotNull(policy, "policy");
 
             Policy = policy;
             IsApplicable = isApplicable;

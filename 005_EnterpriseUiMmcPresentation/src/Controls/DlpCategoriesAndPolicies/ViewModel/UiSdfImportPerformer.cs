@@ -5,6 +5,7 @@ using Enterprise.Scanning.Common.Dlp;
 using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 using Enterprise.Ui.Mmc.Presentation.Dialogs;
 using PostSharp.Patterns.Contracts;
+using Enterprise.Ui.Mmc.Presentation.ViewModel;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel
 {
