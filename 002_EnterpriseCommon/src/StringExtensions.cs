@@ -40,10 +40,15 @@ namespace Enterprise.Common
 
         /// <summary>
         /// The first lines of the string, at most the given count; when lines were cut off, "..." stands on a line of
-        /// its own after them.
+        /// its own after them. Null stays null.
         /// </summary>
         public static string TruncateByLinesAndAddDots(this string value, int maxLinesCount)
         {
+            if (value == null)
+            {
+                return null;
+            }
+
             string[] lines = value.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
             if (lines.Length <= maxLinesCount)
             {
