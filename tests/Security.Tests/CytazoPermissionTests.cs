@@ -167,6 +167,12 @@ namespace Security.Tests
 
             public CytazoCloudType CytazoCloudType { get; set; }
 
+            public System.Collections.Generic.IList<byte> KsncliPrivateDat { get; set; }
+
+            public System.Collections.Generic.IList<byte> KcPrivateXms { get; set; }
+
+            public System.Collections.Generic.IList<byte> KhPrivateXms { get; set; }
+
             bool ICytazoAgreement5.IsCytazoAgreementAccepted { get => AgreementAccepted; set => AgreementAccepted = value; }
 
             FunctionalityLevel ILicensingStatusSubset.FunctionalityLevel { get => Level; set => Level = value; }

@@ -194,6 +194,12 @@ namespace Security.Tests
         private sealed class CloudSettings : ICytazoCloudSettingsSubset4
         {
             public CytazoCloudType CytazoCloudType { get; set; }
+
+            public System.Collections.Generic.IList<byte> KsncliPrivateDat { get; set; }
+
+            public System.Collections.Generic.IList<byte> KcPrivateXms { get; set; }
+
+            public System.Collections.Generic.IList<byte> KhPrivateXms { get; set; }
         }
 
         private sealed class LicensingStatus : ILicensingStatusSubset

@@ -3,22 +3,26 @@ using System.Collections.Generic;
 using Common.Licensing;
 using Common.Notifications;
 using Configuration.SecurityForExchange.Notifications;
+using Enterprise.Common;
 using Enterprise.Common.Licensing;
 using Enterprise.Common.Localizing;
+using Enterprise.Common.Logging;
 using Enterprise.Common.Scheduling;
 using Enterprise.Configuration;
+using Enterprise.Configuration.Subsets.Licensing;
 using Enterprise.Notifications;
 using Enterprise.Pelnelix.Interfaces.Licensing;
 using Enterprise.Scheduling;
 using Enterprise.Scheduling.Remote;
 using Xunit;
 using LicensingStatusInfo = Enterprise.Common.Licensing.LicensingStatusInfo;
+using LicenseOperationStatusCode = Enterprise.Common.Licensing.LicenseOperationStatusCode;
 
 namespace Security.Tests
 {
     /// <summary>
     /// When the licence notification tasks notify: a missing, blacklisted or expired licence, and a licence expiring
-    /// within the configured days; what the notice carries.
+    /// within the configured days; an activation ticket run out before the licence; what the notice carries.
     /// </summary>
     public sealed class LicensingNotificationTests
     {
@@ -91,6 +95,44 @@ namespace Security.Tests
             Assert.Equal("progress", task.ReportProgress());
         }
 
+        [Theory]
+        [InlineData(true, true, 2031, 0, true)]
+        [InlineData(true, true, 2031, 1, false)]
+        [InlineData(true, false, 2031, 0, false)]
+        [InlineData(false, true, 2031, 0, false)]
+        [InlineData(true, true, 2029, 0, false)]
+        public void TicketExpirationNotifiesAnInstalledTicketWithNoDaysLeftWhileTheLicenceRuns(bool isInstalled, bool isTicket, int licenceEndYear, int keyDaysLeft, bool expected)
+        {
+            _status.Status = TicketStatus(isInstalled, isTicket, new DateTime(licenceEndYear, 1, 1), keyDaysLeft);
+
+            Assert.Equal(expected, TicketExpiration(LicenseOperationStatusCode.KeyIsInvalid).ShouldSendNotification);
+        }
+
+        [Fact]
+        public void TheTicketExpirationNoticeCarriesTheTextOfTheLastUpdateError()
+        {
+            _status.Status = TicketStatus(true, true, new DateTime(2031, 1, 1), 0);
+
+            TicketExpiration(LicenseOperationStatusCode.CantRegKeyBlacklisted).Execute(TaskStartReason.Scheduled);
+
+            Assert.True(Assert.Single(_notifier.Notices).TryGetValue("TICKET_UPDATE_ERROR", out var error));
+            Assert.Equal("text of Licensing_CantRegKeyBlacklisted", error);
+        }
+
+        private LicensingTicketExpirationTask TicketExpiration(LicenseOperationStatusCode lastStatusCode)
+        {
+            var refreshStatus = ((IObjectCreator)new SubsetTypeManager()).CreateObject<IActivationTicketRefreshStatusSubset>();
+            refreshStatus.LastStatusCode = lastStatusCode;
+            return new LicensingTicketExpirationTask(_notifier, _status, new Clock(), _resources, new Logger()) { ActivationTicketRefreshStatus = refreshStatus };
+        }
+
+        private static LicensingStatusInfo2 TicketStatus(bool isInstalled, bool isTicket, DateTime licenceEnd, int keyDaysLeft)
+        {
+            var key = new LicenseKeyInfo2(Enterprise.Pelnelix.Interfaces.Licensing.LicenseKeyType.Commercial, licenceEnd, keyDaysLeft, "owner", 1, "1", isInstalled, 365, isTicket,
+                DateTime.MinValue, SubscriptionInfo.Absent, string.Empty, string.Empty);
+            return new LicensingStatusInfo2(key, LicenseKeyInfo2.Absent, DateTime.MinValue, licenceEnd, keyDaysLeft, 0, InvalidityReason.Valid, true, true);
+        }
+
         private static INotificationListSubset3 Notifications(int expirationDays)
         {
             var creator = (IObjectCreator)new SubsetTypeManager();
@@ -146,6 +188,20 @@ namespace Security.Tests
             public List<IEntityValueProvider> Notices { get; } = new List<IEntityValueProvider>();
 
             public void Notify(IEntityValueProvider valueProvider) => Notices.Add(valueProvider);
+        }
+
+        private sealed class Clock : ICurrentTimeProvider
+        {
+            public DateTime GetCurrentUtcTime() => new DateTime(2030, 1, 1);
+
+            public TimeSpan GetUtcOffset() => TimeSpan.Zero;
+        }
+
+        private sealed class Logger : IComponentLogger
+        {
+            public void Write(EventSeverity severity, string eventMessage)
+            {
+            }
         }
 
         private sealed class Resources : IResourceProvider

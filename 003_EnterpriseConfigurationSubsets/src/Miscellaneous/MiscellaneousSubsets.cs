@@ -10,6 +10,7 @@ namespace Enterprise.Configuration.Subsets.Miscellaneous
         string ProxyAddress { get; set; }
         int ProxyPort { get; set; }
         bool UseProxyAuthentification { get; set; }
+        bool BypassProxyForLocalAdresses { get; set; }
     }
 
     public interface IProxyAuthenticationLoginSubset

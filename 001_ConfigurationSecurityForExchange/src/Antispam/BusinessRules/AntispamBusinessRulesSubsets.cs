@@ -5,7 +5,10 @@ namespace Configuration.SecurityForExchange.Antispam.BusinessRules
 {
 	// Интерфейсы, которые называет каталог SubsetDescriptionProvider или используют его блоки
 	// конфигурации. Члены объявляются, когда их использует код сборки.
-	public interface IAntispamGeneralSettings { }
+	public interface IAntispamGeneralSettings
+	{
+		bool ProtectionEnabled { get; set; }
+	}
 	public interface IAntispamActionSettings2 { }
 	public interface IAntispamAdvancedSettings2
 	{

@@ -1,6 +1,7 @@
 using Configuration.SecurityForExchange.DefaultValues;
 using Enterprise.Common;
 using Enterprise.Configuration;
+using Enterprise.Configuration.ClientHolder.Interfaces;
 using Enterprise.Configuration.Storage;
 using Enterprise.Common.XmlSerialization;
 using System;
