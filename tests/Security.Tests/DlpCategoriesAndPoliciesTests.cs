@@ -4,7 +4,10 @@ using System.Globalization;
 using System.Linq;
 using Enterprise.Common.Dlp;
 using Enterprise.Common.Localizing;
+using Enterprise.Configuration;
+using Enterprise.Configuration.Storage;
 using Enterprise.Configuration.Subsets.Dlp;
+using Enterprise.Configuration.Subsets.Dlp.Updates;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.CategoriesKind;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Services;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
@@ -13,11 +16,72 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>
-    /// The DLP categories and policies tree: the list updater that merges freshly loaded categories into the shown ones,
-    /// and the policy items with their captions, modes and notification recipients.
+    /// The DLP categories and policies: the keywords category dialog's keywords and names, the list updater that merges
+    /// freshly loaded categories into the shown ones, and the policy items with their captions, modes and notification
+    /// recipients.
     /// </summary>
     public sealed class DlpCategoriesAndPoliciesTests
     {
+        private readonly IObjectCreator _objectCreator = new SubsetTypeManager();
+        private readonly IResourceProvider _resources = ResourceProvider.Default;
+
+        [Fact]
+        public void KeywordsAreALineEachWithBlankLinesDropped()
+        {
+            var settings = CreateKeywordsSettings(CreateKeywordsCategory("Cards"), CreateKeywordsList());
+
+            settings.Keywords = "visa" + Environment.NewLine + Environment.NewLine + "  " + Environment.NewLine + "\"master card\"";
+
+            Assert.Equal(new[] { "visa", "\"master card\"" }, settings.Category.Keywords);
+            Assert.Equal("visa" + Environment.NewLine + "\"master card\"", settings.Keywords);
+            Assert.Equal(string.Empty, settings["Keywords"]);
+        }
+
+        [Theory]
+        [InlineData(" ", 0, "Specify the keywords.")]
+        [InlineData("visa", 1024, "")]
+        [InlineData("visa", 1025, "A keyword line is too long: at most 1024 characters.")]
+        public void KeywordsMustBeGivenAndEachLineShort(string keywords, int longLineLength, string error)
+        {
+            var settings = CreateKeywordsSettings(CreateKeywordsCategory("Cards"), CreateKeywordsList());
+
+            settings.Keywords = keywords + (longLineLength == 0 ? string.Empty : Environment.NewLine + new string('k', longLineLength));
+
+            Assert.Equal(error, settings["Keywords"]);
+        }
+
+        [Fact]
+        public void KeywordsOfAllCategoriesTogetherMustFitTheStoredListWhichStaysUntouched()
+        {
+            var passports = CreateKeywordsCategory("Passports");
+            passports.Keywords.Add(new string('p', 483000));
+            var list = CreateKeywordsList(passports);
+            var settings = CreateKeywordsSettings(CreateKeywordsCategory("Cards"), list);
+
+            settings.Keywords = new string('c', 999);
+            Assert.Equal(string.Empty, settings["Keywords"]);
+
+            settings.Keywords = new string('c', 1000);
+            Assert.Equal("The keywords are too long: the categories' keywords may total at most 480000 characters.", settings["Keywords"]);
+            Assert.Equal(new[] { passports }, list.Items);
+        }
+
+        [Theory]
+        [InlineData(false, " cards ", "A category with this name already exists.")]
+        [InlineData(false, "Visa", "")]
+        [InlineData(true, "CARDS", "")]
+        [InlineData(true, "Passports", "A category with this name already exists.")]
+        [InlineData(true, "  ", "Specify the category name.")]
+        public void ACategoryNameIsRequiredAndUniqueIgnoringCaseAndSpaces(bool editsCards, string name, string error)
+        {
+            var cards = CreateKeywordsCategory("Cards");
+            var list = CreateKeywordsList(cards, CreateKeywordsCategory("Passports"));
+            var settings = CreateKeywordsSettings(editsCards ? _objectCreator.CloneObject(cards) : CreateKeywordsCategory("New"), list);
+
+            settings.Name = name;
+
+            Assert.Equal(error, settings["Name"]);
+        }
         [Fact]
         public void UpdaterKeepsShownItemsByIdRemovesTheGoneAndAddsTheNew()
         {
@@ -73,6 +137,36 @@ namespace Security.Tests
             policy.SendNotification = false;
 
             Assert.Empty(CreatePolicyItem(policy).NotificationReceivers);
+        }
+
+        private DlpKeywordsCategorySettingsViewModel CreateKeywordsSettings(IDlpKeywordsCategory category, IDlpKeywordsCategoryListSubset list)
+        {
+            var container = new DlpSettingsContainer(CultureInfo.InvariantCulture)
+            {
+                UpdateableCategoryList = _objectCreator.CreateObject<IDlpGlobalUpdateableCategoryListSubset2>(),
+                SdfCategoryList = _objectCreator.CreateObject<IDlpSdfCentralizedCategoryListSubset>(),
+                QuoteFingerprintingCategoryList = _objectCreator.CreateObject<IDlpQuoteFingerprintingCentralizedCategoryListSubset>(),
+                TemplateFingerprintingCategoryList = _objectCreator.CreateObject<IDlpTemplateFingerprintingCentralizedCategoryListSubset>(),
+                DisabledSubcategoryList = _objectCreator.CreateObject<IDlpDisabledSubcategoryListSubset>(),
+                KeywordsCategoryList = list
+            };
+            return new DlpKeywordsCategorySettingsViewModel(category, list, _resources, null, container, new KeywordsLengthSerializer(), _objectCreator);
+        }
+
+        private IDlpKeywordsCategory CreateKeywordsCategory(string name)
+        {
+            var category = _objectCreator.CreateObject<IDlpKeywordsCategory>();
+            category.Id = Guid.NewGuid();
+            category.Name = name;
+            return category;
+        }
+
+        private IDlpKeywordsCategoryListSubset CreateKeywordsList(params IDlpKeywordsCategory[] categories)
+        {
+            var list = _objectCreator.CreateObject<IDlpKeywordsCategoryListSubset>();
+            foreach (var category in categories)
+                list.Items.Add(category);
+            return list;
         }
 
         private static DlpCategoryItemViewModelBase CreateItem(IDlpCategory category, params IDlpPolicy[] policies)
@@ -141,6 +235,27 @@ namespace Security.Tests
             public bool SendToManager { get; set; }
             public bool SendToAdditionalEmailAddresses { get; set; }
             public string AdditionalEmailAddresses { get; set; }
+        }
+
+        /// <summary>
+        /// Serializes a keywords list as as many characters as its keywords hold.
+        /// </summary>
+        private sealed class KeywordsLengthSerializer : IXmlSubsetSerializerProvider
+        {
+            public string SerializeSubset(object subset)
+            {
+                return new string('x', ((IDlpKeywordsCategoryListSubset)subset).Items.Sum(category => category.Keywords.Sum(keyword => keyword.Length)));
+            }
+
+            public object DeserializeSubset(Type subsetType, string serializedSubset)
+            {
+                throw new NotSupportedException();
+            }
+
+            public ISubsetSerializer CreateSubsetSerializer(Type subsetType)
+            {
+                throw new NotSupportedException();
+            }
         }
 
         private sealed class Strings : IResourceProvider

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Enterprise.Common.ExtensionAlgorithms
 {
@@ -13,6 +15,14 @@ namespace Enterprise.Common.ExtensionAlgorithms
         public static bool EqualsIgnoreCase(this string value, string other)
         {
             return string.Equals(value, other, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Whether the strings hold the value, compared as the comparison says.
+        /// </summary>
+        public static bool Contains(this IEnumerable<string> values, string value, StringComparison comparison)
+        {
+            return values.Any(item => string.Equals(item, value, comparison));
         }
     }
 }

@@ -819,5 +819,50 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("DlpPolicy_NotificationReceivers_Manager");
         }
+
+        public static string GetString_Common_Save(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_Save");
+        }
+
+        public static string GetString_DlpCategory_SdfCategoryFileDialog(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_SdfCategoryFileDialog");
+        }
+
+        public static string GetString_DlpCategory_KeywordsNotSpecified(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_KeywordsNotSpecified");
+        }
+
+        public static string GetString_DlpCategory_KeywordsTextContainsLineThatIsTooLong(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_KeywordsTextContainsLineThatIsTooLong"), arg0);
+        }
+
+        public static string GetString_DlpCategory_TotalKeywordsTextLengthIsTooLarge(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_TotalKeywordsTextLengthIsTooLarge"), arg0);
+        }
+
+        public static string GetString_DlpCategory_InvalidKeywordSyntax(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_InvalidKeywordSyntax");
+        }
+
+        public static string GetString_DlpCategory_NameNotSpecified(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_NameNotSpecified");
+        }
+
+        public static string GetString_DlpCategory_CategoryNameIsTooLong(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_CategoryNameIsTooLong"), arg0);
+        }
+
+        public static string GetString_DlpCategory_NameIsNotUnique(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_NameIsNotUnique");
+        }
     }
 }

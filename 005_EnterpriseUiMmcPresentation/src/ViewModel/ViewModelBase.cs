@@ -61,6 +61,14 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
         }
 
         /// <summary>
+        /// True while all the checked properties pass their checks.
+        /// </summary>
+        public bool IsValidationSucceeded
+        {
+            get { return string.IsNullOrEmpty(Error); }
+        }
+
+        /// <summary>
         /// Checks the property that the expression reads with the given check whenever a bound view asks for
         /// its error text.
         /// </summary>

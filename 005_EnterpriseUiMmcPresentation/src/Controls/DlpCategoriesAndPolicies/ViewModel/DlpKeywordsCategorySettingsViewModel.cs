@@ -21,6 +21,28 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
 {
     public sealed class DlpKeywordsCategorySettingsViewModel : DlpCategorySettingsViewModelBase
     {
+        private const string QueryLanguageHelpTopicId = "DlpCategory_KeywordsQueryLanguage";
+
+        /// <summary>
+        /// Edits the given category in place; without one, a new category is made. The keywords are checked against
+        /// all the categories of the list.
+        /// </summary>
+        public DlpKeywordsCategorySettingsViewModel(
+            [NullIsOk] IDlpKeywordsCategory category,
+            IDlpKeywordsCategoryListSubset allCategories,
+            IResourceProvider resourceProvider,
+            IHelpPresenter helpPresenter,
+            IDlpSettingsContainer dlpSettingsContainer,
+            IXmlSubsetSerializerProvider xmlSubsetSerializerProvider,
+            IObjectCreator objectCreator)
+            : base(category == null ? null : category.Name, category == null ? (Guid?)null : category.Id, resourceProvider, dlpSettingsContainer)
+        {
+            Category = category ?? objectCreator.CreateObject<IDlpKeywordsCategory>();
+            ShowQueryLanguageHelpCommand = new RelayCommand(() => helpPresenter.ShowHelpTopic(QueryLanguageHelpTopicId));
+            var keywordsValidator = new KeywordsValidator(Category, allCategories, xmlSubsetSerializerProvider, objectCreator, resourceProvider);
+            this.AddValidatedProperty(() => Keywords, () => keywordsValidator.ValidateKeywords(Keywords));
+        }
+
         public override string Name
         {
             get { return Category.Name; }
@@ -39,7 +61,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
             set { Category.Comment = value; }
         }
 
-        public IDlpKeywordsCategory Category { [return: Pure] get; }
+        public IDlpKeywordsCategory Category { [Pure] get; }
 
         public ICommand ShowQueryLanguageHelpCommand { [Pure] get; private set; }
 

@@ -5,6 +5,7 @@ using System.Linq.Expressions;
 using System.Windows.Input;
 using Enterprise.Common;
 using Enterprise.Common.Localizing;
+using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Ui.Mmc.HelpPresenting;
 using Enterprise.Ui.Mmc.InputServices;
 using Enterprise.Ui.Mmc.Presentation.Commands;
@@ -27,6 +28,36 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
 
 		private readonly ICancelableViewModel cancelableViewModel;
 		private readonly CommandSkeleton okCommand;
+
+		private const string SdfHelpTopicId = "DlpCategory_SdfCategory";
+
+		/// <summary>
+		/// Edits the given import settings in place. OK stays disabled until the settings can be committed and pass
+		/// validation; it closes the dialog with OK.
+		/// </summary>
+		public DlpSdfCategorySettingsViewModel(DlpSdfCategoryImportSettings categoryImportSettings,
+			IResourceProvider resourceProvider,
+			IFilePathRequester filePathRequester,
+			IHelpPresenter helpPresenter,
+			IHelpExecuter helpExecuter,
+			IDialogCloser dialogCloser,
+			IDlpSettingsContainer dlpSettingsContainer,
+			ICancelableViewModel cancelableViewModel)
+			: base(categoryImportSettings.Name, categoryImportSettings.CategoryId, resourceProvider, dlpSettingsContainer)
+		{
+			ownedCategoryImportSettings = categoryImportSettings;
+			this.filePathRequester = filePathRequester;
+			this.dialogCloser = dialogCloser;
+			this.cancelableViewModel = cancelableViewModel;
+			HelpExecuter = helpExecuter;
+			OkCommandTitle = categoryImportSettings.IsCreatingNewCategory
+				? EnterpriseResourcesStringsResourceProviderHelper.GetString_Common_Ok(resourceProvider)
+				: EnterpriseResourcesStringsResourceProviderHelper.GetString_Common_Save(resourceProvider);
+			GetCsvFileCommand = new CommandSkeleton(GetCsvFile);
+			ShowSdfHelpCommand = new CommandSkeleton(() => helpPresenter.ShowHelpTopic(SdfHelpTopicId));
+			okCommand = new CommandSkeleton(CommitData, () => CanCommitData() && ValidateOkCommand());
+			PropertyChanged += UpdateOkCommandState;
+		}
 
 		public IHelpExecuter HelpExecuter { get; private set; }
 
