@@ -1,38 +1,6 @@
-// Stands in for the DLP scanning framework that the console's DLP categories talk to (Enterprise.Scanning.Dlp and
-// Enterprise.Scanning.Common.Dlp): the DLP server's category contracts and its keyword expression parser. No package
-// served here provides them and no DLP server is on this machine. It declares only the members that the console
-// uses; nothing here scans.
-using System;
-
-namespace Enterprise.Scanning.Common.Dlp.Fingerprinting
-{
-    /// <summary>
-    /// The DLP server's result of an operation on one document of a fingerprint category. Success is 0: the console
-    /// counts any other value as a file that was skipped.
-    /// </summary>
-    public enum FingerprintCategoryOperationStatus
-    {
-        Success = 0,
-        ServerError,
-        NotEnoughDataError,
-        PasswordProtectedError,
-        FileAccessError,
-        TimeoutError,
-        FileIsTooBigError,
-        ClientError,
-        NetworkCommunicationError,
-        DatabaseError
-    }
-}
-
-namespace Enterprise.Scanning.Dlp
-{
-    /// <summary>Deletes what depends on a DLP category (its policies) once the category is removed.</summary>
-    public interface IDlpCategoryDependenciesDeleter
-    {
-        void DeleteDependencies(Guid categoryId);
-    }
-}
+// Stands in for the DLP engine's keyword expression parser (Enterprise.Scanning.Dlp.Keywords.Expressions), which
+// the console's keywords category dialog checks each keyword with. No package served here provides it and no DLP
+// engine is on this machine. It declares only the members that the console uses; nothing here scans.
 
 namespace Enterprise.Scanning.Dlp.Keywords.Expressions
 {

@@ -79,6 +79,15 @@ namespace Enterprise.Configuration
 			return Clone(source);
 		}
 
+		public void ApplyObjectProperties(object source, object target)
+		{
+			Type subsetInterface = GetImplementedInterface(target.GetType());
+			foreach (PropertyInfo property in GetAllProperties(subsetInterface).Where(property => property.CanRead && property.CanWrite))
+			{
+				property.SetValue(target, Clone(property.GetValue(source, null)), null);
+			}
+		}
+
 		T IObjectCreator.CreateObject<T>()
 		{
 			return (T)CreateObject(typeof(T));

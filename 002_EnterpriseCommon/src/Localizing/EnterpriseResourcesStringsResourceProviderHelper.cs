@@ -864,5 +864,280 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("DlpCategory_NameIsNotUnique");
         }
+
+        public static string GetString_DlpPolicyEditingDialog_Actions(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicyEditingDialog_Actions");
+        }
+
+        public static string GetString_DlpPolicyEditingDialog_Policy(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicyEditingDialog_Policy");
+        }
+
+        public static string GetString_DlpPolicyEditingDialog_Capture(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicyEditingDialog_Capture");
+        }
+
+        public static string GetString_DlpPolicyAddWizard_EnablePolicy(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicyAddWizard_EnablePolicy");
+        }
+
+        public static string GetString_DlpPolicyEditDialog_EnablePolicy(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicyEditDialog_EnablePolicy");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_KeywordsCategory(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_KeywordsCategory");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_SdfCategory(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_SdfCategory");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_QuoteFingerprintingCategory(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_QuoteFingerprintingCategory");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_TemplateFingerprintingCategory(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_TemplateFingerprintingCategory");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyApplicability_PolicyColumnTitle(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyApplicability_PolicyColumnTitle");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyApplicability_ResultColumnTitle(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyApplicability_ResultColumnTitle");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyApplicability_SelectUser(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyApplicability_SelectUser");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyApplicability_SelectedUser(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyApplicability_SelectedUser"), arg0);
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyNotFound(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyNotFound");
+        }
+
+        public static string GetString_DlpCategory_CategoryImportDialogCaption(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_CategoryImportDialogCaption");
+        }
+
+        public static string GetString_DlpCategory_CategoryUpdateDialogCaption(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_CategoryUpdateDialogCaption");
+        }
+
+        public static string GetString_DlpCategory_DefaultName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_DefaultName");
+        }
+
+        public static string GetString_DlpCategory_FatalImportingErrorSuggestion(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FatalImportingErrorSuggestion");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingAddOperationResults(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingAddOperationResults");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingDatabaseError(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingDatabaseError");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingDatabaseErrorSuggestion(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingDatabaseErrorSuggestion");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingDuplicateFiles(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_FingerprintingDuplicateFiles"), arg0);
+        }
+
+        public static string GetString_DlpCategory_FingerprintingEditOperationResults(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingEditOperationResults");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingEdit_SkippedDueToError(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingEdit_SkippedDueToError");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingEdit_SuccessProcessed(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingEdit_SuccessProcessed");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingFileImportCacelled(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingFileImportCacelled");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingFileImportError(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_FingerprintingFileImportError"), arg0);
+        }
+
+        public static string GetString_DlpCategory_FingerprintingFileImportFinish(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingFileImportFinish");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingFileImportStart(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingFileImportStart");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingFileListIsEmptyError(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingFileListIsEmptyError");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImportErrorHeader(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImportErrorHeader");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImportFileAccessErrorDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImportFileAccessErrorDescription");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImportGeneralErrorDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImportGeneralErrorDescription");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImportNotEnoughDataErrorDescriptionWithParam(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_FingerprintingImportNotEnoughDataErrorDescriptionWithParam"), arg0);
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImportPasswordProtectedErrorDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImportPasswordProtectedErrorDescription");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImportTimeoutErrorDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImportTimeoutErrorDescription");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImportTooBigFileErrorDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImportTooBigFileErrorDescription");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImport_Loaded(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImport_Loaded");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImport_SkippedDueToError(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImport_SkippedDueToError");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingModificationCancel(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingModificationCancel");
+        }
+
+        public static string GetString_DlpCategory_Import_SecondStepHeader(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_Import_SecondStepHeader");
+        }
+
+        public static string GetString_DlpCategory_QuoteCategoryDetectionThresholdInHashesCount(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_QuoteCategoryDetectionThresholdInHashesCount");
+        }
+
+        public static string GetString_DlpCategory_QuoteFingerprintingImportTotalLoadedInfo(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_QuoteFingerprintingImportTotalLoadedInfo"), arg0, arg1);
+        }
+
+        public static string GetString_DlpCategory_QuoteFingerprintingUpdateErrorHeader(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_QuoteFingerprintingUpdateErrorHeader");
+        }
+
+        public static string GetString_DlpCategory_QuoteFingerprintingUpdateErrorSuggestion(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_QuoteFingerprintingUpdateErrorSuggestion");
+        }
+
+        public static string GetString_DlpCategory_QuoteFingerprintingWaitingHashCalculationMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_QuoteFingerprintingWaitingHashCalculationMessage");
+        }
+
+        public static string GetString_DlpCategory_Removing_SecondStepHeader(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_Removing_SecondStepHeader");
+        }
+
+        public static string GetString_DlpCategory_SdfCategoryImportErrorHeader(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_SdfCategoryImportErrorHeader");
+        }
+
+        public static string GetString_DlpCategory_SdfCategoryImportErrorMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_SdfCategoryImportErrorMessage");
+        }
+
+        public static string GetString_DlpCategory_SdfCategoryType(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_SdfCategoryType");
+        }
+
+        public static string GetString_DlpPolicy_AddDialogCaption(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_AddDialogCaption");
+        }
+
+        public static string GetString_DlpPolicy_DefaultName(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpPolicy_DefaultName"), arg0);
+        }
+
+        public static string GetString_DlpPolicy_DeletePolicyConfirmation(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_DeletePolicyConfirmation");
+        }
+
+        public static string GetString_DlpPolicy_RemovingPolicyMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_RemovingPolicyMessage");
+        }
+
+        public static string GetString_Dlp_Compliance_CategoryDescriptionDialog_Caption(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("Dlp_Compliance_CategoryDescriptionDialog_Caption"), arg0);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 
 namespace Enterprise.Common.Threading
 {
@@ -25,6 +26,22 @@ namespace Enterprise.Common.Threading
         }
 
         /// <summary>
+        /// Cancels the job and, for a periodic job, returns only once a run that has started has ended.
+        /// </summary>
+        public static void BlockingCancel(this ICancelableDelayedJob job)
+        {
+            var periodicJob = job as PeriodicJob;
+            if (periodicJob != null)
+            {
+                periodicJob.CancelAndWaitForRun();
+            }
+            else
+            {
+                job.Cancel();
+            }
+        }
+
+        /// <summary>
         /// A job that schedules its next run when a run ends, the run having failed or not.
         /// </summary>
         private sealed class PeriodicJob : ICancelableDelayedJob
@@ -35,6 +52,7 @@ namespace Enterprise.Common.Threading
             private readonly Action _job;
             private ICancelableDelayedJob _scheduledJob;
             private bool _canceled;
+            private bool _running;
 
             public PeriodicJob(IDelayedJobExecuter delayedJobExecuter, TimeSpan period, Action job)
             {
@@ -66,14 +84,35 @@ namespace Enterprise.Common.Threading
                 }
             }
 
+            public void CancelAndWaitForRun()
+            {
+                lock (_sync)
+                {
+                    Cancel();
+                    while (_running)
+                    {
+                        Monitor.Wait(_sync);
+                    }
+                }
+            }
+
             private void Run()
             {
+                lock (_sync)
+                {
+                    _running = true;
+                }
                 try
                 {
                     _job();
                 }
                 finally
                 {
+                    lock (_sync)
+                    {
+                        _running = false;
+                        Monitor.PulseAll(_sync);
+                    }
                     Schedule(_period);
                 }
             }

@@ -6,8 +6,8 @@ namespace Enterprise.Ui.Mmc.Presentation.Dialogs
     /// Asks the user for an entity (in a dialog), starting from the proposed one when given, and passes what the user
     /// confirmed on to the continuation; nothing is passed on when the user cancels.
     /// </summary>
-    public interface IEntityRequester<T> where T : class
+    public interface IEntityRequester<T>
     {
-        void Request(Action<T> entityProvidedContinuation, T proposedEntityObject = null);
+        void Request(Action<T> entityProvidedContinuation, T proposedEntityObject = default(T));
     }
 }

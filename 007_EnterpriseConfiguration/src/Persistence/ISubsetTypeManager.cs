@@ -26,5 +26,10 @@ namespace Enterprise.Configuration.Persistence
 		/// A deep copy of the subset <paramref name="source"/>.
 		/// </summary>
 		object CloneObjectUntyped(object source);
+
+		/// <summary>
+		/// Copies the values of the source's properties onto the target, which keeps its identity.
+		/// </summary>
+		void ApplyObjectProperties(object source, object target);
 	}
 }

@@ -2,7 +2,7 @@ namespace Enterprise.Configuration.Subsets.Dlp.Updates
 {
     // Interfaces that the SubsetDescriptionProvider catalogue names or its subsets use. Members are
     // declared when code in the build uses them.
-    public interface IDlpDisabledSubcategoryListSubset { }
+    public interface IDlpDisabledSubcategoryListSubset : IItemsSubset<System.Guid> { }
     public interface IDlpSdfCentralizedCategoryListSubset : IItemsSubset<IDlpSdfCategory> { }
     public interface IDlpQuoteFingerprintingCentralizedCategoryListSubset : IItemsSubset<IDlpQuoteFingerprintingCategory> { }
     public interface IDlpTemplateFingerprintingCentralizedCategoryListSubset : IItemsSubset<IDlpTemplateFingerprintingCategory> { }

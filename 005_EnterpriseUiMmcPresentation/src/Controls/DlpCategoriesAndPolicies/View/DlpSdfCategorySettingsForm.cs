@@ -13,7 +13,6 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.View
     using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
     using Enterprise.Ui.Mmc.Presentation.Dialogs;
     using Enterprise.Ui.Mmc.Presentation.ViewModel;
-    using Enterprise.Ui.WpfResources;
 
     /// <summary>
     /// A form for hosting the dlp sdf category settings.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Enterprise.Common;
+using Enterprise.Common.Localizing;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.CategoriesKind;

@@ -217,11 +217,11 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
         {            
             if (!IsModified)
             {
-                _cancelableViewModel.CancelCommand.Execute();
+                _cancelableViewModel.CancelCommand.Execute(null);
                 return;
             }
             
-            arguments.ConfirmationRequester.RequestConfirmation(EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpCategory_FingerprintingModificationCancel(arguments.ResourceProvider), () => _cancelableViewModel.CancelCommand.Execute(), ConfirmationDefaultMessageBoxButton.Second);
+            arguments.ConfirmationRequester.RequestConfirmation(EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpCategory_FingerprintingModificationCancel(arguments.ResourceProvider), () => _cancelableViewModel.CancelCommand.Execute(null), ConfirmationDefaultMessageBoxButton.No);
         }
 
         /// <summary>

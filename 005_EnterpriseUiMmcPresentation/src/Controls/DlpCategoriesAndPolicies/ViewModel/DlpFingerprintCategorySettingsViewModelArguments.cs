@@ -1,5 +1,4 @@
 using Enterprise.Configuration.Subsets.Dlp;
-using Enterprise.Resources.Strings;
 using Enterprise.Ui.Mmc.HelpPresenting;
 using Enterprise.Ui.Mmc.InputServices;
 using Enterprise.Ui.Mmc.Presentation.Dialogs;

@@ -1,4 +1,3 @@
-using Enterprise.Resources.Strings;
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
 using Enterprise.Common.Localizing;
 
@@ -59,7 +58,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
             set 
             { 
                 _hashesCountLessThenLimit = value;
-                OnThisPropertyChanged("HashesCountLessThenLimit");
+                InvokePropertyChanged(() => HashesCountLessThenLimit);
             }
             
         }

@@ -3,14 +3,8 @@ using System.Windows;
 using Microsoft.Win32;
 
 using Enterprise.Common;
-using Enterprise.Configuration.Service.Export;
-using Enterprise.Configuration.Service.Upload;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.View;
-using Enterprise.Ui.Mmc.Presentation.Primitives;
-using Enterprise.Ui.Mmc.Presentation.Properties;
-
-using Object = Enterprise.Common.Objects.Object;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel
 {

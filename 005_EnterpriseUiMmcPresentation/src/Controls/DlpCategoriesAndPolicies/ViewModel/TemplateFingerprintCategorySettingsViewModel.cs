@@ -16,7 +16,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
         {
             // The base constructor also receives this argument, so the null check here runs after
             // the base constructor.
-            Check.Argument.IsNotNull(categoryImportSettings, "categoryImportSettings");
+            Guard.CheckNotNull(categoryImportSettings, "categoryImportSettings");
 
             _templateImportSettings = categoryImportSettings;
         }
@@ -29,7 +29,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
             set
             {
                 _templateImportSettings.MatchingMinPercent = value;
-                OnThisPropertyChanged("MatchingMinPercent");
+                InvokePropertyChanged(() => MatchingMinPercent);
             }
         }
 
@@ -39,7 +39,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
             set
             {
                 _templateImportSettings.MatchingMaxPercent = value;
-                OnThisPropertyChanged("MatchingMaxPercent");
+                InvokePropertyChanged(() => MatchingMaxPercent);
             }
         }
     }

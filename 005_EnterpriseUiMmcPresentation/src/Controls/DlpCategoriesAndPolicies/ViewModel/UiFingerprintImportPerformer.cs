@@ -55,7 +55,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
         {
             // Unlike CreateCategory, an update needs existing settings, so null is rejected up
             // front.
-            Check.Arguments.ParamIsNotNull(settingsToEdit, "settingsToEdit");
+            Guard.CheckNotNull(settingsToEdit, "settingsToEdit");
             RequestUserInput(_resourceProvider.GetString_DlpCategory_CategoryUpdateDialogCaption(), settingsToEdit, onUpdateSucceeded,
                 (settings, tracker) => _categoryManagerClient.UpdateCategory(settings, tracker));
         }

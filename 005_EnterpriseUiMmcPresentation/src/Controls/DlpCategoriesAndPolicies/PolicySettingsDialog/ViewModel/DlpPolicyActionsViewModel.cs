@@ -1,4 +1,5 @@
 using Enterprise.Common.Dlp;
+using Enterprise.Common.Localizing;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.WizardView;
@@ -13,6 +14,15 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Polic
     public sealed class DlpPolicyActionsViewModel : DlpPolicyEditingViewModel
     {
         private readonly IDlpPolicy _dlpPolicy;
+
+        /// <summary>
+        /// The page edits the given policy in place.
+        /// </summary>
+        public DlpPolicyActionsViewModel(IDlpPolicy dlpPolicy, IResourceProvider resourceProvider)
+            : base(resourceProvider.GetString_DlpPolicyEditingDialog_Actions(), "DlpEditPolicyDialog_ActionsTab")
+        {
+            _dlpPolicy = dlpPolicy;
+        }
 
         public DlpIncidentSeverity Severity
         {

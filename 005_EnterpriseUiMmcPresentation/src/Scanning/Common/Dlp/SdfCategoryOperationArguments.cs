@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+
+namespace Enterprise.Scanning.Common.Dlp
+{
+    /// <summary>
+    /// What the DLP server needs to check or import an SDF category's CSV file: the category's settings and the file's
+    /// content, which the arguments own and close when disposed.
+    /// </summary>
+    public sealed class SdfCategoryOperationArguments : IDisposable
+    {
+        public SdfCategoryOperationArguments(SdfCategorySettings categorySettings, Stream ownedSourceContent, string fileName,
+            char? columnsDelimiter, Guid operationId)
+        {
+            CategorySettings = categorySettings;
+            OwnedSourceContent = ownedSourceContent;
+            FileName = fileName;
+            ColumnsDelimiter = columnsDelimiter;
+            OperationId = operationId;
+        }
+
+        public SdfCategorySettings CategorySettings { get; private set; }
+
+        public Stream OwnedSourceContent { get; private set; }
+
+        public string FileName { get; private set; }
+
+        /// <summary>The columns' delimiter; none reads the file as plain text.</summary>
+        public char? ColumnsDelimiter { get; private set; }
+
+        public Guid OperationId { get; private set; }
+
+        public void Dispose()
+        {
+            OwnedSourceContent.Dispose();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Enterprise.Scanning.Common.Dlp.Fingerprinting;
+
+namespace Enterprise.Scanning.Dlp
+{
+    /// <summary>
+    /// The DLP server's manager of quote fingerprint categories.
+    /// </summary>
+    public interface IQuoteFingerprintingCategoryManager : IFingerprintCategoryManager<QuoteFingerprintCategorySettings>
+    {
+    }
+}
