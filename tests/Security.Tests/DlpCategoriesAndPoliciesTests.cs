@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using Enterprise.Common.Dlp;
 using Enterprise.Common.Localizing;
@@ -8,9 +9,13 @@ using Enterprise.Configuration;
 using Enterprise.Configuration.Storage;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Configuration.Subsets.Dlp.Updates;
+using Enterprise.Scanning.Common.Dlp;
+using Enterprise.Scanning.Dlp;
+using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.CategoriesKind;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Services;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Dialogs.Closers;
 using Xunit;
 
 namespace Security.Tests
@@ -82,6 +87,66 @@ namespace Security.Tests
 
             Assert.Equal(error, settings["Name"]);
         }
+        [Theory]
+        [InlineData(true, false, "Cards", false)]
+        [InlineData(true, true, "Cards", true)]
+        [InlineData(false, false, "Cards", true)]
+        [InlineData(false, true, " ", false)]
+        public void AnSdfCategoryIsSavedWithAValidNameAndANewOneOnlyWithItsCsvFile(bool isNew, bool withFile, string name, bool canSave)
+        {
+            var existing = _objectCreator.CreateObject<IDlpSdfCategory>();
+            existing.Id = Guid.NewGuid();
+            existing.Name = "Cards";
+            var settings = isNew ? new DlpSdfCategoryImportSettings(Guid.NewGuid()) : new DlpSdfCategoryImportSettings(existing);
+            var container = CreateSettingsContainer(CreateKeywordsList());
+            container.SdfCategoryList.Items.Add(existing);
+            var csvFile = Path.GetTempFileName();
+            try
+            {
+                var sdfSettings = new DlpSdfCategorySettingsViewModel(settings, _resources, null, null, null, null, container, null);
+                sdfSettings.Name = isNew ? "New " + name : name;
+                sdfSettings.CsvFilePath = withFile ? csvFile : string.Empty;
+
+                Assert.Equal(canSave, sdfSettings.OkCommand.CanExecute(null));
+            }
+            finally
+            {
+                File.Delete(csvFile);
+            }
+        }
+
+        [Fact]
+        public void AnSdfCategoryIsReimportedOnlyWithItsFileWhosePollingEndsWithTheImport()
+        {
+            var manager = new SdfManager();
+            var jobs = new PendingDelayedJobs.Executer();
+            var client = new SdfCategoryManagerClient(manager, manager, jobs);
+            var settings = new DlpSdfCategoryImportSettings(Guid.NewGuid()) { Name = "Cards" };
+            var tracker = new Tracker();
+
+            client.UpdateCategory(settings, tracker);
+            Assert.Equal(new[] { "settings Cards" }, manager.Calls);
+
+            settings.CsvFilePath = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(settings.CsvFilePath, "4111,Visa");
+                manager.OnImport = () => jobs.RunPending();
+                client.UpdateCategory(settings, tracker);
+            }
+            finally
+            {
+                File.Delete(settings.CsvFilePath);
+            }
+
+            Assert.Equal(new[] { "settings Cards", "validate 9 bytes", "import from 0", "state" }, manager.Calls);
+            Assert.Equal("Importing", tracker.Caption);
+            Assert.Empty(jobs.Pending);
+
+            client.RemoveCategory(settings.CategoryId);
+            Assert.Equal(new[] { "remove", "dependencies" }, manager.Calls.Skip(4));
+        }
+
         [Fact]
         public void UpdaterKeepsShownItemsByIdRemovesTheGoneAndAddsTheNew()
         {
@@ -141,7 +206,12 @@ namespace Security.Tests
 
         private DlpKeywordsCategorySettingsViewModel CreateKeywordsSettings(IDlpKeywordsCategory category, IDlpKeywordsCategoryListSubset list)
         {
-            var container = new DlpSettingsContainer(CultureInfo.InvariantCulture)
+            return new DlpKeywordsCategorySettingsViewModel(category, list, _resources, null, CreateSettingsContainer(list), new KeywordsLengthSerializer(), _objectCreator);
+        }
+
+        private DlpSettingsContainer CreateSettingsContainer(IDlpKeywordsCategoryListSubset list)
+        {
+            return new DlpSettingsContainer(CultureInfo.InvariantCulture)
             {
                 UpdateableCategoryList = _objectCreator.CreateObject<IDlpGlobalUpdateableCategoryListSubset2>(),
                 SdfCategoryList = _objectCreator.CreateObject<IDlpSdfCentralizedCategoryListSubset>(),
@@ -150,7 +220,6 @@ namespace Security.Tests
                 DisabledSubcategoryList = _objectCreator.CreateObject<IDlpDisabledSubcategoryListSubset>(),
                 KeywordsCategoryList = list
             };
-            return new DlpKeywordsCategorySettingsViewModel(category, list, _resources, null, container, new KeywordsLengthSerializer(), _objectCreator);
         }
 
         private IDlpKeywordsCategory CreateKeywordsCategory(string name)
@@ -235,6 +304,56 @@ namespace Security.Tests
             public bool SendToManager { get; set; }
             public bool SendToAdditionalEmailAddresses { get; set; }
             public string AdditionalEmailAddresses { get; set; }
+        }
+
+        /// <summary>
+        /// The DLP server's SDF category manager and the category dependencies deleter, writing down what they are asked.
+        /// </summary>
+        private sealed class SdfManager : ISdfCategoryManager, IDlpCategoryDependenciesDeleter
+        {
+            public readonly List<string> Calls = new List<string>();
+            public Action OnImport = () => { };
+
+            public Guid RegisterOperation() => Guid.NewGuid();
+
+            public LongOperationState GetOperationState(Guid operationId)
+            {
+                Calls.Add("state");
+                return new LongOperationState { CurrentStageCaption = "Importing", TotalWork = 2, WorkProcessed = 1 };
+            }
+
+            public void CancelOperation(Guid operationId) => Calls.Add("cancel");
+
+            public void ValidateCsvFile(SdfCategoryOperationArguments arguments)
+            {
+                arguments.OwnedSourceContent.CopyTo(Stream.Null);
+                Calls.Add("validate " + arguments.OwnedSourceContent.Position + " bytes");
+            }
+
+            public void CreateOrReImportCategory(SdfCategoryOperationArguments arguments)
+            {
+                Calls.Add("import from " + arguments.OwnedSourceContent.Position);
+                OnImport();
+            }
+
+            public void UpdateCategorySettings(SdfCategorySettings settings) => Calls.Add("settings " + settings.Name);
+
+            public void RemoveCategory(Guid categoryId) => Calls.Add("remove");
+
+            public void DeleteDependencies(Guid categoryId) => Calls.Add("dependencies");
+        }
+
+        private sealed class Tracker : IOperationTracker
+        {
+            public string Caption;
+
+            public int TotalWork { set { } }
+
+            public int WorkProcessed { get; set; }
+
+            public string CurrentStageCaption { set { Caption = value; } }
+
+            public bool ShouldStop => false;
         }
 
         /// <summary>
