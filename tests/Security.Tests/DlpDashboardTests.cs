@@ -59,6 +59,24 @@ namespace Security.Tests
                 new[] { empty.ResolvedPercent, empty.FalsePositivePercent, empty.NotAnIncidentPercent, empty.ClosedByOtherReasonPercent });
         }
 
+        [Theory]
+        [InlineData(0U, OpenedHighPriorityIncidentsRatioDangerLevel.Green)]
+        [InlineData(24U, OpenedHighPriorityIncidentsRatioDangerLevel.Green)]
+        [InlineData(25U, OpenedHighPriorityIncidentsRatioDangerLevel.Yellow)]
+        [InlineData(49U, OpenedHighPriorityIncidentsRatioDangerLevel.Yellow)]
+        [InlineData(50U, OpenedHighPriorityIncidentsRatioDangerLevel.Red)]
+        [InlineData(99U, OpenedHighPriorityIncidentsRatioDangerLevel.Red)]
+        [InlineData(100U, OpenedHighPriorityIncidentsRatioDangerLevel.Black)]
+        public void TheShareOfHighPriorityOpenIncidentsGivesTheDangerLevel(uint percentage, OpenedHighPriorityIncidentsRatioDangerLevel level)
+        {
+            var statistics = new OpenedIncidentsStatisticsViewModel
+            {
+                OpenedIncidentsStatistics = new OpenedSubset { HighPriorityIncidentsPercentage = percentage }
+            };
+
+            Assert.Equal(level, statistics.HighPriorityIncidentsRatioDangerLevel);
+        }
+
         [Fact]
         public void ThePickerKeepsOnlyKnownCategoriesAndFollowsEachCheck()
         {
@@ -165,6 +183,15 @@ namespace Security.Tests
             {
                 throw new InvalidOperationException("The statistics are only read.");
             }
+        }
+
+        private sealed class OpenedSubset : IDlpOpenedIncidentsStatisticsSubset
+        {
+            public uint ViolatorsCount { get; set; }
+            public uint NewIncidentsCount { get; set; }
+            public uint InProgressIncidentsCount { get; set; }
+            public uint HighPriorityIncidentsPercentage { get; set; }
+            public IList<IUserIncidentsCountStatistics> TopViolators { get; set; }
         }
 
         private sealed class Strings : IResourceProvider

@@ -44,13 +44,12 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.ViewModel
 		}
 
 		/// <summary>
-		/// Zero maps to Black, below 25 to Green, 25 to 49 to Yellow, 50 and above to Red. Zero is
-		/// checked first so an empty share is not shown as Green.
+		/// Below 25 maps to Green, 25 to 49 to Yellow, 50 to 99 to Red and 100 to Black.
 		/// </summary>
 		private static OpenedHighPriorityIncidentsRatioDangerLevel
 			CalculateHighPriorityIncidentsRatioDangerLevel(uint incidentsPercentage)
 		{
-			if (incidentsPercentage == 0U)
+			if (incidentsPercentage == 100U)
 			{
 				return OpenedHighPriorityIncidentsRatioDangerLevel.Black;
 			}
