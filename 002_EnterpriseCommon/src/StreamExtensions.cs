@@ -34,6 +34,36 @@ namespace Enterprise.Common
         }
 
         /// <summary>
+        /// Copies the rest of the stream into <paramref name="destination"/>.
+        /// </summary>
+        public static void CarryAll(this Stream source, Stream destination)
+        {
+            source.StoppableCarryAll(destination, bytesCopied => false);
+        }
+
+        /// <summary>
+        /// Writes the number in 8 bytes, low byte first.
+        /// </summary>
+        public static void WriteIn64(this Stream stream, long value)
+        {
+            using (var writer = new BinaryWriter(stream, Encoding.UTF8, true))
+            {
+                writer.Write(value);
+            }
+        }
+
+        /// <summary>
+        /// Reads a number written by <see cref="WriteIn64"/>.
+        /// </summary>
+        public static long ReadIn64(this Stream stream)
+        {
+            using (var reader = new BinaryReader(stream, Encoding.UTF8, true))
+            {
+                return reader.ReadInt64();
+            }
+        }
+
+        /// <summary>
         /// Reads the stream to its end as text in the encoding; a byte-order mark, when told to look for
         /// one, picks the encoding instead.
         /// </summary>

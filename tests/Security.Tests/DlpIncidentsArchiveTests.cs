@@ -4,7 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
+using Enterprise.Backup.MetadataStore;
+using Enterprise.Backup.MetadataStore.MetadataFiltering;
+using Enterprise.Common;
 using Enterprise.Common.Dlp;
+using Enterprise.Common.FileStorageRemoteInterfaces;
 using Enterprise.Common.Localizing;
 using Enterprise.Common.Logging;
 using Enterprise.Common.XmlSerialization;
@@ -15,13 +19,14 @@ namespace Security.Tests
 {
     /// <summary>
     /// The DLP incidents archive: incidents written with their attached content and read back, picked by their
-    /// detection time; the restore of an archive's incidents over a chosen period.
+    /// detection time; the backup of the store's incidents into it; the restore of an archive's incidents over a
+    /// chosen period; the seeking in one of the archive's streams.
     /// </summary>
     public sealed class DlpIncidentsArchiveTests : IDisposable
     {
         private readonly string _archivePath = Path.GetTempFileName();
         private readonly ArchiveStorage<ArchivedIncident> _storage =
-            new ArchiveStorage<ArchivedIncident>(new PlainStreamStorage(), new XmlSerializerProvider(), ResourceProvider.Default, new Version(9, 7, 0, 100));
+            new ArchiveStorage<ArchivedIncident>(new StreamStorage(), new XmlSerializerProvider(), ResourceProvider.Default, new Version(9, 7, 0, 100));
 
         public void Dispose()
         {
@@ -126,6 +131,58 @@ namespace Security.Tests
             Assert.Equal(1, completedCount);
         }
 
+        [Theory]
+        [InlineData(1)]
+        [InlineData(3)]
+        public void BackedUpIncidentsLeaveTheStoreAndReadBackArchivedWithTheirContent(int count)
+        {
+            var store = new IncidentStore(Enumerable.Range(1, count).Select(id => Incident(id, new DateTime(2013, 1, id, 0, 0, 0, DateTimeKind.Utc))));
+            IncidentsBackupStatistics completed = null;
+            var archiver = Archiver(store);
+            archiver.OperationCompleted += statistics => completed = statistics;
+
+            archiver.Archive(new DlpIncidentsBackupContext { BackupFilePath = _archivePath }, new EverythingMatchExpression());
+
+            var all = ReadArchive(DateTime.MinValue, DateTime.MaxValue);
+            Assert.Equal(Enumerable.Range(1, count), all.Select(record => record.Id));
+            Assert.Equal(all.Select(record => "content " + record.Id), all.Select(record => record.Content));
+            Assert.All(all, record => Assert.True(record.IsArchived));
+            Assert.All(all, record => Assert.Equal(_archivePath, record.ArchivedTo));
+            Assert.Equal(Enumerable.Range(2, count - 1), ReadArchive(new DateTime(2013, 1, 2, 0, 0, 0, DateTimeKind.Utc), DateTime.MaxValue).Select(record => record.Id));
+            Assert.Equal(store.Ids, store.Deleted);
+            Assert.Equal((uint)count, completed.ProcessedIncidentsCount);
+            Assert.DoesNotContain("content 1", File.ReadAllText(_archivePath));
+        }
+
+        [Fact]
+        public void AnIncidentThatFailsToBackUpStaysInTheStoreAndTheOthersGoOn()
+        {
+            var store = new IncidentStore(new[] { Incident(1, DateTime.UtcNow), Incident(2, DateTime.UtcNow), Incident(3, DateTime.UtcNow) }) { FailingId = 2 };
+            IncidentsBackupStatistics completed = null;
+            var archiver = Archiver(store);
+            archiver.OperationCompleted += statistics => completed = statistics;
+
+            archiver.Archive(new DlpIncidentsBackupContext { BackupFilePath = _archivePath }, new EverythingMatchExpression());
+
+            Assert.Equal(new[] { 1, 3 }, ReadArchive(DateTime.MinValue, DateTime.MaxValue).Select(record => record.Id));
+            Assert.Equal(new long[] { 101, 103 }, store.Deleted);
+            Assert.Equal(2u, completed.ProcessedIncidentsCount);
+            Assert.Equal(1u, completed.FailedToProcessIncidentsCount);
+        }
+
+        [Theory]
+        [InlineData(SeekOrigin.Begin, 2, 2)]
+        [InlineData(SeekOrigin.Current, 4, 4)]
+        [InlineData(SeekOrigin.End, -3, 7)]
+        public void AStreamOfTheArchiveSeeksWithinItsOwnBounds(SeekOrigin origin, long offset, long expectedPosition)
+        {
+            var storage = new MemoryStream(Enumerable.Range(0, 30).Select(value => (byte)value).ToArray());
+            var stream = new SubStream(10, 10, storage);
+
+            Assert.Equal(expectedPosition, stream.Seek(offset, origin));
+            Assert.Equal(10 + expectedPosition, stream.ReadByte());
+        }
+
         private (List<int> Restored, IncidentsRestoringStatistics Statistics) Restore(DlpIncidentsRestoreContext context)
         {
             var service = new RecordingRestorerService();
@@ -148,9 +205,26 @@ namespace Security.Tests
             }
         }
 
+        private IncidentsArchiver<ArchivedIncident> Archiver(IncidentStore store)
+        {
+            return new IncidentsArchiver<ArchivedIncident>(store, store, new XmlSerializerProvider(), _storage, store, "admin",
+                new DlpIncidentHistoryRecordFactory(new FixedTimeProvider()), new NullLogger(), store);
+        }
+
+        private List<(int Id, string Content, bool IsArchived, string ArchivedTo)> ReadArchive(DateTime from, DateTime to)
+        {
+            using (var archive = File.OpenRead(_archivePath))
+            {
+                return _storage.CreateReader(archive).ReadAll(from, to)
+                    .Select(record => (record.Incident.IncidentDisplayId, ReadText(record.Data), record.Incident.IsArchived,
+                        ((DlpIncidentArchivedHistoryRecord)record.Incident.History.Last()).ArchiveFilePath))
+                    .ToList();
+            }
+        }
+
         private static ArchivedIncident Incident(int id, DateTime detectionTimeUtc)
         {
-            return new ArchivedIncident { IncidentDisplayId = id, DetectionTimeUtc = detectionTimeUtc, Status = DlpIncidentStatus.Closed };
+            return new ArchivedIncident { IncidentDisplayId = id, DetectionTimeUtc = detectionTimeUtc, Status = DlpIncidentStatus.Closed, IsObjectAttached = true };
         }
 
         private static Stream Content(string text)
@@ -168,6 +242,55 @@ namespace Security.Tests
 
         public sealed class ArchivedIncident : DlpIncidentBase
         {
+        }
+
+        /// <summary>
+        /// The incidents store: each incident under the metadata id 100 + its number, its content "content N".
+        /// </summary>
+        private sealed class IncidentStore : IMetadataProvider, IDlpIncidentFileContentProvider, IDlpIncidentDeleter, IDlpIncidentArchivingEventLogger
+        {
+            private readonly List<ArchivedIncident> _incidents;
+
+            public IncidentStore(IEnumerable<ArchivedIncident> incidents) => _incidents = incidents.ToList();
+
+            public int FailingId { get; set; }
+
+            public List<long> Ids => _incidents.Select(incident => 100L + incident.IncidentDisplayId).ToList();
+
+            public List<long> Deleted { get; } = new List<long>();
+
+            public IEnumerable<Metadata> EnumerateMetadata(MetadataFilteringExpression filteringExpression) =>
+                _incidents.Select(incident => new Metadata { MetadataId = 100 + incident.IncidentDisplayId, Xml = new XmlSerializerProvider().Serialize(incident) }).ToList();
+
+            public uint GetMetadataCount(MetadataFilteringExpression filteringExpression) => (uint)_incidents.Count;
+
+            public IEnumerable<StatisticsCalculationResult> CalculateStatistics(StatisticsCalculationParameters parameters) =>
+                new[] { new StatisticsCalculationResult(parameters.CalculationFields.Select(field => new StatisticsCalculationResultField(field,
+                    field.StatisticsFunction == StatisticsFunctions.Min ? _incidents.Min(incident => incident.DetectionTimeUtc) : _incidents.Max(incident => incident.DetectionTimeUtc)))) };
+
+            public Stream GetFileContent(int metadataId)
+            {
+                if (metadataId == 100 + FailingId)
+                {
+                    throw new IOException("content " + metadataId);
+                }
+                return Content("content " + (metadataId - 100));
+            }
+
+            public void Delete(long incidentMetadataId) => Deleted.Add(incidentMetadataId);
+
+            public void DeleteAllArchivedIncidents() => _incidents.Clear();
+
+            public void LogArchivingWasRequested(string actingUserDisplayName, uint incidentsCount, DateTime minDetectionTimeUtc, DateTime maxDetectionTimeUtc)
+            {
+            }
+        }
+
+        private sealed class FixedTimeProvider : ICurrentTimeProvider
+        {
+            public DateTime GetCurrentUtcTime() => new DateTime(2013, 4, 1, 0, 0, 0, DateTimeKind.Utc);
+
+            public TimeSpan GetUtcOffset() => TimeSpan.Zero;
         }
 
         private sealed class RecordingRestorerService : IIncidentRestorerService<ArchivedIncident>
@@ -194,54 +317,6 @@ namespace Security.Tests
                 }
                 Restored.Add(id);
                 return new IncidentRestoringResult(true);
-            }
-        }
-
-        /// <summary>
-        /// Streams kept one after another, each after its length, as they are.
-        /// </summary>
-        private sealed class PlainStreamStorage : IStreamStorage
-        {
-            public IStreamStorageReader CreateStreamStorageReader(Stream storage) => new Reader(storage);
-
-            public IStreamStorageWriter CreateStreamStorageWriter(Stream storage) => new Writer(storage);
-
-            private sealed class Reader : IStreamStorageReader
-            {
-                private readonly Stream _storage;
-
-                public Reader(Stream storage) => _storage = storage;
-
-                public IEnumerable<Stream> GetStreams()
-                {
-                    _storage.Seek(0, SeekOrigin.Begin);
-                    var reader = new BinaryReader(_storage);
-                    while (_storage.Length - _storage.Position >= 8)
-                    {
-                        var content = reader.ReadBytes((int)reader.ReadInt64());
-                        var position = _storage.Position;
-                        yield return new MemoryStream(content);
-                        _storage.Seek(position, SeekOrigin.Begin);
-                    }
-                }
-            }
-
-            private sealed class Writer : IStreamStorageWriter
-            {
-                private readonly Stream _storage;
-
-                public Writer(Stream storage) => _storage = storage;
-
-                public void WriteStream(Stream stream)
-                {
-                    var content = new MemoryStream();
-                    stream.Seek(0, SeekOrigin.Begin);
-                    stream.CopyTo(content);
-                    var writer = new BinaryWriter(_storage);
-                    writer.Write(content.Length);
-                    writer.Write(content.ToArray());
-                    writer.Flush();
-                }
             }
         }
 

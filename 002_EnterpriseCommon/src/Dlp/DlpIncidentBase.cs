@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Enterprise.Common.Dlp
 {
@@ -18,5 +19,19 @@ namespace Enterprise.Common.Dlp
         public DlpIncidentAction Action { get; set; }
 
         public string ManagerName { get; set; }
+
+        public bool IsArchived { get; set; }
+
+        public bool IsObjectAttached { get; set; }
+
+        public List<DlpIncidentHistoryRecordBase> History { get; set; } = new List<DlpIncidentHistoryRecordBase>();
+
+        /// <summary>
+        /// Adds the entry at the end of the incident's history.
+        /// </summary>
+        public void UpdateHistoryList(DlpIncidentHistoryRecordBase record)
+        {
+            History.Add(record);
+        }
     }
 }

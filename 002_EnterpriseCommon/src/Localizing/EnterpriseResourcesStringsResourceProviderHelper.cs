@@ -729,5 +729,10 @@ namespace Enterprise.Common.Localizing
         {
             return string.Format(resourceProvider.GetString("Dashboard_SqlServerConnectionError"), arg0, arg1);
         }
+
+        public static string GetString_DlpIncidents_ArchivedHistoryRecordBody(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidents_ArchivedHistoryRecordBody"), arg0);
+        }
     }
 }

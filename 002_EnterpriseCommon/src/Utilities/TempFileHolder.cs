@@ -16,11 +16,11 @@ namespace Enterprise.Common.Utilities
         public string Filename { get; private set; }
 
         /// <summary>
-        /// Opens the file for reading.
+        /// Opens the file for reading and writing.
         /// </summary>
         public Stream OpenStream()
         {
-            return new FileStream(Filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            return new FileStream(Filename, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
         }
 
         public void Dispose()

@@ -113,8 +113,8 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.Services
                     Position = Position + offset;
                     break;
                 case SeekOrigin.End:
-                    _stream.Seek(_subStreamBeginOffset + _size - offset, SeekOrigin.Begin);
-                    Position = _size - offset;
+                    _stream.Seek(_subStreamBeginOffset + _size + offset, SeekOrigin.Begin);
+                    Position = _size + offset;
                     break;
                 default:
                     throw new InvalidEnumValueException(origin);

@@ -1,0 +1,21 @@
+using System;
+using System.Xml.Serialization;
+using Enterprise.Common.Localizing;
+
+namespace Enterprise.Common.Dlp
+{
+    /// <summary>
+    /// An entry of an incident's history: when, by whom, what (its body) and the author's comment.
+    /// </summary>
+    [XmlInclude(typeof(DlpIncidentArchivedHistoryRecord))]
+    public abstract class DlpIncidentHistoryRecordBase
+    {
+        public DateTime DateTime { get; set; }
+
+        public string Author { get; set; }
+
+        public string Comment { get; set; }
+
+        public abstract string GetBody(IResourceProvider resourceProvider);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Enterprise.Common.FileStorageRemoteInterfaces
+{
+    /// <summary>
+    /// The server's service that streams the object attached to a DLP incident.
+    /// </summary>
+    public interface IDlpIncidentFileContentProvider : IFileContentProvider
+    {
+    }
+}

@@ -1,0 +1,17 @@
+namespace Enterprise.Backup.MetadataStore.MetadataFiltering
+{
+    /// <summary>
+    /// How a binary predicate compares the field with its value.
+    /// </summary>
+    public enum BinaryPredicateTypes
+    {
+        Equals,
+        NotEquals,
+        LessThan,
+        LessOrEquals,
+        GreaterThan,
+        GreaterOrEquals,
+        Contains,
+        NotContains
+    }
+}

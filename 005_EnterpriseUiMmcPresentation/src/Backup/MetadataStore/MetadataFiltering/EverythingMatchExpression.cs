@@ -1,0 +1,9 @@
+namespace Enterprise.Backup.MetadataStore.MetadataFiltering
+{
+    /// <summary>
+    /// Matches every item.
+    /// </summary>
+    public sealed class EverythingMatchExpression : MetadataFilteringExpression
+    {
+    }
+}
