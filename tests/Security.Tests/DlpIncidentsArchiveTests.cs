@@ -321,7 +321,7 @@ namespace Security.Tests
         }
 
         /// <summary>
-        /// XML serialization of the incidents but for their action, an enum of which the copy names no member.
+        /// XML serialization of the incidents but for their action and severity, enums of which the copy names no member.
         /// </summary>
         private sealed class XmlSerializerProvider : IXmlSerializerProvider
         {
@@ -329,6 +329,7 @@ namespace Security.Tests
             {
                 var overrides = new XmlAttributeOverrides();
                 overrides.Add(typeof(DlpIncidentBase), nameof(DlpIncidentBase.Action), new XmlAttributes { XmlIgnore = true });
+                overrides.Add(typeof(DlpIncidentBase), nameof(DlpIncidentBase.Severity), new XmlAttributes { XmlIgnore = true });
                 return new XmlSerializer(type, overrides);
             }
 

@@ -20,6 +20,20 @@ namespace Enterprise.Common.Dlp
 
         public string ManagerName { get; set; }
 
+        public DlpIncidentSeverity Severity { get; set; }
+
+        public Guid PolicyId { get; set; }
+
+        public string PolicyName { get; set; }
+
+        public Guid CategoryId { get; set; }
+
+        public string CategoryName { get; set; }
+
+        public string BlockingPoliciesNames { get; set; }
+
+        public string NonblockingPoliciesNames { get; set; }
+
         public bool IsArchived { get; set; }
 
         public bool IsObjectAttached { get; set; }

@@ -1,17 +1,16 @@
+using Enterprise.Common.Localizing;
+
 namespace Enterprise.Common.Dlp
 {
     /// <summary>
     /// Where a DLP incident stands in its investigation.
     /// </summary>
+    [EnumLocalizerType(typeof(DlpIncidentStatusLocalizer))]
     public enum DlpIncidentStatus
     {
         New,
         InProgress,
-        Unconfirmed,
-        ConfirmedViolation,
         FalsePositive,
-        ForInvestigation,
-        IgnoredInPractice,
         InvalidIncident,
         Resolved,
         Closed

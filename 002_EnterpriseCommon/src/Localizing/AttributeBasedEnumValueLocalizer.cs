@@ -1,3 +1,6 @@
+using System.Linq;
+using Enterprise.Common.Helpers.FlaggedEnum;
+
 namespace Enterprise.Common.Localizing
 {
     /// <summary>
@@ -13,6 +16,14 @@ namespace Enterprise.Common.Localizing
         public static string GetLocalizedValue(TEnum value, IResourceProvider resourceProvider)
         {
             return UntypedDictionaryBasedEnumValueLocalizer.Create(typeof(TEnum), resourceProvider).GetLocalizedString(value);
+        }
+
+        /// <summary>
+        /// The value whose display text is the one given; the first value when none has it.
+        /// </summary>
+        public static TEnum GetValueFromLocalizedString(string localizedValue, IResourceProvider resourceProvider)
+        {
+            return EnumExtensions.GetValues<TEnum>().FirstOrDefault(value => GetLocalizedValue(value, resourceProvider) == localizedValue);
         }
     }
 }

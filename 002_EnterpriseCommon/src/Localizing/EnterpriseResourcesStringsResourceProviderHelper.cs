@@ -734,5 +734,226 @@ namespace Enterprise.Common.Localizing
         {
             return string.Format(resourceProvider.GetString("DlpIncidents_ArchivedHistoryRecordBody"), arg0);
         }
+    
+
+        public static string GetString_Common_NavigateAwayFromUnsavedPaneText(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_NavigateAwayFromUnsavedPaneText");
+        }
+
+        public static string GetString_Common_NavigateAwayFromUnsavedPaneWithInvalidDataText(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_NavigateAwayFromUnsavedPaneWithInvalidDataText");
+        }
+
+        public static string GetString_DlpIncidentBackup_DoCancelIncidentsBackup(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentBackup_DoCancelIncidentsBackup");
+        }
+
+        public static string GetString_DlpIncidentBackup_FailedToProcessIncidentsCount(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentBackup_FailedToProcessIncidentsCount"), arg0);
+        }
+
+        public static string GetString_DlpIncidentBackup_OveralSuccessfullyBackedUp(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentBackup_OveralSuccessfullyBackedUp"), arg0, arg1);
+        }
+
+        public static string GetString_DlpIncidentBackup_SkippedArchivedIncidentsCount(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentBackup_SkippedArchivedIncidentsCount"), arg0);
+        }
+
+        public static string GetString_DlpIncidentBackup_SkippedInProgressIncidentsCount(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentBackup_SkippedInProgressIncidentsCount"), arg0);
+        }
+
+        public static string GetString_DlpIncidentBackup_SkippedIncidentsCount(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentBackup_SkippedIncidentsCount"), arg0);
+        }
+
+        public static string GetString_DlpIncidentBackup_SkippedNewIncidentsCount(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentBackup_SkippedNewIncidentsCount"), arg0);
+        }
+
+        public static string GetString_DlpIncidentBackup_WaitForIncidentsBackup(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentBackup_WaitForIncidentsBackup"), arg0, arg1);
+        }
+
+        public static string GetString_DlpIncidentDetails_ClipboardHistoryHeader(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetails_ClipboardHistoryHeader");
+        }
+
+        public static string GetString_DlpIncidentFilter_IncidentNumberIsIncorrect(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentFilter_IncidentNumberIsIncorrect");
+        }
+
+        public static string GetString_DlpIncidentRestore_DoCancelIncidentsRestore(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentRestore_DoCancelIncidentsRestore");
+        }
+
+        public static string GetString_DlpIncidentRestore_FailedToProcessIncidentsCount(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentRestore_FailedToProcessIncidentsCount"), arg0);
+        }
+
+        public static string GetString_DlpIncidentRestore_OveralSuccessfullyRestored(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentRestore_OveralSuccessfullyRestored"), arg0, arg1);
+        }
+
+        public static string GetString_DlpIncidentRestore_PrepearingForIncidentsRestore(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentRestore_PrepearingForIncidentsRestore");
+        }
+
+        public static string GetString_DlpIncidentRestore_SkippedPreviouslyRestored(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentRestore_SkippedPreviouslyRestored"), arg0);
+        }
+
+        public static string GetString_DlpIncidentRestore_WaitForIncidentsRestore(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentRestore_WaitForIncidentsRestore"), arg0, arg1);
+        }
+
+        public static string GetString_DlpIncident_Action(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_Action");
+        }
+
+        public static string GetString_DlpIncident_ArchivedSubStatus(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_ArchivedSubStatus");
+        }
+
+        public static string GetString_DlpIncident_CategoryName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_CategoryName");
+        }
+
+        public static string GetString_DlpIncident_DetectedRowsCount(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_DetectedRowsCount");
+        }
+
+        public static string GetString_DlpIncident_DetectionTime(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_DetectionTime");
+        }
+
+        public static string GetString_DlpIncident_IncidentId(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_IncidentId");
+        }
+
+        public static string GetString_DlpIncident_PolicyName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_PolicyName");
+        }
+
+        public static string GetString_DlpIncident_Severity(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_Severity");
+        }
+
+        public static string GetString_DlpIncident_Status(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_Status");
+        }
+
+        public static string GetString_DlpIncidentsBackup_ArchiveFileFilter(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentsBackup_ArchiveFileFilter");
+        }
+
+        public static string GetString_DlpIncidentsBackup_ArchiveFilePathNotSpecified(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentsBackup_ArchiveFilePathNotSpecified");
+        }
+
+        public static string GetString_DlpIncidentsBackup_FromDataShouldBeBeforeToDate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentsBackup_FromDataShouldBeBeforeToDate");
+        }
+
+        public static string GetString_DlpIncidentsBackup_NumberOfIncidentsWarning(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentsBackup_NumberOfIncidentsWarning"), arg0);
+        }
+
+        public static string GetString_DlpIncidentsDefaultFilters_ByThisCategory(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentsDefaultFilters_ByThisCategory");
+        }
+
+        public static string GetString_DlpIncidents_BriefStatistics(this IResourceProvider resourceProvider, object arg0, object arg1, object arg2)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidents_BriefStatistics"), arg0, arg1, arg2);
+        }
+
+        public static string GetString_DlpIncidents_ChangeStatusForAllIncidentsConfirmationQuestion(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_ChangeStatusForAllIncidentsConfirmationQuestion");
+        }
+
+        public static string GetString_DlpIncidents_ChangeStatusForSelectedIncidentsConfirmationQuestion(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidents_ChangeStatusForSelectedIncidentsConfirmationQuestion"), arg0);
+        }
+
+        public static string GetString_DlpIncidents_CommentTextIsTooLong(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidents_CommentTextIsTooLong"), arg0);
+        }
+
+        public static string GetString_DlpIncidents_DeleteArchivedConfirmation(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_DeleteArchivedConfirmation");
+        }
+
+        public static string GetString_DlpIncidents_DeletingArchived(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_DeletingArchived");
+        }
+
+        public static string GetString_DlpIncidents_DetectionContexts(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_DetectionContexts");
+        }
+
+        public static string GetString_DlpIncidents_HistoryRecordHeader(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidents_HistoryRecordHeader"), arg0, arg1);
+        }
+
+        public static string GetString_DlpIncidents_IncidentDetailsFormTitle(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_IncidentDetailsFormTitle");
+        }
+
+        public static string GetString_DlpIncidents_StatusChangeCommentTextIsTooLong(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidents_StatusChangeCommentTextIsTooLong"), arg0);
+        }
+
+        public static string GetString_DlpIncidents_StatusUpdateDialogCaption(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_StatusUpdateDialogCaption");
+        }
+
+        public static string GetString_DlpIncidents_UpdatingIncident(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_UpdatingIncident");
+        }
     }
 }

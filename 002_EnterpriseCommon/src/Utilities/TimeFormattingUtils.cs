@@ -16,6 +16,14 @@ namespace Enterprise.Common.Utilities
         }
 
         /// <summary>
+        /// The time as a long date and time (the full pattern) of the format provider.
+        /// </summary>
+        public static string ToLongDateTime(DateTime dateTime, IFormatProvider formatProvider)
+        {
+            return dateTime.ToString("F", formatProvider);
+        }
+
+        /// <summary>
         /// The current UTC time of the provider, formatted.
         /// </summary>
         public static string GetIncidentUtcTime(ICurrentTimeProvider currentTimeProvider)

@@ -4,9 +4,7 @@ namespace Enterprise.Configuration.Subsets.Ui.Mmc.Filters
     // declared when code in the build uses them.
     public interface IUserFiltersListSubset { }
     public interface IUserFiltersListsForAllServersSubset { }
-    public interface IDlpFilterItemSettings
+    public interface IDlpFilterItemSettings : IFilterItemSettings
     {
-        string FieldName { get; set; }
-        string EnumerationFilterValue { get; set; }
     }
 }

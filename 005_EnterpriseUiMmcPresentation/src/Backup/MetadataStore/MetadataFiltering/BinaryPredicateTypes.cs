@@ -7,11 +7,7 @@ namespace Enterprise.Backup.MetadataStore.MetadataFiltering
     {
         Equals,
         NotEquals,
-        LessThan,
         LessOrEquals,
-        GreaterThan,
-        GreaterOrEquals,
-        Contains,
-        NotContains
+        GreaterOrEquals
     }
 }

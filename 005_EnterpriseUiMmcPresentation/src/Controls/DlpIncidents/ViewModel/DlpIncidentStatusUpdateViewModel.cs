@@ -49,8 +49,8 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
 			set
 			{
 				Status = AttributeBasedEnumValueLocalizer<DlpIncidentStatus>.GetValueFromLocalizedString(value, _resourceProvider);
-				OnPropertyChanged("IncidentStatus");
-				OnPropertyChanged("StateTransitionWasMade");
+				InvokePropertyChanged(() => IncidentStatus);
+				InvokePropertyChanged(() => StateTransitionWasMade);
 			}
 		}
 

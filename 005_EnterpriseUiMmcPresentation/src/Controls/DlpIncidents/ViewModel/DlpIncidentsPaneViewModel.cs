@@ -300,7 +300,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
             // filter. Until the first IncidentCountsChanged event this id is 0, so the predicate
             // admits no id above 0.
             BinaryPredicate maxIncidentIdPredicate = new BinaryPredicate("MetadataId",
-                BinaryPredicateTypes.LessThanOrEqual, _maxIncidentId);
+                BinaryPredicateTypes.LessOrEquals, _maxIncidentId);
             return new AndAggregatedExpression(new MetadataFilteringExpression[]
             {
                 _incidentsFilterApplier.CurrentFilter,

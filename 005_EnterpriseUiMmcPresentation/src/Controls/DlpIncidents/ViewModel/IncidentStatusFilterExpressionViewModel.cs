@@ -33,25 +33,25 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
 				case IncidentStatusFilterOperations.Closed:
 					returnValue = DlpIncidentFilters.AnyOfStatuses(Enterprise.Common.Dlp.DlpIncidentStatusExtensions.Closed);
 					break;
-				// The remaining operations each match exactly one DlpIncidentStatus with the same
-				// name. A new operation needs its own case here, or choosing it throws.
-				case IncidentStatusFilterOperations.Unconfirmed:
-					returnValue = DlpIncidentFilters.ByStatus(Enterprise.Common.Dlp.DlpIncidentStatus.Unconfirmed);
+				// The remaining operations each match exactly one DlpIncidentStatus. A new operation
+				// needs its own case here, or choosing it throws.
+				case IncidentStatusFilterOperations.New:
+					returnValue = DlpIncidentFilters.ByStatus(Enterprise.Common.Dlp.DlpIncidentStatus.New);
 					break;
-				case IncidentStatusFilterOperations.ForInvestigation:
-					returnValue = DlpIncidentFilters.ByStatus(Enterprise.Common.Dlp.DlpIncidentStatus.ForInvestigation);
+				case IncidentStatusFilterOperations.InProgress:
+					returnValue = DlpIncidentFilters.ByStatus(Enterprise.Common.Dlp.DlpIncidentStatus.InProgress);
 					break;
-				case IncidentStatusFilterOperations.ConfirmedViolation:
-					returnValue = DlpIncidentFilters.ByStatus(Enterprise.Common.Dlp.DlpIncidentStatus.ConfirmedViolation);
+				case IncidentStatusFilterOperations.ResolvedIssue:
+					returnValue = DlpIncidentFilters.ByStatus(Enterprise.Common.Dlp.DlpIncidentStatus.Resolved);
 					break;
 				case IncidentStatusFilterOperations.FalsePositive:
 					returnValue = DlpIncidentFilters.ByStatus(Enterprise.Common.Dlp.DlpIncidentStatus.FalsePositive);
 					break;
-				case IncidentStatusFilterOperations.InvalidIncident:
+				case IncidentStatusFilterOperations.NotAnIncident:
 					returnValue = DlpIncidentFilters.ByStatus(Enterprise.Common.Dlp.DlpIncidentStatus.InvalidIncident);
 					break;
-				case IncidentStatusFilterOperations.IgnoredInPractice:
-					returnValue = DlpIncidentFilters.ByStatus(Enterprise.Common.Dlp.DlpIncidentStatus.IgnoredInPractice);
+				case IncidentStatusFilterOperations.ClosedByOtherReason:
+					returnValue = DlpIncidentFilters.ByStatus(Enterprise.Common.Dlp.DlpIncidentStatus.Closed);
 					break;
 				default:
 					throw new InvalidEnumValueException(value);
