@@ -38,6 +38,8 @@ namespace Enterprise.Common.Dlp
 
         public bool IsObjectAttached { get; set; }
 
+        public DlpDetectionContexts DetectionContexts { get; set; }
+
         public List<DlpIncidentHistoryRecordBase> History { get; set; } = new List<DlpIncidentHistoryRecordBase>();
 
         /// <summary>

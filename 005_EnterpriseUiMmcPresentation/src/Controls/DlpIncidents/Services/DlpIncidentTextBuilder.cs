@@ -66,12 +66,12 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.Services
                 WriteBoldText(ResourceProvider.GetString_DlpIncidents_DetectionContexts()).WriteNewLine();
             foreach (var detectionContextViewModel in incident.DetectionContexts.DetectionContexts)
             {
-                // Each detection context is framed by line breaks. Page-break parts become line
+                // Each detection context is framed by line breaks. Line-break parts become line
                 // breaks rather than text, so GetColor never sees them.
                 textBuilder.WriteNewLine();
                 foreach (var part in detectionContextViewModel.DetectionContextParts)
                 {
-                    if (part.DlpContextPartType == DlpContextPartType.PageBreakDlpContextPart)
+                    if (part.DlpContextPartType == DlpContextPartType.LineBreak)
                         textBuilder.WriteNewLine();
                     else
                         textBuilder.WriteColorText(part.Text, GetColor(part));
@@ -89,14 +89,14 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.Services
 
             switch (part.DlpContextPartType)
             {
-                case DlpContextPartType.QuoteDlpContextPart:
+                case DlpContextPartType.PureText:
                     return Color.Black;
-                case DlpContextPartType.FoundByThreatInspectorDlpContextPart:
+                case DlpContextPartType.Term:
                     return ConvertToGdiColor(redColor);
-                case DlpContextPartType.AdditionalDataDlpContextPart:
-                case DlpContextPartType.MalwareDlpContextPart:
+                case DlpContextPartType.AmbientText:
+                case DlpContextPartType.Caption:
                     return ConvertToGdiColor(darkGray);
-                case DlpContextPartType.OmittedContent:
+                case DlpContextPartType.Header:
                     return Color.Black;
                 default:
                     // A new part type must be added here, or exporting any incident that contains
