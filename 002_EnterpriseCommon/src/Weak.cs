@@ -31,5 +31,50 @@ namespace Enterprise.Common
                 }
             };
         }
+    
+
+        /// <summary>
+        /// The one-argument form of <see cref="Action(System.Action)"/>.
+        /// </summary>
+        public static Action<T> Action<T>(Action<T> action)
+        {
+            if (action.Target == null)
+            {
+                return action;
+            }
+
+            var target = new WeakReference(action.Target);
+            MethodInfo method = action.Method;
+            return argument =>
+            {
+                object liveTarget = target.Target;
+                if (liveTarget != null)
+                {
+                    ((Action<T>)Delegate.CreateDelegate(typeof(Action<T>), liveTarget, method))(argument);
+                }
+            };
+        }
+
+        /// <summary>
+        /// The two-argument form of <see cref="Action(System.Action)"/>.
+        /// </summary>
+        public static Action<T1, T2> Action<T1, T2>(Action<T1, T2> action)
+        {
+            if (action.Target == null)
+            {
+                return action;
+            }
+
+            var target = new WeakReference(action.Target);
+            MethodInfo method = action.Method;
+            return (argument1, argument2) =>
+            {
+                object liveTarget = target.Target;
+                if (liveTarget != null)
+                {
+                    ((Action<T1, T2>)Delegate.CreateDelegate(typeof(Action<T1, T2>), liveTarget, method))(argument1, argument2);
+                }
+            };
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -11,8 +12,15 @@ using Enterprise.Common.Dlp;
 using Enterprise.Common.FileStorageRemoteInterfaces;
 using Enterprise.Common.Localizing;
 using Enterprise.Common.Logging;
+using Enterprise.Common.Threading;
+using Enterprise.Common.Ui;
 using Enterprise.Common.XmlSerialization;
+using Enterprise.Ui.Mmc.InputServices;
+using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.Services;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Dialogs.Closers;
+using Enterprise.Ui.Mmc.Presentation.ViewModel;
 using Xunit;
 
 namespace Security.Tests
@@ -20,7 +28,7 @@ namespace Security.Tests
     /// <summary>
     /// The DLP incidents archive: incidents written with their attached content and read back, picked by their
     /// detection time; the backup of the store's incidents into it; the restore of an archive's incidents over a
-    /// chosen period; the seeking in one of the archive's streams.
+    /// chosen period, and its wizard; the seeking in one of the archive's streams.
     /// </summary>
     public sealed class DlpIncidentsArchiveTests : IDisposable
     {
@@ -170,6 +178,27 @@ namespace Security.Tests
             Assert.Equal(1u, completed.FailedToProcessIncidentsCount);
         }
 
+        [Fact]
+        public void TheRestoreWizardOpensTheChosenBackupRestoresItAndClosesWithItsSummary()
+        {
+            WriteArchive(Incident(1, DateTime.UtcNow), Incident(2, DateTime.UtcNow));
+            var service = new RecordingRestorerService();
+            var host = new WizardHost { ChosenFile = _archivePath };
+            var factory = new DlpIncidentsRestoreWizardFactory<ShapeShifter>(host, host, new IncidentsRestorer<ArchivedIncident>(_storage, service, new NullLogger()),
+                ResourceProvider.Default, host, host, CultureInfo.InvariantCulture, host, new AsyncCommandExecuterFactory(host, host));
+            var wizard = factory.CreateWizard(host);
+
+            ((DlpIncidentsRestoreParametersViewModel)wizard.CurrentPage).AskArchiveFilePathCommand.Execute(null);
+            wizard.NextCommand.Execute(null);
+            var summary = Assert.IsType<DlpIncidentsRestoreSummaryViewModel>(wizard.CurrentPage);
+            wizard.NextCommand.Execute(null);
+
+            Assert.Equal(ResourceProvider.Default.GetString_DlpIncidentsBackup_ArchiveFileFilter(), host.AskedFilter);
+            Assert.Equal(new[] { 1, 2 }, service.Restored);
+            Assert.Equal(ResourceProvider.Default.GetString_DlpIncidentRestore_OveralSuccessfullyRestored("2", "2"), summary.OveralSuccessFormatted);
+            Assert.Equal(System.Windows.Forms.DialogResult.OK, host.Result);
+        }
+
         [Theory]
         [InlineData(SeekOrigin.Begin, 2, 2)]
         [InlineData(SeekOrigin.Current, 4, 4)]
@@ -282,6 +311,55 @@ namespace Security.Tests
             public void DeleteAllArchivedIncidents() => _incidents.Clear();
 
             public void LogArchivingWasRequested(string actingUserDisplayName, uint incidentsCount, DateTime minDetectionTimeUtc, DateTime maxDetectionTimeUtc)
+            {
+            }
+        }
+
+        public sealed class ShapeShifter : IShapeShifter<ShapeShifter>
+        {
+            public void TakeShape(ShapeShifter source)
+            {
+            }
+        }
+
+        /// <summary>
+        /// The console around a wizard: the chosen file, the window, and executers that run each job at once.
+        /// </summary>
+        private sealed class WizardHost : IConfirmationRequester, IHelpExecuter, IFilePathRequester, IUserNotifier, IUiJobExecuter, IDialogCloser
+        {
+            public string ChosenFile { get; set; }
+
+            public string AskedFilter { get; private set; }
+
+            public System.Windows.Forms.DialogResult Result { get; private set; }
+
+            public void RequestFilePath(string pathSuggestion, string filter, Action<string> filePathProvidedContinuation)
+            {
+                AskedFilter = filter;
+                filePathProvidedContinuation(ChosenFile);
+            }
+
+            public void CloseWithResult(System.Windows.Forms.DialogResult dialogResult) => Result = dialogResult;
+
+            public void Add(Job job) => job.Action();
+
+            public void Await(Action action) => action();
+
+            public Action GetJobAwaiter(Action action) => action;
+
+            public void ShowError(string message) => throw new InvalidOperationException(message);
+
+            public void RequestConfirmation(string question, Action confirmationGrantedContinuation, ConfirmationDefaultMessageBoxButton defaultButton) => confirmationGrantedContinuation();
+
+            public void Inform(string message)
+            {
+            }
+
+            public void ExecuteHelp()
+            {
+            }
+
+            public void Dispose()
             {
             }
         }

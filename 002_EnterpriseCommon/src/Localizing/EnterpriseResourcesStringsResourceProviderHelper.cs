@@ -955,5 +955,21 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("DlpIncidents_UpdatingIncident");
         }
+    
+
+        public static string GetString_Common_Back(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_Back");
+        }
+
+        public static string GetString_Common_Next(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_Next");
+        }
+
+        public static string GetString_Common_Finish(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_Finish");
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Dialogs;
 using Enterprise.Ui.Mmc.Presentation.Dialogs.Closers;
 using Enterprise.Ui.Mmc.Presentation.Navigation.ViewModel;
 

@@ -3,6 +3,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.Services
 	using System;
 	using Enterprise.Common.Localizing;
 	using Enterprise.Common.Threading;
+	using Enterprise.Common.Ui;
 	using Enterprise.Ui.Mmc.InputServices;
 	using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 	using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.View;
@@ -25,7 +26,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.Services
 		private readonly IHelpExecuter _helpExecuter;
 		private readonly IIncidentsRestorer _incidentsRestorer;
 		private readonly IResourceProvider _resourceProvider;
-		private readonly IFilePathRequester _saveFileDialog;
+		private readonly IFilePathRequester _openFileDialog;
 		private readonly IUiJobExecuter _uiJobExecuter;
 		private readonly AsyncCommandExecuterFactory _asyncCommandExecuterFactory;
 		private readonly IUserNotifier _userNotifier;
@@ -39,7 +40,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.Services
 			[Required] IHelpExecuter helpExecuter,
 			[Required] IIncidentsRestorer incidentsRestorer,
 			[Required] IResourceProvider resourceProvider,
-			[Required] IFilePathRequester saveFileDialog,
+			[Required] IFilePathRequester openFileDialog,
 			[Required] IUserNotifier userNotifier,
 			[Required] IFormatProvider formatProvider,
 			[Required] IUiJobExecuter uiJobExecuter,
@@ -49,7 +50,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.Services
 			_helpExecuter = helpExecuter;
 			_incidentsRestorer = incidentsRestorer;
 			_resourceProvider = resourceProvider;
-			_saveFileDialog = saveFileDialog;
+			_openFileDialog = openFileDialog;
 			_userNotifier = userNotifier;
 			_formatProvider = formatProvider;
 			_uiJobExecuter = uiJobExecuter;
@@ -74,7 +75,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.Services
 					context.CancelOperationRequested = false;
 					_incidentsRestorer.Restore(context);
 				});
-			var parametersViewModel = new DlpIncidentsRestoreParametersViewModel(context, _saveFileDialog, _resourceProvider);
+			var parametersViewModel = new DlpIncidentsRestoreParametersViewModel(context, _openFileDialog, _resourceProvider);
 			// The progress page and the summary read counts from the same restorer instance that
 			// the command uses.
 			var progressViewModel = new DlpIncidentsRestoreProgressViewModel(context, restoreIncidents, _confirmationRequester, _incidentsRestorer, _resourceProvider, _formatProvider, _uiJobExecuter, closer);

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Enterprise.Common;
 using Enterprise.Common.Threading;
+using Enterprise.Common.Ui;
 using Enterprise.Ui.Mmc.InputServices;
 using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 using Enterprise.Ui.Mmc.Presentation.Commands;
@@ -115,7 +116,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.ViewModel
         {
             // Next is disabled for the user, so executing it here is what starts the backup
             // command passed to the base.
-            Wizard.NextCommand.Execute();
+            Wizard.NextCommand.Execute(null);
         }
 
         public bool CanCancel
@@ -127,17 +128,21 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.ViewModel
         {
             // Once the backup has completed, cancel requests are ignored without asking. Otherwise
             // the user must confirm, and the second button is the default.
-            if (_operationCompleted || !_confirmationRequester.RequestConfirmation(
-                _resourceProvider.GetString_DlpIncidentBackup_DoCancelIncidentsBackup(), 
-                ConfirmationDefaultMessageBoxButton.Second))
+            if (_operationCompleted)
             {
                 return;
             }
 
-            // The flag is set in the shared context before the dialog closes, so code reading the
-            // context sees the cancel request.
-            _context.CancelOperationRequested = true;
-            _dialogCloser.CloseWithResult(DialogResult.Cancel);
+            _confirmationRequester.RequestConfirmation(
+                _resourceProvider.GetString_DlpIncidentBackup_DoCancelIncidentsBackup(),
+                () =>
+                {
+                    // The flag is set in the shared context before the dialog closes, so code reading the
+                    // context sees the cancel request.
+                    _context.CancelOperationRequested = true;
+                    _dialogCloser.CloseWithResult(DialogResult.Cancel);
+                },
+                ConfirmationDefaultMessageBoxButton.No);
         }
 
         private void OnProgress(IncidentsBackupStatistics statistics)

@@ -7,6 +7,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.ViewModel
   using Enterprise.Common;
   using Enterprise.Common.Localizing;
   using Enterprise.Common.Threading;
+  using Enterprise.Common.Ui;
   using Enterprise.Ui.Mmc.InputServices;
   using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
   using Enterprise.Ui.Mmc.Presentation.Commands;
@@ -118,18 +119,21 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.ViewModel
     public override void OnPageDisplayed()
     {
       // Displaying the page is what triggers the restore command passed to the base constructor.
-      Wizard.NextCommand.Execute();
+      Wizard.NextCommand.Execute(null);
     }
 
     public void RequestCancelOperation()
     {
       // Once the restore has completed, cancelling is ignored; otherwise the user must confirm
       // before the context flag is set and the dialog closed.
-      if (_operationCompleted || !_confirmationRequester.RequestConfirmation(_resourceProvider.GetString_DlpIncidentRestore_DoCancelIncidentsRestore()))
+      if (_operationCompleted)
         return;
 
-      _context.CancelOperationRequested = true;
-      _dialogCloser.CloseWithResult(DialogResult.Cancel);
+      _confirmationRequester.RequestConfirmation(_resourceProvider.GetString_DlpIncidentRestore_DoCancelIncidentsRestore(), () =>
+      {
+        _context.CancelOperationRequested = true;
+        _dialogCloser.CloseWithResult(DialogResult.Cancel);
+      }, ConfirmationDefaultMessageBoxButton.Yes);
     }
 
     private void OnProgress(IncidentsRestoringStatistics progress)
