@@ -297,6 +297,10 @@ namespace Security.Tests
                 new[] { new StatisticsCalculationResult(parameters.CalculationFields.Select(field => new StatisticsCalculationResultField(field,
                     field.StatisticsFunction == StatisticsFunctions.Min ? _incidents.Min(incident => incident.DetectionTimeUtc) : _incidents.Max(incident => incident.DetectionTimeUtc)))) };
 
+            public uint GetMetadataStatistics(StatisticsCalculationField calculationField, MetadataFilteringExpression filteringExpression) => throw new NotSupportedException();
+
+            public MetadataProvidingResult GetMetadata(MetadataProvidingCriteria criteria) => throw new NotSupportedException();
+
             public Stream GetFileContent(int metadataId)
             {
                 if (metadataId == 100 + FailingId)

@@ -18,7 +18,7 @@ namespace Enterprise.Common.Utilities
         /// <summary>
         /// The time as a long date and time (the full pattern) of the format provider.
         /// </summary>
-        public static string ToLongDateTime(DateTime dateTime, IFormatProvider formatProvider)
+        public static string ToLongDateTime(this DateTime dateTime, IFormatProvider formatProvider)
         {
             return dateTime.ToString("F", formatProvider);
         }

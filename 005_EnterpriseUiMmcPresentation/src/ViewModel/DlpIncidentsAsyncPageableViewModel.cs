@@ -19,7 +19,7 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
     /// </summary>
     [Concurrent]
     public sealed class DlpIncidentsAsyncPageableViewModel
-        <TIncidentViewModel, TDlpIncident> : IDlpIncidentsPageableViewModel<TIncidentViewModel>
+        <TIncidentViewModel, TDlpIncident> : IDlpIncidentsPageableViewModel<TIncidentViewModel>, ILoader
             where TIncidentViewModel : DlpIncidentViewModelBase<TDlpIncident> where TDlpIncident : DlpIncidentBase
     {
         private readonly PageNavigatorViewModel _pageNavigator;

@@ -13,5 +13,9 @@ namespace Enterprise.Backup.MetadataStore
         uint GetMetadataCount(MetadataFilteringExpression filteringExpression);
 
         IEnumerable<StatisticsCalculationResult> CalculateStatistics(StatisticsCalculationParameters parameters);
+
+        uint GetMetadataStatistics(StatisticsCalculationField calculationField, MetadataFilteringExpression filteringExpression);
+
+        MetadataProvidingResult GetMetadata(MetadataProvidingCriteria criteria);
     }
 }

@@ -42,7 +42,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
         {
             _incidentViewModel = incidentViewModel;
             // Enter confirms the dialog, but only while OkCommandCanExecute returns true.
-            IsOkButtonDefault = true;
+            IsOkDefaultButton = true;
             // OK is enabled only when the incident has changed and the data is valid. Because of
             // short-circuiting, validation and the error message are not refreshed while nothing
             // has changed.

@@ -210,11 +210,12 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
                 // before the selection moves.
                 _confirmationRequester.RequestConfirmation(
                     _resourceProvider.GetString_Common_NavigateAwayFromUnsavedPaneText(),
-                    () => UpdateIncident()
+                    () => UpdateIncident(),
+                    ConfirmationDefaultMessageBoxButton.Yes
                 );
             }
             else
-                UserNotifier.Warn(_resourceProvider.GetString_Common_NavigateAwayFromUnsavedPaneWithInvalidDataText());
+                UserNotifier.ShowError(_resourceProvider.GetString_Common_NavigateAwayFromUnsavedPaneWithInvalidDataText());
         }
 
         private void MoveToNeighborIncident(bool moveForward)

@@ -8,7 +8,6 @@ using Enterprise.Backup.MetadataStore.MetadataFiltering;
 using Enterprise.Common;
 using Enterprise.Common.Dlp;
 using Enterprise.Common.Localizing;
-using Enterprise.Resources.Strings;
 using Enterprise.Ui.Mmc.FileStorage;
 using Enterprise.Ui.Mmc.InputServices;
 using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
@@ -16,10 +15,8 @@ using Enterprise.Ui.Mmc.Presentation.AttachedBehaviour;
 using Enterprise.Ui.Mmc.Presentation.Commands;
 using Enterprise.Ui.Mmc.Presentation.Controls;
 using Enterprise.Ui.Mmc.Presentation.Controls.CommandFlatComboButton;
-using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.Models;
 using Enterprise.Ui.Mmc.Presentation.Controls.MetadataStoreFilters;
 using Enterprise.Ui.Mmc.Presentation.FileStorage;
-using Enterprise.Ui.Mmc.Presentation.Services.AdChecks;
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
 
 
@@ -127,10 +124,10 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
                 UpdateAllIncidentsStatusesCommand.RaiseCanExecuteChanged();
                 UpdateSelectedIncidentsStatusesCommand.RaiseCanExecuteChanged();
                 ShowIncidentDetailsCommand.RaiseCanExecuteChanged();
-                OnPropertyChanged(nameof(IsSingleIncidentSelected));
-                OnPropertyChanged(nameof(AreMultipleIncidentsSelected));
-                OnPropertyChanged(nameof(SelectedIncidentsExist));
-                OnPropertyChanged(nameof(SingleIncidentContextMenuItems));
+                InvokePropertyChanged(() => IsSingleIncidentSelected);
+                InvokePropertyChanged(() => AreMultipleIncidentsSelected);
+                InvokePropertyChanged(() => SelectedIncidentsExist);
+                InvokePropertyChanged(() => SingleIncidentContextMenuItems);
             }
         }
 
@@ -167,7 +164,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
             private set
             {
                 _columnDefinitions = value;
-                OnThisPropertyChanged(nameof(ColumnDefinitions));
+                InvokePropertyChanged(() => ColumnDefinitions);
             }
         }
 
@@ -187,13 +184,13 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
             private set
             {
                 _incidentsStatistics = value;
-                OnThisPropertyChanged(nameof(IncidentsStatistics));
+                InvokePropertyChanged(() => IncidentsStatistics);
             }
         }
 
         public void CopySelectedItemToClipboard()
         {
-            GetSelectedIncidentDetailsViewModel().CopyToClipboardCommand.Execute();
+            GetSelectedIncidentDetailsViewModel().CopyToClipboardCommand.Execute(null);
         }
 
         public DlpIncidentDetailsViewModelBase<TDlpIncident, TViewModel> GetSelectedIncidentDetailsViewModel()
@@ -342,7 +339,8 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
                             {
                                 _incidentDeleter.DeleteAllArchivedIncidents();
                                 return RefreshIncidents;
-                            })));
+                            })),
+                ConfirmationDefaultMessageBoxButton.No);
         }
 
         /// <summary>

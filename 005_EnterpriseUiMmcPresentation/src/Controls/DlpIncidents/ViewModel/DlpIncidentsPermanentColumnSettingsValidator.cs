@@ -34,7 +34,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
 		/// </summary>
 		void CheckSortMemberPathIsValid(PermanentColumnSettings columnSettings)
 		{
-			Guard.CheckInvariant(
+			Guard.CheckTrue(
 				!columnSettings.CanUserSort || IsIndexedFieldName(columnSettings.SortMemberPath),
 				string.Format("The sortMemberPath '{0}' must be an indexed field name.", columnSettings.SortMemberPath)
 			);

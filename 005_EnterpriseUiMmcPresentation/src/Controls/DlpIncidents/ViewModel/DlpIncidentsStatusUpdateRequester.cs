@@ -10,6 +10,7 @@ using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.View;
 using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 using Enterprise.Common.Dlp;
 using Enterprise.Ui.Mmc.Presentation.Controls;
+using Enterprise.Ui.Mmc.Presentation.ViewModel;
 using Enterprise.Backup.MetadataStore.MetadataFiltering;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel {

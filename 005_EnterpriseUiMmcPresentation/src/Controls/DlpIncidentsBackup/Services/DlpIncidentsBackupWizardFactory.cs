@@ -8,7 +8,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.Services
 	using Enterprise.Common.Localizing;
 	using Enterprise.Common.Logging;
 	using Enterprise.Common.Threading;
-	using Enterprise.Resources;
+	using Enterprise.Common.Ui;
 	using Enterprise.Ui.Mmc.InputServices;
 	using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 	using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel;

@@ -1,0 +1,10 @@
+namespace Enterprise.Backup.MetadataStore
+{
+    /// <summary>
+    /// A field of the metadata store's database.
+    /// </summary>
+    public class FieldDefinition
+    {
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Enterprise.Backup.MetadataStore
+{
+    /// <summary>
+    /// The definitions of the metadata store's database.
+    /// </summary>
+    public interface IMetadataStoreSchemaDefinitions
+    {
+        DatabaseSchemaDefinition DatabaseSchemaDefinition { get; }
+    }
+}
