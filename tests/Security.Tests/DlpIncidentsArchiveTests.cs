@@ -163,7 +163,7 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void AnIncidentThatFailsToBackUpStaysInTheStoreAndTheOthersGoOn()
+        public void OnlyClosedIncidentsNotBackedUpYetAreBackedUpAndOneThatFailsStaysInTheStore()
         {
             var store = new IncidentStore(new[] { Incident(1, DateTime.UtcNow), Incident(2, DateTime.UtcNow), Incident(3, DateTime.UtcNow) }) { FailingId = 2 };
             IncidentsBackupStatistics completed = null;
@@ -176,6 +176,11 @@ namespace Security.Tests
             Assert.Equal(new long[] { 101, 103 }, store.Deleted);
             Assert.Equal(2u, completed.ProcessedIncidentsCount);
             Assert.Equal(1u, completed.FailedToProcessIncidentsCount);
+            var sieve = Assert.IsType<AndAggregatedExpression>(store.EnumeratedWith);
+            Assert.Equal(new[] { DlpIncidentStatus.FalsePositive, DlpIncidentStatus.InvalidIncident, DlpIncidentStatus.Resolved, DlpIncidentStatus.Closed }, Assert.IsType<OrAggregatedExpression>(sieve.Expressions[0]).Expressions.Cast<BinaryPredicate>().Select(status => (DlpIncidentStatus)status.Value).ToArray());
+            var notArchived = Assert.IsType<BinaryPredicate>(sieve.Expressions[1]);
+            Assert.Equal(("IsArchived", (object)false), (notArchived.FieldName, notArchived.Value));
+            Assert.IsType<EverythingMatchExpression>(sieve.Expressions[2]);
         }
 
         [Fact]
@@ -288,8 +293,10 @@ namespace Security.Tests
 
             public List<long> Deleted { get; } = new List<long>();
 
+            public MetadataFilteringExpression EnumeratedWith { get; private set; }
+
             public IEnumerable<Metadata> EnumerateMetadata(MetadataFilteringExpression filteringExpression) =>
-                _incidents.Select(incident => new Metadata { MetadataId = 100 + incident.IncidentDisplayId, Xml = new XmlSerializerProvider().Serialize(incident) }).ToList();
+                (EnumeratedWith = filteringExpression) == null ? null : _incidents.Select(incident => new Metadata { MetadataId = 100 + incident.IncidentDisplayId, Xml = new XmlSerializerProvider().Serialize(incident) }).ToList();
 
             public uint GetMetadataCount(MetadataFilteringExpression filteringExpression) => (uint)_incidents.Count;
 
