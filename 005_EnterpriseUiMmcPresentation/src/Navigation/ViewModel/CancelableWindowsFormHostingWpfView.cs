@@ -37,7 +37,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Navigation.ViewModel
             DialogResult = dialogResult;
         }
 
-        protected void Initialize(FrameworkElement view, ICancelableViewModel viewModel)
+        public void Initialize(FrameworkElement view, ICancelableViewModel viewModel)
         {
             _viewModel = viewModel;
             Controls.Add(new ElementHost { Dock = DockStyle.Fill, Child = view });

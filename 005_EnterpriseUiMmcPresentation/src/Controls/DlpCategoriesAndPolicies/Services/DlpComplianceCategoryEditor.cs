@@ -11,6 +11,7 @@ using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.View;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Dialogs;
+using Enterprise.Ui.Mmc.Presentation.Navigation.ViewModel;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Services
 {

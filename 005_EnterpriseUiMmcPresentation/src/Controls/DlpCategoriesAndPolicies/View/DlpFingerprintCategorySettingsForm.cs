@@ -3,6 +3,7 @@ using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel
 using Enterprise.Ui.Mmc.Presentation.Dialogs;
 using Enterprise.Ui.Mmc.Presentation.Dialogs.Closers;
 using JetBrains.Annotations;
+using Enterprise.Ui.Mmc.Presentation.Navigation.ViewModel;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.View
 {

@@ -12,6 +12,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.View
     using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Services;
     using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
     using Enterprise.Ui.Mmc.Presentation.Dialogs;
+    using Enterprise.Ui.Mmc.Presentation.Navigation.ViewModel;
     using Enterprise.Ui.Mmc.Presentation.ViewModel;
 
     /// <summary>

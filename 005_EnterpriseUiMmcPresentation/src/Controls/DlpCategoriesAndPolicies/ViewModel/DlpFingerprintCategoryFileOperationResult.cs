@@ -8,6 +8,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Ui.Mmc.Presentation.Dialogs;
+using Enterprise.Ui.Mmc.Presentation.Navigation.ViewModel;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel
 {

@@ -2,7 +2,7 @@ using Enterprise.Common;
 using Enterprise.Common.Localizing;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
-using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.WizardView;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.PolicySettingsDialog.WizardView;
 using Enterprise.Ui.Mmc.Presentation.Validation;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.PolicySettingsDialog.ViewModel
