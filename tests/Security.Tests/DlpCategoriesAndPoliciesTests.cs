@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.ServiceModel;
+using Enterprise.Common;
 using Enterprise.Common.Dlp;
 using Enterprise.Common.Localizing;
 using Enterprise.Configuration;
@@ -10,6 +12,7 @@ using Enterprise.Configuration.Storage;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Configuration.Subsets.Dlp.Updates;
 using Enterprise.Scanning.Common.Dlp;
+using Enterprise.Scanning.Common.Dlp.Fingerprinting;
 using Enterprise.Scanning.Dlp;
 using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.CategoriesKind;
@@ -148,6 +151,41 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void FingerprintDocumentsAreCountedOnceEachAndTheImportKeptOnlyWhenOneIsTaken()
+        {
+            var manager = new FingerprintManager();
+            var client = new TemplateFingerprintCategoryManagerClient(manager, manager, _resources);
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            try
+            {
+                var letter = Path.Combine(folder, "letter.docx");
+                var locked = Path.Combine(folder, "locked.docx");
+                File.WriteAllText(letter, "text");
+                File.WriteAllText(locked, "text");
+                var tracker = new Tracker();
+
+                var results = client.CreateCategory(CreateTemplateSettings(letter, locked, Path.Combine(folder, "gone.docx")), tracker);
+
+                Assert.Equal(new[] { "Success", "PasswordProtectedError", "FileAccessError" },
+                    results.Select(result => result.OperationStatus.ToString()));
+                Assert.Equal(new[] { 3, 3 }, new[] { tracker.Total, tracker.WorkProcessed });
+                Assert.Equal(new[] { "start", "feed letter.docx", "commit" }, manager.Calls);
+
+                manager.Calls.Clear();
+                client.CreateCategory(CreateTemplateSettings(locked), tracker);
+                Assert.Equal(new[] { "start", "cancel" }, manager.Calls);
+
+                manager.Calls.Clear();
+                Assert.Throws<HumanReadableException>(() => client.CreateCategory(CreateTemplateSettings(letter), new Tracker { Stop = true }));
+                Assert.Equal(new[] { "start", "cancel" }, manager.Calls);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void UpdaterKeepsShownItemsByIdRemovesTheGoneAndAddsTheNew()
         {
             var cards = new Category("Cards");
@@ -202,6 +240,14 @@ namespace Security.Tests
             policy.SendNotification = false;
 
             Assert.Empty(CreatePolicyItem(policy).NotificationReceivers);
+        }
+
+        private static TemplateFingerprintCategoryImportSettings CreateTemplateSettings(params string[] files)
+        {
+            var settings = new TemplateFingerprintCategoryImportSettings(Guid.NewGuid()) { Name = "Contracts" };
+            foreach (var file in files)
+                settings.FilesToAdd.Add(file);
+            return settings;
         }
 
         private DlpKeywordsCategorySettingsViewModel CreateKeywordsSettings(IDlpKeywordsCategory category, IDlpKeywordsCategoryListSubset list)
@@ -343,17 +389,55 @@ namespace Security.Tests
             public void DeleteDependencies(Guid categoryId) => Calls.Add("dependencies");
         }
 
+        /// <summary>
+        /// The DLP server's template fingerprint category manager, which cannot read password protected documents.
+        /// </summary>
+        private sealed class FingerprintManager : IFingerprintCategoryManager<TemplateFingerprintCategorySettings>, IDlpCategoryDependenciesDeleter
+        {
+            public readonly List<string> Calls = new List<string>();
+
+            public Guid StartImportingNewCategory(TemplateFingerprintCategorySettings settings)
+            {
+                Calls.Add("start");
+                return Guid.NewGuid();
+            }
+
+            public Guid StartImportingExistingCategory(TemplateFingerprintCategorySettings settings) => StartImportingNewCategory(settings);
+
+            public void FeedDocument(FeedDocumentOperationParameters parameters)
+            {
+                if (parameters.FileName.StartsWith("locked"))
+                    throw new FaultException<FingerprintingCategoryOperationErrorDescription>(
+                        new FingerprintingCategoryOperationErrorDescription(FingerprintCategoryOperationStatus.PasswordProtectedError));
+                Calls.Add("feed " + parameters.FileName);
+            }
+
+            public void RemoveDocument(Guid operationId, string fileName) => Calls.Add("remove " + fileName);
+
+            public void CommitCategoryImport(Guid operationId) => Calls.Add("commit");
+
+            public void CancelCategoryImport(Guid operationId) => Calls.Add("cancel");
+
+            public void UpdateCategorySettings(TemplateFingerprintCategorySettings settings) => Calls.Add("settings");
+
+            public void RemoveCategory(Guid categoryId) => Calls.Add("remove");
+
+            public void DeleteDependencies(Guid categoryId) => Calls.Add("dependencies");
+        }
+
         private sealed class Tracker : IOperationTracker
         {
             public string Caption;
+            public int Total;
+            public bool Stop;
 
-            public int TotalWork { set { } }
+            public int TotalWork { set { Total = value; } }
 
             public int WorkProcessed { get; set; }
 
             public string CurrentStageCaption { set { Caption = value; } }
 
-            public bool ShouldStop => false;
+            public bool ShouldStop => Stop;
         }
 
         /// <summary>
