@@ -4,7 +4,6 @@ using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Categorie
 using Enterprise.Common.Dlp;
 using Enterprise.Configuration.Subsets.Dlp;
 using System.Diagnostics.CodeAnalysis;
-using Enterprise.Common.Guids;
 using Enterprise.Common.Localizing;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel {
