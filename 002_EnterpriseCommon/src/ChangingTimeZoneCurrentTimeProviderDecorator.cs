@@ -28,5 +28,10 @@ namespace Enterprise.Common
         {
             return _timeZone.GetUtcOffset(_currentTimeProvider.GetCurrentUtcTime());
         }
+
+        public TimeZoneInfo LocalTimeZoneInfo
+        {
+            get { return _timeZone; }
+        }
     }
 }

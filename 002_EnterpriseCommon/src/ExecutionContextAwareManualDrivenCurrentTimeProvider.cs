@@ -26,5 +26,10 @@ namespace Enterprise.Common
         {
             return TimeZoneInfo.Local.GetUtcOffset(GetCurrentUtcTime());
         }
+
+        public TimeZoneInfo LocalTimeZoneInfo
+        {
+            get { return TimeZoneInfo.Local; }
+        }
     }
 }

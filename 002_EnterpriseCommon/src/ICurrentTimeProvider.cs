@@ -10,5 +10,7 @@ namespace Enterprise.Common
         DateTime GetCurrentUtcTime();
 
         TimeSpan GetUtcOffset();
+
+        TimeZoneInfo LocalTimeZoneInfo { get; }
     }
 }

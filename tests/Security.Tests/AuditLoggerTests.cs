@@ -139,6 +139,7 @@ namespace Security.Tests
             public DateTime GetCurrentUtcTime() => new DateTime(2021, 3, 5, 10, 0, 0, DateTimeKind.Utc);
 
             public TimeSpan GetUtcOffset() => TimeSpan.FromHours(3);
+            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.CreateCustomTimeZone("UTC+3", GetUtcOffset(), "UTC+3", "UTC+3");
         }
     }
 }

@@ -165,6 +165,7 @@ namespace Security.Tests
             public DateTime GetCurrentUtcTime() => Now;
 
             public TimeSpan GetUtcOffset() => TimeSpan.Zero;
+            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
         }
     }
 }

@@ -112,6 +112,7 @@ namespace Security.Tests
             public DateTime GetCurrentUtcTime() => new DateTime(2021, 3, 5, 10, 0, 0, DateTimeKind.Utc);
 
             public TimeSpan GetUtcOffset() => TimeSpan.Zero;
+            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
         }
 
         private sealed class IgnoringLogger : IComponentLogger

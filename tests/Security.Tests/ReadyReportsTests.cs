@@ -85,6 +85,8 @@ namespace Security.Tests
             {
                 return TimeSpan.Zero;
             }
+
+            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
         }
     }
 }

@@ -119,6 +119,7 @@ namespace Security.Tests
             public DateTime GetCurrentUtcTime() => Now;
 
             public TimeSpan GetUtcOffset() => TimeSpan.Zero;
+            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
         }
 
         private sealed class IgnoringLogger : IComponentLogger

@@ -152,6 +152,7 @@ namespace Security.Tests
             public DateTime GetCurrentUtcTime() => _now;
 
             public TimeSpan GetUtcOffset() => TimeSpan.Zero;
+            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
         }
     }
 }

@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+
 namespace Enterprise.Common.Localizing
 {
     /// <summary>
@@ -13,6 +16,15 @@ namespace Enterprise.Common.Localizing
         public static string GetLocalizedValue(TEnum value, IResourceProvider resourceProvider)
         {
             return UntypedDictionaryBasedEnumValueLocalizer.Create(typeof(TEnum), resourceProvider).GetLocalizedString(value);
+        }
+
+        /// <summary>
+        /// The value whose display text is <paramref name="localizedValue"/> (an exact match); throws when no value,
+        /// or more than one, has it.
+        /// </summary>
+        public static TEnum GetValueFromLocalizedString(string localizedValue, IResourceProvider resourceProvider)
+        {
+            return Enum.GetValues(typeof(TEnum)).Cast<TEnum>().Single(value => GetLocalizedValue(value, resourceProvider) == localizedValue);
         }
     }
 }

@@ -729,5 +729,160 @@ namespace Enterprise.Common.Localizing
         {
             return string.Format(resourceProvider.GetString("Dashboard_SqlServerConnectionError"), arg0, arg1);
         }
+
+        public static string GetString_ActiveDirectory_ObjectResolving(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("ActiveDirectory_ObjectResolving");
+        }
+
+        public static string GetString_Common_Yes(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_Yes");
+        }
+
+        public static string GetString_Common_No(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_No");
+        }
+
+        public static string GetString_DlpReport_FastReportName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReport_FastReportName");
+        }
+
+        public static string GetString_DlpReports_AllDlpIncidentStatuses(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_AllDlpIncidentStatuses");
+        }
+
+        public static string GetString_DlpReports_ChooseStatusesDialogCaption(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_ChooseStatusesDialogCaption");
+        }
+
+        public static string GetString_DlpReports_EmptySelectionErrorMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_EmptySelectionErrorMessage");
+        }
+
+        public static string GetString_DlpReports_ReportTypeColumn(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_ReportTypeColumn");
+        }
+
+        public static string GetString_DlpReports_TasksReportTypeColumn(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_TasksReportTypeColumn");
+        }
+
+        public static string GetString_Reports_CreationDate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_CreationDate");
+        }
+
+        public static string GetString_Reports_IsEnabled(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_IsEnabled");
+        }
+
+        public static string GetString_Reports_NewTaskName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_NewTaskName");
+        }
+
+        public static string GetString_Reports_NextStartTime(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_NextStartTime");
+        }
+
+        public static string GetString_Reports_ReportName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_ReportName");
+        }
+
+        public static string GetString_Reports_ReportPeriod(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_ReportPeriod");
+        }
+
+        public static string GetString_Reports_ScheduleType(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_ScheduleType");
+        }
+
+        public static string GetString_Reports_TaskEnterUniqueName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_TaskEnterUniqueName");
+        }
+
+        public static string GetString_Reports_TaskName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_TaskName");
+        }
+
+        public static string GetString_DlpReports_DetailedIncidentReportSettings(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_DetailedIncidentReportSettings");
+        }
+
+        public static string GetString_DlpReports_UsersStatisticsReportSettings(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_UsersStatisticsReportSettings");
+        }
+
+        public static string GetString_DlpReports_KpiReportSettings(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_KpiReportSettings");
+        }
+
+        public static string GetString_DlpReports_PoliciesStatisticsReportSettings(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_PoliciesStatisticsReportSettings");
+        }
+
+        public static string GetString_DlpReports_IncidentSortedProperties(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_IncidentSortedProperties");
+        }
+
+        public static string GetString_DlpReports_UserSortedProperties(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_UserSortedProperties");
+        }
+
+        public static string GetString_DlpReports_AllCategoriesIncludingRemoved(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_AllCategoriesIncludingRemoved");
+        }
+
+        public static string GetString_DlpReports_SelectedCategories(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_SelectedCategories");
+        }
+
+        public static string GetString_DlpReports_AllPoliciesAndCategoriesIncludingRemoved(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_AllPoliciesAndCategoriesIncludingRemoved");
+        }
+
+        public static string GetString_DlpReports_SelectedPoliciesAndCategories(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpReports_SelectedPoliciesAndCategories");
+        }
+
+        public static string GetString_Reports_FileDialogReportFilterMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_FileDialogReportFilterMessage");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_SelectCategoriesErrorMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_SelectCategoriesErrorMessage");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_SelectCategoriesAndPoliciesErrorMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_SelectCategoriesAndPoliciesErrorMessage");
+        }
     }
 }

@@ -1,9 +1,6 @@
-using System.Collections.Generic;
-
 namespace Enterprise.Configuration.Subsets.Dlp
 {
-    public interface IDlpObjectsList
+    public interface IDlpObjectsList : IEntityList<IDlpAdObject>
     {
-        IList<IDlpAdObject> List { get; set; }
     }
 }

@@ -21,10 +21,10 @@ namespace Enterprise.Ui.Mmc.Presentation.Commands
         {
         }
 
-        public CommandSkeleton(Action action, Func<bool> canExecute)
+        public CommandSkeleton(Action executeAction, Func<bool> canExecuteAction)
         {
-            _execute = _ => action();
-            _canExecute = canExecute;
+            _execute = _ => executeAction();
+            _canExecute = canExecuteAction;
         }
 
         public event EventHandler CanExecuteChanged;

@@ -68,7 +68,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls
 		/// </summary>
 		protected override IDlpAdObject DeserializeModelItem(string source)
 		{
-			return (IDlpAdObject)_xmlSerializerProvider.Deserialize(source, typeof(DlpAdObject));
+			return _xmlSerializerProvider.Deserialize<DlpAdObject>(source);
 		}
 	}
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace Enterprise.Common.Scheduling.NextTimeCalculators
 {
     /// <summary>
@@ -5,5 +7,9 @@ namespace Enterprise.Common.Scheduling.NextTimeCalculators
     /// </summary>
     public interface INextTimeCalculator
     {
+        /// <summary>
+        /// The first start after <paramref name="currentTime"/>, told in the same time as it.
+        /// </summary>
+        DateTime GetNextTime(DateTime currentTime);
     }
 }

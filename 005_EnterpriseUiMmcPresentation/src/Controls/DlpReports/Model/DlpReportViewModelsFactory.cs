@@ -4,10 +4,10 @@ using System.ComponentModel;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
-using Enterprise.Automation.TestFacades;
+//X using Enterprise.Automation.TestFacades;
 using Enterprise.Common;
 using Enterprise.Common.Dlp;
-using Enterprise.Common.Generics;
+//X using Enterprise.Common.Generics;
 using Enterprise.Common.Helpers;
 using Enterprise.Common.IO;
 using Enterprise.Common.Localizing;
@@ -16,7 +16,7 @@ using Enterprise.Common.Services;
 using Enterprise.Common.Threading;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Configuration.Subsets.Dlp.Reports;
-using Enterprise.Statistics.Dlp.IncidentsStorage;
+//X using Enterprise.Statistics.Dlp.IncidentsStorage;
 using Enterprise.Statistics.Reports;
 using Enterprise.Statistics.Reports.Dlp;
 using Enterprise.Statistics.Reports.Dlp.DetailedIncidents;
@@ -26,6 +26,7 @@ using Enterprise.Statistics.Reports.Dlp.UsersStatistics;
 using Enterprise.Ui.Mmc.Presentation.AttachedBehaviour;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.View.IncidentsBased;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewFactory;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel.IncidentsBased;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel.Kpi;
@@ -34,7 +35,7 @@ using Enterprise.Ui.Mmc.Presentation.Controls.Reports.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Dialogs;
 using Enterprise.Ui.Mmc.Presentation.Model;
 using Enterprise.Ui.Mmc.Presentation.Presenters;
-using Enterprise.Ui.Mmc.Presentation.SettingsViewModel.Dlp;
+//X using Enterprise.Ui.Mmc.Presentation.SettingsViewModel.Dlp;
 using Enterprise.Ui.Mmc.Presentation.TaskManaging;
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Validation;
@@ -80,7 +81,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Model
                 CreateIncidentsBasedReportTaskSettingsManager(new DlpIncidentsBasedReportTaskSettingsInitializer(
                     _arguments.CommonServices.ResourceProvider,
                     CreateDefaultDetailedIncidentsReportSettings,
-                    DlpReportType.DetailedIncidents), CreateDlpIncidentsDetailedReportTaskSettingsViewModel,
+                    DlpReportType.DetailedIncidentsReport), CreateDlpIncidentsDetailedReportTaskSettingsViewModel,
                     "DlpReport_IncidentsDetailedTaskSettingsCommonTab",
                     "DlpReport_IncidentsDetailedTaskSettingsAdditionalTab",
                     "DlpReport_IncidentsDetailedTaskSettingsScheduleTab"),
@@ -88,7 +89,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Model
                 CreateIncidentsBasedReportTaskSettingsManager(new DlpIncidentsBasedReportTaskSettingsInitializer(
                     _arguments.CommonServices.ResourceProvider,
                     CreateDefaultUsersStatisticsReportSettings,
-                    DlpReportType.UsersStatistics), CreateDlpUsersStatisticsReportTaskSettingsViewModel,
+                    DlpReportType.UsersStatisticsReport), CreateDlpUsersStatisticsReportTaskSettingsViewModel,
                     "DlpReport_UsersStatisticsTaskSettingsCommonTab",
                     "DlpReport_UsersStatisticsTaskSettingsAdditionalTab",
                     "DlpReport_UsersStatisticsTaskSettingsScheduleTab"),
@@ -98,7 +99,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Model
                 CreatePoliciesStatisticsReportTaskSettingsManager(new DlpIncidentsBasedReportTaskSettingsInitializer(
                     _arguments.CommonServices.ResourceProvider,
                     CreateDefaultPoliciesStatisticsReportSettings,
-                    DlpReportType.PoliciesStatistics)),
+                    DlpReportType.PoliciesStatisticsReport)),
                 _arguments.CommonServices,
                 _arguments.TimeZoneManager,
                 new ReportGenerationTaskManualLauncher(
@@ -176,7 +177,8 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Model
         private IReadyReportSettingsDialogPresenter<DlpIncidentsBasedReportSettingsViewModel> CreatePoliciesStatisticsReportSettingsDialogPresenter()
         {
             return CreateReportSettingsPresenter(
-                () => CreatePoliciesStatisticsReportSettingsViewModel(CreateDefaultDetailedIncidentsReportSettings()),
+                EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpReports_PoliciesStatisticsReportSettings(_arguments.CommonServices.ResourceProvider),
+                () => CreatePoliciesStatisticsReportSettingsViewModel(CreateDefaultPoliciesStatisticsReportSettings()),
                 new DlpPoliciesStatisticsReportSettingsViewFactory(),
                 new EmptyQueue<EditingViewModel<DlpIncidentsBasedReportSettingsViewModel>>());
         }
@@ -188,6 +190,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Model
         private IReadyReportSettingsDialogPresenter<DlpKpiReportSettingsViewModel> CreateDlpKpiReportSettingsDialogPresenter()
         {
             return CreateReportSettingsPresenter(
+                EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpReports_KpiReportSettings(_arguments.CommonServices.ResourceProvider),
                 () => CreateDlpKpiReportSettingsViewModel(DlpReportSettingsFactory.CreateCommonDlpReportSettings(_arguments.CommonUiServices.ObjectCreator), isReportPeriodNeeded: true),
                 new DlpKpiReportViewFactory(),
                 new EmptyQueue<EditingViewModel<DlpKpiReportSettingsViewModel>>());
@@ -201,6 +204,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Model
         private IReadyReportSettingsDialogPresenter<DlpIncidentsBasedReportExtendedSettingsViewModel> CreateUsersStatisticsReportSettingsDialogPresenter()
         {
             return CreateReportSettingsPresenter(
+                EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpReports_UsersStatisticsReportSettings(_arguments.CommonServices.ResourceProvider),
                 () => CreateDlpUsersStatisticsReportSettingsViewModel(CreateDefaultUsersStatisticsReportSettings(), new DlpObjectsList()),
                 new DlpReportSettingsViewFactory(),
                 _arguments.IncidentBasedReportExtendedSettingsShownEventsQueue);
@@ -213,6 +217,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Model
         private IReadyReportSettingsDialogPresenter<DlpIncidentsBasedReportExtendedSettingsViewModel> CreateDetailedIncidentsReportSettingsDialogPresenter()
         {
             return CreateReportSettingsPresenter(
+                EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpReports_DetailedIncidentReportSettings(_arguments.CommonServices.ResourceProvider),
                 () => CreateDlpIncidentsDetailedReportSettingsViewModel(CreateDefaultDetailedIncidentsReportSettings(), new DlpObjectsList()),
                 new DlpReportSettingsViewFactory(),
                 _arguments.IncidentBasedReportExtendedSettingsShownEventsQueue);
@@ -265,7 +270,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Model
                 settingsInitializer,
                 
                 new DlpIncidentsBasedReportViewModelFactory(
-                    reportSettingsViewModelFactory: (commonReportSettings) => createDlpReportSettingsViewModel(commonReportSettings, new DlpObjectsList
+                    createReportSettingsViewModel: (commonReportSettings) => createDlpReportSettingsViewModel(commonReportSettings, new DlpObjectsList
                                                                                                                                     {
                                                                                                                                         List = commonReportSettings.SelectedUsersAndGroups.ToList()
                                                                                                                                     }),
@@ -304,7 +309,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Model
                 settingsInitializer,
                 
                 new DlpPoliciesStatisticsReportViewModelFactory(
-                    reportSettingsViewModelFactory: (reportSettings) => CreatePoliciesStatisticsReportSettingsViewModel(reportSettings, isReportPeriodNeeded: false),
+                    createReportSettingsViewModel: (reportSettings) => CreatePoliciesStatisticsReportSettingsViewModel(reportSettings, isReportPeriodNeeded: false),
                     resourceProvider: _arguments.CommonServices.ResourceProvider),
                 
                 _arguments.PoliciesStatisticsReportTaskSettingsManagerArguments,
@@ -352,7 +357,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Model
                     _arguments.CommonUiServices.ObjectCreator,
                     _arguments.IsIncludingUsersAbsentInAdEnabled,
                     EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpReports_IncidentSortedProperties(_arguments.CommonServices.ResourceProvider),
-                    sortingWindowHelpTopicId: "DlpIncidentDetailedReport_SortingWindow"),
+                    sortedPropertiesHelpTopicId: "DlpIncidentDetailedReport_SortingWindow"),
                 commonTabHelpTopicId : "DlpIncidentDetailedReport_CommonTab",
                 additionalTabHelpTopicId : "DlpIncidentDetailedReport_AdditionalTab");
         }
@@ -398,7 +403,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Model
                     _arguments.CommonUiServices.ObjectCreator,
                     _arguments.IsIncludingUsersAbsentInAdEnabled,
                     EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpReports_UserSortedProperties(_arguments.CommonServices.ResourceProvider),
-                    sortingWindowHelpTopicId: "DlpUsersStatisticsReport_SortingWindow"),
+                    sortedPropertiesHelpTopicId: "DlpUsersStatisticsReport_SortingWindow"),
                 commonTabHelpTopicId: "DlpReport_UsersStatisticsCommonTab",
                 additionalTabHelpTopicId: "DlpReport_UsersStatisticsAdditionalTab");
         }
@@ -521,16 +526,16 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Model
 
         /// <summary>
         /// The settings view model is created eagerly, once, when the presenter is built, so one
-        /// presenter keeps one view model. The dialog title is the same resource string for every
-        /// report type built here.
+        /// presenter keeps one view model. Each report type gives its own dialog title.
         /// </summary>
         private IReadyReportSettingsDialogPresenter<TReportSettingsViewModel> CreateReportSettingsPresenter<TReportSettingsViewModel>(
+            string editingDialogCaption,
             Func<TReportSettingsViewModel> createReportSettingsViewModel,
             IViewFactory reportViewFactory,
             IBlockingQueue<EditingViewModel<TReportSettingsViewModel>> reportEditStartedEvents) where TReportSettingsViewModel : ViewModelBase
         {
             return new ReadyReportSettingsDialogPresenter<TReportSettingsViewModel>(
-                EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpReports_DetailedIncidentReportSettings(_arguments.CommonServices.ResourceProvider),
+                editingDialogCaption,
                 CreateSettingsDialogPresenter(reportViewFactory, isOkDefaultButton : true),
                 _arguments.CommonUiServices.TrackableAsyncOperationPerformer,
                 _arguments.CommonServices.ResourceProvider,
@@ -581,7 +586,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Model
         {
             return DlpReportSettingsFactory.CreateDlpIncidentsBasedReportSettings(
                 _arguments.CommonUiServices.ObjectCreator,
-                ByUserReportSortedPropertiesProvider.Create(DlpByUsersReportSortedProperties.TotalIncidentsCount, CreateSortedPropertyFactory()));
+                ByUserReportSortedPropertiesProvider.Create(DlpByUsersReportSortedProperties.IncidentsCount, CreateSortedPropertyFactory()));
         }
 
         /// <summary>

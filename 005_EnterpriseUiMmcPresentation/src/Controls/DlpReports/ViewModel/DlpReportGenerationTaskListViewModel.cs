@@ -213,9 +213,9 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel
 				{
 					case DlpReportType.DetailedIncidentsReport:
 						return _detailedIncidentsReportTaskSettingsManager;
-					case DlpReportType.UserStatisticsReport:
+					case DlpReportType.UsersStatisticsReport:
 						return _userStatisticsReportTaskSettingsManager;
-					case DlpReportType.SystemKpiReport:
+					case DlpReportType.KpiReport:
 						return _systemKpiReportTaskSettingsManager;
 					case DlpReportType.PoliciesStatisticsReport:
 						return _policiesStatisticsReportTaskSettingsManager;

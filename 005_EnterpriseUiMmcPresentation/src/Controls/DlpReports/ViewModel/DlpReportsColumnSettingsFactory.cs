@@ -24,24 +24,24 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel
                 {
                     new PermanentColumnSettings(
                         PropertyInfoExtractor<IReadyReportItemViewModel>.GetName(model => model.ReportName),
-                        EnterpriseResourcesStringsResourceProviderHelper.GetString_Reports_ReportName(resourceProvider), false,
-                        isSortable: true, cellTemplateName: "ReportNameCellTemplate"),
+                        EnterpriseResourcesStringsResourceProviderHelper.GetString_Reports_ReportName(resourceProvider), isDefault: false,
+                        canUserSort: true, cellTemplateName: "ReportNameCellTemplate"),
                     new PermanentColumnSettings(
                         PropertyInfoExtractor<IReadyReportItemViewModel>.GetName(model => model.FormattedCreationDate),
-                        EnterpriseResourcesStringsResourceProviderHelper.GetString_Reports_CreationDate(resourceProvider), false,
-                        isSortable: true,
-                        sortingFieldName:PropertyInfoExtractor<IReadyReportItemViewModel>.GetName(model => model.CreationDate), 
+                        EnterpriseResourcesStringsResourceProviderHelper.GetString_Reports_CreationDate(resourceProvider), isDefault: false,
+                        canUserSort: true,
+                        sortMemberPath:PropertyInfoExtractor<IReadyReportItemViewModel>.GetName(model => model.CreationDate), 
                         cellTemplateName: "CreationDateCellTemplate"),
                     new PermanentColumnSettings(
                         PropertyInfoExtractor<IReadyReportItemViewModel>.GetName(model => model.FormattedReportPeriod),
-                        EnterpriseResourcesStringsResourceProviderHelper.GetString_Reports_ReportPeriod(resourceProvider), false,
-                        isSortable: true,
-                        sortingFieldName:PropertyInfoExtractor<IReadyReportItemViewModel>.GetName(model => model.ReportPeriod), 
+                        EnterpriseResourcesStringsResourceProviderHelper.GetString_Reports_ReportPeriod(resourceProvider), isDefault: false,
+                        canUserSort: true,
+                        sortMemberPath:PropertyInfoExtractor<IReadyReportItemViewModel>.GetName(model => model.ReportPeriod), 
                         cellTemplateName: "ReportPeriodCellTemplate"),
                     new PermanentColumnSettings(
                         PropertyInfoExtractor<DlpReadyReportViewModel>.GetName(model => model.ReportType),
-                        EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpReports_ReportTypeColumn(resourceProvider), false,
-                        isSortable: true, cellTemplateName: "ReportTypeCellTemplate")
+                        EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpReports_ReportTypeColumn(resourceProvider), isDefault: false,
+                        canUserSort: true, cellTemplateName: "ReportTypeCellTemplate")
                 };
             return container;
         }
@@ -57,26 +57,26 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel
                 {
                     new PermanentColumnSettings(
                         PropertyInfoExtractor<DlpReportGenerationTaskViewModel>.GetName(viewModel => viewModel.Name),
-                        EnterpriseResourcesStringsResourceProviderHelper.GetString_Reports_TaskName(resourceProvider), false, 
-                        isSortable: true, cellTemplateName: "NameCellTemplate"),
+                        EnterpriseResourcesStringsResourceProviderHelper.GetString_Reports_TaskName(resourceProvider), isDefault: false, 
+                        canUserSort: true, cellTemplateName: "NameCellTemplate"),
                     new PermanentColumnSettings(
                         PropertyInfoExtractor<DlpReportGenerationTaskViewModel>.GetName(viewModel => viewModel.ReportType),
-                        EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpReports_TasksReportTypeColumn(resourceProvider), false, isSortable: true,
+                        EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpReports_TasksReportTypeColumn(resourceProvider), isDefault: false, canUserSort: true,
                          cellTemplateName: "ReportTypeCellTemplate"),
                     new PermanentColumnSettings(
                         PropertyInfoExtractor<DlpReportGenerationTaskViewModel>.GetName(viewModel => viewModel.FormattedScheduleType),
-                        EnterpriseResourcesStringsResourceProviderHelper.GetString_Reports_ScheduleType(resourceProvider), false, isSortable: true,
-                        sortingFieldName:PropertyInfoExtractor<DlpReportGenerationTaskViewModel>.GetName(viewModel => viewModel.ScheduleType), 
+                        EnterpriseResourcesStringsResourceProviderHelper.GetString_Reports_ScheduleType(resourceProvider), isDefault: false, canUserSort: true,
+                        sortMemberPath:PropertyInfoExtractor<DlpReportGenerationTaskViewModel>.GetName(viewModel => viewModel.ScheduleType), 
                         cellTemplateName: "FormattedScheduleTypeCellTemplate"),
                     new PermanentColumnSettings(
                         PropertyInfoExtractor<DlpReportGenerationTaskViewModel>.GetName(viewModel => viewModel.NextStartTimeModel),
-                        EnterpriseResourcesStringsResourceProviderHelper.GetString_Reports_NextStartTime(resourceProvider), false, isSortable: true,
-                        sortingFieldName:PropertyInfoExtractor<DlpReportGenerationTaskViewModel>.GetName(viewModel => viewModel.NextStartTimeForSorting),
+                        EnterpriseResourcesStringsResourceProviderHelper.GetString_Reports_NextStartTime(resourceProvider), isDefault: false, canUserSort: true,
+                        sortMemberPath:PropertyInfoExtractor<DlpReportGenerationTaskViewModel>.GetName(viewModel => viewModel.NextStartTimeForSorting),
                          cellTemplateName: "NextStartTimeCellTemplate"),
                     new PermanentColumnSettings(
                         PropertyInfoExtractor<DlpReportGenerationTaskViewModel>.GetName(model => model.FormattedIsEnabled),
-                        EnterpriseResourcesStringsResourceProviderHelper.GetString_Reports_IsEnabled(resourceProvider), false, isSortable: true,
-                        sortingFieldName:PropertyInfoExtractor<DlpReportGenerationTaskViewModel>.GetName(viewModel => viewModel.IsEnabled), 
+                        EnterpriseResourcesStringsResourceProviderHelper.GetString_Reports_IsEnabled(resourceProvider), isDefault: false, canUserSort: true,
+                        sortMemberPath:PropertyInfoExtractor<DlpReportGenerationTaskViewModel>.GetName(viewModel => viewModel.IsEnabled), 
                         cellTemplateName: "FormattedIsEnabledCellTemplate")
                 };
             return container;

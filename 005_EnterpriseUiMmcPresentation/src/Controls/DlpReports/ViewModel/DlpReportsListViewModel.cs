@@ -23,6 +23,7 @@ using Enterprise.Ui.Mmc.Presentation.Model;
 using Enterprise.Ui.Mmc.Presentation.Presenters;
 
 using Enterprise.Common.Threading;
+using static Enterprise.Ui.Mmc.Presentation.Validation.ReportPeriodValidator;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel
 {

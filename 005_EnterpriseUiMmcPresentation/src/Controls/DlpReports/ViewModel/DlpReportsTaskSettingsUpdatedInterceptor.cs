@@ -1,9 +1,8 @@
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel 
 {
-  using Common;
+  using Enterprise.Common;
   using Configuration.Subsets.Scheduling;
   using Configuration.Subsets.Statistics;
-  using Models.Dlp.Reports;
 
   public class DlpReportsTaskSettingsUpdatedInterceptor
   {

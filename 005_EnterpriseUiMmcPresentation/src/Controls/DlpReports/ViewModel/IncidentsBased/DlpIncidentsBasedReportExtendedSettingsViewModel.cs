@@ -1,5 +1,5 @@
 using Enterprise.Common.Localizing;
-using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.SpecificData.Presenter;
+//X using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.SpecificData.Presenter;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel.IncidentsBased
 {
