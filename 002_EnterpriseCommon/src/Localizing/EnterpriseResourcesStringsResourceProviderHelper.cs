@@ -884,5 +884,15 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("DlpCategoriesAndPolicies_SelectCategoriesAndPoliciesErrorMessage");
         }
+
+        public static string GetString_Licensing_DlpFirstKey(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Licensing_DlpFirstKey");
+        }
+
+        public static string GetString_Licensing_DlpAdditionalKey(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Licensing_DlpAdditionalKey");
+        }
     }
 }

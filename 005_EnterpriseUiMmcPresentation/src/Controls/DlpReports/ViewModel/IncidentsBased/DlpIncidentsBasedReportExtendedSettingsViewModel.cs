@@ -1,5 +1,4 @@
 using Enterprise.Common.Localizing;
-//X using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.SpecificData.Presenter;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel.IncidentsBased
 {
