@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Enterprise.Common.Licensing;
 using Enterprise.Common.Localizing;
 using Enterprise.Pelnelix.Interfaces.Licensing;
+using Enterprise.Ui.Mmc.Presentation.Controls.Licensing.ViewModel;
 using Xunit;
 using PelnelixLicenseKeyInfo = Enterprise.Pelnelix.Interfaces.Licensing.LicenseKeyInfo;
 using PelnelixLicensingStatusInfo = Enterprise.Pelnelix.Interfaces.Licensing.LicensingStatusInfo;
@@ -99,6 +100,37 @@ namespace Security.Tests
 
             Assert.Equal(level, status.FunctionalityLevel);
             Assert.Equal(FunctionalityLevel.NoFeatures, PelnelixLicensingStatusInfo.NoLicense.FunctionalityLevel);
+        }
+
+        [Theory]
+        [InlineData(true, true, true)]
+        [InlineData(true, false, false)]
+        [InlineData(false, true, false)]
+        public void TheDlpAdditionalKeyIsOfferedOnlyWithTheDlpFirstKeyAndTheBaseAdditionalKey(bool dlpFirstKey, bool baseAdditionalKey, bool offered)
+        {
+            var updates = new List<string>();
+            var baseLicensing = new DlpLicensingViewModel(new Resources(), () => updates.Add("base"), null, null);
+            var dlpLicensing = new DlpLicensingViewModel(new Resources(), () => updates.Add("dlp"), null, baseLicensing);
+            Assert.False(dlpLicensing.ActiveLicense.IsExists);
+            Assert.False(dlpLicensing.IsAdditionalKeyChangeable);
+
+            baseLicensing.UpdateLicensingStatus(KeysStatus(true, baseAdditionalKey));
+            dlpLicensing.UpdateLicensingStatus(KeysStatus(dlpFirstKey, false));
+
+            Assert.Equal(offered, dlpLicensing.IsAdditionalKeyChangeable);
+            Assert.Equal(dlpFirstKey, dlpLicensing.ActiveLicense.IsExists);
+            Assert.Equal(new[] { "base", "dlp" }, updates);
+        }
+
+        private static LicensingStatusInfo KeysStatus(bool activeKeyExists, bool additionalKeyExists)
+        {
+            return new LicensingStatusInfo(Key(activeKeyExists), Key(additionalKeyExists), activeKeyExists, false, DateTime.MinValue, 0,
+                InvalidityReason.Valid, FunctionalityLevel.NoFeatures);
+        }
+
+        private static LicenseKeyInfo Key(bool exists)
+        {
+            return new LicenseKeyInfo(exists ? LicenseKeyType.Commercial : LicenseKeyType.Absent, DateTime.MinValue, "", 0, "", exists);
         }
 
         private static LicensingStatusInfo Status(bool isFunctional, InvalidityReason reason)

@@ -1,0 +1,259 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Enterprise.Common;
+using Enterprise.Common.Localizing;
+using Enterprise.Configuration;
+using Enterprise.Configuration.Subsets.Dlp.Reports;
+using Enterprise.Configuration.Subsets.Scheduling;
+using Enterprise.Configuration.Subsets.Statistics;
+using Enterprise.Statistics.Reports;
+using Enterprise.Ui.Mmc.Presentation.AttachedBehaviour;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Model;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel.IncidentsBased;
+using Enterprise.Ui.Mmc.Presentation.Model;
+using Enterprise.Ui.Mmc.Presentation.TaskManaging;
+using Xunit;
+
+namespace Security.Tests
+{
+    /// <summary>
+    /// The scheduled DLP report tasks: a new task's defaults for each report type, the task list that shows both
+    /// task lists and sends each command to the manager of the selected task's report type, and each task's next start.
+    /// </summary>
+    public sealed class DlpReportTasksTests
+    {
+        /// <summary>
+        /// Wednesday, 11 March 2026, 12:00 UTC.
+        /// </summary>
+        private static readonly DateTime Now = new DateTime(2026, 3, 11, 12, 0, 0, DateTimeKind.Utc);
+
+        private readonly IObjectCreator _objectCreator = new SubsetTypeManager();
+        private readonly Clock _clock = new Clock();
+        private readonly Dictionary<DlpReportType, Manager> _managers =
+            Enum.GetValues(typeof(DlpReportType)).Cast<DlpReportType>().ToDictionary(type => type, type => new Manager());
+        private readonly IDlpIncidentsBasedReportGenerationTaskSettingsSubset _incidentsBasedTasks;
+        private readonly IDlpKpiReportGenerationTaskSettingsSubset _kpiTasks;
+
+        public DlpReportTasksTests()
+        {
+            _incidentsBasedTasks = _objectCreator.CreateObject<IDlpIncidentsBasedReportGenerationTaskSettingsSubset>();
+            _kpiTasks = _objectCreator.CreateObject<IDlpKpiReportGenerationTaskSettingsSubset>();
+        }
+
+        [Theory]
+        [InlineData(DlpReportType.DetailedIncidentsReport)]
+        [InlineData(DlpReportType.UsersStatisticsReport)]
+        [InlineData(DlpReportType.PoliciesStatisticsReport)]
+        [InlineData(DlpReportType.KpiReport)]
+        public void ANewTaskIsEnabledUnderItsReportTypeAndRunsWeeklyOnMonday(DlpReportType reportType)
+        {
+            IDlpReportGenerationTaskSettings first = NewTask(reportType);
+            IDlpReportGenerationTaskSettings second = NewTask(reportType);
+
+            Assert.Equal(reportType, first.ReportType);
+            Assert.True(first.IsEnabled);
+            Assert.Equal("text of Reports_NewTaskName", first.Name);
+            Assert.NotEqual(first.Id, second.Id);
+            Guid.Parse(first.Id);
+            IDlpReportGenerationTaskScheduleSettings schedule = first.ReportGenerationTaskScheduleSettings;
+            Assert.Equal(ReportGenerationTaskScheduleType.Weekly, schedule.ScheduleType);
+            Assert.Equal(new[] { DayOfWeek.Monday }, schedule.WeeklySchedule.SpecifiedDaysOfWeek);
+            Assert.Equal(1, schedule.PeriodOfDaysSchedule.PeriodOfDaysScheduleLength);
+            Assert.Equal(1, schedule.MonthlySchedule.DayOfMonth);
+        }
+
+        [Fact]
+        public void ATaskGetsItsOwnReportSettingsAndCannotBeCopied()
+        {
+            var made = new List<IDlpIncidentsBasedReportSettings>();
+            var initializer = new DlpIncidentsBasedReportTaskSettingsInitializer(new Strings(), () =>
+            {
+                made.Add(_objectCreator.CreateObject<IDlpIncidentsBasedReportSettings>());
+                return made.Last();
+            }, DlpReportType.DetailedIncidentsReport);
+            var task = _objectCreator.CreateObject<IDlpIncidentsBasedReportGenerationTaskSettings>();
+
+            initializer.InitializeNewTaskSettings(task);
+
+            Assert.Same(made.Single(), task.DlpReportSettings);
+            Assert.Throws<NotSupportedException>(() => initializer.InitializeCopyTaskSettings(task));
+            Assert.Throws<NotSupportedException>(() => new DlpKpiReportTaskSettingsInitializer(new Strings(), _objectCreator)
+                .InitializeCopyTaskSettings(_objectCreator.CreateObject<IDlpKpiReportGenerationTaskSettings>()));
+        }
+
+        [Theory]
+        [InlineData(DlpReportType.DetailedIncidentsReport)]
+        [InlineData(DlpReportType.UsersStatisticsReport)]
+        [InlineData(DlpReportType.PoliciesStatisticsReport)]
+        [InlineData(DlpReportType.KpiReport)]
+        public void EditingAndDeletingGoToTheManagerOfTheSelectedTasksReportType(DlpReportType reportType)
+        {
+            foreach (DlpReportType type in _managers.Keys)
+            {
+                AddTask(type, type.ToString());
+            }
+
+            DlpReportGenerationTaskListViewModel list = CreateList();
+            list.SelectItems(item => item.Model.TaskSettings.ReportType == reportType);
+            list.EditTaskCommand.Execute(null);
+            list.DeleteTaskCommand.Execute(null);
+
+            string id = list.SelectedItem.Model.Id;
+            Assert.Equal(new[] { "edit " + id, "remove " + id }, _managers[reportType].Calls);
+            Assert.Empty(_managers.Where(manager => manager.Key != reportType).SelectMany(manager => manager.Value.Calls));
+        }
+
+        [Fact]
+        public void TheListShowsTheIncidentsBasedTasksThenTheKpiTasksAndAddsTheNewOnesAfterAnyManagersUpdate()
+        {
+            AddTask(DlpReportType.KpiReport, "kpi");
+            AddTask(DlpReportType.DetailedIncidentsReport, "detailed");
+            DlpReportGenerationTaskListViewModel list = CreateList();
+            Assert.Equal(new[] { "detailed", "kpi" }, list.Items.Select(item => item.Name));
+
+            AddTask(DlpReportType.PoliciesStatisticsReport, "policies");
+            _managers[DlpReportType.KpiReport].RaiseSettingsUpdated();
+
+            // The rows shown are kept (with their selection) and a new task is added after them.
+            Assert.Equal(new[] { "detailed", "kpi", "policies" }, list.Items.Select(item => item.Name));
+            Assert.Equal("text of Common_Yes", list.Items.First().FormattedIsEnabled);
+        }
+
+        /// <summary>
+        /// Now is Wednesday 11 March 2026, 12:00, in the schedule's zone.
+        /// </summary>
+        [Theory]
+        [InlineData(ReportGenerationTaskScheduleType.Weekly, "2026-03-12 09:30")]
+        [InlineData(ReportGenerationTaskScheduleType.PeriodOfDaysScheduleSet, "2026-03-13 09:30")]
+        [InlineData(ReportGenerationTaskScheduleType.Monthly, "2026-03-31 09:30")]
+        public void ATasksNextStartComesFromTheScheduleInForce(ReportGenerationTaskScheduleType scheduleType, string nextStart)
+        {
+            IDlpReportGenerationTaskSettings task = AddTask(DlpReportType.KpiReport, "task");
+            IDlpReportGenerationTaskScheduleSettings schedule = task.ReportGenerationTaskScheduleSettings;
+            schedule.ScheduleType = scheduleType;
+            schedule.WeeklySchedule.SpecifiedDaysOfWeek = new List<DayOfWeek> { DayOfWeek.Monday, DayOfWeek.Thursday };
+            schedule.PeriodOfDaysSchedule.PeriodOfDaysScheduleLength = 3;
+            schedule.ModificationTime = new DateTime(2026, 3, 1, 18, 0, 0, DateTimeKind.Utc);
+            schedule.MonthlySchedule.DayOfMonth = 31;
+            foreach (IDayTimeDefinedSchedule daySchedule in new IDayTimeDefinedSchedule[] { schedule.WeeklySchedule, schedule.PeriodOfDaysSchedule, schedule.MonthlySchedule })
+            {
+                daySchedule.Hour = 9;
+                daySchedule.Minute = 30;
+            }
+
+            DlpReportGenerationTaskViewModel row = CreateList().Items.Single();
+
+            Assert.Equal(DateTime.Parse(nextStart, CultureInfo.InvariantCulture), row.NextStartTimeForSorting);
+            Assert.Equal(DateTime.Parse(nextStart, CultureInfo.InvariantCulture).ToString("g", CultureInfo.InvariantCulture), row.NextStartTimeModel.ToString());
+        }
+
+        [Fact]
+        public void ADisabledTaskHasNoNextStartAndIsSortedLast()
+        {
+            AddTask(DlpReportType.DetailedIncidentsReport, "task").IsEnabled = false;
+
+            DlpReportGenerationTaskViewModel row = CreateList().Items.Single();
+
+            Assert.Equal(string.Empty, row.NextStartTimeModel.ToString());
+            Assert.Equal(DateTime.MaxValue, row.NextStartTimeForSorting);
+            Assert.Equal("text of Common_No", row.FormattedIsEnabled);
+        }
+
+        [Fact]
+        public void ASavedScheduleIsStampedWithTheSaveTimeAndTheConsolesTimeZone()
+        {
+            var schedule = _objectCreator.CreateObject<IDlpReportGenerationTaskScheduleSettings>();
+
+            new DlpReportsTaskSettingsUpdatedInterceptor(_clock, TimeZones()).UpdateSubsetBeforeSave(schedule);
+
+            Assert.Equal(Now, schedule.ModificationTime);
+            Assert.Equal(_clock.LocalTimeZoneInfo.ToSerializedString(), schedule.ScheduleTimeZone.SerializedTimeZoneInfo);
+        }
+
+        private IDlpReportGenerationTaskSettings NewTask(DlpReportType reportType)
+        {
+            if (reportType == DlpReportType.KpiReport)
+            {
+                var kpiTask = _objectCreator.CreateObject<IDlpKpiReportGenerationTaskSettings>();
+                new DlpKpiReportTaskSettingsInitializer(new Strings(), _objectCreator).InitializeNewTaskSettings(kpiTask);
+                Assert.NotNull(kpiTask.DlpReportSettings);
+                return kpiTask;
+            }
+
+            var task = _objectCreator.CreateObject<IDlpIncidentsBasedReportGenerationTaskSettings>();
+            new DlpIncidentsBasedReportTaskSettingsInitializer(new Strings(), () => null, reportType).InitializeNewTaskSettings(task);
+            return task;
+        }
+
+        private IDlpReportGenerationTaskSettings AddTask(DlpReportType reportType, string name)
+        {
+            IDlpReportGenerationTaskSettings task = NewTask(reportType);
+            task.Name = name;
+            task.ReportGenerationTaskScheduleSettings.ScheduleTimeZone = TimeZones().GetTimeZoneSubset(_clock.LocalTimeZoneInfo);
+            if (reportType == DlpReportType.KpiReport)
+            {
+                _kpiTasks.Items.Add((IDlpKpiReportGenerationTaskSettings)task);
+            }
+            else
+            {
+                _incidentsBasedTasks.Items.Add((IDlpIncidentsBasedReportGenerationTaskSettings)task);
+            }
+
+            return task;
+        }
+
+        private DlpReportGenerationTaskListViewModel CreateList()
+        {
+            return new DlpReportGenerationTaskListViewModel(
+                new ColumnDefinition[0],
+                _managers[DlpReportType.DetailedIncidentsReport],
+                _managers[DlpReportType.UsersStatisticsReport],
+                _managers[DlpReportType.KpiReport],
+                _managers[DlpReportType.PoliciesStatisticsReport],
+                new CommonServices(new Strings(), CultureInfo.InvariantCulture, _clock),
+                TimeZones(),
+                new ReportGenerationTaskManualLauncher(null, null, null, new Strings()),
+                () => _incidentsBasedTasks,
+                () => _kpiTasks);
+        }
+
+        private ITimeZoneInfoSubsetManager TimeZones()
+        {
+            return new TimeZoneInfoSubsetManager(_objectCreator, _clock);
+        }
+
+        private sealed class Manager : ITaskSettingsManager
+        {
+            public List<string> Calls { get; } = new List<string>();
+
+            public event Action SettingsUpdated = delegate { };
+
+            public void RaiseSettingsUpdated() => SettingsUpdated();
+
+            public void AskToEditTask(string taskId) => Calls.Add("edit " + taskId);
+
+            public void AskToCopyTask(string taskId) => Calls.Add("copy " + taskId);
+
+            public void AskToAddNewTask() => Calls.Add("add");
+
+            public void AskToRemoveTasks(IEnumerable<string> taskIds) => Calls.Add("remove " + string.Join(",", taskIds));
+        }
+
+        private sealed class Clock : ICurrentTimeProvider
+        {
+            public DateTime GetCurrentUtcTime() => Now;
+
+            public TimeSpan GetUtcOffset() => TimeSpan.Zero;
+
+            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
+        }
+
+        private sealed class Strings : IResourceProvider
+        {
+            public string GetString(string name) => "text of " + name;
+        }
+    }
+}
