@@ -3,17 +3,25 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Enterprise.Common.Dlp;
+using Enterprise.Common.Interop.Interfaces;
+using Enterprise.Common.Localizing;
+using Enterprise.Common.Ui;
+using Enterprise.Configuration;
+using Enterprise.Configuration.Subsets;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Configuration.Subsets.Dlp.Reports;
 using Enterprise.Configuration.Validation;
+using Enterprise.Ui.Mmc.Presentation.Controls;
+using Enterprise.Ui.Mmc.Presentation.Controls.AdUserPicker.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel.IncidentsBased;
 using Xunit;
 
 namespace Security.Tests
 {
     /// <summary>
     /// The DLP report settings: the categories and policies that a report covers, kept in step with the
-    /// report's filter as the user checks them.
+    /// report's filter as the user checks them; the directory users and groups it covers, picked by the user.
     /// </summary>
     public sealed class DlpReportSettingsTests
     {
@@ -89,6 +97,32 @@ namespace Security.Tests
             }
         }
 
+        [Fact]
+        public void PickedUsersAndGroupsAreKeptInTheReportOnceEachByGuidWithWhetherTheyHoldOthers()
+        {
+            IObjectCreator objectCreator = new SubsetTypeManager();
+            var settings = objectCreator.CreateObject<IDlpIncidentsBasedReportSettings>();
+            var user = new ObjectSelection("Ann", "user", Guid.NewGuid());
+            var group = new ObjectSelection("Sales", "group", Guid.NewGuid());
+            var list = new DlpReportAdObjectsEditableListViewModel(new AdObjectsEditableListViewModelArguments(null, null, null, null, null),
+                null, new Picker(user, group, user));
+            list.Init();
+            var users = new Users { List = new List<IDlpAdObject>() };
+            list.Model = users;
+            new DlpReportAdUserFilterViewModel(settings, objectCreator, list, false);
+            Assert.False(list.PickItemsCommand.CanExecute(null));
+
+            users.Enabled = true;
+            list.PickItemsCommand.Execute(null);
+
+            Assert.Equal(new[] { user.ObjectGuid + " False", group.ObjectGuid + " True" },
+                settings.SelectedUsersAndGroups.Select(adObject => adObject.ObjectGuid + " " + adObject.IsContainer));
+            list.SelectedItem = list.Items.First();
+            list.RemoveItemCommand.Execute(null);
+            Assert.Equal(new[] { group.ObjectGuid }, settings.SelectedUsersAndGroups.Select(adObject => adObject.ObjectGuid));
+            Assert.Equal(new[] { group.ObjectGuid }, users.List.Select(adObject => adObject.ObjectGuid));
+        }
+
         private sealed class Filter : IDlpCategoriesAndPoliciesFilter
         {
             public CategoriesAndPoliciesFiltrationMode FiltrationMode { get; set; }
@@ -132,6 +166,24 @@ namespace Security.Tests
             public bool SendToManager { get; set; }
             public bool SendToAdditionalEmailAddresses { get; set; }
             public string AdditionalEmailAddresses { get; set; }
+        }
+
+        private sealed class Users : IEntityListSettings<IDlpAdObject>
+        {
+            public bool Enabled { get; set; }
+            public IList<IDlpAdObject> List { get; set; }
+        }
+
+        private sealed class Picker : IAdObjectPicker
+        {
+            private readonly ObjectSelection[] _picked;
+
+            public Picker(params ObjectSelection[] picked)
+            {
+                _picked = picked;
+            }
+
+            public IEnumerable<ObjectSelection> PickObjects() => _picked;
         }
     }
 }

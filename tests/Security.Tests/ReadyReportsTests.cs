@@ -1,16 +1,29 @@
 using System;
+using System.ComponentModel;
 using System.Globalization;
 using Enterprise.Common;
+using Enterprise.Common.Localizing;
+using Enterprise.Common.XmlSerialization;
 using Enterprise.Configuration;
+using Enterprise.Configuration.Storage;
+using Enterprise.Configuration.Subsets;
+using Enterprise.Configuration.Subsets.Dlp.Reports;
 using Enterprise.Configuration.Subsets.Statistics;
+using Enterprise.Statistics.Reports.Dlp.DlpKpiReport;
+using Enterprise.Ui.Mmc.Presentation.AttachedBehaviour;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel.Kpi;
 using Enterprise.Ui.Mmc.Presentation.Controls.Reports.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Presenters;
+using Enterprise.Ui.Mmc.Presentation.Validation;
 using Xunit;
+using static Enterprise.Ui.Mmc.Presentation.Validation.ReportPeriodValidator;
 
 namespace Security.Tests
 {
     /// <summary>
     /// The console's list of ready reports: the period each report covers, shown as the days it holds in the time of
-    /// the server that made it, and the order of periods.
+    /// the server that made it, and the order of periods; a quick DLP report made from its dialog.
     /// </summary>
     public sealed class ReadyReportsTests
     {
@@ -45,6 +58,33 @@ namespace Security.Tests
             Assert.Equal(-1, early.CompareTo((object)late));
             Assert.Equal(0, late.CompareTo(new DateTimePeriod(new DateTime(2026, 1, 2), new DateTime(2026, 1, 2))));
             Assert.ThrowsAny<Exception>(() => early.CompareTo("2026-01-01"));
+        }
+
+        [Fact]
+        public void AQuickKpiReportIsMadeFromTheDialogsSettingsForItsPeriodInTheConsolesTimeZoneAndShown()
+        {
+            var typeManager = new SubsetTypeManager();
+            var serializers = new XmlSubsetSerializerProvider(typeManager,
+                new XmlSerializersCache(new NullableTypesSupportingXmlSerializersProvider(new StoredXmlSerializersProvider("StoredSerializers"))));
+            var settings = ((IObjectCreator)typeManager).CreateObject<ICommonDlpReportSettings>();
+            settings.NotificationSettings.SendToSecurityOfficer = true;
+            var period = new DlpReportPeriodViewModel(new ReportPeriodValidator(new Strings()), true)
+            {
+                FromDate = new DateTime(2026, 3, 1),
+                ToDate = new DateTime(2026, 3, 7)
+            };
+            var dialog = new QuickReportDialog<DlpKpiReportSettingsViewModel>(new DlpKpiReportSettingsViewModel(settings, period, _ => null));
+            var creator = new KpiReportCreator();
+            var list = new DlpReportsListViewModel(new ColumnDefinition[0], default(SortDescription), null, null, null, null, null, null,
+                null, null, () => dialog, null, null, null, creator, null, new Clock(), serializers, new Strings());
+
+            list.CreateDlpKpiReportCommand.Execute(null);
+
+            Assert.Equal("text of DlpReport_FastReportName", creator.Name);
+            Assert.True(creator.Settings.GetSubset(serializers).NotificationSettings.SendToSecurityOfficer);
+            Assert.Equal(new[] { new DateTime(2026, 3, 1), new DateTime(2026, 3, 7) }, new[] { creator.Period.FromDate, creator.Period.ToDate });
+            Assert.Equal(TimeZoneInfo.Utc.ToSerializedString(), creator.TimeZone.SerializedTimeZoneInfo);
+            Assert.Same(creator.Made, dialog.Shown);
         }
 
         private static ReadyReportViewModel<Report> CreateViewModel(DateTime utcBeginning, DateTime utcEnding, int offsetInMinutes)
@@ -87,6 +127,44 @@ namespace Security.Tests
             }
 
             public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
+        }
+
+        private sealed class QuickReportDialog<TViewModel> : IReadyReportSettingsDialogPresenter<TViewModel>
+        {
+            private readonly TViewModel _viewModel;
+
+            public QuickReportDialog(TViewModel viewModel)
+            {
+                _viewModel = viewModel;
+            }
+
+            public Enterprise.Statistics.Report Shown { get; private set; }
+
+            public void ShowReport(Func<TViewModel, Enterprise.Statistics.Report> generateReport) => Shown = generateReport(_viewModel);
+        }
+
+        private sealed class KpiReportCreator : IDlpKpiReportCreator
+        {
+            public Enterprise.Statistics.Report Made { get; } = new Enterprise.Statistics.Report("KPI", "<html/>");
+            public string Name { get; private set; }
+            public SerializableSubsetStorage<ICommonDlpReportSettings> Settings { get; private set; }
+            public ReportPeriod Period { get; private set; }
+            public SerializableTimeZoneInfo TimeZone { get; private set; }
+
+            public Enterprise.Statistics.Report CreateReport(string reportName, SerializableSubsetStorage<ICommonDlpReportSettings> reportSettings,
+                ReportPeriod reportPeriod, SerializableTimeZoneInfo timeZone)
+            {
+                Name = reportName;
+                Settings = reportSettings;
+                Period = reportPeriod;
+                TimeZone = timeZone;
+                return Made;
+            }
+        }
+
+        private sealed class Strings : IResourceProvider
+        {
+            public string GetString(string name) => "text of " + name;
         }
     }
 }
