@@ -109,7 +109,7 @@ namespace Security.Tests
             list.Init();
             var users = new Users { List = new List<IDlpAdObject>() };
             list.Model = users;
-            new DlpReportAdUserFilterViewModel(settings, objectCreator, list, false);
+            var filter = new DlpReportAdUserFilterViewModel(settings, objectCreator, list, false);
             Assert.False(list.PickItemsCommand.CanExecute(null));
 
             users.Enabled = true;
@@ -121,6 +121,17 @@ namespace Security.Tests
             list.RemoveItemCommand.Execute(null);
             Assert.Equal(new[] { group.ObjectGuid }, settings.SelectedUsersAndGroups.Select(adObject => adObject.ObjectGuid));
             Assert.Equal(new[] { group.ObjectGuid }, users.List.Select(adObject => adObject.ObjectGuid));
+            GC.KeepAlive(filter);
+        }
+
+        [Fact]
+        public void AUsersReportIsSortedByIncidentsCountUserOrDepartmentShownByTheirLocalizer()
+        {
+            ISortedProperty[] properties = ByUserReportSortedPropertiesProvider.GetAllProperties(new SortedPropertyFactory(new SubsetTypeManager(), new Strings()));
+
+            Assert.Equal(new[] { "IncidentsCount", "UserName", "Department" }, properties.Select(property => property.Name));
+            Assert.Equal(new[] { "text of DlpByUsersReport_Sorting_IncidentsCount", "text of DlpByUsersReport_Sorting_UserName", "text of DlpByUsersReport_Sorting_Department" },
+                properties.Select(property => property.LocalizedName));
         }
 
         private sealed class Filter : IDlpCategoriesAndPoliciesFilter
@@ -184,6 +195,11 @@ namespace Security.Tests
             }
 
             public IEnumerable<ObjectSelection> PickObjects() => _picked;
+        }
+
+        private sealed class Strings : IResourceProvider
+        {
+            public string GetString(string name) => "text of " + name;
         }
     }
 }

@@ -37,7 +37,7 @@ namespace Enterprise.Configuration.Subsets.Dlp.Reports
             var sortedProperty = _objectCreator.CreateObject<ISortedProperty>();
             // The enum member name is the key, so renaming a member breaks saved sort settings.
             sortedProperty.Name = enumValue.ToString();
-            sortedProperty.LocalizedName = EnumValueLocalizer.GetLocalizedValue(enumValue, _resourceProvider);
+            sortedProperty.LocalizedName = AttributeBasedEnumValueLocalizer<T>.GetLocalizedValue(enumValue, _resourceProvider);
             return sortedProperty;
         }
     }
