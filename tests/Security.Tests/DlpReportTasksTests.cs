@@ -126,10 +126,10 @@ namespace Security.Tests
         /// Now is Wednesday 11 March 2026, 12:00, in the schedule's zone.
         /// </summary>
         [Theory]
-        [InlineData(ReportGenerationTaskScheduleType.Weekly, "2026-03-12 09:30")]
-        [InlineData(ReportGenerationTaskScheduleType.PeriodOfDaysScheduleSet, "2026-03-13 09:30")]
-        [InlineData(ReportGenerationTaskScheduleType.Monthly, "2026-03-31 09:30")]
-        public void ATasksNextStartComesFromTheScheduleInForce(ReportGenerationTaskScheduleType scheduleType, string nextStart)
+        [InlineData(ReportGenerationTaskScheduleType.Weekly, "2026-03-12 09:30", "Weekly")]
+        [InlineData(ReportGenerationTaskScheduleType.PeriodOfDaysScheduleSet, "2026-03-13 09:30", "PeriodOfDays")]
+        [InlineData(ReportGenerationTaskScheduleType.Monthly, "2026-03-31 09:30", "Monthly")]
+        public void ATasksNextStartComesFromTheScheduleInForce(ReportGenerationTaskScheduleType scheduleType, string nextStart, string shownType)
         {
             IDlpReportGenerationTaskSettings task = AddTask(DlpReportType.KpiReport, "task");
             IDlpReportGenerationTaskScheduleSettings schedule = task.ReportGenerationTaskScheduleSettings;
@@ -148,6 +148,7 @@ namespace Security.Tests
 
             Assert.Equal(DateTime.Parse(nextStart, CultureInfo.InvariantCulture), row.NextStartTimeForSorting);
             Assert.Equal(DateTime.Parse(nextStart, CultureInfo.InvariantCulture).ToString("g", CultureInfo.InvariantCulture), row.NextStartTimeModel.ToString());
+            Assert.Equal("text of Reports_ScheduleType" + shownType, row.FormattedScheduleType);
         }
 
         [Fact]
