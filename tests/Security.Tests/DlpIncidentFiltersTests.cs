@@ -112,6 +112,8 @@ namespace Security.Tests
             public DateTime GetCurrentUtcTime() => new DateTime(2013, 3, 1, 0, 0, 0, DateTimeKind.Utc);
 
             public TimeSpan GetUtcOffset() => UtcOffset;
+
+            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.CreateCustomTimeZone("Test", UtcOffset, "Test", "Test");
         }
     }
 }
