@@ -380,6 +380,8 @@ namespace Security.Tests
             public DateTime GetCurrentUtcTime() => new DateTime(2013, 4, 1, 0, 0, 0, DateTimeKind.Utc);
 
             public TimeSpan GetUtcOffset() => TimeSpan.Zero;
+
+            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
         }
 
         private sealed class RecordingRestorerService : IIncidentRestorerService<ArchivedIncident>

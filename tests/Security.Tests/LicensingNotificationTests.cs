@@ -195,6 +195,8 @@ namespace Security.Tests
             public DateTime GetCurrentUtcTime() => new DateTime(2030, 1, 1);
 
             public TimeSpan GetUtcOffset() => TimeSpan.Zero;
+
+            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
         }
 
         private sealed class Logger : IComponentLogger
