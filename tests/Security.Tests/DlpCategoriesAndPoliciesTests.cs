@@ -186,6 +186,26 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void TheUsersApplicablePoliciesAreTheStoredOnesTheTesterKeepsTitledByTheirCategories()
+        {
+            var cards = CreateKeywordsCategory("Cards");
+            var blocking = new Policy("Block cards", cards.Id) { BlockObjects = true };
+            var disabled = new Policy("Old cards", cards.Id) { Enabled = false };
+            var other = new Policy("Other", cards.Id);
+            var applicability = new PolicyApplicability(new PoliciesApplicabilityViewModelArguments<Policy>(
+                new Tester(other.Id), null, new PolicyStorage(blocking, disabled, other), CreateSettingsContainer(CreateKeywordsList(cards)),
+                new SynchronousPerformer(), null, _resources, null));
+            var user = Guid.NewGuid();
+
+            applicability.SetUserForPolicyCheck(user);
+
+            Assert.Equal(new[] { "Cards: Block cards", "Cards: Old cards" }, applicability.UserApplicablePolicies.Select(policy => policy.Title));
+            Assert.Equal(new[] { "Blocked", "Disabled" }, applicability.UserApplicablePolicies.Select(policy => policy.Result));
+            Assert.Equal(user, applicability.CheckedUser);
+            Assert.False(applicability.OpenPolicyCommand.CanExecute(null));
+        }
+
+        [Fact]
         public void UpdaterKeepsShownItemsByIdRemovesTheGoneAndAddsTheNew()
         {
             var cards = new Category("Cards");
@@ -423,6 +443,79 @@ namespace Security.Tests
             public void RemoveCategory(Guid categoryId) => Calls.Add("remove");
 
             public void DeleteDependencies(Guid categoryId) => Calls.Add("dependencies");
+        }
+
+        /// <summary>
+        /// The policies applicability view model as a pane makes it: the user's applicable policies are those the tester
+        /// finds applicable.
+        /// </summary>
+        private sealed class PolicyApplicability : PoliciesApplicabilityViewModel<Policy, PolicySubset>
+        {
+            public PolicyApplicability(PoliciesApplicabilityViewModelArguments<Policy> arguments)
+                : base(arguments)
+            {
+            }
+
+            public Guid CheckedUser;
+
+            protected override IEnumerable<DlpApplicablePolicyViewModel> UpdateApplicablePolicies(IEnumerable<Policy> policiesList)
+            {
+                CheckedUser = SelectedUserGuid;
+                return Arguments.UiPolicyApplicabilityTester.TestPoliciesApplicability(policiesList, SelectedUserGuid)
+                    .Where(result => result.IsApplicable)
+                    .Select(result => new DlpApplicablePolicyViewModel(Arguments.ResourceProvider, result.Policy, GetPolicyTitle(result.Policy)))
+                    .ToArray();
+            }
+
+            protected override void HandleUserSelection()
+            {
+                GetApplicablePolicies();
+            }
+        }
+
+        /// <summary>
+        /// Finds every policy applicable but one.
+        /// </summary>
+        private sealed class Tester : IUiPolicyApplicabilityTester<Policy>
+        {
+            private readonly Guid _notApplicable;
+
+            public Tester(Guid notApplicable)
+            {
+                _notApplicable = notApplicable;
+            }
+
+            public IEnumerable<UiPolicyApplicabilityTesterResult<Policy>> TestPoliciesApplicability(IEnumerable<Policy> policies, Guid userObjectGuid)
+            {
+                return policies.Select(policy => new UiPolicyApplicabilityTesterResult<Policy>(policy, policy.Id != _notApplicable));
+            }
+        }
+
+        private sealed class PolicySubset : IDlpPolicySubset<Policy>
+        {
+            public IList<Policy> Items { get; set; }
+        }
+
+        private sealed class PolicyStorage : IConfigurationManager
+        {
+            private readonly PolicySubset _policies;
+
+            public PolicyStorage(params Policy[] policies)
+            {
+                _policies = new PolicySubset { Items = policies.ToList() };
+            }
+
+            public object Load(Type subsetInterface) => _policies;
+
+            public void Save(object subset) => throw new InvalidOperationException("The policies are only read.");
+        }
+
+        /// <summary>
+        /// Runs an operation and then what it leaves for the UI thread, at once.
+        /// </summary>
+        private sealed class SynchronousPerformer : ITrackableAsyncOperationPerformer
+        {
+            public void Execute(AsyncOperation operation) => operation.Operation(new Tracker())();
         }
 
         private sealed class Tracker : IOperationTracker

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 namespace Enterprise.Common.ActiveDirectory
 {
     /// <summary>
-    /// Reads of the directory's RootDSE through a directory entry factory.
+    /// Reads of the directory's RootDSE and objects through a directory entry factory.
     /// </summary>
     public static class DirectoryEntryExtensions
     {
@@ -31,6 +31,23 @@ namespace Enterprise.Common.ActiveDirectory
             catch (Exception exception) when (exception is COMException || exception.GetType().Namespace == MonoLdapExceptionNamespace)
             {
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// The display name of the object found by its GUID in the global catalog, with the DNS name of its domain
+        /// (the DC parts of its distinguished name): "Jane Doe (corp.example.com)".
+        /// </summary>
+        public static string GetDisplayNameWithDomain(this IDirectoryEntryFactory directoryEntryFactory, Guid objectGuid)
+        {
+            using (IDirectoryEntry entry = directoryEntryFactory.SearchInGlobalCatalogByGuid(objectGuid))
+            {
+                string displayName = entry.Properties["displayName"].Values.Select(value => value.GetString()).FirstOrDefault();
+                string domain = string.Join(".", entry.GetDistinguishedName().Split(',')
+                    .Select(part => part.Trim())
+                    .Where(part => part.StartsWith("DC=", StringComparison.OrdinalIgnoreCase))
+                    .Select(part => part.Substring(3)));
+                return string.Format("{0} ({1})", displayName, domain);
             }
         }
 

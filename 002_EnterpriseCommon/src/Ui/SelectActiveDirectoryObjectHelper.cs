@@ -23,5 +23,18 @@ namespace Enterprise.Common.Ui
         {
             return ContainerClasses.Contains(selection.ObjectClass, StringComparer.OrdinalIgnoreCase);
         }
+
+        /// <summary>
+        /// Opens the picker and passes on the user chosen in it (the first, when several were); nothing is passed on
+        /// when the picker was cancelled.
+        /// </summary>
+        public static void SelectAdUser(IAdObjectPicker adObjectPicker, Action<ObjectSelection> userSelected)
+        {
+            ObjectSelection user = adObjectPicker.PickObjects().FirstOrDefault();
+            if (user != null)
+            {
+                userSelected(user);
+            }
+        }
     }
 }

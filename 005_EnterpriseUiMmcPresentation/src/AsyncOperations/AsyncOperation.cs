@@ -15,6 +15,22 @@ namespace Enterprise.Ui.Mmc.Presentation.AsyncOperations
             StartStageText = string.Empty;
         }
 
+        /// <summary>
+        /// An operation whose completion runs on the UI thread after the action its work returns.
+        /// </summary>
+        public AsyncOperation(string caption, Func<IOperationTracker, Action> operation, Action onCompleted)
+            : this(caption, tracker =>
+            {
+                Action apply = operation(tracker);
+                return () =>
+                {
+                    apply();
+                    onCompleted();
+                };
+            })
+        {
+        }
+
         public string Caption { get; private set; }
 
         /// <summary>

@@ -3,6 +3,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
     using System.Collections.Generic;
     using System.Linq;
 
+    using Enterprise.Configuration;
     using Enterprise.Configuration.Subsets.Dlp;
 
     public abstract partial class PoliciesApplicabilityViewModel<TPolicy, TPolicySubset>

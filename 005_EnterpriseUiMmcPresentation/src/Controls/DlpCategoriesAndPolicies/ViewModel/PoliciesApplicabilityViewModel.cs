@@ -24,6 +24,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
     using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Services;
     using Enterprise.Ui.Mmc.Presentation.ViewModel;
 
+    using AsyncOperation = Enterprise.Ui.Mmc.Presentation.AsyncOperations.AsyncOperation;
     using ColumnDefinition = Enterprise.Ui.Mmc.Presentation.AttachedBehaviour.ColumnDefinition;
 
     #endregion

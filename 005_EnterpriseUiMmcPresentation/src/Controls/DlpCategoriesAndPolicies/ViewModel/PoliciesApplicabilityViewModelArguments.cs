@@ -3,6 +3,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
     using Enterprise.Common.ActiveDirectory;
     using Enterprise.Common.Interop.Interfaces;
     using Enterprise.Common.Localizing;
+    using Enterprise.Common.Ui;
     using Enterprise.Configuration;
     using Enterprise.Configuration.Subsets.Dlp;
     using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
