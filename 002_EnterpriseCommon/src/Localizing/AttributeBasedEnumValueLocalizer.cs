@@ -1,5 +1,5 @@
-using System;
 using System.Linq;
+using Enterprise.Common.Helpers.FlaggedEnum;
 
 namespace Enterprise.Common.Localizing
 {
@@ -19,12 +19,11 @@ namespace Enterprise.Common.Localizing
         }
 
         /// <summary>
-        /// The value whose display text is <paramref name="localizedValue"/> (an exact match); throws when no value,
-        /// or more than one, has it.
+        /// The value whose display text is the one given; the first value when none has it.
         /// </summary>
         public static TEnum GetValueFromLocalizedString(string localizedValue, IResourceProvider resourceProvider)
         {
-            return Enum.GetValues(typeof(TEnum)).Cast<TEnum>().Single(value => GetLocalizedValue(value, resourceProvider) == localizedValue);
+            return EnumExtensions.GetValues<TEnum>().FirstOrDefault(value => GetLocalizedValue(value, resourceProvider) == localizedValue);
         }
     }
 }

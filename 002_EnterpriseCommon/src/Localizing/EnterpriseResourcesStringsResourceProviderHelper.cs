@@ -730,6 +730,658 @@ namespace Enterprise.Common.Localizing
             return string.Format(resourceProvider.GetString("Dashboard_SqlServerConnectionError"), arg0, arg1);
         }
 
+        public static string GetString_DlpCategory_KeywordsCategory(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_KeywordsCategory");
+        }
+
+        public static string GetString_DlpCategory_QuoteFingerprinting(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_QuoteFingerprinting");
+        }
+
+        public static string GetString_DlpCategory_SdfCategory(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_SdfCategory");
+        }
+
+        public static string GetString_DlpCategory_TemplateFingerprinting(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_TemplateFingerprinting");
+        }
+
+        public static string GetString_DlpCategory_CaptionTemplate(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_CaptionTemplate"), arg0, arg1);
+        }
+
+        public static string GetString_DlpCategory_RemoveConfirmationMessage(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_RemoveConfirmationMessage"), arg0);
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_Category(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategoriesAndPolicies_Category"), arg0);
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_Policies(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategoriesAndPolicies_Policies"), arg0);
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_Policy(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategoriesAndPolicies_Policy"), arg0);
+        }
+
+        public static string GetString_DlpPolicyDescription_PolicyIsDisabled(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicyDescription_PolicyIsDisabled");
+        }
+
+        public static string GetString_DlpCategory_CommentIsTooLong(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_CommentIsTooLong"), arg0);
+        }
+
+        public static string GetString_Common_ReloadingData(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_ReloadingData");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyApplicability_PolicyResult_Block(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyApplicability_PolicyResult_Block");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyApplicability_PolicyResult_Pass(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyApplicability_PolicyResult_Pass");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyApplicability_PolicyResult_Disabled(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyApplicability_PolicyResult_Disabled");
+        }
+
+        public static string GetString_DlpNotification_SendEmailNotificationToSecurityOfficer(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpNotification_SendEmailNotificationToSecurityOfficer");
+        }
+
+        public static string GetString_DlpPolicy_NotificationReceivers_Violator(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_NotificationReceivers_Violator");
+        }
+
+        public static string GetString_DlpPolicy_NotificationReceivers_Manager(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_NotificationReceivers_Manager");
+        }
+
+        public static string GetString_Common_Save(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_Save");
+        }
+
+        public static string GetString_DlpCategory_SdfCategoryFileDialog(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_SdfCategoryFileDialog");
+        }
+
+        public static string GetString_DlpCategory_KeywordsNotSpecified(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_KeywordsNotSpecified");
+        }
+
+        public static string GetString_DlpCategory_KeywordsTextContainsLineThatIsTooLong(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_KeywordsTextContainsLineThatIsTooLong"), arg0);
+        }
+
+        public static string GetString_DlpCategory_TotalKeywordsTextLengthIsTooLarge(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_TotalKeywordsTextLengthIsTooLarge"), arg0);
+        }
+
+        public static string GetString_DlpCategory_InvalidKeywordSyntax(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_InvalidKeywordSyntax");
+        }
+
+        public static string GetString_DlpCategory_NameNotSpecified(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_NameNotSpecified");
+        }
+
+        public static string GetString_DlpCategory_CategoryNameIsTooLong(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_CategoryNameIsTooLong"), arg0);
+        }
+
+        public static string GetString_DlpCategory_NameIsNotUnique(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_NameIsNotUnique");
+        }
+
+        public static string GetString_DlpPolicyEditingDialog_Actions(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicyEditingDialog_Actions");
+        }
+
+        public static string GetString_DlpPolicyEditingDialog_Policy(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicyEditingDialog_Policy");
+        }
+
+        public static string GetString_DlpPolicyEditingDialog_Capture(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicyEditingDialog_Capture");
+        }
+
+        public static string GetString_DlpPolicyAddWizard_EnablePolicy(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicyAddWizard_EnablePolicy");
+        }
+
+        public static string GetString_DlpPolicyEditDialog_EnablePolicy(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicyEditDialog_EnablePolicy");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_KeywordsCategory(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_KeywordsCategory");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_SdfCategory(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_SdfCategory");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_QuoteFingerprintingCategory(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_QuoteFingerprintingCategory");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_TemplateFingerprintingCategory(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_TemplateFingerprintingCategory");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyApplicability_PolicyColumnTitle(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyApplicability_PolicyColumnTitle");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyApplicability_ResultColumnTitle(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyApplicability_ResultColumnTitle");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyApplicability_SelectUser(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyApplicability_SelectUser");
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyApplicability_SelectedUser(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyApplicability_SelectedUser"), arg0);
+        }
+
+        public static string GetString_DlpCategoriesAndPolicies_PolicyNotFound(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategoriesAndPolicies_PolicyNotFound");
+        }
+
+        public static string GetString_DlpCategory_CategoryImportDialogCaption(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_CategoryImportDialogCaption");
+        }
+
+        public static string GetString_DlpCategory_CategoryUpdateDialogCaption(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_CategoryUpdateDialogCaption");
+        }
+
+        public static string GetString_DlpCategory_DefaultName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_DefaultName");
+        }
+
+        public static string GetString_DlpCategory_FatalImportingErrorSuggestion(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FatalImportingErrorSuggestion");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingAddOperationResults(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingAddOperationResults");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingDatabaseError(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingDatabaseError");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingDatabaseErrorSuggestion(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingDatabaseErrorSuggestion");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingDuplicateFiles(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_FingerprintingDuplicateFiles"), arg0);
+        }
+
+        public static string GetString_DlpCategory_FingerprintingEditOperationResults(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingEditOperationResults");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingEdit_SkippedDueToError(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingEdit_SkippedDueToError");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingEdit_SuccessProcessed(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingEdit_SuccessProcessed");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingFileImportCacelled(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingFileImportCacelled");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingFileImportError(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_FingerprintingFileImportError"), arg0);
+        }
+
+        public static string GetString_DlpCategory_FingerprintingFileImportFinish(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingFileImportFinish");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingFileImportStart(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingFileImportStart");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingFileListIsEmptyError(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingFileListIsEmptyError");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImportErrorHeader(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImportErrorHeader");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImportFileAccessErrorDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImportFileAccessErrorDescription");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImportGeneralErrorDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImportGeneralErrorDescription");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImportNotEnoughDataErrorDescriptionWithParam(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_FingerprintingImportNotEnoughDataErrorDescriptionWithParam"), arg0);
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImportPasswordProtectedErrorDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImportPasswordProtectedErrorDescription");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImportTimeoutErrorDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImportTimeoutErrorDescription");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImportTooBigFileErrorDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImportTooBigFileErrorDescription");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImport_Loaded(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImport_Loaded");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingImport_SkippedDueToError(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingImport_SkippedDueToError");
+        }
+
+        public static string GetString_DlpCategory_FingerprintingModificationCancel(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_FingerprintingModificationCancel");
+        }
+
+        public static string GetString_DlpCategory_Import_SecondStepHeader(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_Import_SecondStepHeader");
+        }
+
+        public static string GetString_DlpCategory_QuoteCategoryDetectionThresholdInHashesCount(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_QuoteCategoryDetectionThresholdInHashesCount");
+        }
+
+        public static string GetString_DlpCategory_QuoteFingerprintingImportTotalLoadedInfo(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("DlpCategory_QuoteFingerprintingImportTotalLoadedInfo"), arg0, arg1);
+        }
+
+        public static string GetString_DlpCategory_QuoteFingerprintingUpdateErrorHeader(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_QuoteFingerprintingUpdateErrorHeader");
+        }
+
+        public static string GetString_DlpCategory_QuoteFingerprintingUpdateErrorSuggestion(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_QuoteFingerprintingUpdateErrorSuggestion");
+        }
+
+        public static string GetString_DlpCategory_QuoteFingerprintingWaitingHashCalculationMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_QuoteFingerprintingWaitingHashCalculationMessage");
+        }
+
+        public static string GetString_DlpCategory_Removing_SecondStepHeader(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_Removing_SecondStepHeader");
+        }
+
+        public static string GetString_DlpCategory_SdfCategoryImportErrorHeader(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_SdfCategoryImportErrorHeader");
+        }
+
+        public static string GetString_DlpCategory_SdfCategoryImportErrorMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_SdfCategoryImportErrorMessage");
+        }
+
+        public static string GetString_DlpCategory_SdfCategoryType(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpCategory_SdfCategoryType");
+        }
+
+        public static string GetString_DlpPolicy_AddDialogCaption(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_AddDialogCaption");
+        }
+
+        public static string GetString_DlpPolicy_DefaultName(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpPolicy_DefaultName"), arg0);
+        }
+
+        public static string GetString_DlpPolicy_DeletePolicyConfirmation(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_DeletePolicyConfirmation");
+        }
+
+        public static string GetString_DlpPolicy_RemovingPolicyMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpPolicy_RemovingPolicyMessage");
+        }
+
+        public static string GetString_Dlp_Compliance_CategoryDescriptionDialog_Caption(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("Dlp_Compliance_CategoryDescriptionDialog_Caption"), arg0);
+        }
+
+        public static string GetString_DlpIncidents_ArchivedHistoryRecordBody(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidents_ArchivedHistoryRecordBody"), arg0);
+        }
+    
+
+        public static string GetString_Common_NavigateAwayFromUnsavedPaneText(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_NavigateAwayFromUnsavedPaneText");
+        }
+
+        public static string GetString_Common_NavigateAwayFromUnsavedPaneWithInvalidDataText(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_NavigateAwayFromUnsavedPaneWithInvalidDataText");
+        }
+
+        public static string GetString_DlpIncidentBackup_DoCancelIncidentsBackup(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentBackup_DoCancelIncidentsBackup");
+        }
+
+        public static string GetString_DlpIncidentBackup_FailedToProcessIncidentsCount(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentBackup_FailedToProcessIncidentsCount"), arg0);
+        }
+
+        public static string GetString_DlpIncidentBackup_OveralSuccessfullyBackedUp(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentBackup_OveralSuccessfullyBackedUp"), arg0, arg1);
+        }
+
+        public static string GetString_DlpIncidentBackup_SkippedArchivedIncidentsCount(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentBackup_SkippedArchivedIncidentsCount"), arg0);
+        }
+
+        public static string GetString_DlpIncidentBackup_SkippedInProgressIncidentsCount(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentBackup_SkippedInProgressIncidentsCount"), arg0);
+        }
+
+        public static string GetString_DlpIncidentBackup_SkippedIncidentsCount(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentBackup_SkippedIncidentsCount"), arg0);
+        }
+
+        public static string GetString_DlpIncidentBackup_SkippedNewIncidentsCount(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentBackup_SkippedNewIncidentsCount"), arg0);
+        }
+
+        public static string GetString_DlpIncidentBackup_WaitForIncidentsBackup(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentBackup_WaitForIncidentsBackup"), arg0, arg1);
+        }
+
+        public static string GetString_DlpIncidentDetails_ClipboardHistoryHeader(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentDetails_ClipboardHistoryHeader");
+        }
+
+        public static string GetString_DlpIncidentFilter_IncidentNumberIsIncorrect(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentFilter_IncidentNumberIsIncorrect");
+        }
+
+        public static string GetString_DlpIncidentRestore_DoCancelIncidentsRestore(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentRestore_DoCancelIncidentsRestore");
+        }
+
+        public static string GetString_DlpIncidentRestore_FailedToProcessIncidentsCount(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentRestore_FailedToProcessIncidentsCount"), arg0);
+        }
+
+        public static string GetString_DlpIncidentRestore_OveralSuccessfullyRestored(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentRestore_OveralSuccessfullyRestored"), arg0, arg1);
+        }
+
+        public static string GetString_DlpIncidentRestore_PrepearingForIncidentsRestore(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentRestore_PrepearingForIncidentsRestore");
+        }
+
+        public static string GetString_DlpIncidentRestore_SkippedPreviouslyRestored(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentRestore_SkippedPreviouslyRestored"), arg0);
+        }
+
+        public static string GetString_DlpIncidentRestore_WaitForIncidentsRestore(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentRestore_WaitForIncidentsRestore"), arg0, arg1);
+        }
+
+        public static string GetString_DlpIncident_Action(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_Action");
+        }
+
+        public static string GetString_DlpIncident_ArchivedSubStatus(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_ArchivedSubStatus");
+        }
+
+        public static string GetString_DlpIncident_CategoryName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_CategoryName");
+        }
+
+        public static string GetString_DlpIncident_DetectedRowsCount(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_DetectedRowsCount");
+        }
+
+        public static string GetString_DlpIncident_DetectionTime(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_DetectionTime");
+        }
+
+        public static string GetString_DlpIncident_IncidentId(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_IncidentId");
+        }
+
+        public static string GetString_DlpIncident_PolicyName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_PolicyName");
+        }
+
+        public static string GetString_DlpIncident_Severity(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_Severity");
+        }
+
+        public static string GetString_DlpIncident_Status(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncident_Status");
+        }
+
+        public static string GetString_DlpIncidentsBackup_ArchiveFileFilter(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentsBackup_ArchiveFileFilter");
+        }
+
+        public static string GetString_DlpIncidentsBackup_ArchiveFilePathNotSpecified(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentsBackup_ArchiveFilePathNotSpecified");
+        }
+
+        public static string GetString_DlpIncidentsBackup_FromDataShouldBeBeforeToDate(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentsBackup_FromDataShouldBeBeforeToDate");
+        }
+
+        public static string GetString_DlpIncidentsBackup_NumberOfIncidentsWarning(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentsBackup_NumberOfIncidentsWarning"), arg0);
+        }
+
+        public static string GetString_DlpIncidentsDefaultFilters_ByThisCategory(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentsDefaultFilters_ByThisCategory");
+        }
+
+        public static string GetString_DlpIncidents_BriefStatistics(this IResourceProvider resourceProvider, object arg0, object arg1, object arg2)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidents_BriefStatistics"), arg0, arg1, arg2);
+        }
+
+        public static string GetString_DlpIncidents_ChangeStatusForAllIncidentsConfirmationQuestion(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_ChangeStatusForAllIncidentsConfirmationQuestion");
+        }
+
+        public static string GetString_DlpIncidents_ChangeStatusForSelectedIncidentsConfirmationQuestion(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidents_ChangeStatusForSelectedIncidentsConfirmationQuestion"), arg0);
+        }
+
+        public static string GetString_DlpIncidents_CommentTextIsTooLong(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidents_CommentTextIsTooLong"), arg0);
+        }
+
+        public static string GetString_DlpIncidents_DeleteArchivedConfirmation(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_DeleteArchivedConfirmation");
+        }
+
+        public static string GetString_DlpIncidents_DeletingArchived(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_DeletingArchived");
+        }
+
+        public static string GetString_DlpIncidents_DetectionContexts(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_DetectionContexts");
+        }
+
+        public static string GetString_DlpIncidents_HistoryRecordHeader(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidents_HistoryRecordHeader"), arg0, arg1);
+        }
+
+        public static string GetString_DlpIncidents_IncidentDetailsFormTitle(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_IncidentDetailsFormTitle");
+        }
+
+        public static string GetString_DlpIncidents_StatusChangeCommentTextIsTooLong(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidents_StatusChangeCommentTextIsTooLong"), arg0);
+        }
+
+        public static string GetString_DlpIncidents_StatusUpdateDialogCaption(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_StatusUpdateDialogCaption");
+        }
+
+        public static string GetString_DlpIncidents_UpdatingIncident(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_UpdatingIncident");
+        }
+    
+
+        public static string GetString_Common_Back(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_Back");
+        }
+
+        public static string GetString_Common_Next(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_Next");
+        }
+
+        public static string GetString_Common_Finish(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Common_Finish");
+        }
+
         public static string GetString_ActiveDirectory_ObjectResolving(this IResourceProvider resourceProvider)
         {
             return resourceProvider.GetString("ActiveDirectory_ObjectResolving");

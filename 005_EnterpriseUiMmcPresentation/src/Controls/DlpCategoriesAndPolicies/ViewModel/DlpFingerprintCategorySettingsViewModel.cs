@@ -169,9 +169,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
             set
             {
                 categoryImportSettings.Comment = value;
-                // This raises the change for Name, not Comment. It still marks the dialog modified
-                // and refreshes OK.
-                InvokePropertyChanged(() => Name);
+                InvokePropertyChanged(() => Comment);
             }
         }
 
@@ -219,11 +217,11 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
         {            
             if (!IsModified)
             {
-                _cancelableViewModel.CancelCommand.Execute();
+                _cancelableViewModel.CancelCommand.Execute(null);
                 return;
             }
             
-            arguments.ConfirmationRequester.RequestConfirmation(EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpCategory_FingerprintingModificationCancel(arguments.ResourceProvider), () => _cancelableViewModel.CancelCommand.Execute(), ConfirmationDefaultMessageBoxButton.Second);
+            arguments.ConfirmationRequester.RequestConfirmation(EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpCategory_FingerprintingModificationCancel(arguments.ResourceProvider), () => _cancelableViewModel.CancelCommand.Execute(null), ConfirmationDefaultMessageBoxButton.No);
         }
 
         /// <summary>
