@@ -3,8 +3,21 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Enterprise.Common;
+using Enterprise.Common.Dlp;
 using Enterprise.Common.Localizing;
+using Enterprise.Common.Services;
+using Enterprise.Common.Threading;
+using Enterprise.Common.Ui;
 using Enterprise.Configuration;
+using Enterprise.Configuration.Subsets.Dlp;
+using Enterprise.Configuration.Validation;
+using Enterprise.Ui.Mmc.InputServices;
+using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
+using Enterprise.Ui.Mmc.Presentation.Controls.AdUserPicker.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Dialogs;
+using Enterprise.Ui.Mmc.Presentation.Presenters;
+using Enterprise.Ui.Mmc.Presentation.Services;
+using Enterprise.Ui.Mmc.Presentation.ViewModel;
 using Enterprise.Configuration.Subsets.Dlp.Reports;
 using Enterprise.Configuration.Subsets.Scheduling;
 using Enterprise.Configuration.Subsets.Statistics;
@@ -20,7 +33,8 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>
-    /// The scheduled DLP report tasks: a new task's defaults for each report type, the task list that shows both
+    /// The scheduled DLP report tasks: a new task's defaults for each report type (as the report view models' factory
+    /// makes them), the task list that shows both
     /// task lists and sends each command to the manager of the selected task's report type, and each task's next start.
     /// </summary>
     public sealed class DlpReportTasksTests
@@ -174,6 +188,44 @@ namespace Security.Tests
             Assert.Equal(_clock.LocalTimeZoneInfo.ToSerializedString(), schedule.ScheduleTimeZone.SerializedTimeZoneInfo);
         }
 
+        [Theory]
+        [InlineData(0, DlpReportType.DetailedIncidentsReport, "DetectionTimeUtc", true)]
+        [InlineData(1, DlpReportType.UsersStatisticsReport, "IncidentsCount", true)]
+        [InlineData(2, DlpReportType.PoliciesStatisticsReport, null, false)]
+        public void ANewTasksReportStartsFromItsReportTypesDefaults(int addCommand, DlpReportType reportType, string sortedBy, bool allStatuses)
+        {
+            var dialog = new TaskDialog();
+            DlpReportGenerationTaskListViewModel list = CreateFactory(dialog).CreateDlpReportGenerationTasksListViewModel();
+
+            new[] { list.AddIncidentsDetailedReportGenerationTaskCommand, list.AddReportByUsersGenerationTaskCommand,
+                list.AddPoliciesStatisticsReportGenerationTaskCommand }[addCommand].Execute(null);
+
+            var task = (IDlpIncidentsBasedReportGenerationTaskSettings)dialog.Data;
+            Assert.Equal(reportType, task.ReportType);
+            Assert.Equal(sortedBy == null ? new string[0] : new[] { sortedBy }, task.DlpReportSettings.SortedProperties.Select(property => property.Name));
+            Assert.Equal(allStatuses ? Enum.GetValues(typeof(DlpIncidentStatus)).Length : 0, task.DlpReportSettings.SelectedStatuses.Count);
+        }
+
+        private DlpReportViewModelsFactory CreateFactory(TaskDialog dialog)
+        {
+            var container = new ReportGenerationTaskListContainer { IncidentsBasedTaskList = _incidentsBasedTasks, SystemKpiTaskList = _kpiTasks };
+            return new DlpReportViewModelsFactory(new DlpReportViewModelsFactoryArguments(
+                new UiServices(new CommonServices(new Strings(), CultureInfo.InvariantCulture, _clock), _objectCreator),
+                new NoServices(), null, null, container,
+                new AdObjectsEditableListViewModelArguments(null, null, null, new Strings(), null),
+                TaskArguments<IDlpIncidentsBasedReportGenerationTaskSettings>(dialog),
+                TaskArguments<IDlpKpiReportGenerationTaskSettings>(dialog),
+                TaskArguments<IDlpIncidentsBasedReportGenerationTaskSettings>(dialog),
+                () => { }, TimeZones(), () => new IDlpCategory[0], () => new IDlpPolicy[0], () => new ISortedProperty[0],
+                null, null, null, null, null, false));
+        }
+
+        private TaskSettingsManagerArguments<T> TaskArguments<T>(ISettingsDialogPresenter dialog) where T : class, ITaskName, IIdentifiable
+        {
+            return new TaskSettingsManagerArguments<T>(dialog, new Configuration(_objectCreator), "Task", "Unique", "Remove?", "Removing", null, null,
+                new Configuration(_objectCreator), null, _objectCreator, null);
+        }
+
         private IDlpReportGenerationTaskSettings NewTask(DlpReportType reportType)
         {
             if (reportType == DlpReportType.KpiReport)
@@ -224,6 +276,75 @@ namespace Security.Tests
         private ITimeZoneInfoSubsetManager TimeZones()
         {
             return new TimeZoneInfoSubsetManager(_objectCreator, _clock);
+        }
+
+        /// <summary>
+        /// Loads the task to edit as the dialog would; the settings view models stay unmade (their views are WPF's).
+        /// </summary>
+        private sealed class TaskDialog : ISettingsDialogPresenter
+        {
+            public object Data { get; private set; }
+
+            public void EditData<TViewModel>(string editDialogCaption, TViewModel viewModel, Action<TViewModel> processChanges,
+                IBlockingQueue<EditingViewModel<TViewModel>> editStartedQueue)
+                where TViewModel : IValidable
+            {
+                throw new NotSupportedException();
+            }
+
+            public void EditPersistedData<TModel, TViewModel>(string editDialogCaption, string loadDataMessage, Func<TModel> loadData,
+                Action<TModel> saveData, Func<TModel, TViewModel> createViewModel, Func<TModel, ValidationResult> validate,
+                Func<Action> processChanges, IBlockingQueue<EditingViewModel<TViewModel>> editStartedQueue)
+                where TViewModel : IValidable
+            {
+                Data = loadData();
+            }
+        }
+
+        private sealed class NoServices : IProvider
+        {
+            public object GetService(Type serviceType) => null;
+        }
+
+        private sealed class Configuration : IConfigurationManager, ILoader
+        {
+            private readonly IObjectCreator _objectCreator;
+
+            public Configuration(IObjectCreator objectCreator)
+            {
+                _objectCreator = objectCreator;
+            }
+
+            public object Load(Type subsetInterface) => ((SubsetTypeManager)_objectCreator).CreateObject(subsetInterface);
+
+            public void Load()
+            {
+            }
+
+            public void Save(object subset)
+            {
+            }
+        }
+
+        private sealed class UiServices : ICommonUiServices
+        {
+            public UiServices(CommonServices commonServices, IObjectCreator objectCreator)
+            {
+                CommonServices = commonServices;
+                ObjectCreator = objectCreator;
+            }
+
+            public CommonServices CommonServices { get; }
+            public IObjectCreator ObjectCreator { get; }
+            public ITrackableAsyncOperationPerformer TrackableAsyncOperationPerformer => null;
+            public IReportPresenter ReportPresenter => null;
+            public IAdObjectPicker AdObjectPicker => null;
+            public IUserNotifier UserNotifier => null;
+            public IConfirmationRequester ConfirmationRequester => null;
+            public IFilePathRequester SaveFilePathRequester => null;
+            public IUserFolderRequester UserFolderRequester => null;
+            public IHelpExecuter HelpExecuter => null;
+            public IDialogPresenter DialogPresenter => null;
         }
 
         private sealed class Manager : ITaskSettingsManager
