@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Threading;
 
@@ -50,6 +51,32 @@ namespace Enterprise.Common.Threading
                 }
 
                 return _items.Dequeue();
+            }
+        }
+
+        public T Dequeue(TimeSpan timeout)
+        {
+            DateTime deadline = DateTime.UtcNow + timeout;
+            lock (_items)
+            {
+                while (_items.Count == 0)
+                {
+                    TimeSpan left = deadline - DateTime.UtcNow;
+                    if (left <= TimeSpan.Zero || !Monitor.Wait(_items, left) && _items.Count == 0)
+                    {
+                        throw new TimeoutException("Nothing came into the queue in " + timeout + ".");
+                    }
+                }
+
+                return _items.Dequeue();
+            }
+        }
+
+        public void DropQueueContent()
+        {
+            lock (_items)
+            {
+                _items.Clear();
             }
         }
     }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Enterprise.Common;
 using Enterprise.Common.Threading;
+using Enterprise.Common.Ui;
 using Enterprise.Configuration.Subsets.Dlp.Reports;
 using Enterprise.Configuration.Subsets.Statistics;
 using Enterprise.Statistics.Reports;
@@ -12,6 +13,7 @@ using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel.Kpi;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel.PoliciesStatistics;
 using Enterprise.Ui.Mmc.Presentation.Controls.Reports.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Dialogs;
+using Enterprise.Ui.Mmc.Presentation.ViewModel;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Tests
 {
@@ -264,11 +266,8 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Tests
             dialogSettings.Edited.ReportName = reportTaskName;
             dialogSettings.Edited.IsEnabled = true;
             dialogSettings.Edited.Schedule.ScheduleType = ReportGenerationTaskScheduleType.PeriodOfDaysScheduleSet;
-            // Only the time-of-day part of this TimeSpan matters to a daily schedule, but it is
-            // built from the full Ticks of taskStartTime, so it spans days since year one rather
-            // than the hours and minutes of the start, e.g. 09:30 on some date does not give 09:30
-            // here.
-            dialogSettings.Edited.Schedule.PeriodOfDaysSchedule.TimeOfDay = new TimeSpan(taskStartTime.Ticks);
+            // Only the time of day of the start goes into a daily schedule.
+            dialogSettings.Edited.Schedule.PeriodOfDaysSchedule.TimeOfDay = taskStartTime.TimeOfDay;
         }
 
         private EditingViewModel<ViewModel.IncidentsBased.DlpIncidentsBasedReportExtendedSettingsViewModel> AwaitDlpReportSettingsDialogShown()
