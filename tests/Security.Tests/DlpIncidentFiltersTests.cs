@@ -113,7 +113,7 @@ namespace Security.Tests
 
             public TimeSpan GetUtcOffset() => UtcOffset;
 
-            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.CreateCustomTimeZone("test", UtcOffset, "test", "test");
+            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.CreateCustomTimeZone("Test", UtcOffset, "Test", "Test");
         }
     }
 }
