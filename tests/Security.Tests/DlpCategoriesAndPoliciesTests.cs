@@ -11,22 +11,32 @@ using Enterprise.Configuration;
 using Enterprise.Configuration.Storage;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Configuration.Subsets.Dlp.Updates;
+using Enterprise.Configuration.Validation;
+using Enterprise.Common.Threading;
+using Enterprise.Ui.Mmc.InputServices;
 using Enterprise.Scanning.Common.Dlp;
 using Enterprise.Scanning.Common.Dlp.Fingerprinting;
 using Enterprise.Scanning.Dlp;
 using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.CategoriesKind;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.PolicySettingsDialog.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Services;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Dialogs;
 using Enterprise.Ui.Mmc.Presentation.Dialogs.Closers;
+using Enterprise.Ui.Mmc.Presentation.Navigation.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Validation;
+using Enterprise.Ui.Mmc.Presentation.ViewModel;
+using DialogResult = System.Windows.Forms.DialogResult;
 using Xunit;
 
 namespace Security.Tests
 {
     /// <summary>
     /// The DLP categories and policies: the keywords category dialog's keywords and names, the list updater that merges
-    /// freshly loaded categories into the shown ones, and the policy items with their captions, modes and notification
-    /// recipients.
+    /// freshly loaded categories into the shown ones, the policy items with their captions, modes and notification
+    /// recipients, a new policy's wizard pages, a policy edited, a policy and a category removed, and a compliance
+    /// category's subcategories.
     /// </summary>
     public sealed class DlpCategoriesAndPoliciesTests
     {
@@ -262,12 +272,132 @@ namespace Security.Tests
             Assert.Empty(CreatePolicyItem(policy).NotificationReceivers);
         }
 
+        [Fact]
+        public void ANewPolicyIsEnabledAttachesObjectsAndTakesWhatTheUserSetsOnTheWizardsPages()
+        {
+            var cards = CreateKeywordsCategory("Cards");
+            var policy = new DlpPolicyInitializer<IDlpPolicy>(_objectCreator, _resources).InitializeNewPolicySettings(cards);
+            var common = new DlpPolicyCommonSettingsViewModel(policy, cards.Name, new DlpPolicyValidator(() => new[] { policy }, _resources), true, _resources);
+            var actions = new DlpPolicyActionsViewModel(policy, _resources);
+            var window = new Window();
+            var wizard = new NavigationWindowViewModel(new NavigationWindowViewModelArguments(window, window,
+                new[] { new WizardPageDescriptor(common, () => null), new WizardPageDescriptor(actions, () => null) }, window, _resources));
+
+            Assert.Equal("Policy for Cards", common.PolicyName);
+            common.PolicyName = "  Block   cards ";
+            wizard.NextCommand.Execute(null);
+            actions.BlockObjects = true;
+            actions.SendToManager = true;
+            wizard.NextCommand.Execute(null);
+
+            Assert.Equal(DialogResult.OK, window.Result);
+            Assert.Equal(new object[] { "Block cards", cards.Id, true, true, true, true, false },
+                new object[] { policy.Name, policy.CategoryId, policy.Enabled, policy.AttachObjectToIncident, policy.BlockObjects, policy.SendNotification, policy.SendToViolator });
+        }
+
+        [Fact]
+        public void AnEditedPolicyIsSavedAsTheUserLeftItAndThePaneRefreshed()
+        {
+            var policy = new Policy("Cards", Guid.NewGuid()) { AttachObjectToIncident = true, SendNotification = true, SendToViolator = true };
+            var storage = new PolicyStorage(new Policy("Passports", policy.CategoryId), policy);
+            var refreshes = new List<string>();
+            var dialog = new PolicyDialog(viewModel =>
+            {
+                var actions = (DlpPolicyActionsViewModel)viewModel;
+                actions.AttachObjectToIncident = false;
+                actions.SendToViolator = false;
+            });
+
+            CreatePolicyItem(policy, CreatePolicyManager(storage, dialog, new Confirmer(), refreshes)).Edit();
+
+            var saved = ((PolicySubset)storage.Saved.Single()).Items.Single(item => item.Id == policy.Id);
+            Assert.Equal(new[] { false, false, false }, new[] { saved.AttachObjectToIncident, saved.SendToViolator, saved.SendNotification });
+            Assert.Equal(new[] { "refreshed" }, refreshes);
+        }
+
+        [Fact]
+        public void APolicyIsRemovedAndTheRestSavedOnlyOnceTheUserConfirms()
+        {
+            var cards = new Policy("Cards", Guid.NewGuid());
+            var passports = new Policy("Passports", cards.CategoryId);
+            var storage = new PolicyStorage(cards, passports);
+            var confirmer = new Confirmer { Answer = false };
+            var refreshes = new List<string>();
+            var item = CreatePolicyItem(cards, CreatePolicyManager(storage, null, confirmer, refreshes));
+
+            item.Remove();
+            Assert.Empty(storage.Saved);
+
+            confirmer.Answer = true;
+            item.Remove();
+
+            Assert.Equal(new[] { "Remove the policy? [No]", "Remove the policy? [No]" }, confirmer.Questions);
+            Assert.Equal(new[] { passports }, ((PolicySubset)storage.Saved.Single()).Items);
+            Assert.Equal(new[] { "refreshed" }, refreshes);
+        }
+
+        [Fact]
+        public void AKeywordsCategoryGoesWithItsDependenciesOnceTheUserConfirmsWhatGoesWithItAndThePaneIsRefreshed()
+        {
+            var cards = CreateKeywordsCategory("Cards");
+            var passports = CreateKeywordsCategory("Passports");
+            var list = CreateKeywordsList(cards, passports);
+            var storage = new PolicyStorage(new Policy("Block cards", cards.Id), new Policy("Passports", passports.Id), new Policy("Log cards", cards.Id))
+                .With(list);
+            var deleter = new SdfManager();
+            var confirmer = new Confirmer();
+            var refreshes = new List<string>();
+            var container = CreateSettingsContainer(list);
+            var arguments = new DlpEditableCategoryItemViewModelArguments<IDlpKeywordsCategory>(
+                new DlpEditableCategorySubsetsEditor<IDlpKeywordsCategory, IDlpKeywordsCategoryListSubset>(storage, new SubsetTypeManager(), deleter),
+                confirmer, null, new SynchronousPerformer(), _resources, CultureInfo.InvariantCulture, () => () => refreshes.Add("refreshed"),
+                new PolicyNamesConfirmationMessageProvider(container, storage, _resources), container, new SubsetTypeManager(),
+                CultureInfo.InvariantCulture, null, null);
+
+            new DlpKeywordsCategoryItemViewModel(cards, new DlpPolicyItemViewModel[0], arguments, _resources).Remove();
+
+            Assert.EndsWith(Environment.NewLine + "Category \"Cards\"" + Environment.NewLine + "Policies: Block cards, Log cards [No]", confirmer.Questions.Single());
+            Assert.Equal(new[] { "dependencies" }, deleter.Calls);
+            Assert.Equal(new[] { passports }, ((IDlpKeywordsCategoryListSubset)storage.Saved.Single()).Items);
+            Assert.Equal(new[] { "refreshed" }, refreshes);
+        }
+
+        [Fact]
+        public void AComplianceCategorysSubcategoriesShowSwitchedOffWhenDisabledAndOkClosesTheDialog()
+        {
+            var category = new DlpSubcategorizedComplianceCategory(Guid.NewGuid(), "PCI DSS", "Cards", "Card data");
+            var numbers = new DlpComplianceCategory(Guid.NewGuid(), "Numbers", string.Empty, string.Empty);
+            var holders = new DlpComplianceCategory(Guid.NewGuid(), "Holders", string.Empty, string.Empty);
+            category.Subcategories.Add(numbers);
+            category.Subcategories.Add(holders);
+            var disabled = _objectCreator.CreateObject<IDlpDisabledSubcategoryListSubset>();
+            disabled.Items.Add(holders.Id);
+            var window = new Window();
+
+            var viewModel = new DlpComplianceCategoryViewModel(category, disabled, "help", window, window);
+            viewModel.OkCommand.Execute(null);
+
+            Assert.Equal(new[] { true, false }, viewModel.Subcategories.Select(subcategory => subcategory.IsEnabled));
+            Assert.Equal(DialogResult.OK, window.Result);
+        }
+
         private static TemplateFingerprintCategoryImportSettings CreateTemplateSettings(params string[] files)
         {
             var settings = new TemplateFingerprintCategoryImportSettings(Guid.NewGuid()) { Name = "Contracts" };
             foreach (var file in files)
                 settings.FilesToAdd.Add(file);
             return settings;
+        }
+
+        private PolicySettingsManager<PolicySubset, Policy> CreatePolicyManager(PolicyStorage storage, ISettingsDialogPresenter dialog,
+            IConfirmationRequester confirmer, List<string> refreshes)
+        {
+            Func<Action> refresh = () => () => refreshes.Add("refreshed");
+            return new PolicySettingsManager<PolicySubset, Policy>(storage, _resources, confirmer, new SynchronousPerformer(),
+                new DlpPolicyInitializer<Policy>(_objectCreator, _resources), refresh,
+                new PolicyEditor<Policy, DlpPolicyActionsViewModel>(policy => new DlpPolicyActionsViewModel(policy, _resources), refresh, dialog, null,
+                    _resources, string.Empty),
+                null);
         }
 
         private DlpKeywordsCategorySettingsViewModel CreateKeywordsSettings(IDlpKeywordsCategory category, IDlpKeywordsCategoryListSubset list)
@@ -306,12 +436,12 @@ namespace Security.Tests
 
         private static DlpCategoryItemViewModelBase CreateItem(IDlpCategory category, params IDlpPolicy[] policies)
         {
-            return new CategoryItem(category, policies.Select(CreatePolicyItem));
+            return new CategoryItem(category, policies.Select(policy => CreatePolicyItem(policy)));
         }
 
-        private static DlpPolicyItemViewModel CreatePolicyItem(IDlpPolicy policy)
+        private static DlpPolicyItemViewModel CreatePolicyItem(IDlpPolicy policy, IPolicySettingsManager manager = null)
         {
-            return new DlpPolicyItemViewModel(policy, null, new Strings(), null, null, CultureInfo.InvariantCulture);
+            return new DlpPolicyItemViewModel(policy, null, new Strings(), manager, null, CultureInfo.InvariantCulture);
         }
 
         private sealed class CategoryItem : DlpCategoryItemViewModelBase
@@ -496,18 +626,112 @@ namespace Security.Tests
             public IList<Policy> Items { get; set; }
         }
 
+        /// <summary>
+        /// The DLP settings: the policies and the subsets given, each saved subset written down.
+        /// </summary>
         private sealed class PolicyStorage : IConfigurationManager
         {
-            private readonly PolicySubset _policies;
+            private readonly List<object> _subsets = new List<object>();
+            public readonly List<object> Saved = new List<object>();
 
             public PolicyStorage(params Policy[] policies)
             {
-                _policies = new PolicySubset { Items = policies.ToList() };
+                _subsets.Add(new PolicySubset { Items = policies.ToList() });
             }
 
-            public object Load(Type subsetInterface) => _policies;
+            public PolicyStorage With(object subset)
+            {
+                _subsets.Add(subset);
+                return this;
+            }
 
-            public void Save(object subset) => throw new InvalidOperationException("The policies are only read.");
+            public object Load(Type subsetInterface) => _subsets.First(subsetInterface.IsInstanceOfType);
+
+            public void Save(object subset) => Saved.Add(subset);
+        }
+
+        /// <summary>
+        /// The product's confirmation text: the category, then the names of its stored policies.
+        /// </summary>
+        private sealed class PolicyNamesConfirmationMessageProvider : RemoveCategoryConfirmationMessageProviderBase
+        {
+            private readonly PolicyStorage _storage;
+
+            public PolicyNamesConfirmationMessageProvider(IDlpSettingsContainer settingsContainer, PolicyStorage storage, IResourceProvider resourceProvider)
+                : base(settingsContainer, resourceProvider)
+            {
+                _storage = storage;
+            }
+
+            protected override string[] GetPoliciesNames(Guid categoryId)
+            {
+                return _storage.Load<PolicySubset>().Items.Where(policy => policy.CategoryId == categoryId).Select(policy => policy.Name).ToArray();
+            }
+        }
+
+        /// <summary>
+        /// The user's answers to confirmations, the questions written down with their default button.
+        /// </summary>
+        private sealed class Confirmer : IConfirmationRequester
+        {
+            public readonly List<string> Questions = new List<string>();
+            public bool Answer = true;
+
+            public void RequestConfirmation(string question, Action confirmationGrantedContinuation, ConfirmationDefaultMessageBoxButton defaultButton)
+            {
+                Questions.Add(question + " [" + defaultButton + "]");
+                if (Answer)
+                    confirmationGrantedContinuation();
+            }
+        }
+
+        /// <summary>
+        /// The policy dialog: loads the policy, lets the user change its view model, and saves on OK.
+        /// </summary>
+        private sealed class PolicyDialog : ISettingsDialogPresenter
+        {
+            private readonly Action<object> _user;
+
+            public PolicyDialog(Action<object> user)
+            {
+                _user = user;
+            }
+
+            public void EditData<TViewModel>(string editDialogCaption, TViewModel viewModel, Action<TViewModel> processChanges,
+                IBlockingQueue<EditingViewModel<TViewModel>> editStartedQueue)
+                where TViewModel : IValidable
+            {
+                throw new NotSupportedException();
+            }
+
+            public void EditPersistedData<TModel, TViewModel>(string editDialogCaption, string loadDataMessage, Func<TModel> loadData,
+                Action<TModel> saveData, Func<TModel, TViewModel> createViewModel, Func<TModel, ValidationResult> validate,
+                Func<Action> processChanges, IBlockingQueue<EditingViewModel<TViewModel>> editStartedQueue)
+                where TViewModel : IValidable
+            {
+                var data = loadData();
+                _user(createViewModel(data));
+                saveData(data);
+                processChanges()();
+            }
+        }
+
+        /// <summary>
+        /// A dialog window: how it was closed.
+        /// </summary>
+        private sealed class Window : IDialogCloser, IUserNotifier, IHelpExecuter
+        {
+            public DialogResult? Result;
+
+            public void CloseWithResult(DialogResult dialogResult) => Result = dialogResult;
+
+            public void ShowError(string message) => throw new InvalidOperationException(message);
+
+            public void Inform(string message) => throw new InvalidOperationException(message);
+
+            public void ExecuteHelp()
+            {
+            }
         }
 
         /// <summary>

@@ -16,5 +16,14 @@ namespace Enterprise.Ui.Mmc.Presentation.AsyncOperations
                 return () => { };
             }));
         }
+
+        /// <summary>
+        /// Runs the action as an operation under the caption; what it returns runs on the user interface's thread
+        /// afterwards.
+        /// </summary>
+        public static void Execute(this ITrackableAsyncOperationPerformer performer, string caption, Func<Action> action)
+        {
+            performer.Execute(new AsyncOperation(caption, tracker => action()));
+        }
     }
 }

@@ -117,7 +117,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Servi
 				// The same subset instance that was loaded is modified and saved back.
 				_configurationManager.Save(disabledSubcategories);
 
-				_onSuccessEdit();
+				return _onSuccessEdit();
 			});
 		}
 	}

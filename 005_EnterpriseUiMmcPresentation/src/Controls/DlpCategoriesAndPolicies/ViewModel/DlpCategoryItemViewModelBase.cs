@@ -113,7 +113,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
         () => Arguments.OperationPerformer.Execute(Arguments.ResourceProvider.GetString_Common_SavingData(), () =>
         {
           RemoveInternal();
-          Arguments.OnSuccessEdit();
+          return Arguments.OnSuccessEdit();
         }),
         ConfirmationDefaultMessageBoxButton.No);
     }

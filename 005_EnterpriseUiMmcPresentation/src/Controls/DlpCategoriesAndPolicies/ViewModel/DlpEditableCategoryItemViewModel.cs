@@ -37,7 +37,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
         Arguments.OperationPerformer.Execute(Arguments.ResourceProvider.GetString_Common_SavingData(), () =>
         {
           _categorySubsetsEditor.UpdateCategory(updatedCategorySettings);
-          Arguments.OnSuccessEdit();
+          return Arguments.OnSuccessEdit();
         }), CreateCategoryCloneForEditing());
     }
 
