@@ -316,24 +316,33 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void APolicyIsRemovedAndTheRestSavedOnlyOnceTheUserConfirms()
+        public void APolicyRemovedInThePaneGoesOnlyOnceTheUserConfirmsAndItsCategoryIsSelected()
         {
-            var cards = new Policy("Cards", Guid.NewGuid());
-            var passports = new Policy("Passports", cards.CategoryId);
-            var storage = new PolicyStorage(cards, passports);
+            var cards = new Category("Cards");
+            var blocking = new Policy("Block cards", cards.Id);
+            var logging = new Policy("Log cards", cards.Id);
+            var storage = new PolicyStorage(blocking, logging);
             var confirmer = new Confirmer { Answer = false };
             var refreshes = new List<string>();
-            var item = CreatePolicyItem(cards, CreatePolicyManager(storage, null, confirmer, refreshes));
+            var manager = CreatePolicyManager(storage, null, confirmer, refreshes);
+            var blockingItem = CreatePolicyItem(blocking, manager, cards);
+            var cardsItem = new CategoryItem(cards, new[] { blockingItem });
+            var pane = new DlpCategoriesAndPoliciesViewModel(new DlpCategoriesAndPoliciesViewModelArguments(null, null, _resources, null, null, null,
+                null, null, null, manager, new DlpCategoryViewModelListUpdater(), null, null, null));
+            pane.UpdateCategories(new[] { CreateItem(new Category("Passports")), cardsItem });
 
-            item.Remove();
+            pane.ChangeSelectedItemsCommand.Execute(blockingItem);
+            pane.RemoveSelectedItemCommand.Execute(null);
             Assert.Empty(storage.Saved);
 
             confirmer.Answer = true;
-            item.Remove();
+            pane.ChangeSelectedItemsCommand.Execute(blockingItem);
+            pane.RemoveSelectedItemCommand.Execute(null);
 
             Assert.Equal(new[] { "Remove the policy? [No]", "Remove the policy? [No]" }, confirmer.Questions);
-            Assert.Equal(new[] { passports }, ((PolicySubset)storage.Saved.Single()).Items);
+            Assert.Equal(new[] { logging }, ((PolicySubset)storage.Saved.Single()).Items);
             Assert.Equal(new[] { "refreshed" }, refreshes);
+            Assert.True(cardsItem.IsSelected);
         }
 
         [Fact]
@@ -347,18 +356,34 @@ namespace Security.Tests
             var deleter = new SdfManager();
             var confirmer = new Confirmer();
             var refreshes = new List<string>();
-            var container = CreateSettingsContainer(list);
-            var arguments = new DlpEditableCategoryItemViewModelArguments<IDlpKeywordsCategory>(
-                new DlpEditableCategorySubsetsEditor<IDlpKeywordsCategory, IDlpKeywordsCategoryListSubset>(storage, new SubsetTypeManager(), deleter),
-                confirmer, null, new SynchronousPerformer(), _resources, CultureInfo.InvariantCulture, () => () => refreshes.Add("refreshed"),
-                new PolicyNamesConfirmationMessageProvider(container, storage, _resources), container, new SubsetTypeManager(),
-                CultureInfo.InvariantCulture, null, null);
 
-            new DlpKeywordsCategoryItemViewModel(cards, new DlpPolicyItemViewModel[0], arguments, _resources).Remove();
+            CreateKeywordsItem(cards, list, storage, deleter, confirmer, null, refreshes).Remove();
 
             Assert.EndsWith(Environment.NewLine + "Category \"Cards\"" + Environment.NewLine + "Policies: Block cards, Log cards [No]", confirmer.Questions.Single());
             Assert.Equal(new[] { "dependencies" }, deleter.Calls);
             Assert.Equal(new[] { passports }, ((IDlpKeywordsCategoryListSubset)storage.Saved.Single()).Items);
+            Assert.Equal(new[] { "refreshed" }, refreshes);
+        }
+
+        [Fact]
+        public void AnEditedKeywordsCategoryIsAClonesSettingsAppliedToTheStoredOneAndThePaneRefreshed()
+        {
+            var cards = CreateKeywordsCategory("Cards");
+            var list = CreateKeywordsList(CreateKeywordsCategory("Passports"), cards);
+            var storage = new PolicyStorage().With(list);
+            var refreshes = new List<string>();
+            var dialog = new KeywordsCategoryDialog(category =>
+            {
+                Assert.NotSame(cards, category);
+                category.Name = "Credit cards";
+                category.Keywords.Add("visa");
+            });
+
+            CreateKeywordsItem(cards, list, storage, null, null, dialog, refreshes).Edit();
+
+            Assert.Same(cards, ((IDlpKeywordsCategoryListSubset)storage.Saved.Single()).Items[1]);
+            Assert.Equal("Credit cards", cards.Name);
+            Assert.Equal(new[] { "visa" }, cards.Keywords);
             Assert.Equal(new[] { "refreshed" }, refreshes);
         }
 
@@ -400,6 +425,20 @@ namespace Security.Tests
                 null);
         }
 
+        private DlpKeywordsCategoryItemViewModel CreateKeywordsItem(IDlpKeywordsCategory category, IDlpKeywordsCategoryListSubset list,
+            PolicyStorage storage, IDlpCategoryDependenciesDeleter deleter, IConfirmationRequester confirmer,
+            IEntityRequester<IDlpKeywordsCategory> dialog, List<string> refreshes)
+        {
+            var container = CreateSettingsContainer(list);
+            var subsetTypeManager = new SubsetTypeManager();
+            var arguments = new DlpEditableCategoryItemViewModelArguments<IDlpKeywordsCategory>(
+                new DlpEditableCategorySubsetsEditor<IDlpKeywordsCategory, IDlpKeywordsCategoryListSubset>(storage, subsetTypeManager, deleter),
+                confirmer, dialog, new SynchronousPerformer(), _resources, CultureInfo.InvariantCulture, () => () => refreshes.Add("refreshed"),
+                new PolicyNamesConfirmationMessageProvider(container, storage, _resources), container, subsetTypeManager,
+                CultureInfo.InvariantCulture, null, null);
+            return new DlpKeywordsCategoryItemViewModel(category, new DlpPolicyItemViewModel[0], arguments, _resources);
+        }
+
         private DlpKeywordsCategorySettingsViewModel CreateKeywordsSettings(IDlpKeywordsCategory category, IDlpKeywordsCategoryListSubset list)
         {
             return new DlpKeywordsCategorySettingsViewModel(category, list, _resources, null, CreateSettingsContainer(list), new KeywordsLengthSerializer(), _objectCreator);
@@ -439,9 +478,9 @@ namespace Security.Tests
             return new CategoryItem(category, policies.Select(policy => CreatePolicyItem(policy)));
         }
 
-        private static DlpPolicyItemViewModel CreatePolicyItem(IDlpPolicy policy, IPolicySettingsManager manager = null)
+        private static DlpPolicyItemViewModel CreatePolicyItem(IDlpPolicy policy, IPolicySettingsManager manager = null, IDlpCategory category = null)
         {
-            return new DlpPolicyItemViewModel(policy, null, new Strings(), manager, null, CultureInfo.InvariantCulture);
+            return new DlpPolicyItemViewModel(policy, category, new Strings(), manager, null, CultureInfo.InvariantCulture);
         }
 
         private sealed class CategoryItem : DlpCategoryItemViewModelBase
@@ -682,6 +721,25 @@ namespace Security.Tests
                 Questions.Add(question + " [" + defaultButton + "]");
                 if (Answer)
                     confirmationGrantedContinuation();
+            }
+        }
+
+        /// <summary>
+        /// The keywords category dialog: the user changes the category given and confirms.
+        /// </summary>
+        private sealed class KeywordsCategoryDialog : IEntityRequester<IDlpKeywordsCategory>
+        {
+            private readonly Action<IDlpKeywordsCategory> _user;
+
+            public KeywordsCategoryDialog(Action<IDlpKeywordsCategory> user)
+            {
+                _user = user;
+            }
+
+            public void Request(Action<IDlpKeywordsCategory> entityProvidedContinuation, IDlpKeywordsCategory proposedEntityObject = null)
+            {
+                _user(proposedEntityObject);
+                entityProvidedContinuation(proposedEntityObject);
             }
         }
 
