@@ -284,6 +284,8 @@ namespace Security.Tests
                 new[] { new WizardPageDescriptor(common, () => null), new WizardPageDescriptor(actions, () => null) }, window, _resources));
 
             Assert.Equal("Policy for Cards", common.PolicyName);
+            common.PolicyName = " ";
+            Assert.False(wizard.NextCommand.CanExecute(null));
             common.PolicyName = "  Block   cards ";
             wizard.NextCommand.Execute(null);
             actions.BlockObjects = true;
@@ -327,8 +329,7 @@ namespace Security.Tests
             var manager = CreatePolicyManager(storage, null, confirmer, refreshes);
             var blockingItem = CreatePolicyItem(blocking, manager, cards);
             var cardsItem = new CategoryItem(cards, new[] { blockingItem });
-            var pane = new DlpCategoriesAndPoliciesViewModel(new DlpCategoriesAndPoliciesViewModelArguments(null, null, _resources, null, null, null,
-                null, null, null, manager, new DlpCategoryViewModelListUpdater(), null, null, null));
+            var pane = CreatePane(manager, null);
             pane.UpdateCategories(new[] { CreateItem(new Category("Passports")), cardsItem });
 
             pane.ChangeSelectedItemsCommand.Execute(blockingItem);
@@ -343,6 +344,24 @@ namespace Security.Tests
             Assert.Equal(new[] { logging }, ((PolicySubset)storage.Saved.Single()).Items);
             Assert.Equal(new[] { "refreshed" }, refreshes);
             Assert.True(cardsItem.IsSelected);
+        }
+
+        [Fact]
+        public void APolicyOpenedByIdIsEditedWhenShownAndOtherwiseTheUserIsToldItIsGone()
+        {
+            var cards = new Category("Cards");
+            var policy = new Policy("Block cards", cards.Id);
+            var opened = new List<object>();
+            var manager = CreatePolicyManager(new PolicyStorage(policy), new PolicyDialog(opened.Add), null, new List<string>());
+            var window = new Window();
+            var pane = CreatePane(manager, window);
+            pane.UpdateCategories(new[] { new CategoryItem(cards, new[] { CreatePolicyItem(policy, manager, cards) }) });
+
+            pane.OpenPolicyById(Guid.NewGuid());
+            pane.OpenPolicyById(policy.Id);
+
+            Assert.Equal(new[] { "The policy was not found. It may have been removed." }, window.Messages);
+            Assert.IsType<DlpPolicyActionsViewModel>(opened.Single());
         }
 
         [Fact]
@@ -423,6 +442,12 @@ namespace Security.Tests
                 new PolicyEditor<Policy, DlpPolicyActionsViewModel>(policy => new DlpPolicyActionsViewModel(policy, _resources), refresh, dialog, null,
                     _resources, string.Empty),
                 null);
+        }
+
+        private DlpCategoriesAndPoliciesViewModel CreatePane(IPolicySettingsManager manager, IUserNotifier notifier)
+        {
+            return new DlpCategoriesAndPoliciesViewModel(new DlpCategoriesAndPoliciesViewModelArguments(null, null, _resources, null, null, null,
+                null, null, null, manager, new DlpCategoryViewModelListUpdater(), notifier, null, null));
         }
 
         private DlpKeywordsCategoryItemViewModel CreateKeywordsItem(IDlpKeywordsCategory category, IDlpKeywordsCategoryListSubset list,
@@ -775,17 +800,18 @@ namespace Security.Tests
         }
 
         /// <summary>
-        /// A dialog window: how it was closed.
+        /// A window: how it was closed and what it told the user.
         /// </summary>
         private sealed class Window : IDialogCloser, IUserNotifier, IHelpExecuter
         {
             public DialogResult? Result;
+            public readonly List<string> Messages = new List<string>();
 
             public void CloseWithResult(DialogResult dialogResult) => Result = dialogResult;
 
-            public void ShowError(string message) => throw new InvalidOperationException(message);
+            public void ShowError(string message) => Messages.Add(message);
 
-            public void Inform(string message) => throw new InvalidOperationException(message);
+            public void Inform(string message) => Messages.Add(message);
 
             public void ExecuteHelp()
             {
