@@ -425,6 +425,29 @@ namespace Security.Tests
             Assert.Equal(DialogResult.OK, window.Result);
         }
 
+        [Fact]
+        public void AVendorCategoryListsItsSubcategoriesOnOrOffByTheStoredDisabledListAtMostSevenAndCannotBeRemoved()
+        {
+            var container = CreateSettingsContainer(CreateKeywordsList());
+            var vendor = CreateUpdateableCategory("PCI DSS");
+            foreach (var name in new[] { "Holders", "A", "B", "C", "D", "E", "F", "G", "H" })
+                vendor.Subcategories.Add(CreateUpdateableCategory(name));
+            var vendors = _objectCreator.CreateObject<IDlpGlobalUpdateableCategoryListSubset2>();
+            vendors.Items.Add(vendor);
+            container.UpdateableCategoryList = vendors;
+            container.DisabledSubcategoryList.Items.Add(vendor.Subcategories.First().Id);
+            var item = new DlpVendorCategoryItemViewModel(new Category("PCI DSS") { Id = vendor.Id }, new DlpPolicyItemViewModel[0],
+                new DlpCategoryItemViewModelArguments(null, null, _resources, CultureInfo.InvariantCulture, null, null, container, null,
+                    CultureInfo.InvariantCulture, null, null), null, "help");
+            var pane = CreatePane(null, null);
+
+            pane.UpdateCategories(new DlpCategoryItemViewModelBase[] { item });
+
+            Assert.Equal(new[] { "A", "B", "C", "D", "E", "F", "G", "... and 1 more" }, item.IncludedSubcategories);
+            Assert.Equal(new[] { "Holders" }, item.ExcludedSubcategories);
+            Assert.False(pane.RemoveSelectedItemCommand.CanExecute(null));
+        }
+
         private static TemplateFingerprintCategoryImportSettings CreateTemplateSettings(params string[] files)
         {
             var settings = new TemplateFingerprintCategoryImportSettings(Guid.NewGuid()) { Name = "Contracts" };
@@ -462,6 +485,18 @@ namespace Security.Tests
                 new PolicyNamesConfirmationMessageProvider(container, storage, _resources), container, subsetTypeManager,
                 CultureInfo.InvariantCulture, null, null);
             return new DlpKeywordsCategoryItemViewModel(category, new DlpPolicyItemViewModel[0], arguments, _resources);
+        }
+
+        private IDlpSubcategorizedUpdateableCategory CreateUpdateableCategory(string name)
+        {
+            var category = _objectCreator.CreateObject<IDlpSubcategorizedUpdateableCategory>();
+            category.Id = Guid.NewGuid();
+            var description = _objectCreator.CreateObject<IDlpUpdateableCategoryDescription>();
+            description.LocaleId = CultureInfo.InvariantCulture.Name;
+            description.Name = name;
+            description.FullDescription = name;
+            category.Description.Add(description);
+            return category;
         }
 
         private DlpKeywordsCategorySettingsViewModel CreateKeywordsSettings(IDlpKeywordsCategory category, IDlpKeywordsCategoryListSubset list)
