@@ -16,5 +16,13 @@ namespace Enterprise.Common
             Guard.CheckTrue(command.CanExecute(parameter), () => new InvalidOperationException("The command cannot be executed now."));
             command.Execute(parameter);
         }
+
+        /// <summary>
+        /// Executes the command without a parameter, as a button that gives it none does.
+        /// </summary>
+        public static void Execute(this ICommand command)
+        {
+            command.Execute(null);
+        }
     }
 }

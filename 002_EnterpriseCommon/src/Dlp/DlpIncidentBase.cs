@@ -8,6 +8,8 @@ namespace Enterprise.Common.Dlp
     /// </summary>
     public abstract class DlpIncidentBase
     {
+        public Guid IncidentGuid { get; set; }
+
         public int IncidentDisplayId { get; set; }
 
         public DlpIncidentStatus Status { get; set; }

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Enterprise.Automation.TestFacades;
-using Enterprise.Common.Contracts;
+using Enterprise.Common;
+using Enterprise.Common.Collections;
 using Enterprise.Common.Logging.Reactive;
 using Enterprise.Common.Threading;
 using Enterprise.Scanning.Common.Dlp.Fingerprinting;
@@ -33,11 +34,11 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
             IReactiveTestsManagement reactiveTestsManagement,
             IJobExecuter testsJobExecuter)
         {
-            Requires.NotNull(fingerprintCategoryManagerClient, "fingerprintCategoryManagerClient");
-            Requires.NotNull(timeController, "timeController");
-            Requires.NotNull(reactiveEventsReceiver, "reactiveEventsReceiver");
-            Requires.NotNull(reactiveTestsManagement, "reactiveTestsManagement");
-            Requires.NotNull(testsJobExecuter, "testsJobExecuter");
+            Guard.CheckNotNull(fingerprintCategoryManagerClient, "fingerprintCategoryManagerClient");
+            Guard.CheckNotNull(timeController, "timeController");
+            Guard.CheckNotNull(reactiveEventsReceiver, "reactiveEventsReceiver");
+            Guard.CheckNotNull(reactiveTestsManagement, "reactiveTestsManagement");
+            Guard.CheckNotNull(testsJobExecuter, "testsJobExecuter");
 
             _fingerprintCategoryManagerClient = fingerprintCategoryManagerClient;
             _timeController = timeController;
@@ -50,19 +51,19 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
         {
             var emptyFilePath = Path.Combine(pathToSamples, "empty_file.txt");
             Asserts.AreEquals(
-                expected: FingerprintCategoryOperationStatus.GeneralError,
+                expected: FingerprintCategoryOperationStatus.ServerError,
                 actual: TryCreateCategory(emptyFilePath).Single().OperationStatus,
                 message: "Empty sample should return general error.");
 
             var notEnoughDataFilePath = Path.Combine(pathToSamples, "not_enough_data.txt");
             Asserts.AreEquals(
-               expected: FingerprintCategoryOperationStatus.NotEnoughDataSample,
+               expected: FingerprintCategoryOperationStatus.NotEnoughDataError,
                actual: TryCreateCategory(notEnoughDataFilePath).Single().OperationStatus,
                message: "Not enough data sample should return error.");
 
             var passwordProtectedFilePath = Path.Combine(pathToSamples, "password_protected.rar");
             Asserts.AreEquals(
-               expected: FingerprintCategoryOperationStatus.AnalyzePasswordProtectedFile,
+               expected: FingerprintCategoryOperationStatus.PasswordProtectedError,
                actual: TryCreateCategory(passwordProtectedFilePath).Single().OperationStatus,
                message: "Password protected sample should return error.");
 
@@ -71,11 +72,11 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
             var sampleFilesResult = TryCreateCategory(notEnoughDataFilePath, passwordProtectedFilePath).ToArray();
             Asserts.AreEquals(sampleFilesResult.Length, 2, "Results count should be same as samples count.");
             Asserts.AreEquals(
-               expected: FingerprintCategoryOperationStatus.NotEnoughDataSample,
+               expected: FingerprintCategoryOperationStatus.NotEnoughDataError,
                actual: sampleFilesResult.First().OperationStatus,
                message: "Not enough data sample from files set should return error.");
             Asserts.AreEquals(
-               expected: FingerprintCategoryOperationStatus.AnalyzePasswordProtectedFile,
+               expected: FingerprintCategoryOperationStatus.PasswordProtectedError,
                actual: sampleFilesResult.Last().OperationStatus,
                message: "Password protected sample from files set should return error.");
 
@@ -84,11 +85,11 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
             // on and removed so it does not leak into later tests.
             var normalSampleFileResult = GetCategoryCreateResultAndCheckCreation(normalFilePath, notEnoughDataFilePath).ToArray();
             Asserts.AreEquals(
-               expected: FingerprintCategoryOperationStatus.OK,
+               expected: FingerprintCategoryOperationStatus.Success,
                actual: normalSampleFileResult.First().OperationStatus,
                message: "Normal sample should be successfully imported.");
             Asserts.AreEquals(
-               expected: FingerprintCategoryOperationStatus.NotEnoughDataSample,
+               expected: FingerprintCategoryOperationStatus.NotEnoughDataError,
                actual: normalSampleFileResult.Last().OperationStatus,
                message: "Not enough data sample from set with normal sample should return error.");
 

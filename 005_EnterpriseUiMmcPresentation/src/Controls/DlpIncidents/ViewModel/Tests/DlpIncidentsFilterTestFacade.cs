@@ -6,9 +6,7 @@ using Enterprise.Common.Collections;
 using Enterprise.Common.Dlp;
 using Enterprise.Common.Helpers;
 using Enterprise.Configuration.Subsets.Ui.Mmc.Filters;
-using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentFilters;
 using Enterprise.Ui.Mmc.Presentation.Controls.MetadataStoreFilters;
-using Enterprise.Ui.Mmc.Presentation.Controls.MetadataStoreFilters.Tests;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
 {
@@ -31,13 +29,11 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
         public void AddTextFilter(string fieldName, TextFilterExpressionOperations textFilterExpressionOperations, string filterValue)
         {
             _filtersViewModel.AddFilterCommand.Execute();
-            // The expression view model is cast before the field is chosen, so this relies on the
-            // fresh row already holding a text expression.
-            var model = (TextFilterExpressionViewModel)_filtersViewModel.FilterItems.Last().ExpressionViewModel;
-
             // Single throws unless exactly one filter name matches the field, so an unknown or
             // duplicated field name fails the test here.
             _filtersViewModel.FilterItems.Last().SelectedFilter = GetFilterExpressionDescriptorByFieldName(fieldName);
+            // Choosing the field gives the row a new expression view model, so it is read after.
+            var model = (TextFilterExpressionViewModel)_filtersViewModel.FilterItems.Last().ExpressionViewModel;
             model.Operations = textFilterExpressionOperations;
             model.Value = filterValue;
         }
@@ -45,9 +41,8 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
         public void AddDateTimeFilterByRange(string fieldName, DateTime from, DateTime to)
         {
             _filtersViewModel.AddFilterCommand.Execute();
-            var model = (DateTimeFilterExpressionViewModel)_filtersViewModel.FilterItems.Last().ExpressionViewModel;
-
             _filtersViewModel.FilterItems.Last().SelectedFilter = GetFilterExpressionDescriptorByFieldName(fieldName);
+            var model = (DateTimeFilterExpressionViewModel)_filtersViewModel.FilterItems.Last().ExpressionViewModel;
             model.Operations = DateTimeFilterOperations.Range;
             // Only the date part is kept, so a range of 10:00 to 09:00 on the same day becomes one
             // whole day.
@@ -61,9 +56,8 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
             // a single value only.
             Guard.CheckFalse(dateTimeFilterOperations == DateTimeFilterOperations.Range, "dateTimeFilterOperations == DateTimeFilterOperations.Range");
             _filtersViewModel.AddFilterCommand.Execute();
-            var model = (DateTimeFilterExpressionViewModel)_filtersViewModel.FilterItems.Last().ExpressionViewModel;
-
             _filtersViewModel.FilterItems.Last().SelectedFilter = GetFilterExpressionDescriptorByFieldName(fieldName);
+            var model = (DateTimeFilterExpressionViewModel)_filtersViewModel.FilterItems.Last().ExpressionViewModel;
             model.Operations = dateTimeFilterOperations;
             model.Value = value.Date;
         }

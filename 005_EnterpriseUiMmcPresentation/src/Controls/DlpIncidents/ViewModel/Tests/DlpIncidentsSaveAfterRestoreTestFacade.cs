@@ -10,7 +10,7 @@ using Enterprise.Common.Dlp;
 using Enterprise.Common.Helpers;
 using Enterprise.Common.Logging;
 using Enterprise.Common.Logging.Reactive;
-using Enterprise.Common.Threading;
+using Enterprise.Common.Ui;
 using Enterprise.Configuration.Subsets.Ui.Mmc.Filters;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.Services;
 using Enterprise.Ui.Mmc.Presentation.Logging;
@@ -24,7 +24,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
     public class DlpIncidentsSaveAfterRestoreTestFacade : IDlpIncidentsSaveAfterRestoreTestFacade
     {
         protected readonly ReactiveEventsReceiver ReactiveEventsReceiver;
-        private readonly IJobExecuter _uiJobExecuter;
+        private readonly IUiJobExecuter _uiJobExecuter;
 
         private readonly IDlpIncidentsStorageTestFacade _incidentsStorageTestFacade;
         private readonly IDlpIncidentsFilterTestFacade _incidentsFilterTestFacade;
@@ -39,7 +39,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
         /// <summary>
         /// Initializes a new instance of the <see cref="DlpIncidentsSaveAfterRestoreTestFacade"/> class.
         /// </summary>
-        public DlpIncidentsSaveAfterRestoreTestFacade(IDlpIncidentsStorageTestFacade incidentsStorageTestFacade, IDlpIncidentsFilterTestFacade incidentsFilterTestFacade, IDlpIncidentsTestFacade incidentsTestFacade, IDlpSampleScannerTestFacade dlpSampleScannerTestFacade, IDlpKeywordCategoryCreatorTestFacade dlpKeywordCategoryCreatorTestFacade, IDlpPolicyCreatorTestFacade dlpPolicyCreator, IIncidentsRestorer incidentsRestorer, IIncidentsArchiver incidentsArchiver, ICurrentTimeProvider currentTimeProvider, ReactiveEventsReceiver reactiveEventsReceiver, IJobExecuter uiJobExecuter)
+        public DlpIncidentsSaveAfterRestoreTestFacade(IDlpIncidentsStorageTestFacade incidentsStorageTestFacade, IDlpIncidentsFilterTestFacade incidentsFilterTestFacade, IDlpIncidentsTestFacade incidentsTestFacade, IDlpSampleScannerTestFacade dlpSampleScannerTestFacade, IDlpKeywordCategoryCreatorTestFacade dlpKeywordCategoryCreatorTestFacade, IDlpPolicyCreatorTestFacade dlpPolicyCreator, IIncidentsRestorer incidentsRestorer, IIncidentsArchiver incidentsArchiver, ICurrentTimeProvider currentTimeProvider, ReactiveEventsReceiver reactiveEventsReceiver, IUiJobExecuter uiJobExecuter)
         {
             _incidentsStorageTestFacade = incidentsStorageTestFacade;
             _incidentsFilterTestFacade = incidentsFilterTestFacade;

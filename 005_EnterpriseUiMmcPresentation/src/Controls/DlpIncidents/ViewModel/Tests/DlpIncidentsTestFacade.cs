@@ -5,7 +5,10 @@ using Enterprise.Common;
 using Enterprise.Common.Collections;
 using Enterprise.Common.Dlp;
 using Enterprise.Common.Threading;
+using Enterprise.Common.Ui;
+using Enterprise.Ui.Mmc.InputServices;
 using Enterprise.Ui.Mmc.Presentation.Dialogs;
+using Enterprise.Ui.Mmc.Presentation.ViewModel;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
 {
@@ -24,7 +27,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
         private readonly IBlockingQueue<EditingViewModel<DlpIncidentStatusUpdateViewModel>> m_statusUpdateDialogShowEvents;
         private readonly IBlockingQueue<EditingViewModel<TIncidentDetailsViewModel>> m_incidentDetailsShowEvents;
         private readonly DlpIncidentsPaneViewModel<TViewModel, TDlpIncident> m_paneViewModel;
-        private readonly SilentableSaveFileDialogAdapter m_saveFilePathRequester;
+        private readonly ITestFilePathSetter m_saveFilePathRequester;
         /// <summary>
         /// Shared wait for a dialog to be reported; ShowIncidentDetails uses its own one-minute
         /// wait instead.
@@ -34,7 +37,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
 
         protected DlpIncidentsTestFacade(
             DlpIncidentsPaneViewModel<TViewModel, TDlpIncident> paneViewModel,
-            SilentableSaveFileDialogAdapter saveFilePathRequester,
+            ITestFilePathSetter saveFilePathRequester,
             IBlockingQueue<EditingViewModel<DlpIncidentStatusUpdateViewModel>> statusUpdateDialogShowEvents,
             IBlockingQueue<EditingViewModel<TIncidentDetailsViewModel>> incidentDetailsShowEvents,
             IUiJobExecuter uiJobExecuter)

@@ -136,9 +136,8 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
         /// <param name="pathToSamples">Directory for fingerprint documents and samples.</param>
         public void RunThresholdTest(string pathToSamples)
         {
-            // Every file in SourceData is one reference document; Directory.GetFiles returns full
-            // paths, so target samples must report full paths as their Name for the filters below
-            // to match.
+            // Every file in SourceData is one reference document; a target sample's Name is the
+            // file name, without its extension, of the source document it is checked against.
             var sourceSamples = Directory.GetFiles(Path.Combine(pathToSamples, "SourceData"));
             var targetSamples = Directory.GetFiles(Path.Combine(pathToSamples, "TargetData"))
                 .Select(sample => new QuoteCategoryThresholdTargetSample(sample)).ToArray();
@@ -154,7 +153,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
                     {
                         // Step1: add one source file and update all tests for this source with different thresholds.
                         RunThresholdCasesForSourceFile(settingsForUpdate,
-                            targetSamples.Where(sample => sample.Name == firstSample));
+                            targetSamples.Where(sample => sample.Name == Path.GetFileNameWithoutExtension(firstSample)));
 
                         // Each pass swaps the category to a single source document, so each target
                         // is checked against its own source alone and not against those registered
@@ -167,7 +166,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
                             // Sources with no matching targets still cause a category update but
                             // run no checks.
                             RunThresholdCasesForSourceFile(settingsForUpdate,
-                                targetSamples.Where(sample => sample.Name == sourceSample));
+                                targetSamples.Where(sample => sample.Name == Path.GetFileNameWithoutExtension(sourceSample)));
                         }
                     }, 
                     // initially only first sample is added to the category.

@@ -86,7 +86,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
                             SetMatchingSettings(settingsForUpdate, _lowSimilarityRecommendation);
                             UpdateCategory(settingsForUpdate);
                             Asserts.AreEquals(IsFileClean(templateSamples.LowSimilarityTarget), false, "Low similarity sample with low settings should be detected.");
-                        }, false, false);
+                        });
 
                     ContextManager.ExecuteUsingContext("Template middle similarity document with middle similarity settings test", () =>
                         {
@@ -95,7 +95,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
                             // is checked against the medium source only.
                             UpdateCategoryAndChangeDocuments(settingsForUpdate, new[] { templateSamples.MediumSimilaritySource });
                             Asserts.AreEquals(IsFileClean(templateSamples.MediumSimilarityTarget), false, "Medium similarity sample with medium settings should be detected.");
-                        }, false, false);
+                        });
 
                     ContextManager.ExecuteUsingContext("Template high similarity document with high similarity settings test", () =>
                         {
@@ -104,7 +104,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
                             // last step relies on.
                             UpdateCategoryAndChangeDocuments(settingsForUpdate, new[] { templateSamples.HighSimilaritySource });
                             Asserts.AreEquals(IsFileClean(templateSamples.HighSimilarityTarget), false, "High similarity sample with high settings should be detected.");
-                        }, false, false);
+                        });
 
                     // Negative case: with the low 30 to 65 range, the high similarity target is
                     // expected to fall outside the range and stay clean.
@@ -115,7 +115,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
                             // HighSimilaritySource from the previous step.
                             UpdateCategory(settingsForUpdate);
                             Asserts.AreEquals(IsFileClean(templateSamples.HighSimilarityTarget), true, "High similarity sample with low settings should not be detected.");
-                        }, false, false);
+                        });
                 },
                 new[] { templateSamples.LowSimilaritySource });
         }

@@ -2,15 +2,9 @@ using System;
 using System.Drawing.Imaging;
 
 using Enterprise.Backup.MetadataStore;
-using Enterprise.Common.Diagnostics;
 using Enterprise.Configuration;
-using Enterprise.Configuration.Service.Export;
-using Enterprise.Configuration.Service.Upload;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.ObjectStore;
-using Enterprise.Scheduling.Common;
-
-using FacadeTest;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
 {
