@@ -1,0 +1,274 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Input;
+using Enterprise.Backup.MetadataStore;
+using Enterprise.Backup.MetadataStore.MetadataFiltering;
+using Enterprise.Common.Dlp;
+using Enterprise.Common.FileStorageRemoteInterfaces;
+using Enterprise.Common.Localizing;
+using Enterprise.Common.Logging.Reactive;
+using Enterprise.Common.Threading;
+using Enterprise.Common.Ui;
+using Enterprise.Scanning.Dlp.Incidents;
+using Enterprise.Ui.Mmc.FileStorage;
+using Enterprise.Ui.Mmc.InputServices;
+using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
+using Enterprise.Ui.Mmc.Presentation.Commands;
+using Enterprise.Ui.Mmc.Presentation.Controls.CommandFlatComboButton;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Controls.MetadataStoreFilters;
+using Enterprise.Ui.Mmc.Presentation.FileStorage;
+using Enterprise.Ui.Mmc.Presentation.InputServices;
+using Enterprise.Ui.Mmc.Presentation.Logging;
+using Enterprise.Ui.Mmc.Presentation.ViewModel;
+using Xunit;
+
+namespace Security.Tests
+{
+    /// <summary>
+    /// The incidents pane's jobs on the incidents shown: the details of one, moved through and saved with a new
+    /// status; the attached objects saved to a folder; the archived incidents deleted. The status dialog of the
+    /// selection is a WPF view, so that job stops short of it.
+    /// </summary>
+    public sealed class DlpIncidentsPaneTests
+    {
+        private readonly Server _server = new Server();
+        private readonly Host _host = new Host();
+        private readonly PageNavigatorViewModel _navigator = new PageNavigatorViewModel { ActualPageSize = 2 };
+        private readonly StorageFileSaver _saver;
+        private readonly DlpIncidentsItemsSource<IncidentViewModel, Incident> _source;
+        private readonly DlpIncidentsAsyncPageableViewModel<IncidentViewModel, Incident> _list;
+
+        public DlpIncidentsPaneTests()
+        {
+            _source = new DlpIncidentsItemsSource<IncidentViewModel, Incident>(_server, metadata => _server.Incidents[metadata.MetadataId - 1]);
+            _list = new DlpIncidentsAsyncPageableViewModel<IncidentViewModel, Incident>(_navigator, _source, _source, _source,
+                _host, _host, _host, new EmptyReactiveEventPublisher<AsyncPageableViewModelEvents>());
+            _saver = new StorageFileSaver(_server, _host, _host, _host, _host, ResourceProvider.Default, _host, "Not found");
+            _list.ReloadPage();
+        }
+
+        [Fact]
+        public void TheDetailsShowTheIncidentMoveToTheNextAndOkSavesItsNewStatusWithBothComments()
+        {
+            var details = ShownDetails(1, new AlwaysOkConfirmationRequester());
+
+            Assert.Equal(101, details.IncidentDisplayId);
+            Execute(details.NextIncidentCommand, null);
+            details.StatusUpdate.Status = DlpIncidentStatus.Resolved;
+            details.StatusUpdate.NewComment = "Checked";
+            details.HistoryComment = "Told the manager";
+            var reloads = _server.PagesRead;
+            details.UpdateIncident();
+
+            Assert.Equal(102, details.IncidentDisplayId);
+            Assert.Equal("2 Resolved Checked" + Environment.NewLine + "Told the manager", Assert.Single(_server.Updates));
+            Assert.Equal(reloads + 1, _server.PagesRead);
+        }
+
+        [Fact]
+        public void SavingTheSelectionWritesTheAttachedObjectsIntoTheFolderUnderUniqueNames()
+        {
+            var pane = Pane(new AlwaysOkConfirmationRequester());
+            _navigator.ActualPageSize = 3;
+            _list.ReloadPage();
+            Execute(pane.ChangeSelectedItemsCommand, _list.VisibleItemsCollection.ToList());
+
+            pane.SaveSelectedItems("out");
+
+            Assert.Equal(new[] { Path.Combine("out", "card.txt"), Path.Combine("out", "card(1).txt") }, _host.Files.Keys);
+            Assert.Equal(new[] { "content 1", "content 3" }, _host.Files.Values.Select(file => file.ToString()));
+        }
+
+        [Fact]
+        public void DeletingTheArchivedIncidentsDeletesThemAllOnceConfirmedAndReloadsThePage()
+        {
+            var pane = Pane(new AlwaysOkConfirmationRequester());
+            var reloads = _server.PagesRead;
+
+            Execute(pane.DeleteArchivedIncidentsCommand, null);
+
+            Assert.Equal(1, _server.ArchivedDeletions);
+            Assert.Equal(reloads + 1, _server.PagesRead);
+        }
+
+        /// <summary>
+        /// What the host's details presenter builds for an incident shown; its dialog is a WPF window.
+        /// </summary>
+        private Details ShownDetails(int metadataId, IConfirmationRequester confirmationRequester) =>
+            new Details(metadataId, _list, _saver, _server, _host, confirmationRequester);
+
+        private static void Execute(IRaisableCommand command, object parameter) => ((ICommand)command).Execute(parameter);
+
+        private DlpIncidentsPaneViewModel<IncidentViewModel, Incident> Pane(IConfirmationRequester confirmationRequester)
+        {
+            return new DlpIncidentsPaneViewModel<IncidentViewModel, Incident>(_source, _list, null, _saver, null, null,
+                ResourceProvider.Default, _server, _host, confirmationRequester, null, null, new Filters());
+        }
+
+        public sealed class Incident : DlpIncidentBase
+        {
+        }
+
+        public sealed class IncidentViewModel : DlpIncidentViewModelBase<Incident>
+        {
+            public IncidentViewModel(int metadataId, IStorageItemModel attachedObject)
+                : base(new Incident { IncidentDisplayId = 100 + metadataId, IsObjectAttached = attachedObject != null },
+                    new DlpIncidentViewModelArguments(metadataId, attachedObject, null, null, null, null, null, null))
+            {
+            }
+        }
+
+        /// <summary>
+        /// The product's details are for its own incidents; these have no text of their own.
+        /// </summary>
+        private sealed class Details : DlpIncidentDetailsViewModelBase<Incident, IncidentViewModel>
+        {
+            public Details(int metadataId, DlpIncidentsAsyncPageableViewModel<IncidentViewModel, Incident> list, IStorageFileSaver saver,
+                Server server, Host host, IConfirmationRequester confirmationRequester)
+                : base(server, metadataId, list, saver, ResourceProvider.Default, host, host, null, confirmationRequester, host, null)
+            {
+            }
+
+            public override string IncidentCreationHistoryRecord => string.Empty;
+
+            protected override void OnFileSaving(IncidentViewModel incident)
+            {
+            }
+
+            protected override DlpIncidentText GetDlpIncidentTextPresentation() => throw new NotSupportedException();
+        }
+
+        private sealed class Filters : DlpIncidentsFiltersViewModel<Incident>
+        {
+            public Filters()
+                : base(new Factory(), new NoSavedFilters(), Enterprise.Common.Localizing.ResourceProvider.Default)
+            {
+            }
+
+            public override MenuItemViewModel[] GetContextMenuCommands(Incident selectedIncident) => new MenuItemViewModel[0];
+        }
+
+        private sealed class Factory : IncidentFilterExpressionFactoryBase<Incident>
+        {
+            public Factory() : base(ResourceProvider.Default, null)
+            {
+            }
+        }
+
+        private sealed class NoSavedFilters : IFiltersSerializer
+        {
+            public void Serialize(IEnumerable<FiltersSerializingItem> filters)
+            {
+            }
+
+            public IEnumerable<FiltersSerializingItem> Deserialize() => Enumerable.Empty<FiltersSerializingItem>();
+        }
+
+        private sealed class AttachedObject : IStorageItemModel
+        {
+            public string FileName { get; set; }
+
+            public long FileSize => 9;
+
+            public int MetadataId { get; set; }
+        }
+
+        /// <summary>
+        /// Five incidents, the first and third with an attached object of the same name; the updates, deletions
+        /// and page reads asked of it.
+        /// </summary>
+        private sealed class Server : IMetadataProvider, IDlpIncidentsUpdater, IDlpIncidentDeleter, IFileContentProvider
+        {
+            public Server()
+            {
+                Incidents = Enumerable.Range(1, 5).Select(id => new IncidentViewModel(id,
+                    id % 2 == 1 && id < 5 ? new AttachedObject { FileName = "card.txt", MetadataId = id } : null)).ToArray();
+            }
+
+            public IncidentViewModel[] Incidents { get; }
+
+            public List<string> Updates { get; } = new List<string>();
+
+            public int ArchivedDeletions { get; private set; }
+
+            public int PagesRead { get; private set; }
+
+            public uint GetMetadataCount(MetadataFilteringExpression filteringExpression) => (uint)Incidents.Length;
+
+            public uint GetMetadataStatistics(StatisticsCalculationField calculationField, MetadataFilteringExpression filteringExpression) => (uint)Incidents.Length;
+
+            public MetadataProvidingResult GetMetadata(MetadataProvidingCriteria criteria)
+            {
+                PagesRead++;
+                return new MetadataProvidingResult(Incidents.Skip(criteria.ZeroBasedPageNumber * criteria.PageSize).Take(criteria.PageSize)
+                    .Select(incident => new Metadata { MetadataId = incident.MetadataId }));
+            }
+
+            public IEnumerable<Metadata> EnumerateMetadata(MetadataFilteringExpression filteringExpression) => throw new NotSupportedException();
+
+            public IEnumerable<StatisticsCalculationResult> CalculateStatistics(StatisticsCalculationParameters parameters) => throw new NotSupportedException();
+
+            public void UpdateIncidents(int[] metadataIds, DlpIncidentStatus status, string comment) =>
+                Updates.Add(string.Join(",", metadataIds) + " " + status + " " + comment);
+
+            public void UpdateAllIncidents(MetadataFilteringExpression filteringExpression, DlpIncidentStatus status, string comment) =>
+                throw new NotSupportedException();
+
+            public void Delete(long incidentMetadataId) => throw new NotSupportedException();
+
+            public void DeleteAllArchivedIncidents() => ArchivedDeletions++;
+
+            public Stream GetFileContent(int metadataId) => new MemoryStream(System.Text.Encoding.UTF8.GetBytes("content " + metadataId));
+        }
+
+        /// <summary>
+        /// The console's side: jobs and operations run at once, the files written kept in memory; an error shown
+        /// fails the test.
+        /// </summary>
+        private sealed class Host : IUiJobExecuter, IGeneralErrorPresenter, ITrackableAsyncOperationPerformer, IUserFolderRequester,
+            IFilePathRequester, IUserNotifier, IFileOperations, IHelpExecuter
+        {
+            public Dictionary<string, WrittenFile> Files { get; } = new Dictionary<string, WrittenFile>();
+
+            public void Add(Job job) => job.Action();
+
+            public void Await(Action action) => action();
+
+            public Action GetJobAwaiter(Action action) => action;
+
+            public void PresentError(Exception exception) => throw new InvalidOperationException("presented", exception);
+
+            public void Execute(AsyncOperation operation) => operation.Operation(new OperationTrackerStub())();
+
+            public void RequestFolder(Action<string> folderProvidedContinuation, bool showNewFolderButton) => throw new NotSupportedException();
+
+            public void RequestFilePath(string pathSuggestion, string filter, Action<string> filePathProvidedContinuation) => throw new NotSupportedException();
+
+            public void ShowError(string message) => throw new InvalidOperationException(message);
+
+            public void Inform(string message)
+            {
+            }
+
+            public Stream CreateFile(string filePath) => Files[filePath] = new WrittenFile();
+
+            public void DeleteFile(string filePath) => Files.Remove(filePath);
+
+            public void ExecuteHelp()
+            {
+            }
+
+            public void Dispose()
+            {
+            }
+        }
+
+        private sealed class WrittenFile : MemoryStream
+        {
+            public override string ToString() => System.Text.Encoding.UTF8.GetString(ToArray());
+        }
+    }
+}
