@@ -28,9 +28,10 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>
-    /// The incidents pane's jobs on the incidents shown: the details of one, moved through and saved with a new
-    /// status; the attached objects saved to a folder; the archived incidents deleted. The status dialog of the
-    /// selection is a WPF view, so that job stops short of it.
+    /// The incidents pane's jobs on the incidents shown: the details of one, moved through (across pages, up to the
+    /// ends, asking to save a changed incident left) and saved with a new status; the attached objects saved to a file
+    /// or into a folder, until a file cannot be created; the archived incidents deleted once confirmed. The status
+    /// dialog of the selection is a WPF view: that job is checked only up to whether the selection may change.
     /// </summary>
     public sealed class DlpIncidentsPaneTests
     {
@@ -60,6 +61,7 @@ namespace Security.Tests
             details.StatusUpdate.Status = DlpIncidentStatus.Resolved;
             details.StatusUpdate.NewComment = "Checked";
             details.HistoryComment = "Told the manager";
+            Assert.True(details.IsIncidentChanged);
             var reloads = _server.PagesRead;
             details.UpdateIncident();
 
@@ -72,9 +74,7 @@ namespace Security.Tests
         public void SavingTheSelectionWritesTheAttachedObjectsIntoTheFolderUnderUniqueNames()
         {
             var pane = Pane(new AlwaysOkConfirmationRequester());
-            _navigator.ActualPageSize = 3;
-            _list.ReloadPage();
-            Execute(pane.ChangeSelectedItemsCommand, _list.VisibleItemsCollection.ToList());
+            SelectTheFirstThree(pane);
 
             pane.SaveSelectedItems("out");
 
@@ -94,11 +94,102 @@ namespace Security.Tests
             Assert.Equal(reloads + 1, _server.PagesRead);
         }
 
+        [Fact]
+        public void TheDetailsMoveAcrossPagesAndStopAtTheFirstAndLastIncidents()
+        {
+            var details = ShownDetails(1, new AlwaysOkConfirmationRequester());
+            var shown = new List<int> { details.IncidentDisplayId };
+
+            Assert.False(((ICommand)details.PreviousIncidentCommand).CanExecute(null));
+            while (((ICommand)details.NextIncidentCommand).CanExecute(null))
+            {
+                Execute(details.NextIncidentCommand, null);
+                shown.Add(details.IncidentDisplayId);
+            }
+            Execute(details.PreviousIncidentCommand, null);
+
+            Assert.Equal(new[] { 101, 102, 103, 104, 105 }, shown);
+            Assert.Equal(104, details.IncidentDisplayId);
+        }
+
+        [Theory]
+        [InlineData(true, new[] { "1 InProgress " })]
+        [InlineData(false, new string[0])]
+        public void LeavingAChangedIncidentAsksAndSavesItOnlyOnYes(bool confirms, string[] updates)
+        {
+            var user = new User { Confirms = confirms };
+            var details = ShownDetails(1, user);
+            details.StatusUpdate.Status = DlpIncidentStatus.InProgress;
+
+            Execute(details.NextIncidentCommand, null);
+
+            Assert.Equal(1, user.Questions);
+            Assert.Equal(updates, _server.Updates);
+            Assert.Equal((102, false), (details.IncidentDisplayId, details.IsIncidentChanged));
+        }
+
+        [Fact]
+        public void TheDetailsSaveTheAttachedObjectToTheFileAskedForUnderItsName()
+        {
+            var details = ShownDetails(1, new AlwaysOkConfirmationRequester());
+
+            details.SaveFileCommand.Execute(null);
+
+            Assert.Equal("card.txt", _host.SuggestedName);
+            Assert.Equal((Path.Combine("out", "saved.txt"), "content 1"), Assert.Single(_host.Files.Select(file => (file.Key, file.Value.ToString()))));
+            Assert.False(ShownDetails(2, new AlwaysOkConfirmationRequester()).SaveFileCommand.CanExecute(null));
+        }
+
+        [Fact]
+        public void AFileThatCannotBeCreatedStopsTheSavingAndTellsTheUser()
+        {
+            var pane = Pane(new AlwaysOkConfirmationRequester());
+            SelectTheFirstThree(pane);
+            _host.Denied = Path.Combine("out", "card.txt");
+
+            pane.SaveSelectedItems("out");
+
+            Assert.Empty(_host.Files);
+            Assert.Contains(_host.Denied, Assert.Single(_host.Errors));
+        }
+
+        [Fact]
+        public void DeclinedDeletionDeletesNothing()
+        {
+            var user = new User { Confirms = false };
+            var pane = Pane(user);
+            var reloads = _server.PagesRead;
+
+            Execute(pane.DeleteArchivedIncidentsCommand, null);
+
+            Assert.Equal((1, 0, reloads), (user.Questions, _server.ArchivedDeletions, _server.PagesRead));
+        }
+
+        [Fact]
+        public void StatusesCanBeChangedOnlyWhileNoArchivedIncidentIsSelected()
+        {
+            var pane = Pane(new AlwaysOkConfirmationRequester());
+            _list.PageNavigator.CurrentPage = 2;
+            var command = (ICommand)pane.UpdateSelectedIncidentsStatusesCommand;
+
+            Execute(pane.ChangeSelectedItemsCommand, _list.VisibleItemsCollection.Take(1).ToList());
+            Assert.True(command.CanExecute(null));
+            Execute(pane.ChangeSelectedItemsCommand, _list.VisibleItemsCollection.ToList());
+            Assert.False(command.CanExecute(null));
+        }
+
         /// <summary>
         /// What the host's details presenter builds for an incident shown; its dialog is a WPF window.
         /// </summary>
         private Details ShownDetails(int metadataId, IConfirmationRequester confirmationRequester) =>
             new Details(metadataId, _list, _saver, _server, _host, confirmationRequester);
+
+        private void SelectTheFirstThree(DlpIncidentsPaneViewModel<IncidentViewModel, Incident> pane)
+        {
+            _navigator.ActualPageSize = 3;
+            _list.ReloadPage();
+            Execute(pane.ChangeSelectedItemsCommand, _list.VisibleItemsCollection.ToList());
+        }
 
         private static void Execute(IRaisableCommand command, object parameter) => ((ICommand)command).Execute(parameter);
 
@@ -115,7 +206,7 @@ namespace Security.Tests
         public sealed class IncidentViewModel : DlpIncidentViewModelBase<Incident>
         {
             public IncidentViewModel(int metadataId, IStorageItemModel attachedObject)
-                : base(new Incident { IncidentDisplayId = 100 + metadataId, IsObjectAttached = attachedObject != null },
+                : base(new Incident { IncidentDisplayId = 100 + metadataId, IsObjectAttached = attachedObject != null, IsArchived = metadataId == 4 },
                     new DlpIncidentViewModelArguments(metadataId, attachedObject, null, null, null, null, null, null))
             {
             }
@@ -225,13 +316,19 @@ namespace Security.Tests
         }
 
         /// <summary>
-        /// The console's side: jobs and operations run at once, the files written kept in memory; an error shown
-        /// fails the test.
+        /// The console's side: jobs and operations run at once, the files written kept in memory, the errors
+        /// shown.
         /// </summary>
         private sealed class Host : IUiJobExecuter, IGeneralErrorPresenter, ITrackableAsyncOperationPerformer, IUserFolderRequester,
             IFilePathRequester, IUserNotifier, IFileOperations, IHelpExecuter
         {
             public Dictionary<string, WrittenFile> Files { get; } = new Dictionary<string, WrittenFile>();
+
+            public List<string> Errors { get; } = new List<string>();
+
+            public string SuggestedName { get; private set; }
+
+            public string Denied { get; set; }
 
             public void Add(Job job) => job.Action();
 
@@ -245,15 +342,20 @@ namespace Security.Tests
 
             public void RequestFolder(Action<string> folderProvidedContinuation, bool showNewFolderButton) => throw new NotSupportedException();
 
-            public void RequestFilePath(string pathSuggestion, string filter, Action<string> filePathProvidedContinuation) => throw new NotSupportedException();
+            public void RequestFilePath(string pathSuggestion, string filter, Action<string> filePathProvidedContinuation)
+            {
+                SuggestedName = pathSuggestion;
+                filePathProvidedContinuation(Path.Combine("out", "saved.txt"));
+            }
 
-            public void ShowError(string message) => throw new InvalidOperationException(message);
+            public void ShowError(string message) => Errors.Add(message);
 
             public void Inform(string message)
             {
             }
 
-            public Stream CreateFile(string filePath) => Files[filePath] = new WrittenFile();
+            public Stream CreateFile(string filePath) =>
+                filePath == Denied ? throw new UnauthorizedAccessException() : Files[filePath] = new WrittenFile();
 
             public void DeleteFile(string filePath) => Files.Remove(filePath);
 
@@ -263,6 +365,25 @@ namespace Security.Tests
 
             public void Dispose()
             {
+            }
+        }
+
+        /// <summary>
+        /// The user's answer to the console's questions.
+        /// </summary>
+        private sealed class User : IConfirmationRequester
+        {
+            public bool Confirms { get; set; }
+
+            public int Questions { get; private set; }
+
+            public void RequestConfirmation(string question, Action confirmationGrantedContinuation, ConfirmationDefaultMessageBoxButton defaultButton)
+            {
+                Questions++;
+                if (Confirms)
+                {
+                    confirmationGrantedContinuation();
+                }
             }
         }
 
