@@ -846,6 +846,8 @@ namespace Security.Tests
 
             public void ShowError(string message) => Messages.Add(message);
 
+            public void Warn(string message) => Messages.Add(message);
+
             public void Inform(string message) => Messages.Add(message);
 
             public void ExecuteHelp()

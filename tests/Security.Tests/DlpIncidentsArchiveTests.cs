@@ -360,6 +360,8 @@ namespace Security.Tests
 
             public void ShowError(string message) => throw new InvalidOperationException(message);
 
+            public void Warn(string message) => throw new InvalidOperationException(message);
+
             public void RequestConfirmation(string question, Action confirmationGrantedContinuation, ConfirmationDefaultMessageBoxButton defaultButton) => confirmationGrantedContinuation();
 
             public void Inform(string message)

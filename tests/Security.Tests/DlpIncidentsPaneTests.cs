@@ -350,6 +350,8 @@ namespace Security.Tests
 
             public void ShowError(string message) => Errors.Add(message);
 
+            public void Warn(string message) => Errors.Add(message);
+
             public void Inform(string message)
             {
             }

@@ -195,6 +195,8 @@ namespace Security.Tests
 
             public void ShowError(string message) => _tests._shown.Add(message);
 
+            public void Warn(string message) => _tests._shown.Add(message);
+
             public void Inform(string message) => _tests._shown.Add(message);
 
             public DateTime GetCurrentUtcTime() => DateTime.UtcNow;

@@ -7,6 +7,8 @@ namespace Enterprise.Ui.Mmc.InputServices
     {
         void ShowError(string message);
 
+        void Warn(string message);
+
         void Inform(string message);
     }
 }

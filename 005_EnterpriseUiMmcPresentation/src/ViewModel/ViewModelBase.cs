@@ -23,11 +23,12 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
-        /// What is wrong with the view model's data; a view model without checks of its own is valid.
+        /// What is wrong with the view model's data: the first error text of its checked properties; a view model
+        /// without checks of its own is valid.
         /// </summary>
         public virtual ValidationResult ValidationInformation
         {
-            get { return ValidationResult.Valid; }
+            get { return IsValidationSucceeded ? ValidationResult.Valid : new ValidationResult(Error); }
         }
 
         /// <summary>

@@ -215,7 +215,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
                 );
             }
             else
-                UserNotifier.ShowError(_resourceProvider.GetString_Common_NavigateAwayFromUnsavedPaneWithInvalidDataText());
+                UserNotifier.Warn(_resourceProvider.GetString_Common_NavigateAwayFromUnsavedPaneWithInvalidDataText());
         }
 
         private void MoveToNeighborIncident(bool moveForward)
