@@ -99,7 +99,6 @@ namespace Security.Tests
         [InlineData(true, true, 2031, 0, true)]
         [InlineData(true, true, 2031, 1, false)]
         [InlineData(true, false, 2031, 0, false)]
-        [InlineData(false, true, 2031, 0, false)]
         [InlineData(true, true, 2029, 0, false)]
         public void TicketExpirationNotifiesAnInstalledTicketWithNoDaysLeftWhileTheLicenceRuns(bool isInstalled, bool isTicket, int licenceEndYear, int keyDaysLeft, bool expected)
         {

@@ -31,7 +31,6 @@ namespace Enterprise.Ui.Mmc.Presentation.Navigation.ViewModel
             _nextCommand = new CommandSkeleton(MoveNext, () => !_isStepRunning && CurrentPage.IsNextEnabled && string.IsNullOrEmpty(CurrentPage.Error));
             _backCommand = new CommandSkeleton(MoveBack, () => !_isStepRunning && _currentPageIndex > 0 && CurrentPage.IsBackEnabled);
             _cancelCommand = new CommandSkeleton(Cancel, () => CurrentPage.IsCancelEnabled);
-            HelpCommand = new CommandSkeleton(arguments.HelpExecuter.ExecuteHelp);
             foreach (var descriptor in arguments.Pages)
             {
                 descriptor.Page.Wizard = this;
@@ -53,8 +52,6 @@ namespace Enterprise.Ui.Mmc.Presentation.Navigation.ViewModel
         {
             get { return _cancelCommand; }
         }
-
-        public ICommand HelpCommand { get; private set; }
 
         public PageViewModel CurrentPage
         {
