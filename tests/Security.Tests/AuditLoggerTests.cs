@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Enterprise.Common;
 using Enterprise.Common.Logging;
 using Enterprise.Common.Scheduling;
 using Enterprise.Common.Utilities;
@@ -22,7 +21,7 @@ namespace Security.Tests
         private const string ServiceName = "RenviliaService";
 
         private readonly RecordingCsvLogger _records = new RecordingCsvLogger();
-        private readonly AdvancedProtectionEventFactory _eventFactory = new AdvancedProtectionEventFactory(new FixedMachineName(), new FixedTimeProvider());
+        private readonly AdvancedProtectionEventFactory _eventFactory = new AdvancedProtectionEventFactory(new FixedMachineName(), new FixedClock(new DateTime(2021, 3, 5, 10, 0, 0, DateTimeKind.Utc), TimeSpan.FromHours(3)));
         private readonly AuditSettings _settings = new AuditSettings();
 
         [Fact]
@@ -132,14 +131,6 @@ namespace Security.Tests
         private sealed class FixedMachineName : IFullMachineNameProvider
         {
             public string GetFullMachineName() => "server1.example.local";
-        }
-
-        private sealed class FixedTimeProvider : ICurrentTimeProvider
-        {
-            public DateTime GetCurrentUtcTime() => new DateTime(2021, 3, 5, 10, 0, 0, DateTimeKind.Utc);
-
-            public TimeSpan GetUtcOffset() => TimeSpan.FromHours(3);
-            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.CreateCustomTimeZone("UTC+3", GetUtcOffset(), "UTC+3", "UTC+3");
         }
     }
 }

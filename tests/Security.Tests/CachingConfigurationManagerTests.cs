@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Common.Configuration;
 using Configuration.SecurityForExchange.Antivirus;
 using Configuration.SecurityForExchange.Profiles;
-using Enterprise.Common;
 using Enterprise.Configuration;
 using Enterprise.Configuration.Persistence;
 using Enterprise.Configuration.UpdateNotifications;
@@ -21,7 +20,7 @@ namespace Security.Tests
         private static readonly TimeSpan Period = TimeSpan.FromMinutes(5);
 
         private readonly ISubsetTypeManager _typeManager = new SubsetTypeManager();
-        private readonly Clock _clock = new Clock();
+        private readonly FixedClock _clock = new FixedClock(new DateTime(2026, 1, 1, 12, 0, 0, DateTimeKind.Utc));
         private readonly Raiser _raiser = new Raiser();
         private readonly Inner _inner;
         private readonly List<ISubsetUpdatedEventRaiser> _creations = new List<ISubsetUpdatedEventRaiser>();
@@ -156,16 +155,6 @@ namespace Security.Tests
             public void RaiseSubsetUpdatingEvent(object newSubsetValue)
             {
             }
-        }
-
-        private sealed class Clock : ICurrentTimeProvider
-        {
-            public DateTime Now { get; set; } = new DateTime(2026, 1, 1, 12, 0, 0, DateTimeKind.Utc);
-
-            public DateTime GetCurrentUtcTime() => Now;
-
-            public TimeSpan GetUtcOffset() => TimeSpan.Zero;
-            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
         }
     }
 }

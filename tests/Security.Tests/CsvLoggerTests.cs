@@ -79,7 +79,7 @@ namespace Security.Tests
                 var rows = new CsvRows();
                 var listener = new IntervalRollingFileTraceListener(
                     new FileRollingLoggerConfiguration { LogPath = folder, LogNamePrefix = "audit_", LogExtensionWithDot = ".csv" },
-                    rows.Logger.Header, new WritingOnlyMessageFormatter(), new FixedTimeProvider(), Constants.CsvFileEncoding, new IgnoringLogger());
+                    rows.Logger.Header, new WritingOnlyMessageFormatter(), new FixedClock(new DateTime(2021, 3, 5, 10, 0, 0, DateTimeKind.Utc)), Constants.CsvFileEncoding, new IgnoringLogger());
                 using (var logger = new Logger(listener, true))
                 {
                     rows.Target = logger;
@@ -105,14 +105,6 @@ namespace Security.Tests
             public CsvDataLogger<PlainItem> Logger { get; }
 
             public ILogger Target { get; set; }
-        }
-
-        private sealed class FixedTimeProvider : ICurrentTimeProvider
-        {
-            public DateTime GetCurrentUtcTime() => new DateTime(2021, 3, 5, 10, 0, 0, DateTimeKind.Utc);
-
-            public TimeSpan GetUtcOffset() => TimeSpan.Zero;
-            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
         }
 
         private sealed class IgnoringLogger : IComponentLogger

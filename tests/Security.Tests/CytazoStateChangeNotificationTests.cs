@@ -6,7 +6,6 @@ using Common.Logging;
 using Configuration.SecurityForExchange.Cytazo;
 using Configuration.SecurityForExchange.Licensing;
 using Configuration.SecurityForExchange.Notifications;
-using Enterprise.Common;
 using Enterprise.Common.Localizing;
 using Enterprise.Common.Logging;
 using Enterprise.Configuration;
@@ -26,7 +25,7 @@ namespace Security.Tests
     {
         private static readonly TimeSpan Cooldown = TimeSpan.FromHours(1);
 
-        private readonly Clock _clock = new Clock();
+        private readonly FixedClock _clock = new FixedClock(new DateTime(2024, 5, 1, 12, 0, 0, DateTimeKind.Utc));
         private readonly EmailSender _emails = new EmailSender();
         private readonly Logger _logger = new Logger();
         private readonly NotificatedState _state = new NotificatedState();
@@ -132,16 +131,6 @@ namespace Security.Tests
             Assert.Empty(_emails.Sent);
             var logged = Assert.Single(_logger.Events);
             Assert.Equal("Cytazo_SegmentChangedNotificationSubject: Cytazo_SegmentChangedNotificationBody new old", logged.Item1);
-        }
-
-        private sealed class Clock : ICurrentTimeProvider
-        {
-            public DateTime Now { get; set; } = new DateTime(2024, 5, 1, 12, 0, 0, DateTimeKind.Utc);
-
-            public DateTime GetCurrentUtcTime() => Now;
-
-            public TimeSpan GetUtcOffset() => TimeSpan.Zero;
-            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
         }
 
         private sealed class EmailSender : IAsyncEmailSender

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Configuration.SecurityForExchange.Antispam.Engine;
 using Configuration.SecurityForExchange.Notifications;
-using Enterprise.Common.Localizing;
 using Enterprise.Configuration;
 using Enterprise.Configuration.Loader;
 using Enterprise.Configuration.Storage;
@@ -60,7 +59,7 @@ namespace Security.Tests
         [Fact]
         public void NotificationPresetFillsEveryProcessedMailNotificationAndTheLicenseAndDeliveryDefaults()
         {
-            INotificationListSubset3 notifications = new NotificationListSubset3DefaultValuesProvider(_typeManager, new NamedStrings()).Build();
+            INotificationListSubset3 notifications = new NotificationListSubset3DefaultValuesProvider(_typeManager, new TestStrings("")).Build();
 
             Assert.True(notifications.InfectedEmailNotificationSettings.DoSaveToEventLog);
             Assert.Equal("Antivirus_Notification_AdministratorNotificationSubjectTemplate", notifications.InfectedEmailNotificationSettings.SenderEmailMessageSettings.SubjectTemplate);
@@ -75,17 +74,6 @@ namespace Security.Tests
             Assert.True(notifications.BasesNotificationsSettings.DoSendToAdministrator);
             Assert.False(notifications.BasesNotificationsSettings.DoSaveToEventLog);
             Assert.True(notifications.SendNotificationsToInternalUsersOnly);
-        }
-
-        /// <summary>
-        /// Gives each string resource as its own name.
-        /// </summary>
-        private sealed class NamedStrings : IResourceProvider
-        {
-            public string GetString(string name)
-            {
-                return name;
-            }
         }
 
         private sealed class StorageFactory : ISubsetTypeUnawareStorageFactory, ISubsetStorage

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using Enterprise.Common;
-using Enterprise.Common.Dlp;
 using Enterprise.Common.Localizing;
 using Enterprise.Configuration;
 using Enterprise.Configuration.Storage;
@@ -29,6 +28,7 @@ using Enterprise.Ui.Mmc.Presentation.Validation;
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
 using DialogResult = System.Windows.Forms.DialogResult;
 using Xunit;
+using static Security.Tests.DlpTestEntities;
 
 namespace Security.Tests
 {
@@ -560,45 +560,6 @@ namespace Security.Tests
             protected override void RemoveInternal()
             {
             }
-        }
-
-        private sealed class Category : IDlpCategory
-        {
-            public Category(string name)
-            {
-                Name = name;
-                Id = Guid.NewGuid();
-            }
-
-            public Guid Id { get; set; }
-            public string Name { get; set; }
-        }
-
-        private sealed class Policy : IDlpPolicy
-        {
-            public Policy(string name, Guid categoryId)
-            {
-                Name = name;
-                CategoryId = categoryId;
-                Id = Guid.NewGuid();
-                Enabled = true;
-            }
-
-            public Guid Id { get; set; }
-            public string Name { get; set; }
-            public string RegulationReferenceText { get; set; }
-            public Guid CategoryId { get; set; }
-            public bool BlockObjects { get; set; }
-            public bool Enabled { get; set; }
-            public DlpIncidentSeverity Severity { get; set; }
-            public bool AttachObjectToIncident { get; set; }
-            public bool WriteToEventLogOnIncidentCreated { get; set; }
-            public bool SendNotification { get; set; }
-            public bool SendToSecurityOfficer { get; set; }
-            public bool SendToViolator { get; set; }
-            public bool SendToManager { get; set; }
-            public bool SendToAdditionalEmailAddresses { get; set; }
-            public string AdditionalEmailAddresses { get; set; }
         }
 
         /// <summary>

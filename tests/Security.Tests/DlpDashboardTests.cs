@@ -9,6 +9,7 @@ using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Configuration.Subsets.Dlp.Dashboard;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.ViewModel;
 using Xunit;
+using static Security.Tests.DlpTestEntities;
 
 namespace Security.Tests
 {
@@ -124,18 +125,6 @@ namespace Security.Tests
                 LastWeekIncidentsForCategories = new List<IDlpClosedIncidentsForCategoriesStatistics>(),
             };
             return statistics;
-        }
-
-        private sealed class Category : IDlpCategory
-        {
-            public Category(string name)
-            {
-                Name = name;
-                Id = Guid.NewGuid();
-            }
-
-            public Guid Id { get; set; }
-            public string Name { get; set; }
         }
 
         private sealed class Closed : IDlpClosedIncidentsForCategoriesStatistics

@@ -2,13 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Enterprise.Backup.MetadataStore.MetadataFiltering;
-using Enterprise.Common;
 using Enterprise.Common.Dlp;
-using Enterprise.Common.Localizing;
 using Enterprise.Configuration.Subsets.Ui.Mmc.Filters;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Controls.MetadataStoreFilters;
 using Xunit;
+using static Security.Tests.DlpIncidentsFakes;
 
 namespace Security.Tests
 {
@@ -19,6 +18,7 @@ namespace Security.Tests
     public sealed class DlpIncidentFiltersTests
     {
         private static readonly TimeSpan UtcOffset = TimeSpan.FromHours(3);
+        private static readonly FixedClock Clock = new FixedClock(new DateTime(2013, 3, 1, 0, 0, 0, DateTimeKind.Utc), UtcOffset);
 
         [Theory]
         [InlineData(IncidentStatusFilterOperations.Opened, new[] { DlpIncidentStatus.New, DlpIncidentStatus.InProgress })]
@@ -39,7 +39,7 @@ namespace Security.Tests
         [Fact]
         public void TheListMatchesEverythingUntilCriteriaAreAddedThenAllOfThemAtOnce()
         {
-            var filters = new FiltersViewModel(new Factory(), new Serializer());
+            var filters = new FiltersViewModel(new FilterFactory(Clock), new NoSavedFilters());
             var applied = new List<MetadataFilteringExpression>();
             filters.FiltersApplied += applied.Add;
 
@@ -62,7 +62,7 @@ namespace Security.Tests
         [InlineData(DateTimeFilterOperations.After, "2013-02-28T00:00:00", null)]
         public void ADetectionTimeCriterionTakesWholeLocalDays(DateTimeFilterOperations operation, string fromLocal, string toLocal)
         {
-            var criterion = new DateTimeFilterExpressionViewModel(new TimeProvider())
+            var criterion = new DateTimeFilterExpressionViewModel(Clock)
             {
                 FieldName = "DetectionTimeUtc", Operations = operation,
                 From = new DateTime(2013, 2, 1, 15, 0, 0), To = new DateTime(2013, 2, 28, 9, 0, 0), Value = new DateTime(2013, 2, 28, 9, 0, 0)
@@ -85,35 +85,6 @@ namespace Security.Tests
             var predicates = expression is OrAggregatedExpression any ? any.Expressions.Cast<BinaryPredicate>() : new[] { (BinaryPredicate)expression };
             Assert.All(predicates, predicate => Assert.Equal(("Status", BinaryPredicateTypes.Equals), (predicate.FieldName, predicate.PredicateType)));
             return predicates.Select(predicate => (DlpIncidentStatus)predicate.Value).ToArray();
-        }
-
-        public sealed class Incident : DlpIncidentBase
-        {
-        }
-
-        private sealed class Factory : IncidentFilterExpressionFactoryBase<Incident>
-        {
-            public Factory() : base(ResourceProvider.Default, new TimeProvider())
-            {
-            }
-        }
-
-        private sealed class Serializer : IFiltersSerializer
-        {
-            public void Serialize(IEnumerable<FiltersSerializingItem> filters)
-            {
-            }
-
-            public IEnumerable<FiltersSerializingItem> Deserialize() => Enumerable.Empty<FiltersSerializingItem>();
-        }
-
-        private sealed class TimeProvider : ICurrentTimeProvider
-        {
-            public DateTime GetCurrentUtcTime() => new DateTime(2013, 3, 1, 0, 0, 0, DateTimeKind.Utc);
-
-            public TimeSpan GetUtcOffset() => UtcOffset;
-
-            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.CreateCustomTimeZone("Test", UtcOffset, "Test", "Test");
         }
     }
 }

@@ -7,12 +7,10 @@ using System.Text;
 using System.Xml.Serialization;
 using Enterprise.Backup.MetadataStore;
 using Enterprise.Backup.MetadataStore.MetadataFiltering;
-using Enterprise.Common;
 using Enterprise.Common.Dlp;
 using Enterprise.Common.FileStorageRemoteInterfaces;
 using Enterprise.Common.Localizing;
 using Enterprise.Common.Logging;
-using Enterprise.Common.Threading;
 using Enterprise.Common.Ui;
 using Enterprise.Common.XmlSerialization;
 using Enterprise.Ui.Mmc.InputServices;
@@ -189,8 +187,9 @@ namespace Security.Tests
             WriteArchive(Incident(1, DateTime.UtcNow), Incident(2, DateTime.UtcNow));
             var service = new RecordingRestorerService();
             var host = new WizardHost { ChosenFile = _archivePath };
+            var jobs = new DlpIncidentsFakes.Executer();
             var factory = new DlpIncidentsRestoreWizardFactory<ShapeShifter>(host, host, new IncidentsRestorer<ArchivedIncident>(_storage, service, new NullLogger()),
-                ResourceProvider.Default, host, host, CultureInfo.InvariantCulture, host, new AsyncCommandExecuterFactory(host, host));
+                ResourceProvider.Default, host, host, CultureInfo.InvariantCulture, jobs, new AsyncCommandExecuterFactory(jobs, jobs));
             var wizard = factory.CreateWizard(host);
 
             ((DlpIncidentsRestoreParametersViewModel)wizard.CurrentPage).AskArchiveFilePathCommand.Execute(null);
@@ -242,7 +241,7 @@ namespace Security.Tests
         private IncidentsArchiver<ArchivedIncident> Archiver(IncidentStore store)
         {
             return new IncidentsArchiver<ArchivedIncident>(store, store, new XmlSerializerProvider(), _storage, store, "admin",
-                new DlpIncidentHistoryRecordFactory(new FixedTimeProvider()), new NullLogger(), store);
+                new DlpIncidentHistoryRecordFactory(new FixedClock(new DateTime(2013, 4, 1, 0, 0, 0, DateTimeKind.Utc))), new NullLogger(), store);
         }
 
         private List<(int Id, string Content, bool IsArchived, string ArchivedTo)> ReadArchive(DateTime from, DateTime to)
@@ -334,9 +333,9 @@ namespace Security.Tests
         }
 
         /// <summary>
-        /// The console around a wizard: the chosen file, the window, and executers that run each job at once.
+        /// The console around a wizard: the chosen file and the window.
         /// </summary>
-        private sealed class WizardHost : IConfirmationRequester, IHelpExecuter, IFilePathRequester, IUserNotifier, IUiJobExecuter, IDialogCloser
+        private sealed class WizardHost : IConfirmationRequester, IHelpExecuter, IFilePathRequester, IUserNotifier, IDialogCloser
         {
             public string ChosenFile { get; set; }
 
@@ -352,12 +351,6 @@ namespace Security.Tests
 
             public void CloseWithResult(System.Windows.Forms.DialogResult dialogResult) => Result = dialogResult;
 
-            public void Add(Job job) => job.Action();
-
-            public void Await(Action action) => action();
-
-            public Action GetJobAwaiter(Action action) => action;
-
             public void ShowError(string message) => throw new InvalidOperationException(message);
 
             public void Warn(string message) => throw new InvalidOperationException(message);
@@ -371,19 +364,6 @@ namespace Security.Tests
             public void ExecuteHelp()
             {
             }
-
-            public void Dispose()
-            {
-            }
-        }
-
-        private sealed class FixedTimeProvider : ICurrentTimeProvider
-        {
-            public DateTime GetCurrentUtcTime() => new DateTime(2013, 4, 1, 0, 0, 0, DateTimeKind.Utc);
-
-            public TimeSpan GetUtcOffset() => TimeSpan.Zero;
-
-            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
         }
 
         private sealed class RecordingRestorerService : IIncidentRestorerService<ArchivedIncident>

@@ -4,14 +4,13 @@ using System.ComponentModel;
 using System.Linq;
 using Enterprise.Backup.MetadataStore;
 using Enterprise.Backup.MetadataStore.MetadataFiltering;
-using Enterprise.Common.Dlp;
 using Enterprise.Common.Logging.Reactive;
-using Enterprise.Common.Threading;
 using Enterprise.Common.Ui;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Logging;
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
 using Xunit;
+using static Security.Tests.DlpIncidentsFakes;
 
 namespace Security.Tests
 {
@@ -46,11 +45,7 @@ namespace Security.Tests
             Assert.Equal(3, navigator.ItemCount);
         }
 
-        public sealed class Incident : DlpIncidentBase
-        {
-        }
-
-        public sealed class IncidentViewModel : DlpIncidentViewModelBase<Incident>
+        internal sealed class IncidentViewModel : DlpIncidentViewModelBase<Incident>
         {
             public IncidentViewModel(int metadataId)
                 : base(new Incident(), new DlpIncidentViewModelArguments(metadataId, null, null, null, null, null, null, null))
@@ -79,24 +74,6 @@ namespace Security.Tests
             public IEnumerable<Metadata> EnumerateMetadata(MetadataFilteringExpression filteringExpression) => throw new NotSupportedException();
 
             public IEnumerable<StatisticsCalculationResult> CalculateStatistics(StatisticsCalculationParameters parameters) => throw new NotSupportedException();
-        }
-
-        /// <summary>
-        /// Runs each job at once; an error presented fails the test.
-        /// </summary>
-        private sealed class Executer : IUiJobExecuter, IGeneralErrorPresenter
-        {
-            public void Add(Job job) => job.Action();
-
-            public void Await(Action action) => action();
-
-            public Action GetJobAwaiter(Action action) => action;
-
-            public void PresentError(Exception exception) => throw new InvalidOperationException("presented", exception);
-
-            public void Dispose()
-            {
-            }
         }
     }
 }

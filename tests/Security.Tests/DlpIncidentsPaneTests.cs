@@ -9,7 +9,6 @@ using Enterprise.Common.Dlp;
 using Enterprise.Common.FileStorageRemoteInterfaces;
 using Enterprise.Common.Localizing;
 using Enterprise.Common.Logging.Reactive;
-using Enterprise.Common.Threading;
 using Enterprise.Common.Ui;
 using Enterprise.Scanning.Dlp.Incidents;
 using Enterprise.Ui.Mmc.FileStorage;
@@ -18,12 +17,12 @@ using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 using Enterprise.Ui.Mmc.Presentation.Commands;
 using Enterprise.Ui.Mmc.Presentation.Controls.CommandFlatComboButton;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel;
-using Enterprise.Ui.Mmc.Presentation.Controls.MetadataStoreFilters;
 using Enterprise.Ui.Mmc.Presentation.FileStorage;
 using Enterprise.Ui.Mmc.Presentation.InputServices;
 using Enterprise.Ui.Mmc.Presentation.Logging;
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
 using Xunit;
+using static Security.Tests.DlpIncidentsFakes;
 
 namespace Security.Tests
 {
@@ -45,8 +44,9 @@ namespace Security.Tests
         public DlpIncidentsPaneTests()
         {
             _source = new DlpIncidentsItemsSource<IncidentViewModel, Incident>(_server, metadata => _server.Incidents[metadata.MetadataId - 1]);
+            var jobs = new Executer();
             _list = new DlpIncidentsAsyncPageableViewModel<IncidentViewModel, Incident>(_navigator, _source, _source, _source,
-                _host, _host, _host, new EmptyReactiveEventPublisher<AsyncPageableViewModelEvents>());
+                jobs, jobs, jobs, new EmptyReactiveEventPublisher<AsyncPageableViewModelEvents>());
             _saver = new StorageFileSaver(_server, _host, _host, _host, _host, ResourceProvider.Default, _host, "Not found");
             _list.ReloadPage();
         }
@@ -199,11 +199,7 @@ namespace Security.Tests
                 ResourceProvider.Default, _server, _host, confirmationRequester, null, null, new Filters());
         }
 
-        public sealed class Incident : DlpIncidentBase
-        {
-        }
-
-        public sealed class IncidentViewModel : DlpIncidentViewModelBase<Incident>
+        internal sealed class IncidentViewModel : DlpIncidentViewModelBase<Incident>
         {
             public IncidentViewModel(int metadataId, IStorageItemModel attachedObject)
                 : base(new Incident { IncidentDisplayId = 100 + metadataId, IsObjectAttached = attachedObject != null, IsArchived = metadataId == 4 },
@@ -235,27 +231,11 @@ namespace Security.Tests
         private sealed class Filters : DlpIncidentsFiltersViewModel<Incident>
         {
             public Filters()
-                : base(new Factory(), new NoSavedFilters(), Enterprise.Common.Localizing.ResourceProvider.Default)
+                : base(new FilterFactory(null), new NoSavedFilters(), Enterprise.Common.Localizing.ResourceProvider.Default)
             {
             }
 
             public override MenuItemViewModel[] GetContextMenuCommands(Incident selectedIncident) => new MenuItemViewModel[0];
-        }
-
-        private sealed class Factory : IncidentFilterExpressionFactoryBase<Incident>
-        {
-            public Factory() : base(ResourceProvider.Default, null)
-            {
-            }
-        }
-
-        private sealed class NoSavedFilters : IFiltersSerializer
-        {
-            public void Serialize(IEnumerable<FiltersSerializingItem> filters)
-            {
-            }
-
-            public IEnumerable<FiltersSerializingItem> Deserialize() => Enumerable.Empty<FiltersSerializingItem>();
         }
 
         private sealed class AttachedObject : IStorageItemModel
@@ -316,11 +296,10 @@ namespace Security.Tests
         }
 
         /// <summary>
-        /// The console's side: jobs and operations run at once, the files written kept in memory, the errors
-        /// shown.
+        /// The console's side: operations run at once, the files written kept in memory, the errors shown.
         /// </summary>
-        private sealed class Host : IUiJobExecuter, IGeneralErrorPresenter, ITrackableAsyncOperationPerformer, IUserFolderRequester,
-            IFilePathRequester, IUserNotifier, IFileOperations, IHelpExecuter
+        private sealed class Host : ITrackableAsyncOperationPerformer, IUserFolderRequester, IFilePathRequester, IUserNotifier,
+            IFileOperations, IHelpExecuter
         {
             public Dictionary<string, WrittenFile> Files { get; } = new Dictionary<string, WrittenFile>();
 
@@ -329,14 +308,6 @@ namespace Security.Tests
             public string SuggestedName { get; private set; }
 
             public string Denied { get; set; }
-
-            public void Add(Job job) => job.Action();
-
-            public void Await(Action action) => action();
-
-            public Action GetJobAwaiter(Action action) => action;
-
-            public void PresentError(Exception exception) => throw new InvalidOperationException("presented", exception);
 
             public void Execute(AsyncOperation operation) => operation.Operation(new OperationTrackerStub())();
 
@@ -362,10 +333,6 @@ namespace Security.Tests
             public void DeleteFile(string filePath) => Files.Remove(filePath);
 
             public void ExecuteHelp()
-            {
-            }
-
-            public void Dispose()
             {
             }
         }

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using Enterprise.Common.Dlp;
 using Enterprise.Common.Interop.Interfaces;
-using Enterprise.Common.Localizing;
 using Enterprise.Common.Ui;
 using Enterprise.Configuration;
 using Enterprise.Configuration.Subsets;
@@ -16,6 +14,7 @@ using Enterprise.Ui.Mmc.Presentation.Controls.AdUserPicker.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel.IncidentsBased;
 using Xunit;
+using static Security.Tests.DlpTestEntities;
 
 namespace Security.Tests
 {
@@ -127,7 +126,7 @@ namespace Security.Tests
         [Fact]
         public void AUsersReportIsSortedByIncidentsCountUserOrDepartmentShownByTheirLocalizer()
         {
-            ISortedProperty[] properties = ByUserReportSortedPropertiesProvider.GetAllProperties(new SortedPropertyFactory(new SubsetTypeManager(), new Strings()));
+            ISortedProperty[] properties = ByUserReportSortedPropertiesProvider.GetAllProperties(new SortedPropertyFactory(new SubsetTypeManager(), new TestStrings()));
 
             Assert.Equal(new[] { "IncidentsCount", "UserName", "Department" }, properties.Select(property => property.Name));
             Assert.Equal(new[] { "text of DlpByUsersReport_Sorting_IncidentsCount", "text of DlpByUsersReport_Sorting_UserName", "text of DlpByUsersReport_Sorting_Department" },
@@ -139,44 +138,6 @@ namespace Security.Tests
             public CategoriesAndPoliciesFiltrationMode FiltrationMode { get; set; }
             public ICollection<Guid> SelectedCategoryIds { get; set; } = new List<Guid>();
             public ICollection<Guid> SelectedPolicyIds { get; set; } = new List<Guid>();
-        }
-
-        private sealed class Category : IDlpCategory
-        {
-            public Category(string name)
-            {
-                Name = name;
-                Id = Guid.NewGuid();
-            }
-
-            public Guid Id { get; set; }
-            public string Name { get; set; }
-        }
-
-        private sealed class Policy : IDlpPolicy
-        {
-            public Policy(string name, Guid categoryId)
-            {
-                Name = name;
-                CategoryId = categoryId;
-                Id = Guid.NewGuid();
-            }
-
-            public Guid Id { get; set; }
-            public string Name { get; set; }
-            public string RegulationReferenceText { get; set; }
-            public Guid CategoryId { get; set; }
-            public bool BlockObjects { get; set; }
-            public bool Enabled { get; set; }
-            public DlpIncidentSeverity Severity { get; set; }
-            public bool AttachObjectToIncident { get; set; }
-            public bool WriteToEventLogOnIncidentCreated { get; set; }
-            public bool SendNotification { get; set; }
-            public bool SendToSecurityOfficer { get; set; }
-            public bool SendToViolator { get; set; }
-            public bool SendToManager { get; set; }
-            public bool SendToAdditionalEmailAddresses { get; set; }
-            public string AdditionalEmailAddresses { get; set; }
         }
 
         private sealed class Users : IEntityListSettings<IDlpAdObject>
@@ -195,11 +156,6 @@ namespace Security.Tests
             }
 
             public IEnumerable<ObjectSelection> PickObjects() => _picked;
-        }
-
-        private sealed class Strings : IResourceProvider
-        {
-            public string GetString(string name) => "text of " + name;
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using Enterprise.Common;
 using Enterprise.Common.Dlp;
-using Enterprise.Common.Localizing;
 using Enterprise.Common.Services;
 using Enterprise.Common.Threading;
 using Enterprise.Common.Ui;
@@ -45,7 +44,7 @@ namespace Security.Tests
         private static readonly DateTime Now = new DateTime(2026, 3, 11, 12, 0, 0, DateTimeKind.Utc);
 
         private readonly IObjectCreator _objectCreator = new SubsetTypeManager();
-        private readonly Clock _clock = new Clock();
+        private readonly FixedClock _clock = new FixedClock(Now);
         private readonly Dictionary<DlpReportType, Manager> _managers =
             Enum.GetValues(typeof(DlpReportType)).Cast<DlpReportType>().ToDictionary(type => type, type => new Manager());
         private readonly IDlpIncidentsBasedReportGenerationTaskSettingsSubset _incidentsBasedTasks;
@@ -83,7 +82,7 @@ namespace Security.Tests
         public void ATaskGetsItsOwnReportSettingsAndCannotBeCopied()
         {
             var made = new List<IDlpIncidentsBasedReportSettings>();
-            var initializer = new DlpIncidentsBasedReportTaskSettingsInitializer(new Strings(), () =>
+            var initializer = new DlpIncidentsBasedReportTaskSettingsInitializer(new TestStrings(), () =>
             {
                 made.Add(_objectCreator.CreateObject<IDlpIncidentsBasedReportSettings>());
                 return made.Last();
@@ -94,7 +93,7 @@ namespace Security.Tests
 
             Assert.Same(made.Single(), task.DlpReportSettings);
             Assert.Throws<NotSupportedException>(() => initializer.InitializeCopyTaskSettings(task));
-            Assert.Throws<NotSupportedException>(() => new DlpKpiReportTaskSettingsInitializer(new Strings(), _objectCreator)
+            Assert.Throws<NotSupportedException>(() => new DlpKpiReportTaskSettingsInitializer(new TestStrings(), _objectCreator)
                 .InitializeCopyTaskSettings(_objectCreator.CreateObject<IDlpKpiReportGenerationTaskSettings>()));
         }
 
@@ -210,9 +209,9 @@ namespace Security.Tests
         {
             var container = new ReportGenerationTaskListContainer { IncidentsBasedTaskList = _incidentsBasedTasks, SystemKpiTaskList = _kpiTasks };
             return new DlpReportViewModelsFactory(new DlpReportViewModelsFactoryArguments(
-                new UiServices(new CommonServices(new Strings(), CultureInfo.InvariantCulture, _clock), _objectCreator),
+                new UiServices(new CommonServices(new TestStrings(), CultureInfo.InvariantCulture, _clock), _objectCreator),
                 new NoServices(), null, null, container,
-                new AdObjectsEditableListViewModelArguments(null, null, null, new Strings(), null),
+                new AdObjectsEditableListViewModelArguments(null, null, null, new TestStrings(), null),
                 TaskArguments<IDlpIncidentsBasedReportGenerationTaskSettings>(dialog),
                 TaskArguments<IDlpKpiReportGenerationTaskSettings>(dialog),
                 TaskArguments<IDlpIncidentsBasedReportGenerationTaskSettings>(dialog),
@@ -231,13 +230,13 @@ namespace Security.Tests
             if (reportType == DlpReportType.KpiReport)
             {
                 var kpiTask = _objectCreator.CreateObject<IDlpKpiReportGenerationTaskSettings>();
-                new DlpKpiReportTaskSettingsInitializer(new Strings(), _objectCreator).InitializeNewTaskSettings(kpiTask);
+                new DlpKpiReportTaskSettingsInitializer(new TestStrings(), _objectCreator).InitializeNewTaskSettings(kpiTask);
                 Assert.NotNull(kpiTask.DlpReportSettings);
                 return kpiTask;
             }
 
             var task = _objectCreator.CreateObject<IDlpIncidentsBasedReportGenerationTaskSettings>();
-            new DlpIncidentsBasedReportTaskSettingsInitializer(new Strings(), () => null, reportType).InitializeNewTaskSettings(task);
+            new DlpIncidentsBasedReportTaskSettingsInitializer(new TestStrings(), () => null, reportType).InitializeNewTaskSettings(task);
             return task;
         }
 
@@ -266,9 +265,9 @@ namespace Security.Tests
                 _managers[DlpReportType.UsersStatisticsReport],
                 _managers[DlpReportType.KpiReport],
                 _managers[DlpReportType.PoliciesStatisticsReport],
-                new CommonServices(new Strings(), CultureInfo.InvariantCulture, _clock),
+                new CommonServices(new TestStrings(), CultureInfo.InvariantCulture, _clock),
                 TimeZones(),
-                new ReportGenerationTaskManualLauncher(null, null, null, new Strings()),
+                new ReportGenerationTaskManualLauncher(null, null, null, new TestStrings()),
                 () => _incidentsBasedTasks,
                 () => _kpiTasks);
         }
@@ -362,20 +361,6 @@ namespace Security.Tests
             public void AskToAddNewTask() => Calls.Add("add");
 
             public void AskToRemoveTasks(IEnumerable<string> taskIds) => Calls.Add("remove " + string.Join(",", taskIds));
-        }
-
-        private sealed class Clock : ICurrentTimeProvider
-        {
-            public DateTime GetCurrentUtcTime() => Now;
-
-            public TimeSpan GetUtcOffset() => TimeSpan.Zero;
-
-            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
-        }
-
-        private sealed class Strings : IResourceProvider
-        {
-            public string GetString(string name) => "text of " + name;
         }
     }
 }

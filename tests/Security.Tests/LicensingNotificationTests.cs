@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using Common.Licensing;
 using Common.Notifications;
 using Configuration.SecurityForExchange.Notifications;
-using Enterprise.Common;
 using Enterprise.Common.Licensing;
-using Enterprise.Common.Localizing;
 using Enterprise.Common.Logging;
 using Enterprise.Common.Scheduling;
 using Enterprise.Configuration;
@@ -28,7 +26,7 @@ namespace Security.Tests
     {
         private readonly StatusProvider _status = new StatusProvider();
         private readonly Notifier _notifier = new Notifier();
-        private readonly Resources _resources = new Resources();
+        private readonly TestStrings _resources = new TestStrings();
 
         [Theory]
         [InlineData(InvalidityReason.NoLicenseKey, true, false, false)]
@@ -122,7 +120,7 @@ namespace Security.Tests
         {
             var refreshStatus = ((IObjectCreator)new SubsetTypeManager()).CreateObject<IActivationTicketRefreshStatusSubset>();
             refreshStatus.LastStatusCode = lastStatusCode;
-            return new LicensingTicketExpirationTask(_notifier, _status, new Clock(), _resources, new Logger()) { ActivationTicketRefreshStatus = refreshStatus };
+            return new LicensingTicketExpirationTask(_notifier, _status, new FixedClock(new DateTime(2030, 1, 1)), _resources, new Logger()) { ActivationTicketRefreshStatus = refreshStatus };
         }
 
         private static LicensingStatusInfo2 TicketStatus(bool isInstalled, bool isTicket, DateTime licenceEnd, int keyDaysLeft)
@@ -189,25 +187,11 @@ namespace Security.Tests
             public void Notify(IEntityValueProvider valueProvider) => Notices.Add(valueProvider);
         }
 
-        private sealed class Clock : ICurrentTimeProvider
-        {
-            public DateTime GetCurrentUtcTime() => new DateTime(2030, 1, 1);
-
-            public TimeSpan GetUtcOffset() => TimeSpan.Zero;
-
-            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
-        }
-
         private sealed class Logger : IComponentLogger
         {
             public void Write(EventSeverity severity, string eventMessage)
             {
             }
-        }
-
-        private sealed class Resources : IResourceProvider
-        {
-            public string GetString(string name) => "text of " + name;
         }
     }
 }

@@ -65,7 +65,7 @@ namespace Security.Tests
         {
             Assert.Throws<InvalidOperationException>(() => new LicenseKeyInfo(LicenseKeyType.Commercial, DateTime.Today, "owner", -1, "1", true));
 
-            var absent = LicenseKeyInfo.CreateDefaultValue(new Resources());
+            var absent = LicenseKeyInfo.CreateDefaultValue(new TestStrings());
 
             Assert.Equal(LicenseKeyType.Absent, absent.Type);
             Assert.Equal(DateTime.MinValue, absent.LicenseExpirationDate);
@@ -78,7 +78,7 @@ namespace Security.Tests
         [Fact]
         public void KeyTypesAndOperationCodesShowTheTextsOfTheirLocalizationIdsAndAreFoundBackFromThem()
         {
-            var resources = new Resources();
+            var resources = new TestStrings();
 
             Assert.Equal("text of Licensing_KeyTypeTrial", EnumValueLocalizer.GetLocalizedValue(LicenseKeyType.Trial, resources));
             Assert.Equal("text of Licensing_KeyIsForDlpSubsystemNotBase",
@@ -109,8 +109,8 @@ namespace Security.Tests
         public void TheDlpAdditionalKeyIsOfferedOnlyWithTheDlpFirstKeyAndTheBaseAdditionalKey(bool dlpFirstKey, bool baseAdditionalKey, bool offered)
         {
             var updates = new List<string>();
-            var baseLicensing = new DlpLicensingViewModel(new Resources(), () => updates.Add("base"), null, null);
-            var dlpLicensing = new DlpLicensingViewModel(new Resources(), () => updates.Add("dlp"), null, baseLicensing);
+            var baseLicensing = new DlpLicensingViewModel(new TestStrings(), () => updates.Add("base"), null, null);
+            var dlpLicensing = new DlpLicensingViewModel(new TestStrings(), () => updates.Add("dlp"), null, baseLicensing);
             Assert.False(dlpLicensing.ActiveLicense.IsExists);
             Assert.False(dlpLicensing.IsAdditionalKeyChangeable);
 
@@ -135,7 +135,7 @@ namespace Security.Tests
 
         private static LicensingStatusInfo Status(bool isFunctional, InvalidityReason reason)
         {
-            var key = LicenseKeyInfo.CreateDefaultValue(new Resources());
+            var key = LicenseKeyInfo.CreateDefaultValue(new TestStrings());
             return new LicensingStatusInfo(key, key, isFunctional, false, DateTime.MinValue, 0, reason, FunctionalityLevel.NoFeatures);
         }
 
@@ -174,11 +174,6 @@ namespace Security.Tests
                     throw new InvalidOperationException(_name);
                 }
             }
-        }
-
-        private sealed class Resources : IResourceProvider
-        {
-            public string GetString(string name) => "text of " + name;
         }
     }
 }

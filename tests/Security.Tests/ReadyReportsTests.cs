@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using Enterprise.Common;
-using Enterprise.Common.Localizing;
 using Enterprise.Common.XmlSerialization;
 using Enterprise.Configuration;
 using Enterprise.Configuration.Storage;
@@ -68,7 +67,7 @@ namespace Security.Tests
                 new XmlSerializersCache(new NullableTypesSupportingXmlSerializersProvider(new StoredXmlSerializersProvider("StoredSerializers"))));
             var settings = ((IObjectCreator)typeManager).CreateObject<ICommonDlpReportSettings>();
             settings.NotificationSettings.SendToSecurityOfficer = true;
-            var period = new DlpReportPeriodViewModel(new ReportPeriodValidator(new Strings()), true)
+            var period = new DlpReportPeriodViewModel(new ReportPeriodValidator(new TestStrings()), true)
             {
                 FromDate = new DateTime(2026, 3, 1),
                 ToDate = new DateTime(2026, 3, 7)
@@ -76,7 +75,7 @@ namespace Security.Tests
             var dialog = new QuickReportDialog<DlpKpiReportSettingsViewModel>(new DlpKpiReportSettingsViewModel(settings, period, _ => null));
             var creator = new KpiReportCreator();
             var list = new DlpReportsListViewModel(new ColumnDefinition[0], default(SortDescription), null, null, null, null, null, null,
-                null, null, () => dialog, null, null, null, creator, null, new Clock(), serializers, new Strings());
+                null, null, () => dialog, null, null, null, creator, null, new FixedClock(new DateTime(2026, 3, 8, 12, 0, 0)), serializers, new TestStrings());
 
             list.CreateDlpKpiReportCommand.Execute(null);
 
@@ -96,7 +95,7 @@ namespace Security.Tests
                 ReportPeriodBeginning = new Time { UtcTime = utcBeginning, LocalTimeOffsetInMinutes = offsetInMinutes },
                 ReportPeriodEnding = new Time { UtcTime = utcEnding, LocalTimeOffsetInMinutes = offsetInMinutes },
             };
-            return new ReadyReportViewModel<Report>(report, new Clock(), CultureInfo.InvariantCulture);
+            return new ReadyReportViewModel<Report>(report, new FixedClock(new DateTime(2026, 3, 8, 12, 0, 0)), CultureInfo.InvariantCulture);
         }
 
         private sealed class Report : IReadyReport
@@ -112,21 +111,6 @@ namespace Security.Tests
         {
             public DateTime UtcTime { get; set; }
             public int LocalTimeOffsetInMinutes { get; set; }
-        }
-
-        private sealed class Clock : ICurrentTimeProvider
-        {
-            public DateTime GetCurrentUtcTime()
-            {
-                return new DateTime(2026, 3, 8, 12, 0, 0);
-            }
-
-            public TimeSpan GetUtcOffset()
-            {
-                return TimeSpan.Zero;
-            }
-
-            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
         }
 
         private sealed class QuickReportDialog<TViewModel> : IReadyReportSettingsDialogPresenter<TViewModel>
@@ -160,11 +144,6 @@ namespace Security.Tests
                 TimeZone = timeZone;
                 return Made;
             }
-        }
-
-        private sealed class Strings : IResourceProvider
-        {
-            public string GetString(string name) => "text of " + name;
         }
     }
 }

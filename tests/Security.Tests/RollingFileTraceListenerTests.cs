@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
-using Enterprise.Common;
 using Enterprise.Common.Logging;
 using Enterprise.Logging.TraceListeners;
 using Xunit;
@@ -18,7 +17,7 @@ namespace Security.Tests
         private const string Header = "product 1.0 log";
 
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "rolling-" + Guid.NewGuid().ToString("N"));
-        private readonly ManualTimeProvider _time = new ManualTimeProvider(new DateTime(2021, 3, 5, 10, 0, 0, DateTimeKind.Utc));
+        private readonly FixedClock _time = new FixedClock(new DateTime(2021, 3, 5, 10, 0, 0, DateTimeKind.Utc));
 
         public void Dispose()
         {
@@ -105,21 +104,6 @@ namespace Security.Tests
         private string[] LogFiles()
         {
             return Directory.GetFiles(_folder, "*.log").OrderBy(path => path, StringComparer.Ordinal).ToArray();
-        }
-
-        private sealed class ManualTimeProvider : ICurrentTimeProvider
-        {
-            public ManualTimeProvider(DateTime now)
-            {
-                Now = now;
-            }
-
-            public DateTime Now { get; set; }
-
-            public DateTime GetCurrentUtcTime() => Now;
-
-            public TimeSpan GetUtcOffset() => TimeSpan.Zero;
-            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
         }
 
         private sealed class IgnoringLogger : IComponentLogger

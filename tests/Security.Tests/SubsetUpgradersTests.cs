@@ -11,7 +11,6 @@ using Configuration.SecurityForExchange.Antivirus;
 using Configuration.SecurityForExchange.ExchangeAuthentication;
 using Configuration.SecurityForExchange.Notifications;
 using Configuration.SecurityForExchange.ScanExcludedItem;
-using Enterprise.Common;
 using Enterprise.Common.Localizing;
 using Enterprise.Common.Logging;
 using Enterprise.Configuration;
@@ -173,7 +172,7 @@ namespace Security.Tests
         private void Upgrade()
         {
             var tools = new SubsetUpgraderTools(new Serializer(), _defaults, new Logger());
-            var upgraders = SubsetUpgradersCreator.CreateSubsetUpgraders(tools, _typeManager, new Strings(), new Clock());
+            var upgraders = SubsetUpgradersCreator.CreateSubsetUpgraders(tools, _typeManager, new TestStrings("note:"), new FixedClock(Now));
             new ConfigurationUpgrader(new ConfigurationUpgraderParameters(
                 new Version(9, 7), _current, new Logger(), upgraders, new Descriptions(), _previous, null, new Serializer(), _defaults, false))
                 .UpgradeConfiguration();
@@ -247,19 +246,6 @@ namespace Security.Tests
             public T Deserialize<T>(string serializedSubset) => throw new NotSupportedException();
 
             public object Deserialize(string serializedSubset) => throw new NotSupportedException();
-        }
-
-        private sealed class Strings : IResourceProvider
-        {
-            public string GetString(string name) => "note:" + name;
-        }
-
-        private sealed class Clock : ICurrentTimeProvider
-        {
-            public DateTime GetCurrentUtcTime() => Now;
-
-            public TimeSpan GetUtcOffset() => TimeSpan.Zero;
-            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
         }
 
         private sealed class Logger : IComponentLogger

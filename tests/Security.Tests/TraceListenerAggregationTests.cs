@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Enterprise.Common;
 using Enterprise.Common.Localizing;
 using Enterprise.Common.Logging;
 using Enterprise.Common.Threading;
@@ -76,7 +75,7 @@ namespace Security.Tests
 
         private TraceListenerAggregatingDecorator CreateDecorator(FirstElementAggregationHandling firstElementHandling)
         {
-            var now = new ManualTimeProvider(new DateTime(2021, 3, 5, 10, 0, 0, DateTimeKind.Utc));
+            var now = new FixedClock(new DateTime(2021, 3, 5, 10, 0, 0, DateTimeKind.Utc));
             return new TraceListenerAggregatingDecorator(
                 _wrapped,
                 new AggregatingSameTextEntriesGrouperFactory(_delayedJobs, new FakeEventRegistry(), now, TimeSpan.FromMinutes(30), firstElementHandling, ResourceProvider.Default, CultureInfo.InvariantCulture),
@@ -138,21 +137,6 @@ namespace Security.Tests
         private sealed class AllowAllFilter : IEventByIdFilter
         {
             public bool Allow(int eventId) => true;
-        }
-
-        private sealed class ManualTimeProvider : ICurrentTimeProvider
-        {
-            private readonly DateTime _now;
-
-            public ManualTimeProvider(DateTime now)
-            {
-                _now = now;
-            }
-
-            public DateTime GetCurrentUtcTime() => _now;
-
-            public TimeSpan GetUtcOffset() => TimeSpan.Zero;
-            public TimeZoneInfo LocalTimeZoneInfo => TimeZoneInfo.Utc;
         }
     }
 }
