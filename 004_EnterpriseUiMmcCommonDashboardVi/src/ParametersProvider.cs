@@ -23,6 +23,9 @@ namespace Enterprise.Ui.Mmc.Common.Dashboard.ViewModel
             GrayFill  .Freeze();
             GreenFill .Freeze();
             YellowFill.Freeze();
+            GrayStroke  .Freeze();
+            GreenStroke .Freeze();
+            YellowStroke.Freeze();
         }
 
         private readonly IDictionary<TEnum, DashboardStatisticsBarParameters> _dictionary =

@@ -15,11 +15,11 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.View
         where TFingerprintCategoryImportSettings : DlpFingerprintCategoryImportSettings
     {
         /// <summary>
-        /// The window title is the localized category type string. It is read before the derived
-        /// constructor body runs.
+        /// The window title is the localized category type string of the derived form. It is read before the
+        /// derived constructor body runs.
         /// </summary>
-        protected DlpFingerprintCategorySettingsForm(IResourceProvider resourceProvider)
-            : base(resourceProvider.GetString_DlpCategory_SdfCategoryType())
+        protected DlpFingerprintCategorySettingsForm(string categoryTypeCaption)
+            : base(categoryTypeCaption)
         {
 
         }

@@ -2,6 +2,8 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.View
 {
     using JetBrains.Annotations;
 
+    using Enterprise.Common.Localizing;
+
     using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
 
     /// <summary>
@@ -19,7 +21,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.View
             QuoteFingerprintCategoryImportSettings quoteFingerprintCategoryImportSettings,
             [NotNull]
             DlpFingerprintCategorySettingsFormParameters categorySettingsFormParameters)
-            : base(categorySettingsFormParameters.ResourceProvider)
+            : base(categorySettingsFormParameters.ResourceProvider.GetString_DlpCategory_QuoteFingerprinting())
         {
             // ReSharper disable ExplicitCallerInfoArgument
             this.DlpFingerprintCategoryImportSettings = quoteFingerprintCategoryImportSettings;

@@ -2,6 +2,8 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.View
 {
     using JetBrains.Annotations;
 
+    using Enterprise.Common.Localizing;
+
     using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
 
     /// <summary>
@@ -25,7 +27,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.View
             TemplateFingerprintCategoryImportSettings templateFingerprintCategoryImportSettings,
             [NotNull]
             DlpFingerprintCategorySettingsFormParameters categorySettingsFormParameters)
-            : base(categorySettingsFormParameters.ResourceProvider)
+            : base(categorySettingsFormParameters.ResourceProvider.GetString_DlpCategory_TemplateFingerprinting())
         {
             // ReSharper disable ExplicitCallerInfoArgument
             this.DlpFingerprintCategoryImportSettings = templateFingerprintCategoryImportSettings;
