@@ -20,18 +20,9 @@ namespace Enterprise.Common
                 return action;
             }
 
-            var target = new WeakReference(action.Target);
-            MethodInfo method = action.Method;
-            return () =>
-            {
-                object liveTarget = target.Target;
-                if (liveTarget != null)
-                {
-                    ((System.Action)Delegate.CreateDelegate(typeof(System.Action), liveTarget, method))();
-                }
-            };
+            Func<System.Action> live = LiveDelegate<System.Action>(action);
+            return () => live()?.Invoke();
         }
-    
 
         /// <summary>
         /// The one-argument form of <see cref="Action(System.Action)"/>.
@@ -43,16 +34,8 @@ namespace Enterprise.Common
                 return action;
             }
 
-            var target = new WeakReference(action.Target);
-            MethodInfo method = action.Method;
-            return argument =>
-            {
-                object liveTarget = target.Target;
-                if (liveTarget != null)
-                {
-                    ((Action<T>)Delegate.CreateDelegate(typeof(Action<T>), liveTarget, method))(argument);
-                }
-            };
+            Func<Action<T>> live = LiveDelegate<Action<T>>(action);
+            return argument => live()?.Invoke(argument);
         }
 
         /// <summary>
@@ -65,15 +48,22 @@ namespace Enterprise.Common
                 return action;
             }
 
+            Func<Action<T1, T2>> live = LiveDelegate<Action<T1, T2>>(action);
+            return (argument1, argument2) => live()?.Invoke(argument1, argument2);
+        }
+
+        /// <summary>
+        /// Gives the delegate's method bound to its target while the target lives, null after it has been collected;
+        /// only a weak reference to the target is kept.
+        /// </summary>
+        private static Func<TDelegate> LiveDelegate<TDelegate>(Delegate action) where TDelegate : class
+        {
             var target = new WeakReference(action.Target);
             MethodInfo method = action.Method;
-            return (argument1, argument2) =>
+            return () =>
             {
                 object liveTarget = target.Target;
-                if (liveTarget != null)
-                {
-                    ((Action<T1, T2>)Delegate.CreateDelegate(typeof(Action<T1, T2>), liveTarget, method))(argument1, argument2);
-                }
+                return liveTarget == null ? null : (TDelegate)(object)Delegate.CreateDelegate(typeof(TDelegate), liveTarget, method);
             };
         }
     }

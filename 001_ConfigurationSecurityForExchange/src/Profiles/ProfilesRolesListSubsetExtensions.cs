@@ -15,26 +15,7 @@ namespace Configuration.SecurityForExchange.Profiles
 		public static IProfileRolesSettings GetProfileRolesByNameOrDefault( this IProfilesRolesListSubset subset, string profileName )
 		{
 			return subset.Profiles.FirstOrDefault( profile => string.Equals( profile.ProfileName, profileName, StringComparison.OrdinalIgnoreCase ) )
-				?? new NoRoles { ProfileName = profileName };
-		}
-
-		private sealed class NoRoles : IProfileRolesSettings
-		{
-			public string ProfileName { get; set; }
-
-			public bool IsProductAdministratorEnabled { get; set; }
-
-			public string ProductAdministratorSid { get; set; }
-
-			public bool IsAvSecurityOfficerEnabled { get; set; }
-
-			public string AvSecurityOfficerSid { get; set; }
-
-			public bool IsAvOperatorEnabled { get; set; }
-
-			public string AvOperatorSid { get; set; }
-
-			public Guid ChangeTrackingValue { get; set; }
+				?? new UnknownProfileRoles( profileName );
 		}
 	}
 }

@@ -3,15 +3,15 @@ using System;
 namespace Configuration.SecurityForExchange.Profiles
 {
 	/// <summary>
-	/// The roles of a server that no profile holds: no role switched on, no account given.
+	/// The roles of a server or profile that no profile roles hold: no role switched on, no account given.
 	/// </summary>
 	public sealed class UnknownProfileRoles : IProfileRolesSettings
 	{
-		public static readonly IProfileRolesSettings ProfileRoles = new UnknownProfileRoles();
+		public static readonly IProfileRolesSettings ProfileRoles = new UnknownProfileRoles(string.Empty);
 
-		private UnknownProfileRoles()
+		public UnknownProfileRoles(string profileName)
 		{
-			ProfileName = string.Empty;
+			ProfileName = profileName;
 		}
 
 		public string ProfileName { get; set; }
