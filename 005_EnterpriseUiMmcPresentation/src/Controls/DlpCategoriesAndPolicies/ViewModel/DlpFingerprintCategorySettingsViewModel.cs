@@ -217,11 +217,11 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
         {            
             if (!IsModified)
             {
-                _cancelableViewModel.CancelCommand.Execute(null);
+                _cancelableViewModel.CancelCommand.Execute();
                 return;
             }
             
-            arguments.ConfirmationRequester.RequestConfirmation(EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpCategory_FingerprintingModificationCancel(arguments.ResourceProvider), () => _cancelableViewModel.CancelCommand.Execute(null), ConfirmationDefaultMessageBoxButton.No);
+            arguments.ConfirmationRequester.RequestConfirmation(EnterpriseResourcesStringsResourceProviderHelper.GetString_DlpCategory_FingerprintingModificationCancel(arguments.ResourceProvider), () => _cancelableViewModel.CancelCommand.Execute(), ConfirmationDefaultMessageBoxButton.No);
         }
 
         /// <summary>

@@ -190,7 +190,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
 
         public void CopySelectedItemToClipboard()
         {
-            GetSelectedIncidentDetailsViewModel().CopyToClipboardCommand.Execute(null);
+            GetSelectedIncidentDetailsViewModel().CopyToClipboardCommand.Execute();
         }
 
         public DlpIncidentDetailsViewModelBase<TDlpIncident, TViewModel> GetSelectedIncidentDetailsViewModel()

@@ -116,7 +116,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.ViewModel
         {
             // Next is disabled for the user, so executing it here is what starts the backup
             // command passed to the base.
-            Wizard.NextCommand.Execute(null);
+            Wizard.NextCommand.Execute();
         }
 
         public bool CanCancel

@@ -119,7 +119,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.ViewModel
     public override void OnPageDisplayed()
     {
       // Displaying the page is what triggers the restore command passed to the base constructor.
-      Wizard.NextCommand.Execute(null);
+      Wizard.NextCommand.Execute();
     }
 
     public void RequestCancelOperation()
