@@ -28,7 +28,11 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
         /// </summary>
         public virtual ValidationResult ValidationInformation
         {
-            get { return IsValidationSucceeded ? ValidationResult.Valid : new ValidationResult(Error); }
+            get
+            {
+                string error = Error;
+                return string.IsNullOrEmpty(error) ? ValidationResult.Valid : new ValidationResult(error);
+            }
         }
 
         /// <summary>
