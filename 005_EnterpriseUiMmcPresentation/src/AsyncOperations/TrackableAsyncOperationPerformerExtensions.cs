@@ -1,4 +1,5 @@
 using System;
+using Enterprise.Common;
 
 namespace Enterprise.Ui.Mmc.Presentation.AsyncOperations
 {
@@ -10,11 +11,11 @@ namespace Enterprise.Ui.Mmc.Presentation.AsyncOperations
         /// </summary>
         public static void Execute(this ITrackableAsyncOperationPerformer performer, string caption, Action action)
         {
-            performer.Execute(new AsyncOperation(caption, tracker =>
+            performer.Execute(caption, () =>
             {
                 action();
-                return () => { };
-            }));
+                return Actions.DoNothing;
+            });
         }
 
         /// <summary>
