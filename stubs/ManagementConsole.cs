@@ -20,6 +20,20 @@ namespace Microsoft.ManagementConsole
     {
     }
 
+    /// <summary>The identity under which MMC registers and finds a snap-in.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class SnapInSettingsAttribute : Attribute
+    {
+        public SnapInSettingsAttribute(string snapInId)
+        {
+            SnapInId = new Guid(snapInId);
+        }
+
+        public Guid SnapInId { get; private set; }
+
+        public string DisplayName { get; set; }
+    }
+
     /// <summary>A snap-in: MMC creates it, initializes it and shows its root node's tree.</summary>
     public abstract class SnapIn
     {

@@ -15,7 +15,7 @@ namespace Enterprise.Common.ActiveDirectory
     /// Creates entries over System.DirectoryServices, all bound as the current account with the
     /// binding options chosen at construction.
     /// </summary>
-    public sealed class DirectoryEntryFactory : IDirectoryEntryFactory
+    public sealed class DirectoryEntryFactory : IDirectoryEntryFactory, IGroupMembersProvider
     {
         /// <summary>
         /// ERROR_DS_NO_SUCH_OBJECT as an HRESULT: no object at the bound path.
@@ -175,6 +175,27 @@ namespace Enterprise.Common.ActiveDirectory
                 .ToList();
         }
 
+        /// <summary>
+        /// The domain's users whose chain of memberships reaches the group (the in-chain matching rule); none when
+        /// the domain has no object with the GUID.
+        /// </summary>
+        public IEnumerable<ActiveDirectoryObject> GetGroupUsers(Guid groupGuid)
+        {
+            var group = FindItemInDomain("(" + ObjectGuidPropertyName + "=" + ToLdapFilterValue(groupGuid.ToByteArray()) + ")", new[] { DistinguishedNamePropertyName });
+            if (group == null)
+            {
+                return Enumerable.Empty<ActiveDirectoryObject>();
+            }
+
+            string nestedMembershipFilter = "(&(objectCategory=person)(memberOf:1.2.840.113556.1.4.1941:=" + group[DistinguishedNamePropertyName][0].GetString() + "))";
+            return FindItemsInDomain(nestedMembershipFilter, new[] { ObjectGuidPropertyName, ObjectSidPropertyName })
+                .Select(found => new ActiveDirectoryObject(
+                    new Guid(found[ObjectGuidPropertyName][0].GetBytes()),
+                    new SecurityIdentifier(found[ObjectSidPropertyName][0].GetBytes(), 0),
+                    false))
+                .ToList();
+        }
+
         private static string GetGroupFilter(string groupName)
         {
             return "(&(objectCategory=group)(sAMAccountName=" + groupName + "))";
@@ -217,6 +238,11 @@ namespace Enterprise.Common.ActiveDirectory
         {
             var bytes = new byte[securityIdentifier.BinaryLength];
             securityIdentifier.GetBinaryForm(bytes, 0);
+            return ToLdapFilterValue(bytes);
+        }
+
+        private static string ToLdapFilterValue(byte[] bytes)
+        {
             var value = new StringBuilder();
             foreach (byte item in bytes)
             {

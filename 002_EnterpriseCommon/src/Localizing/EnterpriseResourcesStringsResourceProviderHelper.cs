@@ -145,6 +145,56 @@ namespace Enterprise.Common.Localizing
             return string.Format(resourceProvider.GetString("RootPane_ServerOnHostDetailed"), arg0);
         }
 
+        public static string GetString_RootPane_ConnectToServer(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("RootPane_ConnectToServer");
+        }
+
+        public static string GetString_RootPane_ServerName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("RootPane_ServerName");
+        }
+
+        public static string GetString_RootPane_RemoveServer(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("RootPane_RemoveServer");
+        }
+
+        public static string GetString_RootPane_RemoveServerDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("RootPane_RemoveServerDescription");
+        }
+
+        public static string GetString_SnapIn_RootNodeName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("SnapIn_RootNodeName");
+        }
+
+        public static string GetString_SnapIn_DlpDashboardNodeName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("SnapIn_DlpDashboardNodeName");
+        }
+
+        public static string GetString_SnapIn_DlpCategoriesAndPoliciesNodeName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("SnapIn_DlpCategoriesAndPoliciesNodeName");
+        }
+
+        public static string GetString_SnapIn_DlpIncidentsNodeName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("SnapIn_DlpIncidentsNodeName");
+        }
+
+        public static string GetString_SnapIn_DlpReportsNodeName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("SnapIn_DlpReportsNodeName");
+        }
+
+        public static string GetString_SnapIn_LicensingNodeName(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("SnapIn_LicensingNodeName");
+        }
+
         public static string GetString_Storage_SavingFile(this IResourceProvider resourceProvider)
         {
             return resourceProvider.GetString("Storage_SavingFile");

@@ -1,0 +1,141 @@
+using System;
+using System.IO;
+using Common;
+using Common.ActiveDirectoryConfigurationStorage;
+using Common.Configuration;
+using Common.Configuration.Resolvers;
+using Common.Configuration.SubsetsInformation;
+using Common.Services;
+using Enterprise.Common.ActiveDirectory;
+using Enterprise.Common.Localizing;
+using Enterprise.Common.Logging;
+using Enterprise.Common.Logging.ExecutionContext;
+using Enterprise.Common.XmlSerialization;
+using Enterprise.Configuration;
+using Enterprise.Configuration.Cryptography;
+using Enterprise.Configuration.Logging;
+using Enterprise.Configuration.Storage;
+using Enterprise.Configuration.Subsets.Subsets;
+using Enterprise.Configuration.UpdateNotifications;
+using Enterprise.Ui.Mmc.ConnectionManagement;
+using Enterprise.Ui.Mmc.Presentation.Dialogs;
+using Enterprise.Ui.Mmc.Presentation.MmcActions;
+using Enterprise.Ui.Mmc.Presentation.ResultPane.View;
+using Enterprise.Ui.Mmc.Presentation.ViewModel;
+using Microsoft.ManagementConsole;
+using ExecutionContextAwareManualDrivenCurrentTimeProvider = Enterprise.Common.ExecutionContextAwareManualDrivenCurrentTimeProvider;
+
+namespace Enterprise.Ui.Mmc.Presentation
+{
+    /// <summary>
+    /// The console's snap-in, which MMC loads. Its root node shows the start page; under it, each connected server
+    /// has a node with a child for each of its screens. The servers that the user connected stay in the user's
+    /// start page subset, on the console, and are connected again when the console starts.
+    /// </summary>
+    [SnapInSettings("{ccf061c4-b4b1-405f-9af6-e04741f5e7e3}", DisplayName = "RENVILIA")]
+    public sealed class RenviliaSnapIn : SnapIn
+    {
+        /// <summary>
+        /// How long a server's subset, once loaded, is given again without asking the server.
+        /// </summary>
+        private static readonly TimeSpan ServerSubsetsCachePeriod = TimeSpan.FromSeconds(10);
+
+        private readonly IResourceProvider _resourceProvider = ResourceProvider.Default;
+        private readonly IComponentLogger _logger = new EmptyComponentLogger();
+        private ServerConnectionManager _serverConnectionManager;
+
+        /// <summary>
+        /// The connections to servers, whose nodes it adds under the root node.
+        /// </summary>
+        public IServerConnectionManager ServerConnectionManager
+        {
+            get { return _serverConnectionManager; }
+        }
+
+        protected override void OnInitialize()
+        {
+            var subsetTypeManager = new SubsetTypeManager();
+            var subsetDescriptionProvider = new SubsetDescriptionProvider();
+            var xmlSubsetSerializerProvider = new XmlSubsetSerializerProvider(subsetTypeManager,
+                new XmlSerializersCache(new NullableTypesSupportingXmlSerializersProvider(new StoredXmlSerializersProvider("StoredSerializers"))));
+            var storageParameters = new SerializableConfigurationStorageFactoryParameters(xmlSubsetSerializerProvider,
+                new CryptographyCodecProvider(new TransparentCodec(), new NotSupportedCodec()),
+                new ConfigurationLogger(new ComponentLoggerUntypedWrapper<ConfigurationEventType>(_logger, EventSeverity.Error), _resourceProvider));
+            IConfigurationManager consoleConfigurationManager = new StorageConfigurationManager(
+                new LocalConsoleSubsetStorageFactoryResolver(subsetDescriptionProvider, _logger,
+                    new FileStorageFactory(GetConsoleFolder(Environment.SpecialFolder.CommonApplicationData), storageParameters),
+                    new FileStorageFactory(GetConsoleFolder(Environment.SpecialFolder.ApplicationData), storageParameters),
+                    new RegistryStorageFactory(subsetDescriptionProvider, subsetTypeManager)),
+                subsetTypeManager,
+                new SubsetUpdatingNotifier());
+
+            var providerFactory = new DisposableProviderFactoryAdapter(new WatchdogProviderFactory());
+            var remoteConfigurationManagerFactory = new RemoteConfigurationManagerFactory(providerFactory, xmlSubsetSerializerProvider, subsetTypeManager);
+            var currentTimeProvider = new ExecutionContextAwareManualDrivenCurrentTimeProvider(new ExecutionContextManager());
+            Func<string, IConfigurationManager> createConfigurationManager = serverName => new UserSpecificSubsetsRoutingConfigurationManager(
+                subsetDescriptionProvider,
+                subsetTypeManager,
+                consoleConfigurationManager,
+                new CachingConfigurationManager(subsetUpdatedEventRaiser => remoteConfigurationManagerFactory.GetConfigurationManager(serverName, subsetUpdatedEventRaiser),
+                    subsetTypeManager, currentTimeProvider, ServerSubsetsCachePeriod, new SubsetUpdatingNotifier()));
+
+            var directoryEntryFactory = new DirectoryEntryFactory(_logger, false, true);
+            var activeDirectoryLogger = new ComponentLoggerUntypedWrapper<ActiveDirectoryLoggerEventType>(_logger, EventSeverity.Error);
+            var productUserRoles = new ProductUserRoles(
+                new DomainUserMemberOfUserRoleChecker(directoryEntryFactory, activeDirectoryLogger, _resourceProvider,
+                    directoryEntryFactory, new GlobalRoleSidProvider(directoryEntryFactory, _resourceProvider, activeDirectoryLogger)),
+                exception => _logger.Write(EventSeverity.Error, exception.ToString()));
+
+            var rootPane = new RootPaneViewModel(_resourceProvider, productUserRoles) { VersionInfo = Constants.CurrentProductVersion.ToString() };
+            RootNode = new ScopeNode { DisplayName = _resourceProvider.GetString_SnapIn_RootNodeName(), Tag = rootPane };
+            _serverConnectionManager = new ServerConnectionManager(RootNode, providerFactory, createConfigurationManager, CreateServerNode,
+                new SnapInDialogPresenter(this), _resourceProvider);
+
+            var removeServerAction = new MmcAction(_resourceProvider.GetString_RootPane_RemoveServer(), _resourceProvider.GetString_RootPane_RemoveServerDescription(), "RemoveServer");
+            rootPane.ServerConnectionManager = _serverConnectionManager;
+            rootPane.ServerNodeContainer = _serverConnectionManager;
+            rootPane.RemoveServerAction = removeServerAction;
+            RootNode.ViewDescriptions.Add(CreateViewDescription(RootNode.DisplayName, new MmcPaneView(host =>
+                {
+                    rootPane.MmcControlHost = host;
+                    return new RootPaneView { DataContext = rootPane };
+                },
+                removeServerAction)));
+
+            var rootPaneSubset = consoleConfigurationManager.Load<IRootPaneSubset>();
+            new RootNodeSubsetWatcher(productUserRoles) { ServerConnectionManager = _serverConnectionManager }.RootPaneSubset = rootPaneSubset;
+            _serverConnectionManager.ConnectionAdded += serverName => consoleConfigurationManager.Save(rootPaneSubset);
+            _serverConnectionManager.ConnectionRemoved += serverName => consoleConfigurationManager.Save(rootPaneSubset);
+        }
+
+        private ScopeNode CreateServerNode(ServerConnection connection)
+        {
+            var serverNode = new ScopeNode { DisplayName = _resourceProvider.GetString_RootPane_ServerOnHost(connection.ServerName), Tag = connection };
+            serverNode.Children.Add(new ScopeNode { DisplayName = _resourceProvider.GetString_SnapIn_DlpDashboardNodeName() });
+            serverNode.Children.Add(new ScopeNode { DisplayName = _resourceProvider.GetString_SnapIn_DlpCategoriesAndPoliciesNodeName() });
+            serverNode.Children.Add(new ScopeNode { DisplayName = _resourceProvider.GetString_SnapIn_DlpIncidentsNodeName() });
+            serverNode.Children.Add(new ScopeNode { DisplayName = _resourceProvider.GetString_SnapIn_DlpReportsNodeName() });
+            serverNode.Children.Add(new ScopeNode { DisplayName = _resourceProvider.GetString_SnapIn_LicensingNodeName() });
+            return serverNode;
+        }
+
+        private static FormViewDescription CreateViewDescription(string displayName, MmcPaneView paneView)
+        {
+            return new FormViewDescription
+            {
+                DisplayName = displayName,
+                ViewType = typeof(MmcFormView),
+                ControlType = typeof(MmcFormViewControl),
+                Tag = paneView
+            };
+        }
+
+        /// <summary>
+        /// The console's folder of its settings under the special folder: the machine's or the user's.
+        /// </summary>
+        private static string GetConsoleFolder(Environment.SpecialFolder specialFolder)
+        {
+            return Path.Combine(Environment.GetFolderPath(specialFolder), "Daldario Lab", "RENVILIA Console");
+        }
+    }
+}
