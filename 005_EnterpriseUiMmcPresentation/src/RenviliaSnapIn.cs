@@ -61,23 +61,32 @@ namespace Enterprise.Ui.Mmc.Presentation
             var storageParameters = new SerializableConfigurationStorageFactoryParameters(xmlSubsetSerializerProvider,
                 new CryptographyCodecProvider(new TransparentCodec(), new NotSupportedCodec()),
                 new ConfigurationLogger(new ComponentLoggerUntypedWrapper<ConfigurationEventType>(_logger, EventSeverity.Error), _resourceProvider));
+            var consoleSubsetUpdatingNotifier = new SubsetUpdatingNotifier();
             IConfigurationManager consoleConfigurationManager = new StorageConfigurationManager(
                 new LocalConsoleSubsetStorageFactoryResolver(subsetDescriptionProvider, _logger,
                     new FileStorageFactory(GetConsoleFolder(Environment.SpecialFolder.CommonApplicationData), storageParameters),
                     new FileStorageFactory(GetConsoleFolder(Environment.SpecialFolder.ApplicationData), storageParameters),
                     new RegistryStorageFactory(subsetDescriptionProvider, subsetTypeManager)),
                 subsetTypeManager,
-                new SubsetUpdatingNotifier());
+                consoleSubsetUpdatingNotifier);
 
             var providerFactory = new DisposableProviderFactoryAdapter(new WatchdogProviderFactory());
             var remoteConfigurationManagerFactory = new RemoteConfigurationManagerFactory(providerFactory, xmlSubsetSerializerProvider, subsetTypeManager);
             var currentTimeProvider = new ExecutionContextAwareManualDrivenCurrentTimeProvider(new ExecutionContextManager());
-            Func<string, IConfigurationManager> createConfigurationManager = serverName => new UserSpecificSubsetsRoutingConfigurationManager(
-                subsetDescriptionProvider,
-                subsetTypeManager,
-                consoleConfigurationManager,
-                new CachingConfigurationManager(subsetUpdatedEventRaiser => remoteConfigurationManagerFactory.GetConfigurationManager(serverName, subsetUpdatedEventRaiser),
-                    subsetTypeManager, currentTimeProvider, ServerSubsetsCachePeriod, new SubsetUpdatingNotifier()));
+            Func<string, ServerConnection> connect = serverName =>
+            {
+                var serverSubsetUpdatingNotifier = new SubsetUpdatingNotifier();
+                return new ServerConnection(
+                    serverName,
+                    providerFactory.GetProvider(serverName),
+                    new UserSpecificSubsetsRoutingConfigurationManager(
+                        subsetDescriptionProvider,
+                        subsetTypeManager,
+                        consoleConfigurationManager,
+                        new CachingConfigurationManager(subsetUpdatedEventRaiser => remoteConfigurationManagerFactory.GetConfigurationManager(serverName, subsetUpdatedEventRaiser),
+                            subsetTypeManager, currentTimeProvider, ServerSubsetsCachePeriod, serverSubsetUpdatingNotifier)),
+                    new AggregatedSubsetUpdatesEventSource(new ISubsetUpdatesEventSource[] { consoleSubsetUpdatingNotifier, serverSubsetUpdatingNotifier }));
+            };
 
             var directoryEntryFactory = new DirectoryEntryFactory(_logger, false, true);
             var activeDirectoryLogger = new ComponentLoggerUntypedWrapper<ActiveDirectoryLoggerEventType>(_logger, EventSeverity.Error);
@@ -88,8 +97,7 @@ namespace Enterprise.Ui.Mmc.Presentation
 
             var rootPane = new RootPaneViewModel(_resourceProvider, productUserRoles) { VersionInfo = Constants.CurrentProductVersion.ToString() };
             RootNode = new ScopeNode { DisplayName = _resourceProvider.GetString_SnapIn_RootNodeName(), Tag = rootPane };
-            _serverConnectionManager = new ServerConnectionManager(RootNode, providerFactory, createConfigurationManager, CreateServerNode,
-                new SnapInDialogPresenter(this), _resourceProvider);
+            _serverConnectionManager = new ServerConnectionManager(RootNode, connect, CreateServerNode, new SnapInDialogPresenter(this), _resourceProvider);
 
             var removeServerAction = new MmcAction(_resourceProvider.GetString_RootPane_RemoveServer(), _resourceProvider.GetString_RootPane_RemoveServerDescription(), "RemoveServer");
             rootPane.ServerConnectionManager = _serverConnectionManager;

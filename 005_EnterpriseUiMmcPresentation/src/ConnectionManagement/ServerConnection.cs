@@ -1,19 +1,21 @@
 using Enterprise.Common.Services;
 using Enterprise.Configuration;
+using Enterprise.Configuration.UpdateNotifications;
 
 namespace Enterprise.Ui.Mmc.ConnectionManagement
 {
     /// <summary>
     /// What the screens of a connected server share: the provider of the server's services and the configuration,
-    /// in which the subsets kept for the console's user stay on the console.
+    /// in which the subsets kept for the console's user stay on the console, with the events of its updates.
     /// </summary>
     public sealed class ServerConnection
     {
-        public ServerConnection(string serverName, IProvider provider, IConfigurationManager configurationManager)
+        public ServerConnection(string serverName, IProvider provider, IConfigurationManager configurationManager, ISubsetUpdatesEventSource subsetUpdatesEventSource)
         {
             ServerName = serverName;
             Provider = provider;
             ConfigurationManager = configurationManager;
+            SubsetUpdatesEventSource = subsetUpdatesEventSource;
         }
 
         public string ServerName { get; private set; }
@@ -21,5 +23,7 @@ namespace Enterprise.Ui.Mmc.ConnectionManagement
         public IProvider Provider { get; private set; }
 
         public IConfigurationManager ConfigurationManager { get; private set; }
+
+        public ISubsetUpdatesEventSource SubsetUpdatesEventSource { get; private set; }
     }
 }

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Common.Services;
 using Enterprise.Common.Localizing;
-using Enterprise.Configuration;
 using Enterprise.Ui.Mmc.Presentation.Dialogs;
 using Microsoft.ManagementConsole;
 
@@ -17,19 +15,17 @@ namespace Enterprise.Ui.Mmc.ConnectionManagement
     public sealed class ServerConnectionManager : IServerConnectionManager, IServerNodeContainer
     {
         private readonly ScopeNode _rootNode;
-        private readonly IProviderFactory _providerFactory;
-        private readonly Func<string, IConfigurationManager> _createConfigurationManager;
+        private readonly Func<string, ServerConnection> _connect;
         private readonly Func<ServerConnection, ScopeNode> _createServerNode;
         private readonly IDialogPresenter _dialogPresenter;
         private readonly IResourceProvider _resourceProvider;
         private readonly Dictionary<string, ScopeNode> _serverNodes = new Dictionary<string, ScopeNode>();
 
-        public ServerConnectionManager(ScopeNode rootNode, IProviderFactory providerFactory, Func<string, IConfigurationManager> createConfigurationManager,
-            Func<ServerConnection, ScopeNode> createServerNode, IDialogPresenter dialogPresenter, IResourceProvider resourceProvider)
+        public ServerConnectionManager(ScopeNode rootNode, Func<string, ServerConnection> connect, Func<ServerConnection, ScopeNode> createServerNode,
+            IDialogPresenter dialogPresenter, IResourceProvider resourceProvider)
         {
             _rootNode = rootNode;
-            _providerFactory = providerFactory;
-            _createConfigurationManager = createConfigurationManager;
+            _connect = connect;
             _createServerNode = createServerNode;
             _dialogPresenter = dialogPresenter;
             _resourceProvider = resourceProvider;
@@ -46,8 +42,7 @@ namespace Enterprise.Ui.Mmc.ConnectionManagement
 
         public void AddConnection(string serverName)
         {
-            var connection = new ServerConnection(serverName, _providerFactory.GetProvider(serverName), _createConfigurationManager(serverName));
-            var serverNode = _createServerNode(connection);
+            var serverNode = _createServerNode(_connect(serverName));
             _serverNodes.Add(serverName, serverNode);
             _rootNode.Children.Add(serverNode);
 
