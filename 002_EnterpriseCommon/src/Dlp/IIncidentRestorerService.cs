@@ -1,13 +1,18 @@
+using System.ServiceModel;
+
 namespace Enterprise.Common.Dlp
 {
     /// <summary>
     /// Puts incidents read from an archive back into the incidents store.
     /// </summary>
+    [ServiceContract]
+    [ServiceKnownType(typeof(DlpIncidentArchivedHistoryRecord))]
     public interface IIncidentRestorerService<TIncident> where TIncident : DlpIncidentBase
     {
         /// <summary>
         /// Restores the incident unless the store holds it already; the result fails in that case.
         /// </summary>
+        [OperationContract]
         IncidentRestoringResult RestoreIfNotExists(IncidentRecord<TIncident> incident);
     }
 }

@@ -1,3 +1,4 @@
+using System.ServiceModel;
 using Enterprise.Pelnelix.Interfaces.Licensing;
 
 namespace Enterprise.Common.Licensing
@@ -5,10 +6,13 @@ namespace Enterprise.Common.Licensing
     /// <summary>
     /// Gives the current licensing status.
     /// </summary>
+    [ServiceContract]
     public interface ILicensingStatusProvider
     {
+        [OperationContract]
         LicensingStatusInfo GetLicensingStatusInfo();
 
+        [OperationContract]
         LicensingStatusInfo2 GetLicensingStatusInfo2();
     }
 }

@@ -1,8 +1,11 @@
+using System.Runtime.Serialization;
+
 namespace Enterprise.Statistics
 {
     /// <summary>
     /// A generated report: its name and its HTML body.
     /// </summary>
+    [DataContract]
     public sealed class Report
     {
         public Report(string name, string body)
@@ -11,8 +14,10 @@ namespace Enterprise.Statistics
             Body = body;
         }
 
+        [DataMember]
         public string Name { get; private set; }
 
+        [DataMember]
         public string Body { get; private set; }
     }
 }

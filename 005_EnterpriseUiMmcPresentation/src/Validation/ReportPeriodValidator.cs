@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using Enterprise.Common.Localizing;
 using Enterprise.Configuration.Validation;
 using Enterprise.Ui.Mmc.Common.Bootstrapping.Logging;
@@ -13,6 +14,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Validation
         /// <summary>
         /// Value object for report period.
         /// </summary>
+        [DataContract]
         public sealed class ReportPeriod
         {
             /// <summary>
@@ -56,7 +58,9 @@ namespace Enterprise.Ui.Mmc.Presentation.Validation
                 }
             }
 
+            [DataMember]
             private readonly DateTime _fromDate;
+            [DataMember]
             private readonly DateTime _toDate;
         }
 

@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace Enterprise.Backup.MetadataStore
 {
     /// <summary>
     /// The items found for a <see cref="MetadataProvidingCriteria"/>.
     /// </summary>
+    [DataContract]
     public class MetadataProvidingResult
     {
         public MetadataProvidingResult(IEnumerable<Metadata> foundMetadata)
@@ -12,6 +14,7 @@ namespace Enterprise.Backup.MetadataStore
             FoundMetadata = foundMetadata;
         }
 
+        [DataMember]
         public IEnumerable<Metadata> FoundMetadata { get; private set; }
     }
 }

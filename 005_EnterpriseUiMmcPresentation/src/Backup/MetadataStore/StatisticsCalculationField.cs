@@ -1,8 +1,11 @@
+using System.Runtime.Serialization;
+
 namespace Enterprise.Backup.MetadataStore
 {
     /// <summary>
     /// A field of the items and the function to compute over it.
     /// </summary>
+    [DataContract]
     public class StatisticsCalculationField
     {
         public StatisticsCalculationField(string fieldName, StatisticsFunctions statisticsFunction)
@@ -11,8 +14,10 @@ namespace Enterprise.Backup.MetadataStore
             StatisticsFunction = statisticsFunction;
         }
 
+        [DataMember]
         public string FieldName { get; private set; }
 
+        [DataMember]
         public StatisticsFunctions StatisticsFunction { get; private set; }
     }
 }

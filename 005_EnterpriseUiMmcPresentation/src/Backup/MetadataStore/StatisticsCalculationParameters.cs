@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 using Enterprise.Backup.MetadataStore.MetadataFiltering;
 
 namespace Enterprise.Backup.MetadataStore
@@ -6,6 +7,7 @@ namespace Enterprise.Backup.MetadataStore
     /// <summary>
     /// The fields to compute and the filter of the items they are computed over.
     /// </summary>
+    [DataContract]
     public class StatisticsCalculationParameters
     {
         public StatisticsCalculationParameters(IEnumerable<StatisticsCalculationField> calculationFields, MetadataFilteringExpression filteringExpression)
@@ -14,8 +16,10 @@ namespace Enterprise.Backup.MetadataStore
             FilteringExpression = filteringExpression;
         }
 
+        [DataMember]
         public IEnumerable<StatisticsCalculationField> CalculationFields { get; private set; }
 
+        [DataMember]
         public MetadataFilteringExpression FilteringExpression { get; private set; }
     }
 }

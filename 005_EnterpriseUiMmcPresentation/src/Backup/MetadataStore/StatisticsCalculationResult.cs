@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace Enterprise.Backup.MetadataStore
 {
     /// <summary>
     /// A row of computed statistics, a field each.
     /// </summary>
+    [DataContract]
     public class StatisticsCalculationResult
     {
         public StatisticsCalculationResult(IEnumerable<StatisticsCalculationResultField> statisticsCalculationResultFields)
@@ -12,6 +14,7 @@ namespace Enterprise.Backup.MetadataStore
             StatisticsCalculationResultFields = statisticsCalculationResultFields;
         }
 
+        [DataMember]
         public IEnumerable<StatisticsCalculationResultField> StatisticsCalculationResultFields { get; private set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.ServiceModel;
 using Enterprise.Scanning.Common.Dlp.Fingerprinting;
 
 namespace Enterprise.Scanning.Dlp
@@ -5,6 +6,7 @@ namespace Enterprise.Scanning.Dlp
     /// <summary>
     /// The DLP server's manager of quote fingerprint categories.
     /// </summary>
+    [ServiceContract]
     public interface IQuoteFingerprintingCategoryManager : IFingerprintCategoryManager<QuoteFingerprintCategorySettings>
     {
     }

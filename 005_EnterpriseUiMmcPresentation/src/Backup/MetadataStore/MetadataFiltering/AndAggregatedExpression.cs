@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace Enterprise.Backup.MetadataStore.MetadataFiltering
 {
     /// <summary>
     /// Matches the items that all its expressions match.
     /// </summary>
+    [DataContract]
     public sealed class AndAggregatedExpression : MetadataFilteringExpression
     {
         public AndAggregatedExpression(params MetadataFilteringExpression[] expressions)
@@ -12,6 +14,7 @@ namespace Enterprise.Backup.MetadataStore.MetadataFiltering
             Expressions = expressions;
         }
 
+        [DataMember]
         public IList<MetadataFilteringExpression> Expressions { get; private set; }
     }
 }

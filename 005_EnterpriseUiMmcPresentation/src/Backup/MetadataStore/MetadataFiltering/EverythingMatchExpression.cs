@@ -1,8 +1,11 @@
+using System.Runtime.Serialization;
+
 namespace Enterprise.Backup.MetadataStore.MetadataFiltering
 {
     /// <summary>
     /// Matches every item.
     /// </summary>
+    [DataContract]
     public sealed class EverythingMatchExpression : MetadataFilteringExpression
     {
     }
