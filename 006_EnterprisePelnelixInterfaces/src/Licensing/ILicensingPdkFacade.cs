@@ -1,10 +1,12 @@
 using System;
+using System.ServiceModel;
 
 namespace Enterprise.Pelnelix.Interfaces.Licensing
 {
     /// <summary>
     /// Serves for working with validating and storing license key.
     /// </summary>
+    [ServiceContract]
     public interface ILicensingPdkFacade : IDisposable
     {
         /// <summary>
@@ -12,6 +14,7 @@ namespace Enterprise.Pelnelix.Interfaces.Licensing
         /// </summary>
         /// <param name="keyImage">License key image.</param>
         /// <returns>Operation result.</returns>
+        [OperationContract]
         LicenseOperationResult InstallActiveKey(byte[] keyImage);
 
         /// <summary>
@@ -19,16 +22,19 @@ namespace Enterprise.Pelnelix.Interfaces.Licensing
         /// </summary>
         /// <param name="keyImage">License key image.</param>
         /// <returns>Operation result.</returns>
+        [OperationContract]
         LicenseOperationResult InstallReserveKey(byte[] keyImage);
 
         /// <summary>
         ///   Removes license key from appInfo file where key is used as an active key.
         /// </summary>
+        [OperationContract]
         void RevokeActiveKey();
 
         /// <summary>
         ///   Removes license key from appInfo file where key is used as an reserve key.
         /// </summary>
+        [OperationContract]
         void RevokeReserveKey();
 
         /// <summary>
