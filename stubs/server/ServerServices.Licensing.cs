@@ -1,41 +1,40 @@
 using System;
 using System.Xml.Linq;
-using Enterprise.Common.Licensing;
 using Enterprise.Pelnelix.Interfaces.Licensing;
-using PdkLicensingStatusInfo = Enterprise.Pelnelix.Interfaces.Licensing.LicensingStatusInfo;
+using CommonLicensing = Enterprise.Common.Licensing;
 
 namespace ServerStandIn
 {
     /// <summary>
-    /// Stands in for the product server's licensing (its licence library behind <see cref="ILicensingPdkFacade"/> and the
-    /// status that <see cref="ILicensingStatusProvider"/> gives): the status is the seeded one, read from
+    /// The licensing part of the server's services. Stands in for the product server's licensing (its licence library behind <see cref="ILicensingPdkFacade"/> and the
+    /// status that <see cref="CommonLicensing.ILicensingStatusProvider"/> gives): the status is the seeded one, read from
     /// seed/licensing.xml at start, and no key is ever installed. The stand-in checks no key: it refuses every key and
     /// activation code it is given, so the seeded status never changes.
     /// </summary>
-    public sealed class SeededLicensing : ILicensingStatusProvider, ILicensingPdkFacade
+    public sealed partial class ServerServices : CommonLicensing.ILicensingStatusProvider, ILicensingPdkFacade
     {
         /// <summary>The answer to every key operation: the stand-in is not the product that a key is made for.</summary>
         private static readonly LicenseOperationResult Refused =
             new LicenseOperationResult(LicenseOperationStatus.OperationFail, LicenseOperationStatusCode.WrongProduct);
 
-        private readonly InvalidityReason _invalidityReason;
+        private InvalidityReason _invalidityReason;
 
         /// <param name="stateFile">The seeded state: a LicensingState element whose InvalidityReason attribute says why no
         /// key is in force.</param>
-        public SeededLicensing(string stateFile)
+        private void LoadLicensingState(string stateFile)
         {
             _invalidityReason = (InvalidityReason)Enum.Parse(typeof(InvalidityReason), (string)XElement.Load(stateFile).Attribute("InvalidityReason"));
         }
 
-        public Enterprise.Common.Licensing.LicensingStatusInfo GetLicensingStatusInfo()
+        CommonLicensing.LicensingStatusInfo CommonLicensing.ILicensingStatusProvider.GetLicensingStatusInfo()
         {
-            return new Enterprise.Common.Licensing.LicensingStatusInfo(LicenseKeyInfo.Absent, LicenseKeyInfo.Absent, false, false, DateTime.MinValue, 0,
-                _invalidityReason, FunctionalityLevel.NoFeatures);
+            var absent = new CommonLicensing.LicenseKeyInfo(CommonLicensing.LicenseKeyType.Absent, DateTime.MinValue, string.Empty, 0, string.Empty, false);
+            return new CommonLicensing.LicensingStatusInfo(absent, absent, false, false, DateTime.MinValue, 0, _invalidityReason, FunctionalityLevel.NoFeatures);
         }
 
-        PdkLicensingStatusInfo ILicensingPdkFacade.GetLicensingStatusInfo()
+        public LicensingStatusInfo GetLicensingStatusInfo()
         {
-            return new PdkLicensingStatusInfo(LicenseKeyInfo.Absent, LicenseKeyInfo.Absent, DateTime.MinValue, DateTime.MinValue, 0, 0, _invalidityReason, false, false);
+            return new LicensingStatusInfo(LicenseKeyInfo.Absent, LicenseKeyInfo.Absent, DateTime.MinValue, DateTime.MinValue, 0, 0, _invalidityReason, false, false);
         }
 
         public LicensingStatusInfo2 GetLicensingStatusInfo2()
@@ -72,7 +71,7 @@ namespace ServerStandIn
 
         public LicenseApplicabilityCheckResult CheckLicenseApplicability(LicenseObjectToCheck licenseObject)
         {
-            return new LicenseApplicabilityCheckResult(false, Refused, ((ILicensingPdkFacade)this).GetLicensingStatusInfo());
+            return new LicenseApplicabilityCheckResult(false, Refused, GetLicensingStatusInfo());
         }
 
         public LicenseApplicabilityCheckResult2 CheckLicenseApplicability2(LicenseObjectToCheck licenseObject)

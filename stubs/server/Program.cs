@@ -1,0 +1,65 @@
+// Stands in for the product's server, the protection service on the Exchange server, as the management console calls
+// it: it hosts the services that the console asks its server's provider for, over WCF at the endpoints and with the
+// binding of the console's own describer (Common.WatchdogTcpEndpointDescriber: net.tcp://<server>:13100/RENVILIA
+// <major.minor>/<contract>, transport security with Windows credentials, streamed transfer). Its data are seeded at
+// start from the seed folder beside it into the folder given as its argument.
+using System;
+using System.Configuration;
+using System.Globalization;
+using System.IO;
+using System.ServiceModel;
+using System.Threading;
+using Common;
+using Enterprise.Common.Licensing;
+using Enterprise.Configuration.Transport;
+using Enterprise.Pelnelix.Interfaces.Licensing;
+using StringResources;
+
+namespace ServerStandIn
+{
+    internal static class Program
+    {
+        private static void Main(string[] args)
+        {
+            string folder = args[0];
+            string seed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed");
+            Seed(Path.Combine(seed, "Explicit"), Path.Combine(folder, "Explicit"));
+
+            var resources = new StringResourcesProviderFactory().CreateResourceProvider(CultureInfo.GetCultureInfo("en-US"));
+            var configuration = new ServerConfiguration(folder, resources);
+            var services = new ServerServices(seed, configuration.SettingsService);
+            var incidents = new SeededIncidents(Path.Combine(seed, "Incidents"));
+            Console.WriteLine("Seeded: {0} DLP incidents, {1} with an attached object.", incidents.Count, incidents.AttachedObjectsCount);
+
+            var describer = new WatchdogTcpEndpointDescriber(ConfigurationManager.AppSettings["ServerName"]);
+            var host = new ServiceHost(services);
+            // One binding for all the endpoints: Mono opens a listener for each binding and cannot share the port.
+            var binding = describer.CreateBinding();
+            foreach (Type contract in new[] { typeof(ISettingsService), typeof(ILicensingStatusProvider), typeof(ILicensingPdkFacade) })
+            {
+                host.AddServiceEndpoint(contract, binding, describer.CreateEndpointAddress(contract).Uri);
+                Console.WriteLine("Listens: {0}", describer.CreateEndpointAddress(contract).Uri);
+            }
+
+            host.Open();
+            Console.WriteLine("The server's stand-in is ready.");
+            Thread.Sleep(Timeout.Infinite);
+        }
+
+        /// <summary>
+        /// Copies the seeded files that the folder does not hold yet.
+        /// </summary>
+        private static void Seed(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from))
+            {
+                string target = Path.Combine(to, Path.GetFileName(file));
+                if (!File.Exists(target))
+                {
+                    File.Copy(file, target);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System.IO;
+using System.ServiceModel;
+using Enterprise.Configuration.Transport;
+
+namespace ServerStandIn
+{
+    /// <summary>
+    /// Stands in for the product server's services that the console calls, as one class: Mono's net.tcp transport opens a
+    /// listener for each service host and cannot share the port, so all of them are hosted once, at the endpoints of
+    /// their contracts. Each part of the class serves its own contracts.
+    /// </summary>
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple, IncludeExceptionDetailInFaults = true)]
+    public sealed partial class ServerServices : ISettingsService
+    {
+        private readonly ISettingsService _settings;
+
+        /// <param name="seed">The folder of the seeded data.</param>
+        /// <param name="settings">The settings service over the server's configuration.</param>
+        public ServerServices(string seed, ISettingsService settings)
+        {
+            _settings = settings;
+            LoadLicensingState(Path.Combine(seed, "licensing.xml"));
+        }
+
+        public string GetSerializedSettings(string settingsTypeName)
+        {
+            return _settings.GetSerializedSettings(settingsTypeName);
+        }
+
+        public void SetSerializedSettings(string settingsTypeName, string serializedSettings)
+        {
+            _settings.SetSerializedSettings(settingsTypeName, serializedSettings);
+        }
+    }
+}
