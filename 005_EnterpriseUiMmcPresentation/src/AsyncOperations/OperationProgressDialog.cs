@@ -36,9 +36,9 @@ namespace Enterprise.Ui.Mmc.Presentation.AsyncOperations
 
             _stageLabel = new Label { Dock = DockStyle.Top, Height = 36, AutoEllipsis = true };
             _progressBar = new ProgressBar { Dock = DockStyle.Top, Height = 22 };
-            _cancelButton = new Button { Text = ResourceProvider.Default.GetString_Common_Cancel(), Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new System.Drawing.Point(320, 8) };
+            _cancelButton = new Button { Text = ResourceProvider.Default.GetString_Common_Cancel() };
             _cancelButton.Click += (sender, args) => Cancel();
-            var buttonsPanel = new Panel { Dock = DockStyle.Bottom, Height = 36 };
+            var buttonsPanel = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 32, FlowDirection = FlowDirection.RightToLeft };
             buttonsPanel.Controls.Add(_cancelButton);
 
             Controls.Add(buttonsPanel);
