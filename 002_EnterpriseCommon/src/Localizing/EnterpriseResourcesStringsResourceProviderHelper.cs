@@ -1546,5 +1546,20 @@ namespace Enterprise.Common.Localizing
         {
             return resourceProvider.GetString("Licensing_DlpAdditionalKey");
         }
+
+        public static string GetString_AdObjectPicker_Caption(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("AdObjectPicker_Caption");
+        }
+
+        public static string GetString_AdObjectPicker_NamePrompt(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("AdObjectPicker_NamePrompt");
+        }
+
+        public static string GetString_AdObjectPicker_Find(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("AdObjectPicker_Find");
+        }
     }
 }
