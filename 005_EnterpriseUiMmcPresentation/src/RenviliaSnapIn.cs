@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Common;
 using Common.ActiveDirectoryConfigurationStorage;
@@ -6,21 +7,31 @@ using Common.Configuration;
 using Common.Configuration.Resolvers;
 using Common.Configuration.SubsetsInformation;
 using Common.Services;
+using Enterprise.Common;
 using Enterprise.Common.ActiveDirectory;
+using Enterprise.Common.Helpers;
 using Enterprise.Common.Localizing;
 using Enterprise.Common.Logging;
 using Enterprise.Common.Logging.ExecutionContext;
+using Enterprise.Common.Ui;
 using Enterprise.Common.XmlSerialization;
 using Enterprise.Configuration;
 using Enterprise.Configuration.Cryptography;
 using Enterprise.Configuration.Logging;
+using Enterprise.Configuration.Persistence;
 using Enterprise.Configuration.Storage;
 using Enterprise.Configuration.Subsets.Subsets;
 using Enterprise.Configuration.UpdateNotifications;
 using Enterprise.Ui.Mmc.ConnectionManagement;
+using Enterprise.Ui.Mmc.HelpPresenting;
+using Enterprise.Ui.Mmc.InputServices;
+using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
+using Enterprise.Ui.Mmc.Presentation.InputServices;
 using Enterprise.Ui.Mmc.Presentation.Dialogs;
 using Enterprise.Ui.Mmc.Presentation.MmcActions;
+using Enterprise.Ui.Mmc.Presentation.Presenters;
 using Enterprise.Ui.Mmc.Presentation.ResultPane.View;
+using Enterprise.Ui.Mmc.Presentation.Services;
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
 using Microsoft.ManagementConsole;
 using ExecutionContextAwareManualDrivenCurrentTimeProvider = Enterprise.Common.ExecutionContextAwareManualDrivenCurrentTimeProvider;
@@ -40,9 +51,23 @@ namespace Enterprise.Ui.Mmc.Presentation
         /// </summary>
         private static readonly TimeSpan ServerSubsetsCachePeriod = TimeSpan.FromSeconds(10);
 
+        /// <summary>
+        /// The console's help, beside the snap-in's assembly.
+        /// </summary>
+        private const string HelpFileName = "RENVILIA.chm";
+
         private readonly IResourceProvider _resourceProvider = ResourceProvider.Default;
         private readonly IComponentLogger _logger = new EmptyComponentLogger();
         private ServerConnectionManager _serverConnectionManager;
+        private ISubsetTypeManager _subsetTypeManager;
+        private IDirectoryEntryFactory _directoryEntryFactory;
+        private IUiJobExecuter _uiJobExecuter;
+        private MessageBoxPresenter _messageBoxPresenter;
+        private HelpPresenter _helpPresenter;
+        private IFilePathRequester _openFilePathRequester;
+        private IUserNameRequester _userNameRequester;
+        private IErrorViewModelPresenter _errorViewModelPresenter;
+        private ICommonUiServices _commonUiServices;
 
         /// <summary>
         /// The connections to servers, whose nodes it adds under the root node.
@@ -55,6 +80,7 @@ namespace Enterprise.Ui.Mmc.Presentation
         protected override void OnInitialize()
         {
             var subsetTypeManager = new SubsetTypeManager();
+            _subsetTypeManager = subsetTypeManager;
             var subsetDescriptionProvider = new SubsetDescriptionProvider();
             var xmlSubsetSerializerProvider = new XmlSubsetSerializerProvider(subsetTypeManager,
                 new XmlSerializersCache(new NullableTypesSupportingXmlSerializersProvider(new StoredXmlSerializersProvider("StoredSerializers"))));
@@ -89,6 +115,8 @@ namespace Enterprise.Ui.Mmc.Presentation
             };
 
             var directoryEntryFactory = new DirectoryEntryFactory(_logger, false, true);
+            _directoryEntryFactory = directoryEntryFactory;
+            CreateUiServices(currentTimeProvider);
             var activeDirectoryLogger = new ComponentLoggerUntypedWrapper<ActiveDirectoryLoggerEventType>(_logger, EventSeverity.Error);
             var productUserRoles = new ProductUserRoles(
                 new DomainUserMemberOfUserRoleChecker(directoryEntryFactory, activeDirectoryLogger, _resourceProvider,
@@ -97,7 +125,7 @@ namespace Enterprise.Ui.Mmc.Presentation
 
             var rootPane = new RootPaneViewModel(_resourceProvider, productUserRoles) { VersionInfo = Constants.CurrentProductVersion.ToString() };
             RootNode = new ScopeNode { DisplayName = _resourceProvider.GetString_SnapIn_RootNodeName(), Tag = rootPane };
-            _serverConnectionManager = new ServerConnectionManager(RootNode, connect, CreateServerNode, new SnapInDialogPresenter(this), _resourceProvider);
+            _serverConnectionManager = new ServerConnectionManager(RootNode, connect, CreateServerNode, _commonUiServices.DialogPresenter, _resourceProvider);
 
             var removeServerAction = new MmcAction(_resourceProvider.GetString_RootPane_RemoveServer(), _resourceProvider.GetString_RootPane_RemoveServerDescription(), "RemoveServer");
             rootPane.ServerConnectionManager = _serverConnectionManager;
@@ -114,6 +142,36 @@ namespace Enterprise.Ui.Mmc.Presentation
             new RootNodeSubsetWatcher(productUserRoles) { ServerConnectionManager = _serverConnectionManager }.RootPaneSubset = rootPaneSubset;
             _serverConnectionManager.ConnectionAdded += serverName => consoleConfigurationManager.Save(rootPaneSubset);
             _serverConnectionManager.ConnectionRemoved += serverName => consoleConfigurationManager.Save(rootPaneSubset);
+        }
+
+        /// <summary>
+        /// The console's UI services that the screens share: dialogs over the console, questions and notices, long
+        /// operations with their progress, file, folder and directory object pickers, help, error and report windows.
+        /// They are made on the snap-in's thread, the console's UI thread.
+        /// </summary>
+        private void CreateUiServices(ICurrentTimeProvider currentTimeProvider)
+        {
+            var dialogPresenter = new SnapInDialogPresenter(this);
+            _uiJobExecuter = new UiJobExecuter();
+            _messageBoxPresenter = new MessageBoxPresenter(dialogPresenter, _uiJobExecuter, _resourceProvider.GetString_SnapIn_RootNodeName());
+            var asyncOperationPerformer = new TrackableAsyncOperationPerformer(dialogPresenter, _messageBoxPresenter);
+            _helpPresenter = new HelpPresenter(Path.Combine(PathHelper.GetExecutingAssemblyDirectoryFullPath(), HelpFileName));
+            _openFilePathRequester = new FileDialogPathRequester(dialogPresenter, false);
+            var adObjectPicker = new AdObjectPicker(_directoryEntryFactory, dialogPresenter.ShowDialog);
+            _userNameRequester = new UserNameRequester(adObjectPicker);
+            _errorViewModelPresenter = new ErrorViewModelPresenter(dialogPresenter, _resourceProvider.GetString_SnapIn_RootNodeName());
+            _commonUiServices = new CommonUiServices(
+                new CommonServices(_resourceProvider, CultureInfo.CurrentCulture, currentTimeProvider),
+                _subsetTypeManager,
+                asyncOperationPerformer,
+                new ReportPresenter(dialogPresenter, asyncOperationPerformer, _messageBoxPresenter, currentTimeProvider, _resourceProvider),
+                adObjectPicker,
+                _messageBoxPresenter,
+                _messageBoxPresenter,
+                new FileDialogPathRequester(dialogPresenter, true),
+                new UserFolderRequester(dialogPresenter),
+                _helpPresenter,
+                dialogPresenter);
         }
 
         private ScopeNode CreateServerNode(ServerConnection connection)
