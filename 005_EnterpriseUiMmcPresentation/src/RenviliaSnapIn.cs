@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Windows;
 using Common;
 using Common.ActiveDirectoryConfigurationStorage;
 using Common.Configuration;
@@ -20,6 +21,8 @@ using Enterprise.Configuration.Cryptography;
 using Enterprise.Configuration.Logging;
 using Enterprise.Configuration.Persistence;
 using Enterprise.Configuration.Storage;
+using Enterprise.Configuration.Subsets.Dlp;
+using Enterprise.Configuration.Subsets.Dlp.Updates;
 using Enterprise.Configuration.Subsets.Subsets;
 using Enterprise.Configuration.UpdateNotifications;
 using Enterprise.Ui.Mmc.ConnectionManagement;
@@ -44,7 +47,7 @@ namespace Enterprise.Ui.Mmc.Presentation
     /// start page subset, on the console, and are connected again when the console starts.
     /// </summary>
     [SnapInSettings("{ccf061c4-b4b1-405f-9af6-e04741f5e7e3}", DisplayName = "RENVILIA")]
-    public sealed class RenviliaSnapIn : SnapIn
+    public sealed partial class RenviliaSnapIn : SnapIn
     {
         /// <summary>
         /// How long a server's subset, once loaded, is given again without asking the server.
@@ -177,12 +180,43 @@ namespace Enterprise.Ui.Mmc.Presentation
         private ScopeNode CreateServerNode(ServerConnection connection)
         {
             var serverNode = new ScopeNode { DisplayName = _resourceProvider.GetString_RootPane_ServerOnHost(connection.ServerName), Tag = connection };
-            serverNode.Children.Add(new ScopeNode { DisplayName = _resourceProvider.GetString_SnapIn_DlpDashboardNodeName() });
-            serverNode.Children.Add(new ScopeNode { DisplayName = _resourceProvider.GetString_SnapIn_DlpCategoriesAndPoliciesNodeName() });
-            serverNode.Children.Add(new ScopeNode { DisplayName = _resourceProvider.GetString_SnapIn_DlpIncidentsNodeName() });
-            serverNode.Children.Add(new ScopeNode { DisplayName = _resourceProvider.GetString_SnapIn_DlpReportsNodeName() });
-            serverNode.Children.Add(new ScopeNode { DisplayName = _resourceProvider.GetString_SnapIn_LicensingNodeName() });
+            var dlpSettingsContainer = new Lazy<DlpSettingsContainer>(() => CreateDlpSettingsContainer(connection));
+            serverNode.Children.Add(CreateDlpDashboardNode(connection));
+            serverNode.Children.Add(CreateDlpCategoriesAndPoliciesNode(connection, dlpSettingsContainer));
+            serverNode.Children.Add(CreateDlpIncidentsNode(connection, dlpSettingsContainer));
+            serverNode.Children.Add(CreateDlpReportsNode(connection, dlpSettingsContainer));
+            serverNode.Children.Add(CreateLicensingNode(connection));
             return serverNode;
+        }
+
+        /// <summary>
+        /// A screen's node: it holds the screen's view model, and its view shows the WPF view made for it.
+        /// </summary>
+        private static ScopeNode CreateScreenNode(string displayName, object viewModel, Func<IMmcControlHost, DependencyObject> createView, params MmcAction[] actions)
+        {
+            var node = new ScopeNode { DisplayName = displayName, Tag = viewModel };
+            node.ViewDescriptions.Add(CreateViewDescription(displayName, new MmcPaneView(createView, actions)));
+            return node;
+        }
+
+        /// <summary>
+        /// The server's DLP categories, kept current: each list is loaded again after it is updated.
+        /// </summary>
+        private DlpSettingsContainer CreateDlpSettingsContainer(ServerConnection connection)
+        {
+            var container = new DlpSettingsContainer(CultureInfo.CurrentUICulture);
+            new PersistenceManager<DlpSettingsContainer>(container, _subsetTypeManager, _subsetTypeManager, connection.ConfigurationManager, connection.SubsetUpdatesEventSource)
+                .AddPersistedProperty(() => container.SdfCategoryList, false)
+                .AddPersistedProperty(() => container.QuoteFingerprintingCategoryList, false)
+                .AddPersistedProperty(() => container.TemplateFingerprintingCategoryList, false)
+                .AddPersistedProperty(() => container.DisabledSubcategoryList, false)
+                .AddPersistedProperty(() => container.KeywordsCategoryList, false);
+
+            // Its getter is the container's own, so it is kept current by hand.
+            System.Action loadUpdateableCategoryList = () => container.UpdateableCategoryList = connection.ConfigurationManager.Load<IDlpGlobalUpdateableCategoryListSubset2>();
+            loadUpdateableCategoryList();
+            connection.SubsetUpdatesEventSource.SubscribeToSubsetUpdatedEvent(typeof(IDlpGlobalUpdateableCategoryListSubset2), loadUpdateableCategoryList);
+            return container;
         }
 
         private static FormViewDescription CreateViewDescription(string displayName, MmcPaneView paneView)

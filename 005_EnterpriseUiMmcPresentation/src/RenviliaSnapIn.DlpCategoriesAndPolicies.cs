@@ -1,0 +1,19 @@
+using System;
+using Enterprise.Common.Localizing;
+using Enterprise.Configuration.Subsets.Dlp;
+using Enterprise.Ui.Mmc.ConnectionManagement;
+using Microsoft.ManagementConsole;
+
+namespace Enterprise.Ui.Mmc.Presentation
+{
+    public sealed partial class RenviliaSnapIn
+    {
+        /// <summary>
+        /// The node of a server's screen of the DLP categories and policies.
+        /// </summary>
+        private ScopeNode CreateDlpCategoriesAndPoliciesNode(ServerConnection connection, Lazy<DlpSettingsContainer> dlpSettingsContainer)
+        {
+            return new ScopeNode { DisplayName = _resourceProvider.GetString_SnapIn_DlpCategoriesAndPoliciesNodeName() };
+        }
+    }
+}
