@@ -195,6 +195,16 @@ namespace Enterprise.Common.Localizing
             return resourceProvider.GetString("SnapIn_LicensingNodeName");
         }
 
+        public static string GetString_SnapIn_Refresh(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("SnapIn_Refresh");
+        }
+
+        public static string GetString_SnapIn_RefreshDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("SnapIn_RefreshDescription");
+        }
+
         public static string GetString_Storage_SavingFile(this IResourceProvider resourceProvider)
         {
             return resourceProvider.GetString("Storage_SavingFile");
@@ -648,6 +658,11 @@ namespace Enterprise.Common.Localizing
         public static string GetString_DlpDashboard_DlpModuleError_AffectedServerFqdnList(this IResourceProvider resourceProvider, string arg0)
         {
             return string.Format(resourceProvider.GetString("DlpDashboard_DlpModuleError_AffectedServerFqdnList"), arg0);
+        }
+
+        public static string GetString_DlpDashboard_PickCategoriesDialogTitle(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpDashboard_PickCategoriesDialogTitle");
         }
 
         public static string GetString_DlpDashboard_AllCategoriesText(this IResourceProvider resourceProvider)
