@@ -13,6 +13,8 @@ using Common;
 using Enterprise.Common.Licensing;
 using Enterprise.Configuration.Transport;
 using Enterprise.Pelnelix.Interfaces.Licensing;
+using Enterprise.Scanning.Common.Dlp.Fingerprinting;
+using Enterprise.Scanning.Dlp;
 using StringResources;
 
 namespace ServerStandIn
@@ -28,6 +30,7 @@ namespace ServerStandIn
             var resources = new StringResourcesProviderFactory().CreateResourceProvider(CultureInfo.GetCultureInfo("en-US"));
             var configuration = new ServerConfiguration(folder, resources);
             var services = new ServerServices(seed, configuration.SettingsService);
+            services.KeepDlpCategoriesIn(configuration.ConfigurationManager, configuration.ObjectCreator);
             var incidents = new SeededIncidents(Path.Combine(seed, "Incidents"));
             Console.WriteLine("Seeded: {0} DLP incidents, {1} with an attached object.", incidents.Count, incidents.AttachedObjectsCount);
 
@@ -35,7 +38,8 @@ namespace ServerStandIn
             var host = new ServiceHost(services);
             // One binding for all the endpoints: Mono opens a listener for each binding and cannot share the port.
             var binding = describer.CreateBinding();
-            foreach (Type contract in new[] { typeof(ISettingsService), typeof(ILicensingStatusProvider), typeof(ILicensingPdkFacade) })
+            foreach (Type contract in new[] { typeof(ISettingsService), typeof(ILicensingStatusProvider), typeof(ILicensingPdkFacade),
+                typeof(ISdfCategoryManager), typeof(IQuoteFingerprintingCategoryManager), typeof(IFingerprintCategoryManager<TemplateFingerprintCategorySettings>) })
             {
                 host.AddServiceEndpoint(contract, binding, describer.CreateEndpointAddress(contract).Uri);
                 Console.WriteLine("Listens: {0}", describer.CreateEndpointAddress(contract).Uri);

@@ -66,6 +66,7 @@ namespace ServerStandIn
             var resolver = new WatchdogWithAdSubsetStorageFactoryResolver(descriptions, logger, new SingleServer(), null,
                 new RegistryStorageFactory(descriptions, typeManager), arguments, explicitFiles);
 
+            ObjectCreator = typeManager;
             ConfigurationManager = new StorageConfigurationManager(resolver, typeManager, new SubsetUpdatingNotifier());
             SettingsService = new SettingsTransportAdapter(new SettingsTransport(ConfigurationManager, ConfigurationManager, SubsetSerializer));
         }
@@ -73,6 +74,9 @@ namespace ServerStandIn
         public IXmlSubsetSerializerProvider SubsetSerializer { get; }
 
         public IConfigurationManager ConfigurationManager { get; }
+
+        /// <summary>Makes the items that the server's subsets hold.</summary>
+        public IObjectCreator ObjectCreator { get; }
 
         public ISettingsService SettingsService { get; }
 
