@@ -1,7 +1,8 @@
 // Stands in for the product's server, the protection service on the Exchange server, as the management console calls
 // it: it hosts the services that the console asks its server's provider for, over WCF at the endpoints and with the
 // binding of the console's own describer (Common.WatchdogTcpEndpointDescriber: net.tcp://<server>:13100/RENVILIA
-// <major.minor>/<contract>, transport security with Windows credentials, streamed transfer). Its data are seeded at
+// <major.minor>/<contract>, transport security with Windows credentials, streamed transfer); the console's connections
+// reach the service host through ConnectionRelay, the host listening at the setting HostPort. Its data are seeded at
 // start from the seed folder beside it into the folder given as its argument.
 using System;
 using System.Configuration;
@@ -31,17 +32,22 @@ namespace ServerStandIn
             var incidents = new SeededIncidents(Path.Combine(seed, "Incidents"));
             Console.WriteLine("Seeded: {0} DLP incidents, {1} with an attached object.", incidents.Count, incidents.AttachedObjectsCount);
 
-            var describer = new WatchdogTcpEndpointDescriber(ConfigurationManager.AppSettings["ServerName"]);
+            string serverName = ConfigurationManager.AppSettings["ServerName"];
+            int hostPort = int.Parse(ConfigurationManager.AppSettings["HostPort"], CultureInfo.InvariantCulture);
+            var describer = new WatchdogTcpEndpointDescriber(serverName);
             var host = new ServiceHost(services);
             // One binding for all the endpoints: Mono opens a listener for each binding and cannot share the port.
             var binding = describer.CreateBinding();
             foreach (Type contract in new[] { typeof(ISettingsService), typeof(ILicensingStatusProvider), typeof(ILicensingPdkFacade) })
             {
-                host.AddServiceEndpoint(contract, binding, describer.CreateEndpointAddress(contract).Uri);
-                Console.WriteLine("Listens: {0}", describer.CreateEndpointAddress(contract).Uri);
+                // The endpoint keeps the console's address, which its messages are sent to, and listens behind the relay.
+                Uri address = describer.CreateEndpointAddress(contract).Uri;
+                host.AddServiceEndpoint(contract, binding, address, new UriBuilder(address) { Port = hostPort }.Uri);
+                Console.WriteLine("Listens: {0}", address);
             }
 
             host.Open();
+            new ConnectionRelay(WatchdogTcpEndpointDescriber.WatchdogServicePort, serverName, hostPort).Start();
             Console.WriteLine("The server's stand-in is ready.");
             Thread.Sleep(Timeout.Infinite);
         }
