@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Enterprise.Configuration;
+using Enterprise.Configuration.Subsets.Dlp;
+using Enterprise.Ui.Mmc.ConnectionManagement;
+using Enterprise.Ui.Mmc.Presentation;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.MmcActions;
+using Microsoft.ManagementConsole;
+using Xunit;
+
+namespace Security.Tests
+{
+    /// <summary>
+    /// The DLP dashboard and the categories and policies screen as the snap-in composes them for a server connected
+    /// from the console, against the server's stand-in (stubs/server/start.sh): each screen shows the server's data
+    /// once refreshed.
+    /// </summary>
+    public sealed class DlpConsoleScreensTests : IDisposable
+    {
+        private readonly string _userSettingsFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+        private readonly string _previousUserSettingsFolder = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly ScopeNode _serverNode;
+        private readonly IObjectCreator _objectCreator;
+
+        public DlpConsoleScreensTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _userSettingsFolder);
+            var snapIn = new RenviliaSnapIn();
+            typeof(SnapIn).GetMethod("OnInitialize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(snapIn, null);
+            snapIn.ServerConnectionManager.AddConnection("localhost");
+            _serverNode = snapIn.RootNode.Children.Single();
+            // The snap-in's own subset types, which its subsets are serialized as.
+            _objectCreator = (IObjectCreator)typeof(RenviliaSnapIn).GetField("_subsetTypeManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(snapIn);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _previousUserSettingsFolder);
+            if (Directory.Exists(_userSettingsFolder))
+            {
+                Directory.Delete(_userSettingsFolder, true);
+            }
+        }
+
+        [Fact]
+        public void TheDashboardShowsTheServersStateAndStatisticsOnceRefreshed()
+        {
+            ScopeNode node = _serverNode.Children.First();
+            var dashboard = Assert.IsType<DlpDashboardPaneViewModel>(node.Tag);
+
+            Refresh(node, () => dashboard.OpenedIncidentsByCategoryStatistics.Categories.Any());
+
+            Assert.Equal(new[] { "License" }, dashboard.DlpSystemStateViewModel.Issues.Select(issue => issue.ErrorType.ToString()));
+            Assert.Equal(OpenedHighPriorityIncidentsRatioDangerLevel.Yellow, dashboard.OpenedIncidentsStatistics.HighPriorityIncidentsRatioDangerLevel);
+            Assert.Equal(new[] { "Personal data", "Financial documents" },
+                dashboard.OpenedIncidentsByCategoryStatistics.Categories.Select(category => category.CategoryTitle));
+            Assert.Equal(3U, dashboard.DlpStatistics.ClosedIncidentsByCategoriesStatistics.TotalClosedCount);
+            Assert.Equal("5310", dashboard.DlpStatistics.TrafficStatistics.StatisticsForCurrentPeriod.ProcessedCount);
+        }
+
+        [Fact]
+        public void TheCategoriesPaneShowsTheServersCategoriesOnceRefreshed()
+        {
+            ScopeNode node = _serverNode.Children.ElementAt(1);
+            var pane = Assert.IsType<RenviliaDlpCategoriesAndPoliciesPaneViewModel>(node.Tag);
+            IConfigurationManager server = ((ServerConnection)_serverNode.Tag).ConfigurationManager;
+            var keywordsCategories = server.Load<IDlpKeywordsCategoryListSubset>();
+            var category = _objectCreator.CreateObject<IDlpKeywordsCategory>();
+            category.Id = Guid.NewGuid();
+            category.Name = "Passports " + category.Id;
+            keywordsCategories.Items.Add(category);
+            server.Save(keywordsCategories);
+
+            Refresh(node, () => pane.DlpCategoriesAndPoliciesViewModel.DlpCategories.Any());
+
+            Assert.Contains(category.Id, pane.DlpCategoriesAndPoliciesViewModel.DlpCategories.Select(item => item.Category.Id));
+        }
+
+        /// <summary>
+        /// Runs the node's Refresh action and lets the console's thread apply what it loads.
+        /// </summary>
+        private static void Refresh(ScopeNode node, Func<bool> isLoaded)
+        {
+            ((MmcPaneView)node.ViewDescriptions.First().Tag).Actions.Single(action => Equals(action.Tag, "Refresh")).Command.Execute(null);
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!isLoaded() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+    }
+}
