@@ -9,5 +9,13 @@ namespace Enterprise.Configuration
     public abstract class SettingsContainer
     {
         public event Action SettingsUpdated = delegate { };
+
+        /// <summary>
+        ///   Tells the container's users that its host has put newly loaded subsets in.
+        /// </summary>
+        public void NotifySettingsUpdated()
+        {
+            SettingsUpdated();
+        }
     }
 }

@@ -4,5 +4,5 @@ namespace Enterprise.Configuration.Subsets.Dlp.Reports
     // declared when code in the build uses them.
     public interface IDlpIncidentsBasedReportGenerationTaskSettingsSubset : IItemsSubset<IDlpIncidentsBasedReportGenerationTaskSettings> { }
     public interface IDlpKpiReportGenerationTaskSettingsSubset : IItemsSubset<IDlpKpiReportGenerationTaskSettings> { }
-    public interface IDlpReadyReportSubset { }
+    public interface IDlpReadyReportSubset : IItemsSubset<IDlpReadyReport> { }
 }
