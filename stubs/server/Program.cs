@@ -11,8 +11,15 @@ using System.ServiceModel;
 using System.Threading;
 using Common;
 using Enterprise.Common.Licensing;
+using Enterprise.Configuration;
 using Enterprise.Configuration.Transport;
 using Enterprise.Pelnelix.Interfaces.Licensing;
+using Enterprise.Statistics.Reports;
+using Enterprise.Statistics.Reports.Dlp;
+using Enterprise.Statistics.Reports.Dlp.DetailedIncidents;
+using Enterprise.Statistics.Reports.Dlp.DlpKpiReport;
+using Enterprise.Statistics.Reports.Dlp.PoliciesStatistics;
+using Enterprise.Statistics.Reports.Dlp.UsersStatistics;
 using StringResources;
 
 namespace ServerStandIn
@@ -29,13 +36,15 @@ namespace ServerStandIn
             var configuration = new ServerConfiguration(folder, resources);
             var services = new ServerServices(seed, configuration.SettingsService);
             var incidents = new SeededIncidents(Path.Combine(seed, "Incidents"));
+            services.ServeDlpReports(configuration.ConfigurationManager, configuration.SubsetSerializer, new SubsetTypeManager(), Path.Combine(folder, "Reports"),
+                Path.Combine(seed, "Incidents", "incidents.xml"));
             Console.WriteLine("Seeded: {0} DLP incidents, {1} with an attached object.", incidents.Count, incidents.AttachedObjectsCount);
 
             var describer = new WatchdogTcpEndpointDescriber(ConfigurationManager.AppSettings["ServerName"]);
             var host = new ServiceHost(services);
             // One binding for all the endpoints: Mono opens a listener for each binding and cannot share the port.
             var binding = describer.CreateBinding();
-            foreach (Type contract in new[] { typeof(ISettingsService), typeof(ILicensingStatusProvider), typeof(ILicensingPdkFacade) })
+            foreach (Type contract in new[] { typeof(ISettingsService), typeof(ILicensingStatusProvider), typeof(ILicensingPdkFacade), typeof(IDlpIncidentsDetailedReportCreator), typeof(IDlpUsersStatisticsReportCreator), typeof(IDlpKpiReportCreator), typeof(IDlpPoliciesStatisticsReportCreator), typeof(IDlpReportGenerationTaskRunner), typeof(IReportDataProvider), typeof(IDlpReadyReportDeleter) })
             {
                 host.AddServiceEndpoint(contract, binding, describer.CreateEndpointAddress(contract).Uri);
                 Console.WriteLine("Listens: {0}", describer.CreateEndpointAddress(contract).Uri);
