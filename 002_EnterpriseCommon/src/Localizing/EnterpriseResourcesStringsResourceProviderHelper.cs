@@ -195,6 +195,16 @@ namespace Enterprise.Common.Localizing
             return resourceProvider.GetString("SnapIn_LicensingNodeName");
         }
 
+        public static string GetString_SnapIn_UpdaterSettings(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("SnapIn_UpdaterSettings");
+        }
+
+        public static string GetString_SnapIn_UpdaterSettingsDescription(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("SnapIn_UpdaterSettingsDescription");
+        }
+
         public static string GetString_Storage_SavingFile(this IResourceProvider resourceProvider)
         {
             return resourceProvider.GetString("Storage_SavingFile");
@@ -248,6 +258,11 @@ namespace Enterprise.Common.Localizing
         public static string GetString_DlpDashboard_DlpModuleErrorType_License(this IResourceProvider resourceProvider)
         {
             return resourceProvider.GetString("DlpDashboard_DlpModuleErrorType_License");
+        }
+
+        public static string GetString_Licensing_AdditionalKey(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Licensing_AdditionalKey");
         }
 
         public static string GetString_Licensing_EmptyLicenseOwner(this IResourceProvider resourceProvider)
@@ -1577,6 +1592,21 @@ namespace Enterprise.Common.Localizing
             return resourceProvider.GetString("Reports_FileDialogReportFilterMessage");
         }
 
+        public static string GetString_Reports_TaskRemoveQuestionMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_TaskRemoveQuestionMessage");
+        }
+
+        public static string GetString_Reports_TaskRemovingMessage(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_TaskRemovingMessage");
+        }
+
+        public static string GetString_Reports_TaskSettings(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Reports_TaskSettings");
+        }
+
         public static string GetString_DlpCategoriesAndPolicies_SelectCategoriesErrorMessage(this IResourceProvider resourceProvider)
         {
             return resourceProvider.GetString("DlpCategoriesAndPolicies_SelectCategoriesErrorMessage");
@@ -1595,6 +1625,26 @@ namespace Enterprise.Common.Localizing
         public static string GetString_Licensing_DlpAdditionalKey(this IResourceProvider resourceProvider)
         {
             return resourceProvider.GetString("Licensing_DlpAdditionalKey");
+        }
+
+        public static string GetString_Licensing_FirstKey(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Licensing_FirstKey");
+        }
+
+        public static string GetString_Licensing_KeyFileFilter(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Licensing_KeyFileFilter");
+        }
+
+        public static string GetString_Licensing_KeyNotInstalled(this IResourceProvider resourceProvider, string arg0)
+        {
+            return string.Format(resourceProvider.GetString("Licensing_KeyNotInstalled"), arg0);
+        }
+
+        public static string GetString_Licensing_RemoveKeyQuestion(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("Licensing_RemoveKeyQuestion");
         }
 
         public static string GetString_AdObjectPicker_Caption(this IResourceProvider resourceProvider)
