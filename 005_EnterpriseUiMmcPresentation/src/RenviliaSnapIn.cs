@@ -186,6 +186,7 @@ namespace Enterprise.Ui.Mmc.Presentation
             serverNode.Children.Add(CreateDlpIncidentsNode(connection, dlpSettingsContainer));
             serverNode.Children.Add(CreateDlpReportsNode(connection, dlpSettingsContainer));
             serverNode.Children.Add(CreateLicensingNode(connection));
+            serverNode.ActionsPaneItems.Add(CreateUpdaterSettingsAction(connection));
             return serverNode;
         }
 
