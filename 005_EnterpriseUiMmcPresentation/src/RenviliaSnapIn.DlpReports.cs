@@ -7,6 +7,7 @@ using Configuration.SecurityForExchange.Dlp;
 using Configuration.SecurityForExchange.Dlp.Reports;
 using Enterprise.Common;
 using Enterprise.Common.Localizing;
+using Enterprise.Common.Logging;
 using Enterprise.Common.Services;
 using Enterprise.Common.Threading;
 using Enterprise.Common.XmlSerialization;
@@ -60,7 +61,7 @@ namespace Enterprise.Ui.Mmc.Presentation
             {
                 var list = readyReportsLoader.GetConfigurationManager(connection.Provider.GetService<ISettingsService>(), new SubsetUpdatingNotifier())
                     .Load<IDlpReadyReportSubset>();
-                _uiJobExecuter.Await(() => readyReports.Settings = list);
+                _uiJobExecuter.Add(() => readyReports.Settings = list);
             };
 
             var factory = new DlpReportViewModelsFactory(new DlpReportViewModelsFactoryArguments(
@@ -72,11 +73,11 @@ namespace Enterprise.Ui.Mmc.Presentation
                 new AdObjectsEditableListViewModelArguments(new UnorderedJobExecuterFactory().CreateJobExecuter(new BackgroundTaskJobExceptionHandlingStrategy(), _logger),
                     _directoryEntryFactory, SynchronizationContext.Current, _resourceProvider, new SubsetValidator()),
                 CreateReportTaskSettingsManagerArguments<IDlpIncidentsBasedReportGenerationTaskSettings>(configuration,
-                    CreateReportSettingsDialogPresenter(new DlpIncidentsBasedReportTaskSettingsViewFactory()), taskSettingsUpdatedInterceptor),
+                    new DeferredSettingsDialogPresenter(() => CreateSettingsDialogPresenter(new DlpIncidentsBasedReportTaskSettingsViewFactory())), taskSettingsUpdatedInterceptor),
                 CreateReportTaskSettingsManagerArguments<IDlpKpiReportGenerationTaskSettings>(configuration,
-                    CreateReportSettingsDialogPresenter(new DlpKpiReportTaskSettingsViewFactory()), taskSettingsUpdatedInterceptor),
+                    new DeferredSettingsDialogPresenter(() => CreateSettingsDialogPresenter(new DlpKpiReportTaskSettingsViewFactory())), taskSettingsUpdatedInterceptor),
                 CreateReportTaskSettingsManagerArguments<IDlpIncidentsBasedReportGenerationTaskSettings>(configuration,
-                    CreateReportSettingsDialogPresenter(new DlpPoliciesStatisticsReportTaskSettingsViewFactory()), taskSettingsUpdatedInterceptor),
+                    new DeferredSettingsDialogPresenter(() => CreateSettingsDialogPresenter(new DlpPoliciesStatisticsReportTaskSettingsViewFactory())), taskSettingsUpdatedInterceptor),
                 reloadReadyReports,
                 timeZoneManager,
                 () => dlpSettingsContainer.Value.GetAllCategories(),
@@ -90,8 +91,19 @@ namespace Enterprise.Ui.Mmc.Presentation
                 true));
             var pane = new DlpReportsPaneViewModel(factory.CreateDlpReportGenerationTasksListViewModel(), factory.CreateDlpReportsListViewModel());
             readyReports = pane.ReportsViewModel;
-            readyReports.Settings = configuration.Load<IDlpReadyReportSubset>();
+            readyReports.Settings = _subsetTypeManager.CreateObject<IDlpReadyReportSubset>();
+            LoadInBackground(reloadReadyReports);
             return CreateScreenNode(_resourceProvider.GetString_SnapIn_DlpReportsNodeName(), pane, host => new DlpReportsPane { DataContext = pane });
+        }
+
+        /// <summary>
+        /// Loads a screen's data from its server off the console's thread, so that a server node is made at once,
+        /// reachable or not; the load puts the data in on the console's thread. A load that fails is logged, and the
+        /// screen stays empty.
+        /// </summary>
+        private void LoadInBackground(System.Action load)
+        {
+            ThreadPool.QueueUserWorkItem(state => ExceptionHandling.CriticalExceptionSafeHandle(load, exception => _logger.Write(EventSeverity.Error, exception.ToString())));
         }
 
         /// <summary>
@@ -104,14 +116,16 @@ namespace Enterprise.Ui.Mmc.Presentation
             {
                 var incidentsBasedTaskList = connection.ConfigurationManager.Load<IDlpIncidentsBasedReportGenerationTaskSettingsSubset>();
                 var systemKpiTaskList = connection.ConfigurationManager.Load<IDlpKpiReportGenerationTaskSettingsSubset>();
-                _uiJobExecuter.Await(() =>
+                _uiJobExecuter.Add(() =>
                 {
                     container.IncidentsBasedTaskList = incidentsBasedTaskList;
                     container.SystemKpiTaskList = systemKpiTaskList;
                     container.NotifySettingsUpdated();
                 });
             };
-            loadTaskLists();
+            container.IncidentsBasedTaskList = _subsetTypeManager.CreateObject<IDlpIncidentsBasedReportGenerationTaskSettingsSubset>();
+            container.SystemKpiTaskList = _subsetTypeManager.CreateObject<IDlpKpiReportGenerationTaskSettingsSubset>();
+            LoadInBackground(loadTaskLists);
             connection.SubsetUpdatesEventSource.SubscribeToSubsetUpdatedEvent(typeof(IDlpIncidentsBasedReportGenerationTaskSettingsSubset), loadTaskLists);
             connection.SubsetUpdatesEventSource.SubscribeToSubsetUpdatedEvent(typeof(IDlpKpiReportGenerationTaskSettingsSubset), loadTaskLists);
             return container;
@@ -136,11 +150,42 @@ namespace Enterprise.Ui.Mmc.Presentation
                 task => taskSettingsUpdatedInterceptor.UpdateSubsetBeforeSave(task.ReportGenerationTaskScheduleSettings));
         }
 
-        private ISettingsDialogPresenter CreateReportSettingsDialogPresenter(IViewFactory viewFactory)
+        private ISettingsDialogPresenter CreateSettingsDialogPresenter(IViewFactory viewFactory)
         {
             return new SettingsDialogPresenter(_commonUiServices.TrackableAsyncOperationPerformer, _resourceProvider, _commonUiServices.HelpExecuter,
                 viewFactory, _commonUiServices.DialogPresenter,
                 new DataEditDialogPresenter(_commonUiServices.HelpExecuter, _commonUiServices.DialogPresenter, new EditingDialogFactory(), true));
+        }
+
+        /// <summary>
+        /// A settings dialog presenter made when its first dialog is shown: the view factory that it takes makes WPF
+        /// views, and no WPF type may be loaded before a view is shown (WPF is not on Mono, where the console's start runs
+        /// without it).
+        /// </summary>
+        private sealed class DeferredSettingsDialogPresenter : ISettingsDialogPresenter
+        {
+            private readonly Lazy<ISettingsDialogPresenter> _presenter;
+
+            public DeferredSettingsDialogPresenter(Func<ISettingsDialogPresenter> createPresenter)
+            {
+                _presenter = new Lazy<ISettingsDialogPresenter>(createPresenter);
+            }
+
+            public void EditData<TViewModel>(string editDialogCaption, TViewModel viewModel, Action<TViewModel> processChanges,
+                IBlockingQueue<EditingViewModel<TViewModel>> editStartedQueue)
+                where TViewModel : IValidable
+            {
+                _presenter.Value.EditData(editDialogCaption, viewModel, processChanges, editStartedQueue);
+            }
+
+            public void EditPersistedData<TModel, TViewModel>(string editDialogCaption, string loadDataMessage, Func<TModel> loadData,
+                Action<TModel> saveData, Func<TModel, TViewModel> createViewModel, Func<TModel, ValidationResult> validate,
+                Func<System.Action> processChanges, IBlockingQueue<EditingViewModel<TViewModel>> editStartedQueue)
+                where TViewModel : IValidable
+            {
+                _presenter.Value.EditPersistedData(editDialogCaption, loadDataMessage, loadData, saveData, createViewModel, validate, processChanges,
+                    editStartedQueue);
+            }
         }
 
         /// <summary>

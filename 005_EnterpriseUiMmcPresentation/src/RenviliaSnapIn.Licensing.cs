@@ -2,6 +2,7 @@ using Enterprise.Common;
 using Enterprise.Common.Licensing;
 using Enterprise.Common.Localizing;
 using Enterprise.Common.Services;
+using Enterprise.Common.Threading;
 using Enterprise.Ui.Mmc.ConnectionManagement;
 using Enterprise.Ui.Mmc.Presentation.Controls.Licensing.View;
 using Enterprise.Ui.Mmc.Presentation.Controls.Licensing.ViewModel;
@@ -22,7 +23,7 @@ namespace Enterprise.Ui.Mmc.Presentation
             System.Action showLicensingStatus = () =>
             {
                 LicensingStatusInfo status = connection.Provider.GetService<ILicensingStatusProvider>().GetLicensingStatusInfo();
-                _uiJobExecuter.Await(() =>
+                _uiJobExecuter.Add(() =>
                 {
                     productLicensing.UpdateLicensingStatus(status);
                     dlpLicensing.UpdateLicensingStatus(status);
@@ -32,7 +33,7 @@ namespace Enterprise.Ui.Mmc.Presentation
                 _commonUiServices.UserNotifier, _commonUiServices.TrackableAsyncOperationPerformer, _resourceProvider, showLicensingStatus);
             productLicensing = new ProductLicensingViewModel(_resourceProvider, Actions.DoNothing, licensingUiServices);
             dlpLicensing = new DlpLicensingViewModel(_resourceProvider, Actions.DoNothing, licensingUiServices, productLicensing);
-            showLicensingStatus();
+            LoadInBackground(showLicensingStatus);
             return CreateScreenNode(_resourceProvider.GetString_SnapIn_LicensingNodeName(), dlpLicensing, host => new LicensingView { DataContext = dlpLicensing });
         }
     }

@@ -21,9 +21,7 @@ namespace Enterprise.Ui.Mmc.Presentation
         private Action CreateUpdaterSettingsAction(ServerConnection connection)
         {
             IConfigurationManager configuration = connection.ConfigurationManager;
-            var dialogPresenter = new SettingsDialogPresenter(_commonUiServices.TrackableAsyncOperationPerformer, _resourceProvider,
-                _commonUiServices.HelpExecuter, new UpdaterConnectionSettingsViewFactory(), _commonUiServices.DialogPresenter,
-                new DataEditDialogPresenter(_commonUiServices.HelpExecuter, _commonUiServices.DialogPresenter, new EditingDialogFactory(), true));
+            var dialogPresenter = new DeferredSettingsDialogPresenter(() => CreateSettingsDialogPresenter(new UpdaterConnectionSettingsViewFactory()));
             var action = new Action(_resourceProvider.GetString_SnapIn_UpdaterSettings(), _resourceProvider.GetString_SnapIn_UpdaterSettingsDescription(), -1, "UpdaterSettings");
             string loadedPassword = null;
             action.Triggered += delegate
