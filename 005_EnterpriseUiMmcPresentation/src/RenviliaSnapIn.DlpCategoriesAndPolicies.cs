@@ -66,7 +66,7 @@ namespace Enterprise.Ui.Mmc.Presentation
                 _messageBoxPresenter, ui.TrackableAsyncOperationPerformer, new DlpPolicyInitializer<IRenviliaDlpPolicy>(_subsetTypeManager, _resourceProvider),
                 refreshPane,
                 new PolicyEditor<IRenviliaDlpPolicy, DlpPolicyActionsViewModel>(policy => new DlpPolicyActionsViewModel(policy, _resourceProvider), refreshPane,
-                    new DeferredSettingsDialogPresenter(() => CreatePolicyActionsDialogPresenter()),
+                    new DeferredSettingsDialogPresenter(() => CreateSettingsDialogPresenter(new DlpEditPolicyDialogViewFactory<DlpPolicyActionsView>())),
                     new EmptyQueue<EditingViewModel<DlpPolicyActionsViewModel>>(), _resourceProvider, _resourceProvider.GetString_Common_LoadingData()),
                 new AddPolicyWizardPresenter<IRenviliaDlpPolicy>(_resourceProvider, createAddPolicyWizard, new EmptyQueue<NavigationWindowViewModel>(), ui.DialogPresenter));
 
@@ -145,13 +145,6 @@ namespace Enterprise.Ui.Mmc.Presentation
             var ui = _commonUiServices;
             return new DlpFingerprintCategorySettingsFormParameters(_helpPresenter, ui.HelpExecuter, _resourceProvider, settingsContainer,
                 new MultiFileOpenDialog(ui.DialogPresenter), _messageBoxPresenter, _messageBoxPresenter, categoryType, helpTopicId, categoryType, helpTopicId);
-        }
-
-        private ISettingsDialogPresenter CreatePolicyActionsDialogPresenter()
-        {
-            var ui = _commonUiServices;
-            return new SettingsDialogPresenter(ui.TrackableAsyncOperationPerformer, _resourceProvider, ui.HelpExecuter,
-                new DlpEditPolicyDialogViewFactory<DlpPolicyActionsView>(), ui.DialogPresenter, CreateDataEditDialogPresenter());
         }
 
         private static object CreatePolicyCommonSettingsWizardView()

@@ -33,7 +33,7 @@ namespace Enterprise.Ui.Mmc.Presentation
             var formatProvider = CultureInfo.CurrentCulture;
             var categoriesPicker = new IncludedCategoriesPicker(_resourceProvider.GetString_DlpDashboard_PickCategoriesDialogTitle(), ui.DialogPresenter, ui.HelpExecuter);
 
-            var systemState = new DlpSystemStateViewModel(new DeferredSettingsDialogPresenter(CreateNotificationsSettingsDialogPresenter), configurationManager, _resourceProvider)
+            var systemState = new DlpSystemStateViewModel(new DeferredSettingsDialogPresenter(() => CreateSettingsDialogPresenter(new DlpNotificationsSettingsViewFactory())), configurationManager, _resourceProvider)
             {
                 DlpSystemState = _subsetTypeManager.CreateObject<IDlpSystemStateSubset>()
             };
@@ -56,28 +56,21 @@ namespace Enterprise.Ui.Mmc.Presentation
             var dashboard = new DlpDashboardPaneViewModel(systemState, openedIncidents, openedIncidentsByCategory,
                 new DlpStatisticsViewModel(configurationManager, traffic, closedIncidents));
 
-            System.Action refresh = () => ThreadPool.QueueUserWorkItem(state =>
+            System.Action refresh = () => LoadInBackground(() =>
             {
-                try
+                var systemStateSubset = configurationManager.Load<IDlpSystemStateSubset>();
+                var openedIncidentsSubset = configurationManager.Load<IDlpOpenedIncidentsStatisticsSubset>();
+                var openedIncidentsByCategorySubset = configurationManager.Load<IDlpOpenedIncidentsByCategoriesStatisticsSubset>();
+                var trafficSubset = configurationManager.Load<IDlpScanningStatisticsSubset>();
+                var closedIncidentsSubset = configurationManager.Load<IDlpClosedIncidentsByCategoriesStatisticsSubset>();
+                _uiJobExecuter.Add(() =>
                 {
-                    var systemStateSubset = configurationManager.Load<IDlpSystemStateSubset>();
-                    var openedIncidentsSubset = configurationManager.Load<IDlpOpenedIncidentsStatisticsSubset>();
-                    var openedIncidentsByCategorySubset = configurationManager.Load<IDlpOpenedIncidentsByCategoriesStatisticsSubset>();
-                    var trafficSubset = configurationManager.Load<IDlpScanningStatisticsSubset>();
-                    var closedIncidentsSubset = configurationManager.Load<IDlpClosedIncidentsByCategoriesStatisticsSubset>();
-                    _uiJobExecuter.Add(() =>
-                    {
-                        systemState.DlpSystemState = systemStateSubset;
-                        openedIncidents.OpenedIncidentsStatistics = openedIncidentsSubset;
-                        openedIncidentsByCategory.OpenedIncidentsByCategoriesStatistics = openedIncidentsByCategorySubset;
-                        traffic.Statistics = trafficSubset;
-                        closedIncidents.ClosedIncidentsStatistics = closedIncidentsSubset;
-                    });
-                }
-                catch (Exception exception)
-                {
-                    _messageBoxPresenter.PresentError(exception);
-                }
+                    systemState.DlpSystemState = systemStateSubset;
+                    openedIncidents.OpenedIncidentsStatistics = openedIncidentsSubset;
+                    openedIncidentsByCategory.OpenedIncidentsByCategoriesStatistics = openedIncidentsByCategorySubset;
+                    traffic.Statistics = trafficSubset;
+                    closedIncidents.ClosedIncidentsStatistics = closedIncidentsSubset;
+                });
             });
             return CreateScreenNode(_resourceProvider.GetString_SnapIn_DlpDashboardNodeName(), dashboard,
                 host =>
@@ -86,59 +79,6 @@ namespace Enterprise.Ui.Mmc.Presentation
                     return new DlpDashboardPane { DataContext = dashboard };
                 },
                 CreateRefreshAction(refresh));
-        }
-
-        private ISettingsDialogPresenter CreateNotificationsSettingsDialogPresenter()
-        {
-            var ui = _commonUiServices;
-            return new SettingsDialogPresenter(ui.TrackableAsyncOperationPerformer, _resourceProvider, ui.HelpExecuter, new DlpNotificationsSettingsViewFactory(),
-                ui.DialogPresenter, CreateDataEditDialogPresenter());
-        }
-
-        private IDataEditDialogPresenter CreateDataEditDialogPresenter()
-        {
-            return new DataEditDialogPresenter(_commonUiServices.HelpExecuter, _commonUiServices.DialogPresenter, new EditingDialogFactory(), true);
-        }
-
-        /// <summary>
-        /// The screen's action that loads its data from the server again.
-        /// </summary>
-        private MmcAction CreateRefreshAction(System.Action refresh)
-        {
-            return new MmcAction(_resourceProvider.GetString_SnapIn_Refresh(), _resourceProvider.GetString_SnapIn_RefreshDescription(), "Refresh")
-            {
-                Command = new CommandSkeleton(refresh)
-            };
-        }
-
-        /// <summary>
-        /// A settings dialog presenter made when a dialog is first shown: its views are WPF's, whose assemblies a
-        /// console without WPF does not have, so composing a screen does not name them.
-        /// </summary>
-        private sealed class DeferredSettingsDialogPresenter : ISettingsDialogPresenter
-        {
-            private readonly Lazy<ISettingsDialogPresenter> _presenter;
-
-            public DeferredSettingsDialogPresenter(Func<ISettingsDialogPresenter> createPresenter)
-            {
-                _presenter = new Lazy<ISettingsDialogPresenter>(createPresenter);
-            }
-
-            public void EditData<TViewModel>(string editDialogCaption, TViewModel viewModel, Action<TViewModel> processChanges,
-                IBlockingQueue<EditingViewModel<TViewModel>> editStartedQueue)
-                where TViewModel : IValidable
-            {
-                _presenter.Value.EditData(editDialogCaption, viewModel, processChanges, editStartedQueue);
-            }
-
-            public void EditPersistedData<TModel, TViewModel>(string editDialogCaption, string loadDataMessage, Func<TModel> loadData,
-                Action<TModel> saveData, Func<TModel, TViewModel> createViewModel, Func<TModel, ValidationResult> validate,
-                Func<System.Action> processChanges, IBlockingQueue<EditingViewModel<TViewModel>> editStartedQueue)
-                where TViewModel : IValidable
-            {
-                _presenter.Value.EditPersistedData(editDialogCaption, loadDataMessage, loadData, saveData, createViewModel, validate, processChanges,
-                    editStartedQueue);
-            }
         }
     }
 }

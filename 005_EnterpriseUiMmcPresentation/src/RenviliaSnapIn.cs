@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Windows;
 using Common;
 using Common.ActiveDirectoryConfigurationStorage;
@@ -14,6 +15,7 @@ using Enterprise.Common.Helpers;
 using Enterprise.Common.Localizing;
 using Enterprise.Common.Logging;
 using Enterprise.Common.Logging.ExecutionContext;
+using Enterprise.Common.Threading;
 using Enterprise.Common.Ui;
 using Enterprise.Common.XmlSerialization;
 using Enterprise.Configuration;
@@ -25,10 +27,12 @@ using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Configuration.Subsets.Dlp.Updates;
 using Enterprise.Configuration.Subsets.Subsets;
 using Enterprise.Configuration.UpdateNotifications;
+using Enterprise.Configuration.Validation;
 using Enterprise.Ui.Mmc.ConnectionManagement;
 using Enterprise.Ui.Mmc.HelpPresenting;
 using Enterprise.Ui.Mmc.InputServices;
 using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
+using Enterprise.Ui.Mmc.Presentation.Commands;
 using Enterprise.Ui.Mmc.Presentation.InputServices;
 using Enterprise.Ui.Mmc.Presentation.Dialogs;
 using Enterprise.Ui.Mmc.Presentation.MmcActions;
@@ -186,6 +190,7 @@ namespace Enterprise.Ui.Mmc.Presentation
             serverNode.Children.Add(CreateDlpIncidentsNode(connection, dlpSettingsContainer));
             serverNode.Children.Add(CreateDlpReportsNode(connection, dlpSettingsContainer));
             serverNode.Children.Add(CreateLicensingNode(connection));
+            serverNode.ActionsPaneItems.Add(CreateUpdaterSettingsAction(connection));
             return serverNode;
         }
 
@@ -219,6 +224,41 @@ namespace Enterprise.Ui.Mmc.Presentation
             return container;
         }
 
+        /// <summary>
+        /// Loads a screen's data from its server off the console's thread; the load puts the data in on the console's
+        /// thread. A load that fails is shown to the user, and the screen keeps what it showed.
+        /// </summary>
+        private void LoadInBackground(System.Action load)
+        {
+            ThreadPool.QueueUserWorkItem(state => ExceptionHandling.CriticalExceptionSafeHandle(load, _messageBoxPresenter.PresentError));
+        }
+
+        /// <summary>
+        /// The screen's action that loads its data from the server again.
+        /// </summary>
+        private MmcAction CreateRefreshAction(System.Action refresh)
+        {
+            return new MmcAction(_resourceProvider.GetString_SnapIn_Refresh(), _resourceProvider.GetString_SnapIn_RefreshDescription(), "Refresh")
+            {
+                Command = new CommandSkeleton(refresh)
+            };
+        }
+
+        /// <summary>
+        /// A settings dialog's presenter, with the views of the view factory; made when its first dialog is shown (see
+        /// <see cref="DeferredSettingsDialogPresenter"/>).
+        /// </summary>
+        private ISettingsDialogPresenter CreateSettingsDialogPresenter(IViewFactory viewFactory)
+        {
+            return new SettingsDialogPresenter(_commonUiServices.TrackableAsyncOperationPerformer, _resourceProvider, _commonUiServices.HelpExecuter,
+                viewFactory, _commonUiServices.DialogPresenter, CreateDataEditDialogPresenter());
+        }
+
+        private IDataEditDialogPresenter CreateDataEditDialogPresenter()
+        {
+            return new DataEditDialogPresenter(_commonUiServices.HelpExecuter, _commonUiServices.DialogPresenter, new EditingDialogFactory(), true);
+        }
+
         private static FormViewDescription CreateViewDescription(string displayName, MmcPaneView paneView)
         {
             return new FormViewDescription
@@ -236,6 +276,36 @@ namespace Enterprise.Ui.Mmc.Presentation
         private static string GetConsoleFolder(Environment.SpecialFolder specialFolder)
         {
             return Path.Combine(Environment.GetFolderPath(specialFolder), "Daldario Lab", "RENVILIA Console");
+        }
+
+        /// <summary>
+        /// A settings dialog presenter made when a dialog is first shown: its views are WPF's, whose assemblies a
+        /// console without WPF does not have, so composing a screen does not name them.
+        /// </summary>
+        private sealed class DeferredSettingsDialogPresenter : ISettingsDialogPresenter
+        {
+            private readonly Lazy<ISettingsDialogPresenter> _presenter;
+
+            public DeferredSettingsDialogPresenter(Func<ISettingsDialogPresenter> createPresenter)
+            {
+                _presenter = new Lazy<ISettingsDialogPresenter>(createPresenter);
+            }
+
+            public void EditData<TViewModel>(string editDialogCaption, TViewModel viewModel, Action<TViewModel> processChanges,
+                IBlockingQueue<EditingViewModel<TViewModel>> editStartedQueue)
+                where TViewModel : IValidable
+            {
+                _presenter.Value.EditData(editDialogCaption, viewModel, processChanges, editStartedQueue);
+            }
+
+            public void EditPersistedData<TModel, TViewModel>(string editDialogCaption, string loadDataMessage, Func<TModel> loadData,
+                Action<TModel> saveData, Func<TModel, TViewModel> createViewModel, Func<TModel, ValidationResult> validate,
+                Func<System.Action> processChanges, IBlockingQueue<EditingViewModel<TViewModel>> editStartedQueue)
+                where TViewModel : IValidable
+            {
+                _presenter.Value.EditPersistedData(editDialogCaption, loadDataMessage, loadData, saveData, createViewModel, validate, processChanges,
+                    editStartedQueue);
+            }
         }
     }
 }

@@ -12,10 +12,17 @@ using System.ServiceModel;
 using System.Threading;
 using Common;
 using Enterprise.Common.Licensing;
+using Enterprise.Configuration;
 using Enterprise.Configuration.Transport;
 using Enterprise.Pelnelix.Interfaces.Licensing;
 using Enterprise.Scanning.Common.Dlp.Fingerprinting;
 using Enterprise.Scanning.Dlp;
+using Enterprise.Statistics.Reports;
+using Enterprise.Statistics.Reports.Dlp;
+using Enterprise.Statistics.Reports.Dlp.DetailedIncidents;
+using Enterprise.Statistics.Reports.Dlp.DlpKpiReport;
+using Enterprise.Statistics.Reports.Dlp.PoliciesStatistics;
+using Enterprise.Statistics.Reports.Dlp.UsersStatistics;
 using StringResources;
 
 namespace ServerStandIn
@@ -30,9 +37,9 @@ namespace ServerStandIn
 
             var resources = new StringResourcesProviderFactory().CreateResourceProvider(CultureInfo.GetCultureInfo("en-US"));
             var configuration = new ServerConfiguration(folder, resources);
-            var services = new ServerServices(seed, configuration.SettingsService);
-            services.KeepDlpCategoriesIn(configuration.ConfigurationManager, configuration.ObjectCreator);
+            var services = new ServerServices(seed, configuration.SettingsService, configuration.ConfigurationManager, configuration.ObjectCreator);
             var incidents = new SeededIncidents(Path.Combine(seed, "Incidents"));
+            services.ServeDlpReports(configuration.SubsetSerializer, Path.Combine(folder, "Reports"), Path.Combine(seed, "Incidents", "incidents.xml"));
             Console.WriteLine("Seeded: {0} DLP incidents, {1} with an attached object.", incidents.Count, incidents.AttachedObjectsCount);
 
             string serverName = ConfigurationManager.AppSettings["ServerName"];
@@ -42,7 +49,9 @@ namespace ServerStandIn
             // One binding for all the endpoints: Mono opens a listener for each binding and cannot share the port.
             var binding = describer.CreateBinding();
             foreach (Type contract in new[] { typeof(ISettingsService), typeof(ILicensingStatusProvider), typeof(ILicensingPdkFacade),
-                typeof(ISdfCategoryManager), typeof(IQuoteFingerprintingCategoryManager), typeof(IFingerprintCategoryManager<TemplateFingerprintCategorySettings>) })
+                typeof(ISdfCategoryManager), typeof(IQuoteFingerprintingCategoryManager), typeof(IFingerprintCategoryManager<TemplateFingerprintCategorySettings>),
+                typeof(IDlpIncidentsDetailedReportCreator), typeof(IDlpUsersStatisticsReportCreator), typeof(IDlpKpiReportCreator),
+                typeof(IDlpPoliciesStatisticsReportCreator), typeof(IDlpReportGenerationTaskRunner), typeof(IReportDataProvider), typeof(IDlpReadyReportDeleter) })
             {
                 // The endpoint keeps the console's address, which its messages are sent to, and listens behind the relay.
                 Uri address = describer.CreateEndpointAddress(contract).Uri;

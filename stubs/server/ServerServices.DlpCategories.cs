@@ -31,19 +31,7 @@ namespace ServerStandIn
 
         private readonly ConcurrentDictionary<Guid, LongOperationState> _sdfOperations = new ConcurrentDictionary<Guid, LongOperationState>();
         private readonly ConcurrentDictionary<Guid, FingerprintImport> _fingerprintImports = new ConcurrentDictionary<Guid, FingerprintImport>();
-        private readonly object _categoryListsLock = new object();
-        private IConfigurationManager _categoryLists;
-        private IObjectCreator _objectCreator;
-
-        /// <summary>
-        /// Keeps the categories in the lists of the server's configuration, whose items the object creator makes.
-        /// </summary>
-        public void KeepDlpCategoriesIn(IConfigurationManager configurationManager, IObjectCreator objectCreator)
-        {
-            _categoryLists = configurationManager;
-            _objectCreator = objectCreator;
-        }
-
+        private readonly object _configurationLock = new object();
         public Guid RegisterOperation()
         {
             var operationId = Guid.NewGuid();
@@ -266,8 +254,8 @@ namespace ServerStandIn
 
         private IEnumerable<IDlpCategory> GetAllCategories()
         {
-            return _categoryLists.Load<IDlpQuoteFingerprintingCentralizedCategoryListSubset>().Items.Cast<IDlpCategory>()
-                .Concat(_categoryLists.Load<IDlpTemplateFingerprintingCentralizedCategoryListSubset>().Items);
+            return _configuration.Load<IDlpQuoteFingerprintingCentralizedCategoryListSubset>().Items.Cast<IDlpCategory>()
+                .Concat(_configuration.Load<IDlpTemplateFingerprintingCentralizedCategoryListSubset>().Items);
         }
 
         /// <summary>
@@ -330,9 +318,9 @@ namespace ServerStandIn
             where TListSubset : IItemsSubset<TCategory>
             where TCategory : IDlpCategory
         {
-            lock (_categoryListsLock)
+            lock (_configurationLock)
             {
-                var list = _categoryLists.Load<TListSubset>();
+                var list = _configuration.Load<TListSubset>();
                 TCategory category = list.Items.SingleOrDefault(item => item.Id == categoryId);
                 if (category == null)
                 {
@@ -348,7 +336,7 @@ namespace ServerStandIn
                 }
 
                 modify(category);
-                _categoryLists.Save(list);
+                _configuration.Save(list);
             }
         }
 
@@ -356,16 +344,16 @@ namespace ServerStandIn
             where TListSubset : IItemsSubset<TCategory>
             where TCategory : IDlpCategory
         {
-            lock (_categoryListsLock)
+            lock (_configurationLock)
             {
-                var list = _categoryLists.Load<TListSubset>();
+                var list = _configuration.Load<TListSubset>();
                 foreach (TCategory category in list.Items.Where(item => item.Id == categoryId).ToArray())
                 {
                     list.Items.Remove(category);
                     Console.WriteLine("DLP: removed the category \"{0}\".", category.Name);
                 }
 
-                _categoryLists.Save(list);
+                _configuration.Save(list);
             }
         }
 

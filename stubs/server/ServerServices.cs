@@ -1,5 +1,6 @@
 using System.IO;
 using System.ServiceModel;
+using Enterprise.Configuration;
 using Enterprise.Configuration.Transport;
 
 namespace ServerStandIn
@@ -13,12 +14,18 @@ namespace ServerStandIn
     public sealed partial class ServerServices : ISettingsService
     {
         private readonly ISettingsService _settings;
+        private readonly IConfigurationManager _configuration;
+        private readonly IObjectCreator _objectCreator;
 
         /// <param name="seed">The folder of the seeded data.</param>
         /// <param name="settings">The settings service over the server's configuration.</param>
-        public ServerServices(string seed, ISettingsService settings)
+        /// <param name="configuration">The server's configuration, which the services keep their lists in.</param>
+        /// <param name="objectCreator">Makes the subsets and their items.</param>
+        public ServerServices(string seed, ISettingsService settings, IConfigurationManager configuration, IObjectCreator objectCreator)
         {
             _settings = settings;
+            _configuration = configuration;
+            _objectCreator = objectCreator;
             LoadLicensingState(Path.Combine(seed, "licensing.xml"));
         }
 
