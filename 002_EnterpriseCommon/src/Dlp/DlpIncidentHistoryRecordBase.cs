@@ -8,6 +8,7 @@ namespace Enterprise.Common.Dlp
     /// An entry of an incident's history: when, by whom, what (its body) and the author's comment.
     /// </summary>
     [XmlInclude(typeof(DlpIncidentArchivedHistoryRecord))]
+    [XmlInclude(typeof(DlpIncidentStatusChangedHistoryRecord))]
     public abstract class DlpIncidentHistoryRecordBase
     {
         public DateTime DateTime { get; set; }

@@ -21,5 +21,16 @@ namespace Enterprise.Common.Dlp
                 ArchiveFilePath = archiveFilePath
             };
         }
+
+        public DlpIncidentHistoryRecordBase CreateIncidentStatusChangedHistoryRecord(string author, DlpIncidentStatus status, string comment)
+        {
+            return new DlpIncidentStatusChangedHistoryRecord
+            {
+                DateTime = _currentTimeProvider.GetCurrentUtcTime(),
+                Author = author,
+                Status = status,
+                Comment = comment
+            };
+        }
     }
 }

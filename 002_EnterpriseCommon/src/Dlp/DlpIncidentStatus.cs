@@ -8,11 +8,22 @@ namespace Enterprise.Common.Dlp
     [EnumLocalizerType(typeof(DlpIncidentStatusLocalizer))]
     public enum DlpIncidentStatus
     {
+        [LocalizationId("DlpIncidents_Status_New")]
         New,
+
+        [LocalizationId("DlpIncidents_Status_InProgress")]
         InProgress,
+
+        [LocalizationId("DlpIncidents_Status_FalsePositive")]
         FalsePositive,
+
+        [LocalizationId("DlpIncidents_Status_NotAnIncident")]
         InvalidIncident,
+
+        [LocalizationId("DlpIncidents_Status_ResolvedIssue")]
         Resolved,
+
+        [LocalizationId("DlpIncidents_Status_ClosedByOtherReason")]
         Closed
     }
 }

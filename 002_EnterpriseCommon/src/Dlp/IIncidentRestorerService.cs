@@ -7,6 +7,7 @@ namespace Enterprise.Common.Dlp
     /// </summary>
     [ServiceContract]
     [ServiceKnownType(typeof(DlpIncidentArchivedHistoryRecord))]
+    [ServiceKnownType(typeof(DlpIncidentStatusChangedHistoryRecord))]
     public interface IIncidentRestorerService<TIncident> where TIncident : DlpIncidentBase
     {
         /// <summary>

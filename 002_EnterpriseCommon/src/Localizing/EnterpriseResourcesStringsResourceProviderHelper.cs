@@ -1251,6 +1251,11 @@ namespace Enterprise.Common.Localizing
             return resourceProvider.GetString("DlpIncidentDetails_ClipboardHistoryHeader");
         }
 
+        public static string GetString_DlpIncidentDetails_CreationHistoryRecord(this IResourceProvider resourceProvider, object arg0, object arg1)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidentDetails_CreationHistoryRecord"), arg0, arg1);
+        }
+
         public static string GetString_DlpIncidentFilter_IncidentNumberIsIncorrect(this IResourceProvider resourceProvider)
         {
             return resourceProvider.GetString("DlpIncidentFilter_IncidentNumberIsIncorrect");
@@ -1341,6 +1346,11 @@ namespace Enterprise.Common.Localizing
             return resourceProvider.GetString("DlpIncidentsBackup_ArchiveFilePathNotSpecified");
         }
 
+        public static string GetString_DlpIncidentsBackup_BackupWizardTitle(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentsBackup_BackupWizardTitle");
+        }
+
         public static string GetString_DlpIncidentsBackup_FromDataShouldBeBeforeToDate(this IResourceProvider resourceProvider)
         {
             return resourceProvider.GetString("DlpIncidentsBackup_FromDataShouldBeBeforeToDate");
@@ -1351,9 +1361,24 @@ namespace Enterprise.Common.Localizing
             return string.Format(resourceProvider.GetString("DlpIncidentsBackup_NumberOfIncidentsWarning"), arg0);
         }
 
+        public static string GetString_DlpIncidentsBackup_RestoreWizardTitle(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentsBackup_RestoreWizardTitle");
+        }
+
         public static string GetString_DlpIncidentsDefaultFilters_ByThisCategory(this IResourceProvider resourceProvider)
         {
             return resourceProvider.GetString("DlpIncidentsDefaultFilters_ByThisCategory");
+        }
+
+        public static string GetString_DlpIncidentsDefaultFilters_ByThisPolicy(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidentsDefaultFilters_ByThisPolicy");
+        }
+
+        public static string GetString_DlpIncidents_AttachedObjectNotFound(this IResourceProvider resourceProvider)
+        {
+            return resourceProvider.GetString("DlpIncidents_AttachedObjectNotFound");
         }
 
         public static string GetString_DlpIncidents_BriefStatistics(this IResourceProvider resourceProvider, object arg0, object arg1, object arg2)
@@ -1404,6 +1429,11 @@ namespace Enterprise.Common.Localizing
         public static string GetString_DlpIncidents_StatusChangeCommentTextIsTooLong(this IResourceProvider resourceProvider, object arg0)
         {
             return string.Format(resourceProvider.GetString("DlpIncidents_StatusChangeCommentTextIsTooLong"), arg0);
+        }
+
+        public static string GetString_DlpIncidents_StatusChangedHistoryRecordBody(this IResourceProvider resourceProvider, object arg0)
+        {
+            return string.Format(resourceProvider.GetString("DlpIncidents_StatusChangedHistoryRecordBody"), arg0);
         }
 
         public static string GetString_DlpIncidents_StatusUpdateDialogCaption(this IResourceProvider resourceProvider)
