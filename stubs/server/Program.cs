@@ -29,13 +29,14 @@ namespace ServerStandIn
             var configuration = new ServerConfiguration(folder, resources);
             var services = new ServerServices(seed, configuration.SettingsService);
             var incidents = new SeededIncidents(Path.Combine(seed, "Incidents"));
+            services.LoadIncidents(incidents);
             Console.WriteLine("Seeded: {0} DLP incidents, {1} with an attached object.", incidents.Count, incidents.AttachedObjectsCount);
 
             var describer = new WatchdogTcpEndpointDescriber(ConfigurationManager.AppSettings["ServerName"]);
             var host = new ServiceHost(services);
             // One binding for all the endpoints: Mono opens a listener for each binding and cannot share the port.
             var binding = describer.CreateBinding();
-            foreach (Type contract in new[] { typeof(ISettingsService), typeof(ILicensingStatusProvider), typeof(ILicensingPdkFacade) })
+            foreach (Type contract in new[] { typeof(ISettingsService), typeof(ILicensingStatusProvider), typeof(ILicensingPdkFacade), typeof(Enterprise.Backup.MetadataStore.IMetadataProvider), typeof(Enterprise.Scanning.Dlp.Incidents.IDlpIncidentsUpdater), typeof(Enterprise.Common.Dlp.IDlpIncidentDeleter), typeof(Enterprise.Common.FileStorageRemoteInterfaces.IFileContentProvider), typeof(Enterprise.Common.FileStorageRemoteInterfaces.IDlpIncidentFileContentProvider), typeof(Enterprise.Common.Dlp.IIncidentRestorerService<Renvilia.Dlp.Incidents.DlpIncident>), typeof(Enterprise.Common.Dlp.IDlpIncidentArchivingEventLogger) })
             {
                 host.AddServiceEndpoint(contract, binding, describer.CreateEndpointAddress(contract).Uri);
                 Console.WriteLine("Listens: {0}", describer.CreateEndpointAddress(contract).Uri);
