@@ -20,7 +20,6 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
     public sealed class RenviliaDlpIncidentDetailsViewModel : DlpIncidentDetailsViewModelBase<DlpIncident, RenviliaDlpIncidentViewModel>
     {
         private readonly IResourceProvider _resourceProvider;
-        private readonly RenviliaDlpIncidentTextBuilder _textBuilder;
         private readonly IComponentLogger _logger;
 
         public RenviliaDlpIncidentDetailsViewModel(
@@ -35,13 +34,11 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
             IConfirmationRequester confirmationRequester,
             IUserNotifier userNotifier,
             IDataEditDialogPresenter dataEditDialogPresenter,
-            RenviliaDlpIncidentTextBuilder textBuilder,
             IComponentLogger logger)
             : base(incidentsUpdater, incidentMetadataId, pageableViewModel, incidentsFileSaver, resourceProvider, helpExecuter,
                 asyncOperationPerformer, dlpDetectionContextPartsExtractor, confirmationRequester, userNotifier, dataEditDialogPresenter)
         {
             _resourceProvider = resourceProvider;
-            _textBuilder = textBuilder;
             _logger = logger;
         }
 
@@ -81,9 +78,12 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
                 incident.IncidentDisplayId, incident.Model.FileName));
         }
 
+        /// <summary>
+        /// The text builder takes its colours from WPF's resources, so it is made only when the text is asked for.
+        /// </summary>
         protected override DlpIncidentText GetDlpIncidentTextPresentation()
         {
-            return _textBuilder.GetText(this);
+            return new RenviliaDlpIncidentTextBuilder(_resourceProvider).GetText(this);
         }
     }
 }
