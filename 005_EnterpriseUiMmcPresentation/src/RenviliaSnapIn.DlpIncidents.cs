@@ -107,7 +107,14 @@ namespace Enterprise.Ui.Mmc.Presentation
                 new DlpIncidentsBackupAndRestoreWizardPresenter(_commonUiServices.DialogPresenter, restoreWizardFactory.CreateWizard,
                     _resourceProvider.GetString_DlpIncidentsBackup_RestoreWizardTitle()),
                 filtersViewModel);
-            return CreateScreenNode(_resourceProvider.GetString_SnapIn_DlpIncidentsNodeName(), pane, host => new DlpIncidentsPane { DataContext = pane });
+            // The pane reloads its page when the page changes; a filter applied on the first page, and the view shown,
+            // load it too.
+            filtersViewModel.FiltersApplied += filteringExpression => pageableViewModel.ReloadPage();
+            return CreateScreenNode(_resourceProvider.GetString_SnapIn_DlpIncidentsNodeName(), pane, host =>
+            {
+                pageableViewModel.ReloadPage();
+                return new DlpIncidentsPane { DataContext = pane };
+            });
         }
 
         private static bool IsWpfLoadable()

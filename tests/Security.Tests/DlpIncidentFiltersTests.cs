@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Enterprise.Backup.MetadataStore.MetadataFiltering;
 using Enterprise.Common.Dlp;
+using Enterprise.Common.Localizing;
 using Enterprise.Configuration.Subsets.Ui.Mmc.Filters;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Controls.MetadataStoreFilters;
@@ -39,7 +40,7 @@ namespace Security.Tests
         [Fact]
         public void TheListMatchesEverythingUntilCriteriaAreAddedThenAllOfThemAtOnce()
         {
-            var filters = new FiltersViewModel(new FilterFactory(Clock), new NoSavedFilters());
+            var filters = new FiltersViewModel(new RenviliaIncidentFilterExpressionFactory(ResourceProvider.Default, Clock), new NoSavedFilters());
             var applied = new List<MetadataFilteringExpression>();
             filters.FiltersApplied += applied.Add;
 

@@ -1,31 +1,21 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Enterprise.Common;
 using Enterprise.Common.Dlp;
-using Enterprise.Common.Localizing;
 using Enterprise.Common.Threading;
 using Enterprise.Common.Ui;
-using Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Controls.MetadataStoreFilters;
 
 namespace Security.Tests
 {
     /// <summary>
-    /// What the incidents list, its filters and its pane stand on: an incident of no kind of its own, the filters'
-    /// factory with no saved filters, and executers that run each job at once.
+    /// What the incidents list, its filters and its pane stand on: an incident of no kind of its own, no saved filters,
+    /// and executers that run each job at once.
     /// </summary>
     internal static class DlpIncidentsFakes
     {
         internal sealed class Incident : DlpIncidentBase
         {
-        }
-
-        internal sealed class FilterFactory : IncidentFilterExpressionFactoryBase<Incident>
-        {
-            public FilterFactory(ICurrentTimeProvider timeProvider) : base(ResourceProvider.Default, timeProvider)
-            {
-            }
         }
 
         internal sealed class NoSavedFilters : IFiltersSerializer

@@ -231,7 +231,7 @@ namespace Security.Tests
         private sealed class Filters : DlpIncidentsFiltersViewModel<Incident>
         {
             public Filters()
-                : base(new FilterFactory(null), new NoSavedFilters(), Enterprise.Common.Localizing.ResourceProvider.Default)
+                : base(new RenviliaIncidentFilterExpressionFactory(Enterprise.Common.Localizing.ResourceProvider.Default, null), new NoSavedFilters(), Enterprise.Common.Localizing.ResourceProvider.Default)
             {
             }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using Enterprise.Common.Localizing;
 
@@ -9,6 +10,8 @@ namespace Enterprise.Common.Dlp
     /// </summary>
     [XmlInclude(typeof(DlpIncidentArchivedHistoryRecord))]
     [XmlInclude(typeof(DlpIncidentStatusChangedHistoryRecord))]
+    [KnownType(typeof(DlpIncidentArchivedHistoryRecord))]
+    [KnownType(typeof(DlpIncidentStatusChangedHistoryRecord))]
     public abstract class DlpIncidentHistoryRecordBase
     {
         public DateTime DateTime { get; set; }
