@@ -66,7 +66,7 @@ namespace Enterprise.Ui.Mmc.Presentation
                 _resourceProvider, new LocalFileOperations(), _resourceProvider.GetString_DlpIncidents_AttachedObjectNotFound());
             // The status dialog's presenter names WPF's views in virtual methods, which Mono cannot load: there the
             // incidents' status dialog does not open, and the rest of the screen works without it.
-            IDataEditDialogPresenter dataEditDialogPresenter = IsWpfLoadable() ? CreateIncidentsDataEditDialogPresenter() : null;
+            IDataEditDialogPresenter dataEditDialogPresenter = IsWpfLoadable() ? CreateDataEditDialogPresenter() : null;
             var detectionContextPartsExtractor = new DlpDetectionContextPartsExtractor();
             Func<RenviliaDlpIncidentViewModel, RenviliaDlpIncidentDetailsViewModel> createDetails = incident =>
                 new RenviliaDlpIncidentDetailsViewModel(incidentsUpdater, incident.MetadataId, pageableViewModel, fileSaver, _resourceProvider,
@@ -120,11 +120,6 @@ namespace Enterprise.Ui.Mmc.Presentation
         private static bool IsWpfLoadable()
         {
             return Type.GetType("System.Windows.FrameworkElement, PresentationFramework, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35") != null;
-        }
-
-        private IDataEditDialogPresenter CreateIncidentsDataEditDialogPresenter()
-        {
-            return new DataEditDialogPresenter(_commonUiServices.HelpExecuter, _commonUiServices.DialogPresenter, new EditingDialogFactory(), true);
         }
 
         /// <summary>
