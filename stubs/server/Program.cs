@@ -11,18 +11,22 @@ using System.IO;
 using System.ServiceModel;
 using System.Threading;
 using Common;
+using Enterprise.Backup.MetadataStore;
+using Enterprise.Common.Dlp;
+using Enterprise.Common.FileStorageRemoteInterfaces;
 using Enterprise.Common.Licensing;
-using Enterprise.Configuration;
 using Enterprise.Configuration.Transport;
 using Enterprise.Pelnelix.Interfaces.Licensing;
 using Enterprise.Scanning.Common.Dlp.Fingerprinting;
 using Enterprise.Scanning.Dlp;
+using Enterprise.Scanning.Dlp.Incidents;
 using Enterprise.Statistics.Reports;
 using Enterprise.Statistics.Reports.Dlp;
 using Enterprise.Statistics.Reports.Dlp.DetailedIncidents;
 using Enterprise.Statistics.Reports.Dlp.DlpKpiReport;
 using Enterprise.Statistics.Reports.Dlp.PoliciesStatistics;
 using Enterprise.Statistics.Reports.Dlp.UsersStatistics;
+using Renvilia.Dlp.Incidents;
 using StringResources;
 
 namespace ServerStandIn
@@ -40,6 +44,7 @@ namespace ServerStandIn
             var services = new ServerServices(seed, configuration.SettingsService, configuration.ConfigurationManager, configuration.ObjectCreator);
             var incidents = new SeededIncidents(Path.Combine(seed, "Incidents"));
             services.ServeDlpReports(configuration.SubsetSerializer, Path.Combine(folder, "Reports"), Path.Combine(seed, "Incidents", "incidents.xml"));
+            services.LoadIncidents(incidents);
             Console.WriteLine("Seeded: {0} DLP incidents, {1} with an attached object.", incidents.Count, incidents.AttachedObjectsCount);
 
             string serverName = ConfigurationManager.AppSettings["ServerName"];
@@ -51,7 +56,9 @@ namespace ServerStandIn
             foreach (Type contract in new[] { typeof(ISettingsService), typeof(ILicensingStatusProvider), typeof(ILicensingPdkFacade),
                 typeof(ISdfCategoryManager), typeof(IQuoteFingerprintingCategoryManager), typeof(IFingerprintCategoryManager<TemplateFingerprintCategorySettings>),
                 typeof(IDlpIncidentsDetailedReportCreator), typeof(IDlpUsersStatisticsReportCreator), typeof(IDlpKpiReportCreator),
-                typeof(IDlpPoliciesStatisticsReportCreator), typeof(IDlpReportGenerationTaskRunner), typeof(IReportDataProvider), typeof(IDlpReadyReportDeleter) })
+                typeof(IDlpPoliciesStatisticsReportCreator), typeof(IDlpReportGenerationTaskRunner), typeof(IReportDataProvider), typeof(IDlpReadyReportDeleter),
+                typeof(IMetadataProvider), typeof(IDlpIncidentsUpdater), typeof(IDlpIncidentDeleter), typeof(IFileContentProvider),
+                typeof(IDlpIncidentFileContentProvider), typeof(IIncidentRestorerService<DlpIncident>), typeof(IDlpIncidentArchivingEventLogger) })
             {
                 // The endpoint keeps the console's address, which its messages are sent to, and listens behind the relay.
                 Uri address = describer.CreateEndpointAddress(contract).Uri;

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using Enterprise.Common.Localizing;
 
@@ -8,6 +9,9 @@ namespace Enterprise.Common.Dlp
     /// An entry of an incident's history: when, by whom, what (its body) and the author's comment.
     /// </summary>
     [XmlInclude(typeof(DlpIncidentArchivedHistoryRecord))]
+    [XmlInclude(typeof(DlpIncidentStatusChangedHistoryRecord))]
+    [KnownType(typeof(DlpIncidentArchivedHistoryRecord))]
+    [KnownType(typeof(DlpIncidentStatusChangedHistoryRecord))]
     public abstract class DlpIncidentHistoryRecordBase
     {
         public DateTime DateTime { get; set; }
