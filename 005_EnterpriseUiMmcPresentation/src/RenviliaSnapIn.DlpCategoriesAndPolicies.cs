@@ -135,8 +135,7 @@ namespace Enterprise.Ui.Mmc.Presentation
         private IEntityRequester<IDlpKeywordsCategory> CreateKeywordsCategoryRequester(IDlpSettingsContainer settingsContainer)
         {
             return new DlpKeywordsCategorySettingsRequester(_resourceProvider.GetString_DlpCategory_KeywordsCategory(), _resourceProvider,
-                _helpPresenter, settingsContainer, new XmlSubsetSerializerProvider(_subsetTypeManager,
-                    new XmlSerializersCache(new NullableTypesSupportingXmlSerializersProvider(new StoredXmlSerializersProvider("StoredSerializers")))),
+                _helpPresenter, settingsContainer, _xmlSubsetSerializerProvider,
                 _subsetTypeManager, CreateDataEditDialogPresenter(), new EmptyQueue<EditingViewModel<DlpKeywordsCategorySettingsViewModel>>());
         }
 

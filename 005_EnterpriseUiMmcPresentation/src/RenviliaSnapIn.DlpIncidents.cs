@@ -45,7 +45,7 @@ namespace Enterprise.Ui.Mmc.Presentation
             var incidentsUpdater = connection.Provider.GetService<IDlpIncidentsUpdater>();
             var incidentDeleter = connection.Provider.GetService<IDlpIncidentDeleter>();
             var commonServices = _commonUiServices.CommonServices;
-            var xmlSerializerProvider = new XmlSerializersCache(new StoredXmlSerializersProvider("StoredSerializers"));
+            var xmlSerializerProvider = _xmlSerializerProvider;
 
             var incidentArguments = new IncidentArguments(
                 new EnumValueAttributeBasedValueLocalizer<DlpIncidentAction>(_resourceProvider),

@@ -48,20 +48,19 @@ namespace Enterprise.Ui.Mmc.Presentation
         {
             IConfigurationManager configuration = connection.ConfigurationManager;
             var currentTimeProvider = _commonUiServices.CommonServices.CurrentTimeProvider;
-            var xmlSerializerProvider = new XmlSerializersCache(new NullableTypesSupportingXmlSerializersProvider(new StoredXmlSerializersProvider("StoredSerializers")));
-            var subsetSerializerProvider = new XmlSubsetSerializerProvider(_subsetTypeManager, xmlSerializerProvider);
+            var xmlSerializerProvider = _xmlSerializerProvider;
+            var subsetSerializerProvider = _xmlSubsetSerializerProvider;
             var timeZoneManager = new TimeZoneInfoSubsetManager(_subsetTypeManager, currentTimeProvider);
             var taskSettingsUpdatedInterceptor = new DlpReportsTaskSettingsUpdatedInterceptor(currentTimeProvider, timeZoneManager);
             System.Action loadTaskLists;
             var taskLists = CreateReportGenerationTaskListContainer(connection, out loadTaskLists);
             // The ready reports are the server's: it adds one when it runs a task, so the list is read from the server
             // itself, not from the console's cache of its subsets.
-            var readyReportsLoader = new RemoteConfigurationManagerFactory(null, subsetSerializerProvider, _subsetTypeManager);
             DlpReportsListViewModel readyReports = null;
             System.Action reloadReadyReports = () =>
             {
-                var list = readyReportsLoader.GetConfigurationManager(connection.Provider.GetService<ISettingsService>(), new SubsetUpdatingNotifier())
-                    .Load<IDlpReadyReportSubset>();
+                var list = new RemoteConfigManager(connection.Provider.GetService<ISettingsService>(), subsetSerializerProvider, new SubsetUpdatingNotifier(),
+                    _subsetTypeManager).Load<IDlpReadyReportSubset>();
                 _uiJobExecuter.Add(() => readyReports.Settings = list);
             };
 

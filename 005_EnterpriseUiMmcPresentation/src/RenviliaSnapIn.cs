@@ -67,6 +67,8 @@ namespace Enterprise.Ui.Mmc.Presentation
         private readonly IComponentLogger _logger = new EmptyComponentLogger();
         private ServerConnectionManager _serverConnectionManager;
         private ISubsetTypeManager _subsetTypeManager;
+        private IXmlSerializerProvider _xmlSerializerProvider;
+        private IXmlSubsetSerializerProvider _xmlSubsetSerializerProvider;
         private IDirectoryEntryFactory _directoryEntryFactory;
         private IUiJobExecuter _uiJobExecuter;
         private MessageBoxPresenter _messageBoxPresenter;
@@ -89,8 +91,9 @@ namespace Enterprise.Ui.Mmc.Presentation
             var subsetTypeManager = new SubsetTypeManager();
             _subsetTypeManager = subsetTypeManager;
             var subsetDescriptionProvider = new SubsetDescriptionProvider();
-            var xmlSubsetSerializerProvider = new XmlSubsetSerializerProvider(subsetTypeManager,
-                new XmlSerializersCache(new NullableTypesSupportingXmlSerializersProvider(new StoredXmlSerializersProvider("StoredSerializers"))));
+            _xmlSerializerProvider = new XmlSerializersCache(new NullableTypesSupportingXmlSerializersProvider(new StoredXmlSerializersProvider("StoredSerializers")));
+            var xmlSubsetSerializerProvider = new XmlSubsetSerializerProvider(subsetTypeManager, _xmlSerializerProvider);
+            _xmlSubsetSerializerProvider = xmlSubsetSerializerProvider;
             var storageParameters = new SerializableConfigurationStorageFactoryParameters(xmlSubsetSerializerProvider,
                 new CryptographyCodecProvider(new TransparentCodec(), new NotSupportedCodec()),
                 new ConfigurationLogger(new ComponentLoggerUntypedWrapper<ConfigurationEventType>(_logger, EventSeverity.Error), _resourceProvider));
