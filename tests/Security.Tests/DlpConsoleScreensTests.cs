@@ -1,16 +1,12 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
-using System.Windows.Forms;
 using Enterprise.Configuration;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Ui.Mmc.ConnectionManagement;
 using Enterprise.Ui.Mmc.Presentation;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.ViewModel;
-using Enterprise.Ui.Mmc.Presentation.MmcActions;
 using Microsoft.ManagementConsole;
 using Xunit;
 
@@ -23,16 +19,13 @@ namespace Security.Tests
     /// </summary>
     public sealed class DlpConsoleScreensTests : IDisposable
     {
-        private readonly string _userSettingsFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-        private readonly string _previousUserSettingsFolder = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly ConsoleSnapIn _console = new ConsoleSnapIn();
         private readonly ScopeNode _serverNode;
         private readonly IObjectCreator _objectCreator;
 
         public DlpConsoleScreensTests()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _userSettingsFolder);
-            var snapIn = new RenviliaSnapIn();
-            typeof(SnapIn).GetMethod("OnInitialize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(snapIn, null);
+            RenviliaSnapIn snapIn = _console.SnapIn;
             snapIn.ServerConnectionManager.AddConnection("localhost");
             _serverNode = snapIn.RootNode.Children.Single();
             // The snap-in's own subset types, which its subsets are serialized as.
@@ -41,11 +34,7 @@ namespace Security.Tests
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _previousUserSettingsFolder);
-            if (Directory.Exists(_userSettingsFolder))
-            {
-                Directory.Delete(_userSettingsFolder, true);
-            }
+            _console.Dispose();
         }
 
         [Fact]
@@ -54,7 +43,8 @@ namespace Security.Tests
             ScopeNode node = _serverNode.Children.First();
             var dashboard = Assert.IsType<DlpDashboardPaneViewModel>(node.Tag);
 
-            Refresh(node, () => dashboard.OpenedIncidentsByCategoryStatistics.Categories.Any());
+            ConsoleSnapIn.Refresh(node);
+            ConsoleSnapIn.RunUntil(() => dashboard.OpenedIncidentsByCategoryStatistics.Categories.Any());
 
             Assert.Equal(new[] { "License" }, dashboard.DlpSystemStateViewModel.Issues.Select(issue => issue.ErrorType.ToString()));
             Assert.Equal(OpenedHighPriorityIncidentsRatioDangerLevel.Yellow, dashboard.OpenedIncidentsStatistics.HighPriorityIncidentsRatioDangerLevel);
@@ -77,23 +67,10 @@ namespace Security.Tests
             keywordsCategories.Items.Add(category);
             server.Save(keywordsCategories);
 
-            Refresh(node, () => pane.DlpCategoriesAndPoliciesViewModel.DlpCategories.Any());
+            ConsoleSnapIn.Refresh(node);
+            ConsoleSnapIn.RunUntil(() => pane.DlpCategoriesAndPoliciesViewModel.DlpCategories.Any());
 
             Assert.Contains(category.Id, pane.DlpCategoriesAndPoliciesViewModel.DlpCategories.Select(item => item.Category.Id));
-        }
-
-        /// <summary>
-        /// Runs the node's Refresh action and lets the console's thread apply what it loads.
-        /// </summary>
-        private static void Refresh(ScopeNode node, Func<bool> isLoaded)
-        {
-            ((MmcPaneView)node.ViewDescriptions.First().Tag).Actions.Single(action => Equals(action.Tag, "Refresh")).Command.Execute(null);
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (!isLoaded() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
         }
     }
 }

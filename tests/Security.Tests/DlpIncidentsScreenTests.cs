@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Input;
 using Common;
@@ -40,17 +39,16 @@ namespace Security.Tests
     /// </summary>
     public sealed class DlpIncidentsScreenTests : IDisposable, IConfirmationRequester, IUserNotifier, IDialogCloser
     {
-        private readonly string _userSettingsFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-        private readonly string _previousUserSettingsFolder = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-        private readonly RenviliaSnapIn _snapIn = new RenviliaSnapIn();
+        private readonly ConsoleSnapIn _console = new ConsoleSnapIn();
+        private readonly RenviliaSnapIn _snapIn;
+        private readonly string _userSettingsFolder;
         private readonly DlpIncidentsPaneViewModel<RenviliaDlpIncidentViewModel, DlpIncident> _pane;
         private readonly IMetadataProvider _store;
 
         public DlpIncidentsScreenTests()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _userSettingsFolder);
-            Directory.CreateDirectory(_userSettingsFolder);
-            typeof(SnapIn).GetMethod("OnInitialize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_snapIn, null);
+            _snapIn = _console.SnapIn;
+            _userSettingsFolder = _console.UserSettingsFolder;
             var field = typeof(RenviliaSnapIn).GetField("_commonUiServices", BindingFlags.Instance | BindingFlags.NonPublic);
             var ui = (ICommonUiServices)field.GetValue(_snapIn);
             field.SetValue(_snapIn, new CommonUiServices(ui.CommonServices, ui.ObjectCreator, ui.TrackableAsyncOperationPerformer, ui.ReportPresenter,
@@ -63,8 +61,7 @@ namespace Security.Tests
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _previousUserSettingsFolder);
-            Directory.Delete(_userSettingsFolder, true);
+            _console.Dispose();
         }
 
         [Fact]
@@ -217,7 +214,7 @@ namespace Security.Tests
         private static void Finish(NavigationWindowViewModel wizard, Func<PageViewModel, bool> isSummary)
         {
             wizard.NextCommand.Execute(null);
-            Pump(() => isSummary(wizard.CurrentPage));
+            ConsoleSnapIn.RunUntil(() => isSummary(wizard.CurrentPage));
             wizard.NextCommand.Execute(null);
         }
 
@@ -239,20 +236,9 @@ namespace Security.Tests
             Action<DlpIncidentCounts> loaded = arrived => counts = arrived;
             _pane.PageableViewModel.IncidentCountsChanged += loaded;
             reload();
-            Pump(() => counts.HasValue);
+            ConsoleSnapIn.RunUntil(() => counts.HasValue);
             _pane.PageableViewModel.IncidentCountsChanged -= loaded;
             return counts.Value;
-        }
-
-        private static void Pump(Func<bool> done)
-        {
-            DateTime until = DateTime.UtcNow.AddSeconds(30);
-            while (!done())
-            {
-                Assert.True(DateTime.UtcNow < until, "Timed out.");
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
         }
 
         private static void Execute(object command, object parameter) => ((ICommand)command).Execute(parameter);

@@ -1,8 +1,5 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Enterprise.Common.Licensing;
 using Enterprise.Configuration;
@@ -13,7 +10,6 @@ using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.Model;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Controls.Licensing.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Dialogs;
-using Enterprise.Ui.Mmc.Presentation.MmcActions;
 using Microsoft.ManagementConsole;
 using Xunit;
 
@@ -26,17 +22,13 @@ namespace Security.Tests
     /// </summary>
     public sealed class DlpReportsScreenTests : IDisposable
     {
-        private readonly string _userSettingsFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-        private readonly string _previousUserSettingsFolder = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-        private readonly RenviliaSnapIn _snapIn = new RenviliaSnapIn();
+        private readonly ConsoleSnapIn _console = new ConsoleSnapIn();
         private readonly Timer _user = new Timer { Interval = 50 };
         private ServerConnection _connection;
         private ScopeNode _screen;
 
         public DlpReportsScreenTests()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _userSettingsFolder);
-            typeof(SnapIn).GetMethod("OnInitialize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_snapIn, null);
             // The user confirms each question and closes each report window once it shows the report.
             _user.Tick += delegate
             {
@@ -62,11 +54,7 @@ namespace Security.Tests
         public void Dispose()
         {
             _user.Dispose();
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _previousUserSettingsFolder);
-            if (Directory.Exists(_userSettingsFolder))
-            {
-                Directory.Delete(_userSettingsFolder, true);
-            }
+            _console.Dispose();
         }
 
         [Fact]
@@ -81,18 +69,18 @@ namespace Security.Tests
             task.ReportGenerationTaskScheduleSettings.ScheduleTimeZone.SerializedTimeZoneInfo = TimeZoneInfo.Utc.ToSerializedString();
             tasks.Items.Add(task);
             _connection.ConfigurationManager.Save(tasks);
-            WaitFor(() => pane.TasksViewModel.Items.Any(item => item.Name == task.Name));
+            ConsoleSnapIn.RunUntil(() => pane.TasksViewModel.Items.Any(item => item.Name == task.Name));
 
             pane.TasksViewModel.SelectItems(item => item.Name == task.Name);
             pane.TasksViewModel.LaunchTaskCommand.Execute(null);
-            WaitFor(() => pane.ReportsViewModel.Items.Any(report => report.ReportName == task.Name));
+            ConsoleSnapIn.RunUntil(() => pane.ReportsViewModel.Items.Any(report => report.ReportName == task.Name));
 
             Assert.StartsWith(task.Name + " (", ShownReport);
             pane.ReportsViewModel.SelectItems(report => report.ReportName == task.Name);
             pane.ReportsViewModel.DeleteCommand.Execute(null);
-            WaitFor(() => pane.ReportsViewModel.Items.All(report => report.ReportName != task.Name));
+            ConsoleSnapIn.RunUntil(() => pane.ReportsViewModel.Items.All(report => report.ReportName != task.Name));
             pane.TasksViewModel.DeleteTaskCommand.Execute(null);
-            WaitFor(() => pane.TasksViewModel.Items.All(item => item.Name != task.Name));
+            ConsoleSnapIn.RunUntil(() => pane.TasksViewModel.Items.All(item => item.Name != task.Name));
         }
 
         [Fact]
@@ -102,8 +90,8 @@ namespace Security.Tests
             bool shown = false;
             licensing.PropertyChanged += (sender, args) => shown |= args.PropertyName == "IsAdditionalKeyChangeable";
 
-            Refresh();
-            WaitFor(() => shown);
+            ConsoleSnapIn.Refresh(_screen);
+            ConsoleSnapIn.RunUntil(() => shown);
 
             Assert.Equal(LicenseKeyType.Absent, licensing.ActiveLicense.Key.Type);
             Assert.False(licensing.AdditionalLicense.IsExists);
@@ -112,32 +100,11 @@ namespace Security.Tests
 
         private TViewModel Connect<TViewModel>(string screen)
         {
-            _snapIn.ServerConnectionManager.AddConnection("localhost");
-            ScopeNode serverNode = _snapIn.RootNode.Children.Single();
+            _console.SnapIn.ServerConnectionManager.AddConnection("localhost");
+            ScopeNode serverNode = _console.SnapIn.RootNode.Children.Single();
             _connection = (ServerConnection)serverNode.Tag;
             _screen = serverNode.Children.Single(node => node.DisplayName == screen);
             return (TViewModel)_screen.Tag;
-        }
-
-        /// <summary>
-        /// Runs the screen's Refresh action, which loads what the screen shows as its view does when it is shown.
-        /// </summary>
-        private void Refresh()
-        {
-            ((MmcPaneView)_screen.ViewDescriptions.First().Tag).Actions.Single(action => Equals(action.Tag, "Refresh")).Command.Execute(null);
-        }
-
-        /// <summary>
-        /// Runs the console's thread, as MMC does, until the condition holds.
-        /// </summary>
-        private static void WaitFor(Func<bool> condition)
-        {
-            var time = Stopwatch.StartNew();
-            while (!condition())
-            {
-                Assert.True(time.Elapsed < TimeSpan.FromSeconds(30), "Timed out.");
-                Application.DoEvents();
-            }
         }
     }
 }

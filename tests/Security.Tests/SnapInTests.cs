@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Enterprise.Ui.Mmc.ConnectionManagement;
 using Enterprise.Ui.Mmc.Presentation;
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
@@ -16,24 +15,17 @@ namespace Security.Tests
     /// </summary>
     public sealed class SnapInTests : IDisposable
     {
-        private readonly string _userSettingsFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-        private readonly string _previousUserSettingsFolder = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-        private readonly RenviliaSnapIn _snapIn = new RenviliaSnapIn();
+        private readonly ConsoleSnapIn _console = new ConsoleSnapIn();
+        private readonly RenviliaSnapIn _snapIn;
 
         public SnapInTests()
         {
-            // Mono's folder of the user's application data.
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _userSettingsFolder);
-            typeof(SnapIn).GetMethod("OnInitialize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_snapIn, null);
+            _snapIn = _console.SnapIn;
         }
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _previousUserSettingsFolder);
-            if (Directory.Exists(_userSettingsFolder))
-            {
-                Directory.Delete(_userSettingsFolder, true);
-            }
+            _console.Dispose();
         }
 
         [Fact]
@@ -65,7 +57,7 @@ namespace Security.Tests
 
         private string ReadSavedServerList()
         {
-            return File.ReadAllText(Path.Combine(_userSettingsFolder, "Daldario Lab", "RENVILIA Console", "IRootPaneSubset.config"));
+            return File.ReadAllText(Path.Combine(_console.UserSettingsFolder, "Daldario Lab", "RENVILIA Console", "IRootPaneSubset.config"));
         }
     }
 }
