@@ -1,10 +1,12 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using Configuration.SecurityForExchange.Dlp;
 using Enterprise.Configuration;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Ui.Mmc.ConnectionManagement;
 using Enterprise.Ui.Mmc.Presentation;
+using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Services;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.ViewModel;
 using Microsoft.ManagementConsole;
@@ -66,11 +68,18 @@ namespace Security.Tests
             category.Name = "Passports " + category.Id;
             keywordsCategories.Items.Add(category);
             server.Save(keywordsCategories);
+            // A blocking policy of the category, as the add-policy wizard (WPF's, which does not run under Mono) saves it.
+            var policies = server.Load<IDlpPolicySubset>();
+            IRenviliaDlpPolicy policy = new DlpPolicyInitializer<IRenviliaDlpPolicy>(_objectCreator, new TestStrings()).InitializeNewPolicySettings(category);
+            policy.BlockObjects = true;
+            policies.Items.Add(policy);
+            server.Save(policies);
 
             ConsoleSnapIn.Refresh(node);
             ConsoleSnapIn.RunUntil(() => pane.DlpCategoriesAndPoliciesViewModel.DlpCategories.Any());
 
-            Assert.Contains(category.Id, pane.DlpCategoriesAndPoliciesViewModel.DlpCategories.Select(item => item.Category.Id));
+            var shown = pane.DlpCategoriesAndPoliciesViewModel.DlpCategories.Single(item => item.Category.Id == category.Id);
+            Assert.Equal("Block objects", shown.DlpPolicies.Single(item => item.PolicyId == policy.Id).PolicyAction);
         }
     }
 }

@@ -70,6 +70,7 @@ namespace Security.Tests
             tasks.Items.Add(task);
             _connection.ConfigurationManager.Save(tasks);
             ConsoleSnapIn.RunUntil(() => pane.TasksViewModel.Items.Any(item => item.Name == task.Name));
+            Assert.Equal("KPI report", pane.TasksViewModel.Items.Single(item => item.Name == task.Name).ReportType);
 
             pane.TasksViewModel.SelectItems(item => item.Name == task.Name);
             pane.TasksViewModel.LaunchTaskCommand.Execute(null);
