@@ -9,6 +9,7 @@ using Enterprise.Common.Services;
 using Enterprise.Common.Threading;
 using Enterprise.Common.XmlSerialization;
 using Enterprise.Configuration;
+using Enterprise.Configuration.Persistence;
 using Enterprise.Configuration.Storage;
 using Enterprise.Configuration.Subsets.Dlp;
 using Enterprise.Configuration.Subsets.Dlp.Updates;
@@ -70,7 +71,7 @@ namespace Enterprise.Ui.Mmc.Presentation
                     new EmptyQueue<EditingViewModel<DlpPolicyActionsViewModel>>(), _resourceProvider, _resourceProvider.GetString_Common_LoadingData()),
                 new AddPolicyWizardPresenter<IRenviliaDlpPolicy>(_resourceProvider, createAddPolicyWizard, new EmptyQueue<NavigationWindowViewModel>(), ui.DialogPresenter));
 
-            var keywordsCategoryRequester = new DeferredKeywordsCategoryRequester(() => CreateKeywordsCategoryRequester(settingsContainer));
+            var keywordsCategoryRequester = new DeferredKeywordsCategoryRequester(() => CreateKeywordsCategoryRequester(connection, settingsContainer));
             var keywordsCategoryEditor = new DlpEditableCategorySubsetsEditor<IDlpKeywordsCategory, IDlpKeywordsCategoryListSubset>(configurationManager, _subsetTypeManager, dependenciesDeleter);
             var sdfCategoryManagerClient = new SdfCategoryManagerClient(connection.Provider.GetService<ISdfCategoryManager>(), dependenciesDeleter,
                 new DelayedJobExecuter(new ExceptionHandlingJobExecuter(new JobExecuteQueue(JobExecuterCleanupBehaviour.DoNotBreakAnything),
@@ -113,7 +114,8 @@ namespace Enterprise.Ui.Mmc.Presentation
                     templateImportPerformer, ui.HelpExecuter, ui.DialogPresenter),
                 new DlpComplianceCategoryEditor(_resourceProvider, ui.DialogPresenter, configurationManager, ui.TrackableAsyncOperationPerformer, refreshPane,
                     new EmptyQueue<DlpComplianceCategoryViewModel>(), ui.HelpExecuter));
-            loader = new RenviliaDlpPoliciesLoader(configurationManager, _uiJobExecuter, itemFactory, categoriesAndPolicies, culture);
+            loader = new RenviliaDlpPoliciesLoader(configurationManager, _uiJobExecuter, itemFactory, categoriesAndPolicies, culture,
+                connection.ServerSubsetUpdatedEventRaiser);
 
             var pane = new RenviliaDlpCategoriesAndPoliciesPaneViewModel(categoriesAndPolicies,
                 new RenviliaPoliciesApplicabilityViewModel(new PoliciesApplicabilityViewModelArguments<IRenviliaDlpPolicy>(
@@ -132,11 +134,15 @@ namespace Enterprise.Ui.Mmc.Presentation
         /// The keywords category dialog's requester, whose base and dialogs name WPF's views in virtual methods: made when the
         /// dialog is first shown.
         /// </summary>
-        private IEntityRequester<IDlpKeywordsCategory> CreateKeywordsCategoryRequester(IDlpSettingsContainer settingsContainer)
+        private IEntityRequester<IDlpKeywordsCategory> CreateKeywordsCategoryRequester(ServerConnection connection, IDlpSettingsContainer settingsContainer)
         {
-            return new DlpKeywordsCategorySettingsRequester(_resourceProvider.GetString_DlpCategory_KeywordsCategory(), _resourceProvider,
+            var requester = new DlpKeywordsCategorySettingsRequester(_resourceProvider.GetString_DlpCategory_KeywordsCategory(), _resourceProvider,
                 _helpPresenter, settingsContainer, _xmlSubsetSerializerProvider,
                 _subsetTypeManager, CreateDataEditDialogPresenter(), new EmptyQueue<EditingViewModel<DlpKeywordsCategorySettingsViewModel>>());
+            // The dialog checks the keywords against the server's list of keywords categories, kept current.
+            new PersistenceManager<DlpKeywordsCategorySettingsRequester>(requester, _subsetTypeManager, _subsetTypeManager, connection.ConfigurationManager,
+                connection.SubsetUpdatesEventSource).AddPersistedProperty(() => requester.DlpKeywordsCategoryList, false);
+            return requester;
         }
 
         private DlpFingerprintCategorySettingsFormParameters CreateFingerprintFormParameters(IDlpSettingsContainer settingsContainer, string categoryType, string helpTopicId)

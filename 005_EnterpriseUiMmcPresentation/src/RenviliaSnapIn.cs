@@ -112,6 +112,9 @@ namespace Enterprise.Ui.Mmc.Presentation
             Func<string, ServerConnection> connect = serverName =>
             {
                 var serverSubsetUpdatingNotifier = new SubsetUpdatingNotifier();
+                var serverConfigurationManager = new CachingConfigurationManager(
+                    subsetUpdatedEventRaiser => remoteConfigurationManagerFactory.GetConfigurationManager(serverName, subsetUpdatedEventRaiser),
+                    subsetTypeManager, currentTimeProvider, ServerSubsetsCachePeriod, serverSubsetUpdatingNotifier);
                 return new ServerConnection(
                     serverName,
                     providerFactory.GetProvider(serverName),
@@ -119,9 +122,9 @@ namespace Enterprise.Ui.Mmc.Presentation
                         subsetDescriptionProvider,
                         subsetTypeManager,
                         consoleConfigurationManager,
-                        new CachingConfigurationManager(subsetUpdatedEventRaiser => remoteConfigurationManagerFactory.GetConfigurationManager(serverName, subsetUpdatedEventRaiser),
-                            subsetTypeManager, currentTimeProvider, ServerSubsetsCachePeriod, serverSubsetUpdatingNotifier)),
-                    new AggregatedSubsetUpdatesEventSource(new ISubsetUpdatesEventSource[] { consoleSubsetUpdatingNotifier, serverSubsetUpdatingNotifier }));
+                        serverConfigurationManager),
+                    new AggregatedSubsetUpdatesEventSource(new ISubsetUpdatesEventSource[] { consoleSubsetUpdatingNotifier, serverSubsetUpdatingNotifier }),
+                    serverConfigurationManager);
             };
 
             var directoryEntryFactory = new DirectoryEntryFactory(_logger, false, true);

@@ -1,14 +1,17 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Configuration.SecurityForExchange.Dlp;
 using Enterprise.Configuration;
 using Enterprise.Configuration.Subsets.Dlp;
+using Enterprise.Configuration.Subsets.Dlp.Updates;
 using Enterprise.Ui.Mmc.ConnectionManagement;
 using Enterprise.Ui.Mmc.Presentation;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Services;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.ViewModel;
+using Enterprise.Ui.Mmc.Presentation.Dialogs;
 using Microsoft.ManagementConsole;
 using Xunit;
 
@@ -80,6 +83,43 @@ namespace Security.Tests
 
             var shown = pane.DlpCategoriesAndPoliciesViewModel.DlpCategories.Single(item => item.Category.Id == category.Id);
             Assert.Equal("Block objects", shown.DlpPolicies.Single(item => item.PolicyId == policy.Id).PolicyAction);
+        }
+
+        [Fact]
+        public void AnSdfCategoryImportedThroughTheScreenIsSelectedAtOnce()
+        {
+            ScopeNode node = _serverNode.Children.ElementAt(1);
+            var categories = Assert.IsType<RenviliaDlpCategoriesAndPoliciesPaneViewModel>(node.Tag).DlpCategoriesAndPoliciesViewModel;
+            // The server's list as the screen has read it when shown: the server's category manager saves it anew.
+            ((ServerConnection)_serverNode.Tag).ConfigurationManager.Load<IDlpSdfCentralizedCategoryListSubset>();
+            string csvFile = Path.Combine(_console.UserSettingsFolder, "cards.csv");
+            File.WriteAllText(csvFile, "4111111111111111;John Smith\n");
+            string name = "Cards " + Guid.NewGuid();
+            // The user's part of the category's dialog, a form with WPF's view, which does not run under Mono.
+            var arguments = (DlpCategoriesAndPoliciesViewModelArguments)typeof(DlpCategoriesAndPoliciesViewModel)
+                .GetProperty("Arguments", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(categories);
+            typeof(UiSdfImportPerformer).GetField("_categorySettingsRequester", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(arguments.UiSdfImportPerformer, new UserAtDialog(settings => { settings.Name = name; settings.CsvFilePath = csvFile; settings.ColumnsDelimiter = ';'; }));
+
+            categories.CreateSdfCategoryCommand.Execute(null);
+
+            Assert.True(categories.DlpCategories.Single(category => category.Category.Name == name).IsSelected);
+        }
+
+        private sealed class UserAtDialog : IEntityRequester<DlpSdfCategoryImportSettings>
+        {
+            private readonly Action<DlpSdfCategoryImportSettings> _enterSettings;
+
+            public UserAtDialog(Action<DlpSdfCategoryImportSettings> enterSettings)
+            {
+                _enterSettings = enterSettings;
+            }
+
+            public void Request(Action<DlpSdfCategoryImportSettings> entityProvidedContinuation, DlpSdfCategoryImportSettings proposedEntityObject = null)
+            {
+                _enterSettings(proposedEntityObject);
+                entityProvidedContinuation(proposedEntityObject);
+            }
         }
     }
 }

@@ -10,12 +10,14 @@ namespace Enterprise.Ui.Mmc.ConnectionManagement
     /// </summary>
     public sealed class ServerConnection
     {
-        public ServerConnection(string serverName, IProvider provider, IConfigurationManager configurationManager, ISubsetUpdatesEventSource subsetUpdatesEventSource)
+        public ServerConnection(string serverName, IProvider provider, IConfigurationManager configurationManager, ISubsetUpdatesEventSource subsetUpdatesEventSource,
+            ISubsetUpdatedEventRaiser serverSubsetUpdatedEventRaiser)
         {
             ServerName = serverName;
             Provider = provider;
             ConfigurationManager = configurationManager;
             SubsetUpdatesEventSource = subsetUpdatesEventSource;
+            ServerSubsetUpdatedEventRaiser = serverSubsetUpdatedEventRaiser;
         }
 
         public string ServerName { get; private set; }
@@ -25,5 +27,10 @@ namespace Enterprise.Ui.Mmc.ConnectionManagement
         public IConfigurationManager ConfigurationManager { get; private set; }
 
         public ISubsetUpdatesEventSource SubsetUpdatesEventSource { get; private set; }
+
+        /// <summary>
+        /// Raises the update of subsets that the server changed on its own: they are read from the server anew.
+        /// </summary>
+        public ISubsetUpdatedEventRaiser ServerSubsetUpdatedEventRaiser { get; private set; }
     }
 }

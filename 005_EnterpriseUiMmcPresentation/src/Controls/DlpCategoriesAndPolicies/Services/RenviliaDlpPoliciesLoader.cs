@@ -3,6 +3,8 @@ using System.Globalization;
 using Configuration.SecurityForExchange.Dlp;
 using Enterprise.Common.Ui;
 using Enterprise.Configuration;
+using Enterprise.Configuration.Subsets.Dlp.Updates;
+using Enterprise.Configuration.UpdateNotifications;
 
 namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Services
 {
@@ -11,11 +13,27 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Servi
     /// </summary>
     public sealed class RenviliaDlpPoliciesLoader : DlpPoliciesLoader<IRenviliaDlpPolicy, IDlpPolicySubset>
     {
+        private readonly ISubsetUpdatedEventRaiser _serverSubsetUpdatedEventRaiser;
+
         public RenviliaDlpPoliciesLoader(IConfigurationManager remoteStorage, IUiJobExecuter uiJobExecuter,
             IDlpCategoryItemViewModelFactory<IRenviliaDlpPolicy> itemViewModelFactory, IDlpCategoriesConsumer dlpCategoriesConsumer,
-            CultureInfo cultureInfo)
+            CultureInfo cultureInfo, ISubsetUpdatedEventRaiser serverSubsetUpdatedEventRaiser)
             : base(remoteStorage, uiJobExecuter, itemViewModelFactory, dlpCategoriesConsumer, cultureInfo)
         {
+            _serverSubsetUpdatedEventRaiser = serverSubsetUpdatedEventRaiser;
+        }
+
+        /// <summary>
+        /// The server's category managers save the lists of the categories that they create, change and remove
+        /// themselves, and the console hears of no such save: before each load the lists are read anew from the
+        /// server, and the categories that the screens share with them.
+        /// </summary>
+        protected override Action GetDataApplier()
+        {
+            _serverSubsetUpdatedEventRaiser.RaiseSubsetUpdatedEvent(subsetType => subsetType == typeof(IDlpSdfCentralizedCategoryListSubset)
+                || subsetType == typeof(IDlpQuoteFingerprintingCentralizedCategoryListSubset)
+                || subsetType == typeof(IDlpTemplateFingerprintingCentralizedCategoryListSubset));
+            return base.GetDataApplier();
         }
 
         /// <summary>
