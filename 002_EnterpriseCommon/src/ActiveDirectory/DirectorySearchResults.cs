@@ -33,7 +33,10 @@ namespace Enterprise.Common.ActiveDirectory
                 return new DirectorySearchResults(results.Cast<SearchResult>().Select(result =>
                     (IDictionary<string, AdPropertyValue[]>)result.Properties.PropertyNames.Cast<string>().ToDictionary(
                         name => name,
-                        name => result.Properties[name].Cast<object>().Select(value => new AdPropertyValue(value)).ToArray(),
+                        // Mono gives the values of octet strings (objectGUID, objectSid) as text too; their bytes
+                        // are read from the directory when a caller asks for them.
+                        name => result.Properties[name].Cast<object>()
+                            .Select((value, index) => new AdPropertyValue(value, () => MonoLdapValuesReader.ReadBytes(result.GetDirectoryEntry(), name)[index])).ToArray(),
                         StringComparer.OrdinalIgnoreCase)).ToArray());
             }
         }
