@@ -18,9 +18,14 @@ namespace Enterprise.Common.ActiveDirectory
         /// <summary>
         /// "LDAP://", followed by the server of the setting and "/" when the setting names one. A
         /// path without a server is bound to a controller of the computer's domain under .NET;
-        /// Mono's System.DirectoryServices has no such lookup and needs the server in the path.
+        /// Mono's System.DirectoryServices has no such lookup and needs the server in the path. The
+        /// setting is read from the application domain's configuration file itself: under Mono, once
+        /// System.Web has written HTML (as the console's formatted texts do), ConfigurationManager
+        /// answers from System.Web's configuration, whose application settings are empty in a domain
+        /// whose configuration file is not its program's (a test runner's domain, for one).
         /// </summary>
-        private static readonly string LdapPathStart = LdapPrefix + GetServerPathPart(ConfigurationManager.AppSettings[ServerSettingName]);
+        private static readonly string LdapPathStart = LdapPrefix + GetServerPathPart(
+            ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[ServerSettingName]?.Value);
 
         /// <summary>
         /// Prefixes a distinguished name, or "RootDSE", with "LDAP://" and the server of the
