@@ -176,8 +176,9 @@ namespace Enterprise.Common.ActiveDirectory
         }
 
         /// <summary>
-        /// The domain's users whose chain of memberships reaches the group (the in-chain matching rule); none when
-        /// the domain has no object with the GUID.
+        /// The domain's users whose chain of memberships reaches the group (the in-chain matching rule), its direct
+        /// members where the directory knows no such rule (OpenLDAP, which stands in for it here); none when the
+        /// domain has no object with the GUID.
         /// </summary>
         public IEnumerable<ActiveDirectoryObject> GetGroupUsers(Guid groupGuid)
         {
@@ -187,7 +188,8 @@ namespace Enterprise.Common.ActiveDirectory
                 return Enumerable.Empty<ActiveDirectoryObject>();
             }
 
-            string nestedMembershipFilter = "(&(objectCategory=person)(memberOf:1.2.840.113556.1.4.1941:=" + group[DistinguishedNamePropertyName][0].GetString() + "))";
+            string groupDistinguishedName = group[DistinguishedNamePropertyName][0].GetString();
+            string nestedMembershipFilter = "(&(objectCategory=person)(|(memberOf=" + groupDistinguishedName + ")(memberOf:1.2.840.113556.1.4.1941:=" + groupDistinguishedName + ")))";
             return FindItemsInDomain(nestedMembershipFilter, new[] { ObjectGuidPropertyName, ObjectSidPropertyName })
                 .Select(found => new ActiveDirectoryObject(
                     new Guid(found[ObjectGuidPropertyName][0].GetBytes()),
