@@ -1,10 +1,11 @@
 #!/usr/bin/env bash
 # Stand-in for Active Directory: starts Debian's slapd on 127.0.0.1, on the port of the program's setting
 # ActiveDirectoryServer in 010_RenviliaInfoCollector/App.config ("host:port"). It serves a RootDSE with
-# configurationNamingContext and, under CN=Services of that partition, the product's container
-# CN=RENVILIA8.0,CN=DaldarioLab with subsets stored as the product stores them (msDS-App-Configuration objects
-# whose msDS-ByteArray is the subset's XML in UTF-16 with a byte-order mark), one of them a sensitive subset,
-# and CN=Microsoft Exchange with two children. The schema is ad.schema beside this file. Installs slapd and
+# configurationNamingContext and defaultNamingContext; under CN=Services of the configuration partition, the
+# product's container CN=RENVILIA8.0,CN=DaldarioLab with subsets stored as the product stores them
+# (msDS-App-Configuration objects whose msDS-ByteArray is the subset's XML in UTF-16 with a byte-order mark), one of
+# them a sensitive subset, and CN=Microsoft Exchange with two children; in the domain, a database of its own, a group
+# and users under CN=Users. The schema is ad.schema beside this file. Installs slapd and
 # ldap-utils when missing; run it as root. stop.sh stops it. Starting it again serves the data anew.
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
@@ -22,11 +23,12 @@ fi
 export PATH="$PATH:/usr/sbin"
 
 "$here/stop.sh"
-mkdir -p "$run/data"
+mkdir -p "$run/data" "$run/domain"
 
 cat > "$run/rootdse.ldif" <<LDIF
 dn:
 configurationNamingContext: $configuration
+defaultNamingContext: $domain
 LDIF
 
 cat > "$run/slapd.conf" <<CONF
@@ -41,6 +43,11 @@ access to * by * read
 database mdb
 suffix "$configuration"
 directory $run/data
+maxsize 10485760
+
+database mdb
+suffix "$domain"
+directory $run/domain
 maxsize 10485760
 CONF
 
@@ -77,11 +84,51 @@ xml='<?xml version="1.0" encoding="utf-16"?>'
     container "CN=Active Directory Connections,CN=Microsoft Exchange,$services"
 } > "$run/data.ldif"
 
-slapadd -q -f "$run/slapd.conf" -l "$run/data.ldif"
+# The domain's group and users, each with a GUID and a SID that end in its number: objectGUID holds the GUID's bytes
+# in the order of .NET's Guid.ToByteArray, as AD keeps them, objectSid the SID's binary form
+# (S-1-5-21-67305985-134678021-202050057-<1024 + number>). A group lists its members, a user its groups.
+users="CN=Users,$domain"
+account() {
+    local guid sid
+    guid="$(printf '5f1e0c2a8d3b4c6e9a7f2b4d6c8e00%02x' "$4" | sed 's/^\(..\)\(..\)\(..\)\(..\)\(..\)\(..\)\(..\)\(..\)/\4\3\2\1\6\5\8\7/; s/../\\x&/g')"
+    sid="\\x01\\x05\\x00\\x00\\x00\\x00\\x00\\x05\\x15\\x00\\x00\\x00\\x01\\x02\\x03\\x04\\x05\\x06\\x07\\x08\\x09\\x0a\\x0b\\x0c\\x$(printf %02x "$4")\\x04\\x00\\x00"
+    printf 'dn: CN=%s,%s\nobjectClass: top\nobjectClass: %s\ncn: %s\nname: %s\ndistinguishedName: CN=%s,%s\nsAMAccountName: %s\n' \
+        "$2" "$users" "$1" "$2" "$2" "$2" "$users" "$3"
+    printf 'objectGUID:: %s\nobjectSid:: %s\n' "$(printf "$guid" | base64 -w0)" "$(printf "$sid" | base64 -w0)"
+}
+user() {
+    account user "$1" "$2" "$3"
+    printf 'objectCategory: person\ndisplayName: %s\nuserPrincipalName: %s@corp.renvilia.test\n' "$1" "$2"
+    shift 3
+    for group in "$@"; do
+        printf 'memberOf: CN=%s,%s\n' "$group" "$users"
+    done
+    echo
+}
+group() {
+    account group "$1" "$2" "$3"
+    echo 'objectCategory: group'
+    shift 3
+    for member in "$@"; do
+        printf 'member: CN=%s,%s\n' "$member" "$users"
+    done
+    echo
+}
+{
+    printf 'dn: %s\nobjectClass: top\nobjectClass: domainDNS\ndc: corp\nname: corp\ndistinguishedName: %s\n\n' "$domain" "$domain"
+    container "$users"
+    group "Finance" finance 10 "Alice Archer" "Bob Baker"
+    user "Alice Archer" aarcher 11 Finance
+    user "Bob Baker" bbaker 12 Finance
+    user "Carol Clark" cclark 13
+} > "$run/domain.ldif"
+
+slapadd -q -f "$run/slapd.conf" -b "$configuration" -l "$run/data.ldif"
+slapadd -q -f "$run/slapd.conf" -b "$domain" -l "$run/domain.ldif"
 slapd -f "$run/slapd.conf" -h "ldap://127.0.0.1:$port/"
 for _ in $(seq 50); do
     if ldapsearch -x -LLL -H "ldap://127.0.0.1:$port" -b "" -s base configurationNamingContext >/dev/null 2>&1; then
-        echo "LDAP stand-in for Active Directory listens on 127.0.0.1:$port ($configuration)."
+        echo "LDAP stand-in for Active Directory listens on 127.0.0.1:$port ($configuration, $domain)."
         exit 0
     fi
     sleep 0.2
