@@ -17,7 +17,8 @@ namespace Security.Tests
     /// <summary>
     /// The DLP dashboard and the categories and policies screen as the snap-in composes them for a server connected
     /// from the console, against the server's stand-in (stubs/server/start.sh): each screen shows the server's data
-    /// once refreshed.
+    /// once refreshed; the test of which policies apply to a user reads the user's groups from the LDAP stand-in for
+    /// Active Directory (stubs/ldap/start.sh).
     /// </summary>
     public sealed class DlpConsoleScreensTests : IDisposable
     {
@@ -80,6 +81,42 @@ namespace Security.Tests
 
             var shown = pane.DlpCategoriesAndPoliciesViewModel.DlpCategories.Single(item => item.Category.Id == category.Id);
             Assert.Equal("Block objects", shown.DlpPolicies.Single(item => item.PolicyId == policy.Id).PolicyAction);
+        }
+
+        [Fact]
+        public void TheApplicabilityTestListsAGroupsPolicyForAPickedMemberOfTheGroupOnly()
+        {
+            var pane = Assert.IsType<RenviliaDlpCategoriesAndPoliciesPaneViewModel>(_serverNode.Children.ElementAt(1).Tag);
+            IConfigurationManager server = ((ServerConnection)_serverNode.Tag).ConfigurationManager;
+            var keywordsCategories = server.Load<IDlpKeywordsCategoryListSubset>();
+            var category = _objectCreator.CreateObject<IDlpKeywordsCategory>();
+            category.Id = Guid.NewGuid();
+            category.Name = "Invoices " + category.Id;
+            keywordsCategories.Items.Add(category);
+            server.Save(keywordsCategories);
+            // A policy whose senders are the group Finance, as the picker picks it.
+            var policies = server.Load<IDlpPolicySubset>();
+            IRenviliaDlpPolicy policy = new DlpPolicyInitializer<IRenviliaDlpPolicy>(_objectCreator, new TestStrings()).InitializeNewPolicySettings(category);
+            policy.SendersVerificationSettings.UserVerificationMode = DlpPolicyUserVerificationMode.Specific;
+            var group = _objectCreator.CreateObject<IDlpAdObject>();
+            group.ObjectGuid = new Guid("5f1e0c2a-8d3b-4c6e-9a7f-2b4d6c8e000a");
+            group.IsContainer = true;
+            policy.SendersVerificationSettings.AffectedObjects.List.Add(group);
+            policies.Items.Add(policy);
+            server.Save(policies);
+            var applicability = pane.PoliciesApplicabilityViewModel;
+            Guid[] ApplicablePolicies(string user)
+            {
+                bool listed = false;
+                applicability.UserApplicablePolicies.CollectionChanged += delegate { listed = true; };
+                applicability.SetUserForPolicyCheck(new Guid(user));
+                ConsoleSnapIn.RunUntil(() => listed);
+                return applicability.UserApplicablePolicies.Select(item => item.Id).Where(id => id == policy.Id).ToArray();
+            }
+
+            // Alice Archer, in the group, and Carol Clark, who is not, as the picker picks them.
+            Assert.Equal(new[] { policy.Id }, ApplicablePolicies("5f1e0c2a-8d3b-4c6e-9a7f-2b4d6c8e000b"));
+            Assert.Empty(ApplicablePolicies("5f1e0c2a-8d3b-4c6e-9a7f-2b4d6c8e000d"));
         }
     }
 }
