@@ -391,7 +391,7 @@ namespace Security.Tests
             var list = CreateKeywordsList(CreateKeywordsCategory("Passports"), cards);
             var storage = new PolicyStorage().With(list);
             var refreshes = new List<string>();
-            var dialog = new KeywordsCategoryDialog(category =>
+            var dialog = new UserAtDialog<IDlpKeywordsCategory>(category =>
             {
                 Assert.NotSame(cards, category);
                 category.Name = "Credit cards";
@@ -742,25 +742,6 @@ namespace Security.Tests
                 Questions.Add(question + " [" + defaultButton + "]");
                 if (Answer)
                     confirmationGrantedContinuation();
-            }
-        }
-
-        /// <summary>
-        /// The keywords category dialog: the user changes the category given and confirms.
-        /// </summary>
-        private sealed class KeywordsCategoryDialog : IEntityRequester<IDlpKeywordsCategory>
-        {
-            private readonly Action<IDlpKeywordsCategory> _user;
-
-            public KeywordsCategoryDialog(Action<IDlpKeywordsCategory> user)
-            {
-                _user = user;
-            }
-
-            public void Request(Action<IDlpKeywordsCategory> entityProvidedContinuation, IDlpKeywordsCategory proposedEntityObject = null)
-            {
-                _user(proposedEntityObject);
-                entityProvidedContinuation(proposedEntityObject);
             }
         }
 

@@ -11,7 +11,6 @@ using Enterprise.Ui.Mmc.Presentation;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.Services;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewModel;
 using Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.ViewModel;
-using Enterprise.Ui.Mmc.Presentation.Dialogs;
 using Microsoft.ManagementConsole;
 using Xunit;
 
@@ -65,24 +64,12 @@ namespace Security.Tests
         {
             ScopeNode node = _serverNode.Children.ElementAt(1);
             var pane = Assert.IsType<RenviliaDlpCategoriesAndPoliciesPaneViewModel>(node.Tag);
-            IConfigurationManager server = ((ServerConnection)_serverNode.Tag).ConfigurationManager;
-            var keywordsCategories = server.Load<IDlpKeywordsCategoryListSubset>();
-            var category = _objectCreator.CreateObject<IDlpKeywordsCategory>();
-            category.Id = Guid.NewGuid();
-            category.Name = "Passports " + category.Id;
-            keywordsCategories.Items.Add(category);
-            server.Save(keywordsCategories);
-            // A blocking policy of the category, as the add-policy wizard (WPF's, which does not run under Mono) saves it.
-            var policies = server.Load<IDlpPolicySubset>();
-            IRenviliaDlpPolicy policy = new DlpPolicyInitializer<IRenviliaDlpPolicy>(_objectCreator, new TestStrings()).InitializeNewPolicySettings(category);
-            policy.BlockObjects = true;
-            policies.Items.Add(policy);
-            server.Save(policies);
+            IRenviliaDlpPolicy policy = SaveCategoryWithPolicy("Passports", blockingPolicy => blockingPolicy.BlockObjects = true);
 
             ConsoleSnapIn.Refresh(node);
             ConsoleSnapIn.RunUntil(() => pane.DlpCategoriesAndPoliciesViewModel.DlpCategories.Any());
 
-            var shown = pane.DlpCategoriesAndPoliciesViewModel.DlpCategories.Single(item => item.Category.Id == category.Id);
+            var shown = pane.DlpCategoriesAndPoliciesViewModel.DlpCategories.Single(item => item.Category.Id == policy.CategoryId);
             Assert.Equal("Block objects", shown.DlpPolicies.Single(item => item.PolicyId == policy.Id).PolicyAction);
         }
 
@@ -90,23 +77,15 @@ namespace Security.Tests
         public void TheApplicabilityTestListsAGroupsPolicyForAPickedMemberOfTheGroupOnly()
         {
             var pane = Assert.IsType<RenviliaDlpCategoriesAndPoliciesPaneViewModel>(_serverNode.Children.ElementAt(1).Tag);
-            IConfigurationManager server = ((ServerConnection)_serverNode.Tag).ConfigurationManager;
-            var keywordsCategories = server.Load<IDlpKeywordsCategoryListSubset>();
-            var category = _objectCreator.CreateObject<IDlpKeywordsCategory>();
-            category.Id = Guid.NewGuid();
-            category.Name = "Invoices " + category.Id;
-            keywordsCategories.Items.Add(category);
-            server.Save(keywordsCategories);
             // A policy whose senders are the group Finance, as the picker picks it.
-            var policies = server.Load<IDlpPolicySubset>();
-            IRenviliaDlpPolicy policy = new DlpPolicyInitializer<IRenviliaDlpPolicy>(_objectCreator, new TestStrings()).InitializeNewPolicySettings(category);
-            policy.SendersVerificationSettings.UserVerificationMode = DlpPolicyUserVerificationMode.Specific;
-            var group = _objectCreator.CreateObject<IDlpAdObject>();
-            group.ObjectGuid = new Guid("5f1e0c2a-8d3b-4c6e-9a7f-2b4d6c8e000a");
-            group.IsContainer = true;
-            policy.SendersVerificationSettings.AffectedObjects.List.Add(group);
-            policies.Items.Add(policy);
-            server.Save(policies);
+            IRenviliaDlpPolicy policy = SaveCategoryWithPolicy("Invoices", groupPolicy =>
+            {
+                groupPolicy.SendersVerificationSettings.UserVerificationMode = DlpPolicyUserVerificationMode.Specific;
+                var group = _objectCreator.CreateObject<IDlpAdObject>();
+                group.ObjectGuid = new Guid("5f1e0c2a-8d3b-4c6e-9a7f-2b4d6c8e000a");
+                group.IsContainer = true;
+                groupPolicy.SendersVerificationSettings.AffectedObjects.List.Add(group);
+            });
             var applicability = pane.PoliciesApplicabilityViewModel;
             Guid[] ApplicablePolicies(string user)
             {
@@ -136,27 +115,32 @@ namespace Security.Tests
             var arguments = (DlpCategoriesAndPoliciesViewModelArguments)typeof(DlpCategoriesAndPoliciesViewModel)
                 .GetProperty("Arguments", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(categories);
             typeof(UiSdfImportPerformer).GetField("_categorySettingsRequester", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(arguments.UiSdfImportPerformer, new UserAtDialog(settings => { settings.Name = name; settings.CsvFilePath = csvFile; settings.ColumnsDelimiter = ';'; }));
+                .SetValue(arguments.UiSdfImportPerformer, new UserAtDialog<DlpSdfCategoryImportSettings>(settings => { settings.Name = name; settings.CsvFilePath = csvFile; settings.ColumnsDelimiter = ';'; }));
 
             categories.CreateSdfCategoryCommand.Execute(null);
 
             Assert.True(categories.DlpCategories.Single(category => category.Category.Name == name).IsSelected);
         }
 
-        private sealed class UserAtDialog : IEntityRequester<DlpSdfCategoryImportSettings>
+        /// <summary>
+        /// Saves a keywords category on the server with a policy of it, as the add-policy wizard (WPF's, which does not
+        /// run under Mono) saves one, set up by the test.
+        /// </summary>
+        private IRenviliaDlpPolicy SaveCategoryWithPolicy(string categoryName, Action<IRenviliaDlpPolicy> setUpPolicy)
         {
-            private readonly Action<DlpSdfCategoryImportSettings> _enterSettings;
-
-            public UserAtDialog(Action<DlpSdfCategoryImportSettings> enterSettings)
-            {
-                _enterSettings = enterSettings;
-            }
-
-            public void Request(Action<DlpSdfCategoryImportSettings> entityProvidedContinuation, DlpSdfCategoryImportSettings proposedEntityObject = null)
-            {
-                _enterSettings(proposedEntityObject);
-                entityProvidedContinuation(proposedEntityObject);
-            }
+            IConfigurationManager server = ((ServerConnection)_serverNode.Tag).ConfigurationManager;
+            var keywordsCategories = server.Load<IDlpKeywordsCategoryListSubset>();
+            var category = _objectCreator.CreateObject<IDlpKeywordsCategory>();
+            category.Id = Guid.NewGuid();
+            category.Name = categoryName + " " + category.Id;
+            keywordsCategories.Items.Add(category);
+            server.Save(keywordsCategories);
+            var policies = server.Load<IDlpPolicySubset>();
+            IRenviliaDlpPolicy policy = new DlpPolicyInitializer<IRenviliaDlpPolicy>(_objectCreator, new TestStrings()).InitializeNewPolicySettings(category);
+            setUpPolicy(policy);
+            policies.Items.Add(policy);
+            server.Save(policies);
+            return policy;
         }
     }
 }
