@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Thread = System.Threading.Thread;
 using System.Windows.Forms;
 using Enterprise.Common.Interop.Interfaces;
+using Enterprise.Common.Threading;
+using Enterprise.Common.Ui;
 using Enterprise.Ui.Mmc.ConnectionManagement;
 using Enterprise.Ui.Mmc.Presentation;
 using Enterprise.Ui.Mmc.Presentation.Services;
@@ -46,6 +49,37 @@ namespace Security.Tests
             Assert.Equal(new[] { "DLP dashboard", "Categories and policies", "Incidents", "Reports", "Licence keys" },
                 serverNode.Children.Select(node => node.DisplayName));
             Assert.Contains("<Item>localhost</Item>", ReadSavedServerList());
+        }
+
+        [Fact]
+        public void TheConsolesJobsRunOnTheSnapInsThreadWhicheverThreadMadeTheProcesssFirstControl()
+        {
+            // Mono's Windows Forms context sends its jobs to the thread of the process's first control: this one.
+            new Control().Dispose();
+            Thread jobThread = null;
+            Exception failure = null;
+            var mmcThread = new Thread(() =>
+            {
+                try
+                {
+                    using (var console = new ConsoleSnapIn())
+                    {
+                        var jobs = (IUiJobExecuter)typeof(RenviliaSnapIn).GetField("_uiJobExecuter", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(console.SnapIn);
+                        jobs.Add(new Job(() => jobThread = Thread.CurrentThread));
+                        ConsoleSnapIn.RunUntil(() => jobThread != null);
+                    }
+                }
+                catch (Exception exception)
+                {
+                    failure = exception;
+                }
+            });
+
+            mmcThread.Start();
+            mmcThread.Join();
+
+            Assert.Null(failure);
+            Assert.Same(mmcThread, jobThread);
         }
 
         [Fact]

@@ -8,23 +8,24 @@ namespace Enterprise.Common.Ui
 {
     /// <summary>
     /// Runs jobs on the thread that created it (in the console, the snap-in's thread) through that thread's
-    /// synchronization context. A thread that has none yet gets a Windows Forms one, which runs the jobs while the
-    /// thread pumps its messages.
+    /// synchronization context. A thread that has none yet, or a Windows Forms one, gets a control of its own, which
+    /// runs the jobs while the thread pumps its messages (Mono's Windows Forms context sends every job to the thread of
+    /// the process's first control).
     /// </summary>
     public sealed class UiJobExecuter : IUiJobExecuter
     {
         private readonly Thread _uiThread;
         private readonly SynchronizationContext _context;
-        private readonly WindowsFormsSynchronizationContext _ownContext;
+        private readonly ControlSynchronizationContext _ownContext;
         private volatile bool _isDisposed;
 
         public UiJobExecuter()
         {
             _uiThread = Thread.CurrentThread;
             _context = SynchronizationContext.Current;
-            if (_context == null)
+            if (_context == null || _context is WindowsFormsSynchronizationContext)
             {
-                _context = _ownContext = new WindowsFormsSynchronizationContext();
+                _context = _ownContext = new ControlSynchronizationContext();
             }
         }
 
@@ -104,6 +105,34 @@ namespace Enterprise.Common.Ui
         {
             if (_isDisposed)
                 throw new ObjectDisposedException(GetType().Name);
+        }
+
+        /// <summary>
+        /// Runs the callbacks on the thread that made it, through a control made there.
+        /// </summary>
+        private sealed class ControlSynchronizationContext : SynchronizationContext, IDisposable
+        {
+            private readonly Control _control = new Control();
+
+            public ControlSynchronizationContext()
+            {
+                _control.CreateControl();
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                _control.BeginInvoke(d, new[] { state });
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                _control.Invoke(d, new[] { state });
+            }
+
+            public void Dispose()
+            {
+                _control.Dispose();
+            }
         }
     }
 }
