@@ -1,6 +1,7 @@
 using System;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
+using System.Xml;
 
 namespace Enterprise.Common.Services.Wcf
 {
@@ -34,7 +35,11 @@ namespace Enterprise.Common.Services.Wcf
 
         public Binding CreateBinding()
         {
-            var binding = new NetTcpBinding(_securityMode) { TransferMode = _transferMode };
+            // Subsets travel as one string each, as large as the settings they hold.
+            var binding = new NetTcpBinding(_securityMode)
+            {
+                TransferMode = _transferMode, MaxReceivedMessageSize = int.MaxValue, MaxBufferSize = int.MaxValue, ReaderQuotas = XmlDictionaryReaderQuotas.Max
+            };
             binding.Security.Transport.ClientCredentialType = _allowAnonymousUsers ? TcpClientCredentialType.None : TcpClientCredentialType.Windows;
             return binding;
         }
