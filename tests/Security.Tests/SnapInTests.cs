@@ -10,6 +10,7 @@ using Enterprise.Common.Threading;
 using Enterprise.Common.Ui;
 using Enterprise.Ui.Mmc.ConnectionManagement;
 using Enterprise.Ui.Mmc.Presentation;
+using Enterprise.Ui.Mmc.Presentation.AsyncOperations;
 using Enterprise.Ui.Mmc.Presentation.Services;
 using Enterprise.Ui.Mmc.Presentation.ViewModel;
 using Microsoft.ManagementConsole;
@@ -52,11 +53,12 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void TheConsolesJobsRunOnTheSnapInsThreadWhicheverThreadMadeTheProcesssFirstControl()
+        public void TheConsolesJobsAndLongOperationsEndOnTheSnapInsThreadWhicheverThreadMadeTheProcesssFirstControl()
         {
             // Mono's Windows Forms context sends its jobs to the thread of the process's first control: this one.
             new Control().Dispose();
             Thread jobThread = null;
+            Thread operationEndThread = null;
             Exception failure = null;
             var mmcThread = new Thread(() =>
             {
@@ -67,19 +69,22 @@ namespace Security.Tests
                         var jobs = (IUiJobExecuter)typeof(RenviliaSnapIn).GetField("_uiJobExecuter", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(console.SnapIn);
                         jobs.Add(new Job(() => jobThread = Thread.CurrentThread));
                         ConsoleSnapIn.RunUntil(() => jobThread != null);
+                        var ui = (ICommonUiServices)typeof(RenviliaSnapIn).GetField("_commonUiServices", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(console.SnapIn);
+                        ui.TrackableAsyncOperationPerformer.Execute("Operation", () => () => operationEndThread = Thread.CurrentThread);
                     }
                 }
                 catch (Exception exception)
                 {
                     failure = exception;
                 }
-            });
+            }) { IsBackground = true };
 
             mmcThread.Start();
-            mmcThread.Join();
 
+            Assert.True(mmcThread.Join(TimeSpan.FromSeconds(40)), "Timed out.");
             Assert.Null(failure);
             Assert.Same(mmcThread, jobThread);
+            Assert.Same(mmcThread, operationEndThread);
         }
 
         [Fact]

@@ -1,5 +1,5 @@
 using System;
-using System.ComponentModel;
+using System.Threading;
 using System.Windows.Forms;
 using Enterprise.Common.Ui;
 using Enterprise.Ui.Mmc.Presentation.Dialogs;
@@ -33,23 +33,30 @@ namespace Enterprise.Ui.Mmc.Presentation.AsyncOperations
             Exception failure = null;
             DialogResult result;
             using (var dialog = new OperationProgressDialog(operation.Caption, tracker, operation.CancellationMode))
-            using (var worker = new BackgroundWorker())
             {
-                worker.DoWork += (sender, args) => args.Result = operation.Operation(tracker);
-                // Raised on the user interface's thread, which started the worker.
-                worker.RunWorkerCompleted += (sender, args) =>
+                dialog.Shown += (sender, args) => ThreadPool.QueueUserWorkItem(state =>
                 {
-                    if (args.Error != null)
+                    try
                     {
-                        failure = args.Error;
+                        completion = operation.Operation(tracker);
                     }
-                    else
+                    catch (Exception exception)
                     {
-                        completion = (Action)args.Result;
+                        failure = exception;
                     }
-                    dialog.Complete();
-                };
-                dialog.Shown += (sender, args) => worker.RunWorkerAsync();
+
+                    // Back on the user interface's thread through the dialog itself: a background worker reports through
+                    // the thread's synchronization context, which Mono's Windows Forms sends to the thread of the
+                    // process's first control.
+                    try
+                    {
+                        dialog.BeginInvoke((Action)dialog.Complete);
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // The user left the operation: the dialog is gone.
+                    }
+                });
 
                 result = _dialogPresenter.ShowDialog(dialog);
             }
