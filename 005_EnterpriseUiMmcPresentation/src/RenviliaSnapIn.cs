@@ -167,7 +167,7 @@ namespace Enterprise.Ui.Mmc.Presentation
             var dialogPresenter = new SnapInDialogPresenter(this);
             _uiJobExecuter = new UiJobExecuter();
             _messageBoxPresenter = new MessageBoxPresenter(dialogPresenter, _uiJobExecuter, _resourceProvider.GetString_SnapIn_RootNodeName());
-            var asyncOperationPerformer = new TrackableAsyncOperationPerformer(dialogPresenter, _messageBoxPresenter);
+            var asyncOperationPerformer = new TrackableAsyncOperationPerformer(dialogPresenter, _messageBoxPresenter, _uiJobExecuter);
             _helpPresenter = new HelpPresenter(Path.Combine(PathHelper.GetExecutingAssemblyDirectoryFullPath(), HelpFileName));
             _openFilePathRequester = new FileDialogPathRequester(dialogPresenter, false);
             var adObjectPicker = new AdObjectPicker(_directoryEntryFactory, dialogPresenter.ShowDialog);

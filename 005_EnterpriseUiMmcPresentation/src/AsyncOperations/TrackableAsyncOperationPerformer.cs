@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Windows.Forms;
+using Enterprise.Common.Threading;
 using Enterprise.Common.Ui;
 using Enterprise.Ui.Mmc.Presentation.Dialogs;
 
@@ -16,11 +17,13 @@ namespace Enterprise.Ui.Mmc.Presentation.AsyncOperations
     {
         private readonly IDialogPresenter _dialogPresenter;
         private readonly IGeneralErrorPresenter _errorPresenter;
+        private readonly IUiJobExecuter _uiJobExecuter;
 
-        public TrackableAsyncOperationPerformer(IDialogPresenter dialogPresenter, IGeneralErrorPresenter errorPresenter)
+        public TrackableAsyncOperationPerformer(IDialogPresenter dialogPresenter, IGeneralErrorPresenter errorPresenter, IUiJobExecuter uiJobExecuter)
         {
             _dialogPresenter = dialogPresenter;
             _errorPresenter = errorPresenter;
+            _uiJobExecuter = uiJobExecuter;
         }
 
         /// <summary>
@@ -45,17 +48,10 @@ namespace Enterprise.Ui.Mmc.Presentation.AsyncOperations
                         failure = exception;
                     }
 
-                    // Back on the user interface's thread through the dialog itself: a background worker reports through
-                    // the thread's synchronization context, which Mono's Windows Forms sends to the thread of the
-                    // process's first control.
-                    try
-                    {
-                        dialog.BeginInvoke((Action)dialog.Complete);
-                    }
-                    catch (InvalidOperationException)
-                    {
-                        // The user left the operation: the dialog is gone.
-                    }
+                    // Back on the user interface's thread through the console's executer (a background worker reports
+                    // through the thread's synchronization context, which Mono's Windows Forms sends to the thread of the
+                    // process's first control); a dialog that the user left is gone, and Complete does nothing.
+                    _uiJobExecuter.Add(new Job(dialog.Complete));
                 });
 
                 result = _dialogPresenter.ShowDialog(dialog);
