@@ -61,7 +61,7 @@ namespace Enterprise.Common.DatabaseAccess
 
         public override bool CanRead
         {
-            get { return _position < _length; }
+            get { return true; }
         }
         public override bool CanSeek
         {
