@@ -34,6 +34,14 @@ namespace Security.Tests
             Assert.StartsWith("mailto:a%40x%3Bc%40z?", new DefaultMailMessageFormatter().Format(message));
         }
 
+        [Fact]
+        public void ASymbolBeyondAsciiIsEscapedAsItsUtf8Bytes()
+        {
+            var message = new Message("Cards – 5 €", "b", "a@x", "b@y");
+
+            Assert.Contains("?subject=Cards %E2%80%93 5 %E2%82%AC&", new DefaultMailMessageFormatter().Format(message));
+        }
+
         private sealed class Message : EmailMessage
         {
             public Message(string subject, string body, string to, string cc)

@@ -19,6 +19,7 @@ namespace Enterprise.Common.Mailing
         private static string EscapeOnlySpecialSymbols(string text)
         {
             var escaped = new StringBuilder(1024);
+            char? pendingHighSurrogate = null;
             foreach (var symbol in text)
             {
                 // Letters, digits and spaces pass through unchanged; a space stays a literal
@@ -27,11 +28,20 @@ namespace Enterprise.Common.Mailing
                 {
                     escaped.Append(symbol);
                 }
+                else if (char.IsHighSurrogate(symbol))
+                {
+                    pendingHighSurrogate = symbol;
+                }
                 else
                 {
-                    // Every other character becomes "%" plus its UTF-16 code in hex, not UTF-8
-                    // bytes; "@" gives "%40", and a character above 0xFF gives four hex digits.
-                    escaped.AppendFormat(@"%{0}", Convert.ToUInt16(symbol).ToString("X2"));
+                    // Every other character becomes "%" plus each of its UTF-8 bytes in hex;
+                    // "@" gives "%40", and a character above 0x7F gives several escaped bytes.
+                    var chars = pendingHighSurrogate.HasValue && char.IsLowSurrogate(symbol) ? new[] { pendingHighSurrogate.Value, symbol } : new[] { symbol };
+                    pendingHighSurrogate = null;
+                    foreach (var utf8Byte in Encoding.UTF8.GetBytes(chars))
+                    {
+                        escaped.AppendFormat(@"%{0}", utf8Byte.ToString("X2"));
+                    }
                 }
             }
 
