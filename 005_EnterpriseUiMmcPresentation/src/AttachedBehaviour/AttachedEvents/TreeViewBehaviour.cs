@@ -68,7 +68,7 @@ namespace Enterprise.Ui.Mmc.Presentation.AttachedBehaviour.AttachedEvents
                 // no command.
                 if (TryGetTreeViewItemClicked((FrameworkElement)eventArgs.OriginalSource, (TreeView)sender, out clickedItem))
                 {
-                    var treeView = (TreeView)eventArgs.Source;
+                    var treeView = (TreeView)sender;
                     // The clicked item's DataContext goes to the command as its parameter, not the
                     // TreeView's SelectedItem.
                     ExecuteCommand(treeView, clickedItem.DataContext);
