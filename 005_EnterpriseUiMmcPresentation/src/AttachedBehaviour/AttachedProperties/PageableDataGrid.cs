@@ -25,6 +25,22 @@ namespace Enterprise.Ui.Mmc.Presentation.AttachedBehaviour.AttachedProperties
 
 			private readonly IPageableViewModel _pageableViewModel;
 
+			private static readonly DependencyProperty ContextProperty = DependencyProperty.RegisterAttached(
+				"Context",
+				typeof(TargetElementContext),
+				typeof(TargetElementContext),
+				new PropertyMetadata(null));
+
+			private DependencyPropertyChangedEventHandler _dataContextChangedHandler;
+
+			private System.EventHandler _layoutUpdatedHandler;
+
+			private DataGridSortingEventHandler _sortingHandler;
+
+			private IObservableEnumerable _visibleItems;
+
+			private System.Action _itemsChangedHandler;
+
 			private TargetElementContext(IPageableViewModel pageableViewModel, DataGrid dataGrid)
 			{
 				_dataGrid = dataGrid;
@@ -35,13 +51,33 @@ namespace Enterprise.Ui.Mmc.Presentation.AttachedBehaviour.AttachedProperties
 			public static void Attach(IPageableViewModel viewModel, DataGrid dataGrid)
 			{
 				var context = new TargetElementContext(viewModel, dataGrid);
-				// Every Attach adds a fresh set of handlers, so setting the ViewModel again on the
-				// same grid leaves the earlier handlers subscribed as well.
-				dataGrid.DataContextChanged += new DependencyPropertyChangedEventHandler((_, __) => context.OnDataContextChanged());
-				dataGrid.LayoutUpdated += new System.EventHandler((_, __) => context.OnLayoutUpdated());
-				dataGrid.Sorting += new DataGridSortingEventHandler((_, eventArgs) => context.OnSorting(eventArgs));
+				context._dataContextChangedHandler = new DependencyPropertyChangedEventHandler((_, __) => context.OnDataContextChanged());
+				context._layoutUpdatedHandler = new System.EventHandler((_, __) => context.OnLayoutUpdated());
+				context._sortingHandler = new DataGridSortingEventHandler((_, eventArgs) => context.OnSorting(eventArgs));
+				dataGrid.DataContextChanged += context._dataContextChangedHandler;
+				dataGrid.LayoutUpdated += context._layoutUpdatedHandler;
+				dataGrid.Sorting += context._sortingHandler;
+				dataGrid.SetValue(ContextProperty, context);
 				// Binding comes last, after the handlers are wired.
 				context.BindDataGridItemsSource();
+			}
+
+			public static void Detach(DataGrid dataGrid)
+			{
+				var context = dataGrid.GetValue(ContextProperty) as TargetElementContext;
+				if (context == null)
+				{
+					return;
+				}
+
+				dataGrid.DataContextChanged -= context._dataContextChangedHandler;
+				dataGrid.LayoutUpdated -= context._layoutUpdatedHandler;
+				dataGrid.Sorting -= context._sortingHandler;
+				if (context._visibleItems != null)
+				{
+					context._visibleItems.ItemsChanged -= context._itemsChangedHandler;
+				}
+				dataGrid.ClearValue(ContextProperty);
 			}
 
 			private void BindDataGridItemsSource()
@@ -57,7 +93,9 @@ namespace Enterprise.Ui.Mmc.Presentation.AttachedBehaviour.AttachedProperties
 				BindingOperations.SetBinding(_dataGrid, DataGrid.ItemsSourceProperty, bindingDefinition);
 				// Clearing the selection whenever the visible items change keeps the grid from
 				// holding an item that is no longer on the page.
-				_pageableViewModel.VisibleItems.ItemsChanged += new System.Action(() => _dataGrid.SelectedItem = null);
+				_itemsChangedHandler = new System.Action(() => _dataGrid.SelectedItem = null);
+				_visibleItems = _pageableViewModel.VisibleItems;
+				_visibleItems.ItemsChanged += _itemsChangedHandler;
 			}
 
 			private void OnDataContextChanged()
@@ -149,7 +187,14 @@ namespace Enterprise.Ui.Mmc.Presentation.AttachedBehaviour.AttachedProperties
 
 		private static void OnViewModelChanged(DependencyObject source, DependencyPropertyChangedEventArgs eventArgs)
 		{
-			// Clearing the property does nothing; the handlers attached earlier stay in place.
+			// Setting or clearing the property first detaches the handlers attached earlier, so
+			// only one set stays subscribed.
+			var previousDataGrid = source as DataGrid;
+			if (previousDataGrid != null)
+			{
+				TargetElementContext.Detach(previousDataGrid);
+			}
+
 			if (eventArgs.NewValue == null)
 			{
 				return;
