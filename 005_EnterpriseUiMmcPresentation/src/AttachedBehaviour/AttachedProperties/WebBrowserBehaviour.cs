@@ -34,7 +34,7 @@ namespace Enterprise.Ui.Mmc.Presentation.AttachedBehaviour.AttachedProperties
             var browser = dependencyObject as WebBrowser;
 
             var htmlText = (string)args.NewValue;
-            browser.NavigateToString(htmlText);
+            browser.NavigateToString(string.IsNullOrEmpty(htmlText) ? "<html></html>" : htmlText);
         }
     }
 }
