@@ -16,6 +16,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Commands
     public CanExecuteChangedWrapperCommand([NotEmpty, NotNull] ICommand wrappedCommand)
     {
       _wrappedCommand = wrappedCommand;
+      _wrappedCommand.CanExecuteChanged += (sender, e) => RaiseCanExecuteChanged();
     }
 
     public void Execute([NullIsOk] object parameter)
