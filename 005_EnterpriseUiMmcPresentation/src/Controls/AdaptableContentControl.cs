@@ -61,13 +61,6 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls
 
         protected override Size MeasureOverride(Size constraint)
         {
-            // While Content is null, no choice is made here, so content only returns through a
-            // later SizeChanged.
-            if (Content == null)
-            {
-                return Size.Empty;
-            }
-
             ChooseContentFromList(constraint);
 
             if (Content == null)
