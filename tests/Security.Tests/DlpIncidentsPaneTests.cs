@@ -112,6 +112,19 @@ namespace Security.Tests
             Assert.Equal(104, details.IncidentDisplayId);
         }
 
+        [Fact]
+        public void AnAdjacentPageEmptiedByRemovedIncidentsKeepsTheDetailsOnTheIncidentShown()
+        {
+            var details = ShownDetails(2, new AlwaysOkConfirmationRequester());
+            _server.Kept = 2;
+
+            Execute(details.NextIncidentCommand, null);
+            Execute(details.NextIncidentCommand, null);
+            Execute(details.PreviousIncidentCommand, null);
+
+            Assert.Equal(101, details.IncidentDisplayId);
+        }
+
         [Theory]
         [InlineData(true, new[] { "1 InProgress " })]
         [InlineData(false, new string[0])]
@@ -248,8 +261,8 @@ namespace Security.Tests
         }
 
         /// <summary>
-        /// Five incidents, the first and third with an attached object of the same name; the updates, deletions
-        /// and page reads asked of it.
+        /// Five incidents, the first and third with an attached object of the same name, of which the pages read keep
+        /// the first Kept (the others removed); the updates, deletions and page reads asked of it.
         /// </summary>
         private sealed class Server : IMetadataProvider, IDlpIncidentsUpdater, IDlpIncidentDeleter, IFileContentProvider
         {
@@ -267,6 +280,8 @@ namespace Security.Tests
 
             public int PagesRead { get; private set; }
 
+            public int Kept { get; set; } = 5;
+
             public uint GetMetadataCount(MetadataFilteringExpression filteringExpression) => (uint)Incidents.Length;
 
             public uint GetMetadataStatistics(StatisticsCalculationField calculationField, MetadataFilteringExpression filteringExpression) => (uint)Incidents.Length;
@@ -274,7 +289,7 @@ namespace Security.Tests
             public MetadataProvidingResult GetMetadata(MetadataProvidingCriteria criteria)
             {
                 PagesRead++;
-                return new MetadataProvidingResult(Incidents.Skip(criteria.ZeroBasedPageNumber * criteria.PageSize).Take(criteria.PageSize)
+                return new MetadataProvidingResult(Incidents.Take(Kept).Skip(criteria.ZeroBasedPageNumber * criteria.PageSize).Take(criteria.PageSize)
                     .Select(incident => new Metadata { MetadataId = incident.MetadataId }));
             }
 

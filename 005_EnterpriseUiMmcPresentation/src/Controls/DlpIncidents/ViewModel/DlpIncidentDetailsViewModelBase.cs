@@ -244,17 +244,21 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
             if (NeedLoadNewPage(moveForward, actualPageSize))
             {
                 _currentPageNumber += direction;
+                var previousIncidentsViewModels = _visibleIncidentsViewModels;
                 // The fetched page replaces the local incident list only; the shared pane keeps
                 // its own page, so this list and _currentPageNumber can differ from what the list
                 // view shows.
                 AsyncOperationPerformer.Execute(_resourceProvider.GetString_Common_LoadingData(),
                     () => _visibleIncidentsViewModels =
                         _pageableViewModel.GetPageContentWithoutPaneRefresh(_currentPageNumber));
-                // An empty page leaves the current incident selected, but _currentPageNumber has
-                // already been shifted by one step, so later first/last checks use the shifted
-                // page number.
+                // An empty page leaves the current incident selected and restores the previous
+                // page number and incident list.
                 if (!_visibleIncidentsViewModels.Any())
+                {
+                    _currentPageNumber -= direction;
+                    _visibleIncidentsViewModels = previousIncidentsViewModels;
                     return CurrentDlpIncidentViewModel;
+                }
 
                 // Moving forward lands on the first incident of the new page and moving back lands
                 // on the last, which keeps the order continuous across page boundaries.
