@@ -84,9 +84,11 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel {
           () =>
           {
             _asyncOperationPerformer.Execute(_resourceProvider.GetString_DlpIncidents_UpdatingIncident(),
-              () => _dlpIncidentsUpdater.UpdateAllIncidents(filteringExpression, viewModel.Status, viewModel.NewComment));
-            // Runs right after Execute returns, in the same order as in UpdateIncidentsStatus.
-            onSuccess();
+              () => {
+                _dlpIncidentsUpdater.UpdateAllIncidents(filteringExpression, viewModel.Status, viewModel.NewComment);
+                // Runs on the user interface's thread once the update has succeeded, as in UpdateIncidentsStatus.
+                return onSuccess;
+              });
           }, ConfirmationDefaultMessageBoxButton.No),
         _statusUpdateDialogShownEvents);
     }
@@ -108,8 +110,10 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel {
     /// </summary>
     private void UpdateIncidentsStatus(int[] incidentIds, Action onSuccess, DlpIncidentStatusUpdateViewModel updateRequestViewModel) {
       _asyncOperationPerformer.Execute(_resourceProvider.GetString_DlpIncidents_UpdatingIncident(),
-        () => _dlpIncidentsUpdater.UpdateIncidents(incidentIds, updateRequestViewModel.Status, updateRequestViewModel.NewComment));
-      onSuccess();
+        () => {
+          _dlpIncidentsUpdater.UpdateIncidents(incidentIds, updateRequestViewModel.Status, updateRequestViewModel.NewComment);
+          return onSuccess;
+        });
     }
   }
 }
