@@ -118,6 +118,19 @@ namespace Security.Tests
             Assert.Empty(Directory.GetFiles(_folder));
         }
 
+        [Fact]
+        public void AReportFileThatAnotherProgramHoldsOpenIsNotSavedAndTheUserIsTold()
+        {
+            _bodies["1"] = "first";
+
+            using (File.Open(Path.Combine(_folder, "Held 2026-03-08 13-00-00.html"), FileMode.Create, FileAccess.ReadWrite, FileShare.None))
+            {
+                CreateSaver().Save(new[] { new ReadyReport("1", "Held", new DateTime(2026, 3, 8, 10, 0, 0)) });
+            }
+
+            Assert.StartsWith("text of Reports_SavingError: ", Assert.Single(_shown));
+        }
+
         private static QuickReportSettings NewSettings(string name, DateTime from, DateTime to)
         {
             return new QuickReportSettings(name, default(ReportType), default(ReportDetalization), from, to, 0L, default(ReportArea));

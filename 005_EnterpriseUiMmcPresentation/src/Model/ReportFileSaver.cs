@@ -97,11 +97,12 @@ namespace Enterprise.Ui.Mmc.Presentation.Model
 
         private Action Invoke(Action action)
         {
+            Action continuation = Actions.DoNothing;
             try
             {
                 // Runs the write now. A blocked file or a service fault is turned into an error
                 // message instead of being rethrown, and the rest of the batch is skipped.
-                action.SafeHandleFileBlockedError(exception => SavingCanceledAction(exception.Message));
+                action.SafeHandleFileBlockedError(exception => continuation = SavingCanceledAction(exception.Message));
             }
             catch (FaultException<HumanReadableException> exception)
             {
@@ -109,7 +110,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Model
             }
 
             // On success the returned continuation does nothing, so the user sees no message.
-            return Actions.DoNothing;
+            return continuation;
         }
 
         private Action SavingCanceledAction(string message)
