@@ -25,6 +25,8 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
         {
             _getMemberFunc = getMemberFunc;
             _allItems.ReplaceItems(items);
+
+            UpdateFilteredAndSortedItems();
         }
 
         public IItemsProvider<TItem> AllItems
