@@ -31,9 +31,18 @@ namespace Enterprise.Pelnelix.Interfaces
         /// Deserialization constructor, which serializable exceptions need.
         /// </summary>
         protected PelnelixException(SerializationInfo info, StreamingContext context)
-            : base(info, context) {}
+            : base(info, context)
+        {
+            PelnelixErrorCode = info.GetUInt32("PelnelixErrorCode");
+        }
 
         public uint PelnelixErrorCode { get; private set; }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("PelnelixErrorCode", PelnelixErrorCode);
+        }
 
         private static string FormatMessage(string message, uint pelnelixErrorCode)
         {
