@@ -276,7 +276,7 @@ namespace Enterprise.Configuration
                 // Looks up the enum member by its ToString name. A combined or undefined flag
                 // value has no matching field, so the lookup returns null.
                 FieldInfo enumField = type.GetField(value.ToString());
-                if (enumField.HasCustomAttribute<EnumUserFriendlyValueAttribute>())
+                if (enumField != null && enumField.HasCustomAttribute<EnumUserFriendlyValueAttribute>())
                 {
                     return enumField.GetCustomAttribute<EnumUserFriendlyValueAttribute>().UserFriendlyValue;
                 }
