@@ -7,6 +7,7 @@ namespace Enterprise.Logging.Aggregation
 	{
 		bool _disposed;
 		IAggregator<T> _currentAggregator;
+		readonly object _invalidateSync = new object();
 
 		public EntriesGrouper(Func<IAggregator<T>> aggregatorFactory)
 		{
@@ -31,13 +32,20 @@ namespace Enterprise.Logging.Aggregation
 		/// </summary>
 		void AddRecursive(T item, int attemptCount)
 		{
-			GetCurrentAggregator().TryAdd(item, _ =>
+			var aggregator = GetCurrentAggregator();
+			aggregator.TryAdd(item, _ =>
 			{
 				if (attemptCount > AddAttemptCount)
 				{
 					throw new InvalidOperationException("failed to add item to the groups: too many adding attempt failed");
 				}
-				InvalidateCurrentAggregator();
+				lock (_invalidateSync)
+				{
+					if (_currentAggregator == aggregator)
+					{
+						InvalidateCurrentAggregator();
+					}
+				}
 				AddRecursive(item, attemptCount + 1);
 			});
 		}
