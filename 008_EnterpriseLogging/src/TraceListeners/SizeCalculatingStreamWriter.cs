@@ -44,7 +44,7 @@ namespace Enterprise.Logging.TraceListeners
         public override void Write(string value)
         {
             base.Write(value);
-            Size += Encoding.GetByteCount(value);
+            Size += value == null ? 0 : Encoding.GetByteCount(value);
         }
 
         /// <summary>
