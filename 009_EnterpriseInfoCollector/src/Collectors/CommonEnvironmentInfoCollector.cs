@@ -38,9 +38,9 @@ namespace Enterprise.InfoCollector.Collectors
 
     protected override void InternalCollectInto(StringBuilder contentBuilder)
     {
-      // The timestamp is UTC, although the format prints an offset field.
+      // The timestamp is UTC, and the offset field prints +00.
       contentBuilder
-        .AppendLineFormat("Information collecting started on {0:dd.MM.yyyy HH:mm:ss tt zz}.", DateTime.UtcNow)
+        .AppendLineFormat("Information collecting started on {0:dd.MM.yyyy HH:mm:ss tt zz}.", DateTimeOffset.UtcNow)
         .AppendLineFormat("Information collecting program version {0}", GetInfoCollectorVersion())
         .AppendLineFormat("Machine FQDN: {0}", HostAndDomainEnvironment.FullMachineName)
         .AppendLineFormat("Operating System: {0} (Version={1})", Environment.OSVersion, Environment.OSVersion.Version)
