@@ -24,9 +24,9 @@ namespace Enterprise.InfoCollector.Services
 
         public static FileNamePatternBasedFilesFilter CreateFileNameWithExtensionBasedFilesFilter(string fileNameWithExtension)
         {
-            // The name is not escaped, so a dot in it matches any character: "a.log" also matches
+            // The name is escaped, so a dot in it matches only a dot: "a.log" does not match
             // "aXlog".
-            var fileNamePattern = LineStart + Path.GetFileName(fileNameWithExtension) + LineFinish;
+            var fileNamePattern = LineStart + Regex.Escape(Path.GetFileName(fileNameWithExtension)) + LineFinish;
             return new FileNamePatternBasedFilesFilter(new Regex(fileNamePattern, RegexOptions.IgnoreCase));
         }
 
