@@ -44,7 +44,7 @@ namespace Common.ActiveDirectoryConfigurationStorage
         /// Creates the container if it is missing and applies the same permission setter to a newly
         /// created one, so new and existing subsets get matching access.
         /// </summary>
-        protected override void EnsureContainerExists()
+        protected override void EnsureSubsetContainerExists()
         {
             CommonActiveDirectoryStorageParameters.ActiveDirectorySubsetContainersManager.GetOrCreateSubsetContainer(
                 SettingsType,
