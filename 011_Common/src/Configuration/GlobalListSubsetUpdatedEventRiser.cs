@@ -35,11 +35,14 @@ namespace Common.Configuration {
                             return;
                         }
 
-                        // The flag is reset only after the raise returns; an exception from the
-                        // raise leaves it set and silences this pair afterwards.
+                        // The flag is reset after the raise returns, also when the raise
+                        // throws, so this pair keeps forwarding later updates.
                         isUpdating = true;
-                        subsetUpdatedEventRaiser.RaiseSubsetUpdatedEvent(destination);
-                        isUpdating = false;
+                        try {
+                            subsetUpdatedEventRaiser.RaiseSubsetUpdatedEvent(destination);
+                        } finally {
+                            isUpdating = false;
+                        }
                     });
 
                 subscribe(pair.subset, pair.genericArgument);
