@@ -355,7 +355,7 @@ namespace Common.Configuration.SubsetsInformation
 
                 new SubsetDescription(
                     typeof(IBasesDistributionProxyAuthenticationPasswordSubset), fileStorage, observer,
-                    CreateWatchableForAuditSubsetTrait(SubsetAuditNames.BasesDistributionProxyAuthenticationLoginSubset)),
+                    CreateWatchableForAuditSubsetTrait(SubsetAuditNames.BasesDistributionProxyAuthenticationPasswordSubset)),
 
                 new SubsetDescription(
                     typeof(IBasesDistributionProxyAuthenticationSettings), fileStorage, observer,
