@@ -132,7 +132,11 @@ namespace Common.Cytazo
 
 			// Sending happens outside the lock so a slow send does not block other callers.
 			Notify(message);
-			TrimOldMessages();
+
+			lock (_syncObject)
+			{
+				TrimOldMessages();
+			}
 		}
 
 		private bool IsSameMessageSentDuringCooldownInterval(Message messageToProcess)
