@@ -14,7 +14,7 @@ namespace Enterprise.InfoCollector.Services
             _minimalModificationTime = minimalModificationTime;
         }
 
-        public string Description { get { return string.Format("Last modification time should be late than {0:dd.MM.yy H:mm zzz}", _minimalModificationTime); } }
+        public string Description { get { return string.Format("Last modification time should be late than {0:dd.MM.yy H:mm zzz}", new DateTimeOffset(_minimalModificationTime)); } }
 
         public IEnumerable<string> Filter(IEnumerable<string> filePaths)
         {
