@@ -18,14 +18,13 @@ namespace Enterprise.Configuration
             // Failures are logged by the inner executer, then handled by the outer strategy, so a
             // failing job is logged before its exception is dealt with. The queue holds at most
             // one item.
-            var job = new ExceptionHandlingJobExecuter(
+            return new ExceptionHandlingJobExecuter(
                 new ErrorLoggingJobExecuter(
                     JobExecuteQueue.CreateOneItemLimitQueue(),
                     configurationComponentLogger                    
                 ),
                 new BackgroundTaskJobExceptionHandlingStrategy()
             );
-            return job;
         }
     }
 }

@@ -23,9 +23,7 @@ namespace Enterprise.Common.Aspects
             AdvancedGuard.CheckValuesNotNull(new { methodInterceptor, weavedService });
 
             // Callers should use the returned object from this point on.
-            T weavedProxy = new AspectApplier(methodInterceptor).Apply(weavedService);
-
-            return weavedProxy;
+            return new AspectApplier(methodInterceptor).Apply(weavedService);
         }
 
         /// <summary>
@@ -41,9 +39,7 @@ namespace Enterprise.Common.Aspects
             // Only the sequence itself is checked for null here; its items are not.
             AdvancedGuard.CheckValuesNotNull(new { methodInterceptors, weavedService });
 
-            T weavedProxy = new AspectApplier(methodInterceptors).Apply(weavedService);
-
-            return weavedProxy;
+            return new AspectApplier(methodInterceptors).Apply(weavedService);
         }
     }
 }

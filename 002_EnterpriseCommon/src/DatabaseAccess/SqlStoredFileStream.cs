@@ -51,8 +51,7 @@ namespace Enterprise.Common.DatabaseAccess
         }
         public override int Read([NullIsOk]byte[] buffer, int offset, int count)
         {
-            var result = (int)InternalRead(buffer, offset, count);
-            return result;
+            return (int)InternalRead(buffer, offset, count);
         }
         public override void Write(byte[] buffer, int offset, int count)
         {

@@ -125,9 +125,7 @@ namespace Enterprise.Common.Dlp
             // occurrence kept.
             var fingerprintFileNames = FingerprintFileNames.Concat(otherTerm.FingerprintFileNames).Distinct().ToArray();
 
-            var mergedTerm = new Term(range, subcategoriesNames, fingerprintFileNames);
-
-            return mergedTerm;
+            return new Term(range, subcategoriesNames, fingerprintFileNames);
         }
         /// <summary>
         /// Shifts the current term via build a new one.
@@ -138,8 +136,7 @@ namespace Enterprise.Common.Dlp
         {
             // The new term gets the same array instances as this one, so changing an element in
             // one term's arrays shows in the other.
-            var term = new Term(Range.Shift(offset), SubcategoriesNames, FingerprintFileNames);
-            return term;
+            return new Term(Range.Shift(offset), SubcategoriesNames, FingerprintFileNames);
         }
         /// <summary>
         /// Throws the eempty characters at the end of the term.
@@ -156,7 +153,7 @@ namespace Enterprise.Common.Dlp
 
             // The end is clamped to the limit, and a limit past the current end leaves the length
             // unchanged. Example: start 3, after-end 10 and limit 7 give Range(3, 4).
-            var term = new Term(
+            return new Term(
                 new Range(
                     Range.StartIndex,
                     Math.Min(
@@ -164,8 +161,6 @@ namespace Enterprise.Common.Dlp
                         rightLimitIndex) - Range.StartIndex),
                 SubcategoriesNames,
                 FingerprintFileNames);
-
-            return term;
         }
 
         #endregion

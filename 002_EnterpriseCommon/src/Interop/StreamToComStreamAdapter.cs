@@ -96,8 +96,7 @@ namespace Enterprise.Common.Interop
                 {
                     // The destination's count for this write is read back from the caller's
                     // pointer, added to the total, and the total is written in its place.
-                    long longBytesWritten = Marshal.ReadInt64(bytesWrittenPtr);
-                    thisBytesWritten += longBytesWritten;
+                    thisBytesWritten += Marshal.ReadInt64(bytesWrittenPtr);
                     Marshal.WriteInt64(bytesWrittenPtr, thisBytesWritten);
                 }
             } while (bytesRead > 0);

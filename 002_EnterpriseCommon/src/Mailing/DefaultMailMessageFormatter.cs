@@ -11,9 +11,7 @@ namespace Enterprise.Common.Mailing
         {
             var to = EmailAddressesStringExtensions.JoinEmails(message.ToRecipients);           
             // The cc part is added only when there are cc recipients.
-            var formattedMessage = $@"mailto:{EscapeOnlySpecialSymbols(to)}?subject={EscapeOnlySpecialSymbols(message.Subject)}{(message.CcRecipients.Any() ? $"&cc=" + EscapeOnlySpecialSymbols(EmailAddressesStringExtensions.JoinEmails(message.CcRecipients)) : string.Empty)}&body={EscapeOnlySpecialSymbols(message.Body)}";
-
-            return formattedMessage;
+            return $@"mailto:{EscapeOnlySpecialSymbols(to)}?subject={EscapeOnlySpecialSymbols(message.Subject)}{(message.CcRecipients.Any() ? $"&cc=" + EscapeOnlySpecialSymbols(EmailAddressesStringExtensions.JoinEmails(message.CcRecipients)) : string.Empty)}&body={EscapeOnlySpecialSymbols(message.Body)}";
         }
 
         private static string EscapeOnlySpecialSymbols(string text)

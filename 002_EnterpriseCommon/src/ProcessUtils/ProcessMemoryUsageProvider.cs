@@ -5,8 +5,7 @@ namespace Enterprise.Common.ProcessUtils
         public int GetConsumedMemorySizeInMegabytes()
         {
             // The cast truncates any fractional megabytes.
-            var processMemorySize = (int)ProcessMemory.GetUsedMemorySizeInMegabytes();
-            return processMemorySize;
+            return (int)ProcessMemory.GetUsedMemorySizeInMegabytes();
         }
     }
 }

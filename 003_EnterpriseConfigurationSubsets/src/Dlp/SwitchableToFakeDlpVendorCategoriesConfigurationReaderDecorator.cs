@@ -46,8 +46,7 @@ namespace Enterprise.Configuration.Subsets.Dlp
 			// an earlier one.
 			if (this.IsInFakeMode)
 			{
-				Guid newGuid = Guid.NewGuid();
-				return newGuid.ToString();
+				return Guid.NewGuid().ToString();
 			}
 
 			return this._realDlpUpdateDescriptionProvider.GetDlpUpdateDescriptionTextOrEmpty();

@@ -14,8 +14,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Converters
 			// The localizer is built on every call from the value's runtime type, so one converter
 			// instance serves any enum type bound to it.
 			var enumValueLocalizer = UntypedDictionaryBasedEnumValueLocalizer.Create(value.GetType(), ResourceProviderForUiFactory.Create());
-			var result = enumValueLocalizer.GetLocalizedString(value);
-			return result;
+			return enumValueLocalizer.GetLocalizedString(value);
 		}
 
 		public object ConvertBack([NullIsOk] object value, Type targetType, [NullIsOk] object parameter, CultureInfo culture)

@@ -16,11 +16,9 @@ namespace Enterprise.Ui.Mmc.Presentation.Helpers
             int skipped = sourceList.Length - maxItemsPerList;
             // Example: 10 items with the default of 7 give 7 items plus a note that 3 were
             // skipped; 7 or fewer are returned unchanged.
-            var result = skipped <= 0
+            return skipped <= 0
                 ? sourceList
                 : sourceList.Take(maxItemsPerList).Concat(string.Format(resourceProvider.GetString_Common_MoreItemsSkippedMessage(skipped.ToString(formatProvider)), new object[] { }).Yield());
-
-            return result;
         }
     }
 }

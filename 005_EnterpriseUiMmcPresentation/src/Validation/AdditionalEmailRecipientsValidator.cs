@@ -47,12 +47,10 @@ namespace Enterprise.Ui.Mmc.Presentation.Validation
 			}
 
 			// At most one error is returned, the recipients-are-empty message.
-			var validationResult = isValid
+			return isValid
 				? ValidationResult.Valid
 				: new ValidationResult(
 					_resourceProvider.GetString_Notification_RecipientsAreEmpty());
-
-			return validationResult;
 		}
 
 		private readonly IResourceProvider _resourceProvider;

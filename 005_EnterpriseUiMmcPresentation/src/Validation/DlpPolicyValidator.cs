@@ -30,9 +30,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Validation
 		{
 			// ToArray forces the lazy error sequence, so all failing name rules are reported
 			// together, not just the first one.
-			var validationResult = new ValidationResult(GetErrorMessages(dlpPolicy).ToArray());
-
-			return validationResult;
+			return new ValidationResult(GetErrorMessages(dlpPolicy).ToArray());
 		}
 
 		[EventLogAspect(EntryWriteMode = EntryWriteMode.ExitOnly)]
@@ -42,24 +40,20 @@ namespace Enterprise.Ui.Mmc.Presentation.Validation
 			var isValid = dlpPolicy.RegulationReferenceText.Length
 			              <= MaxRegulationReferenceTextLength;
 
-			var validationResult =
+			return
 				isValid
 					? ValidationResult.Valid
 					: new ValidationResult(
 						_resourceProvider.GetString_DlpPolicy_RegulationReferenceTextIsTooLong(
 							MaxRegulationReferenceTextLength.ToString(CultureInfo.InvariantCulture)));
-
-			return validationResult;
 		}
 
 		[EventLogAspect(EntryWriteMode = EntryWriteMode.ExitOnly)]
 		public ValidationResult ValidateAdditionalNotificationRecipients(
 			IDlpNotificationSettings notificationSettings)
 		{
-			var validationResult =
+			return
 				new AdditionalEmailRecipientsValidator(_resourceProvider).Validate(notificationSettings);
-
-			return validationResult;
 		}
 
 		private IEnumerable<string> GetErrorMessages(IDlpPolicy dlpPolicy)

@@ -41,8 +41,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Validation
             {
                 get
                 {
-                    var result = _fromDate;
-                    return result;
+                    return _fromDate;
                 }
             }
 
@@ -53,8 +52,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Validation
             {
                 get
                 {
-                    var result = _toDate;
-                    return result;
+                    return _toDate;
                 }
             }
 
@@ -97,12 +95,10 @@ namespace Enterprise.Ui.Mmc.Presentation.Validation
             var isValid = reportPeriod.FromDate <= reportPeriod.ToDate;
 
             // A failing period yields exactly one error, the incorrect-period message.
-            var validationResult = isValid
+            return isValid
               ? ValidationResult.Valid
               : new ValidationResult(
                   _resourceProvider.GetString_Reports_Incorrect_Period());
-
-            return validationResult;
         }
 
         private readonly IResourceProvider _resourceProvider;

@@ -59,9 +59,7 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
 		{
 			get
 			{
-			    var appVersionInfo = _versionInfo;
-
-                return appVersionInfo;
+			    return _versionInfo;
 			}
 			set
 			{
@@ -149,8 +147,7 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
 
 		public bool IsConnectedServersBlockVisible {
 			get {
-				var connectedServersAreVisible = Servers.Any();
-				return connectedServersAreVisible;
+				return Servers.Any();
 			}
 		}
 

@@ -42,11 +42,9 @@ namespace Enterprise.Configuration.Validation
 		/// </summary>
 		public static ValidationResult Aggregate(this IEnumerable<ValidationResult> results)
 		{
-			var aggregatedResult = new ValidationResult(
+			return new ValidationResult(
 				results.SelectMany(result => result.ErrorMessages).Distinct().ToArray()
 				);
-
-			return aggregatedResult;
 		}
 	}
 }

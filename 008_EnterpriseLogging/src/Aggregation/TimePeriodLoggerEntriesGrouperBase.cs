@@ -40,12 +40,10 @@ namespace Enterprise.Logging.Aggregation
                 // the grouping setting do not affect an existing grouper.
                 if (!_groupingInfoProvider.GetGroupingInfoForEventId(GetEventId(key)).IsGroupingEnabled)
                 {
-                    IEntriesGrouper<LogMessage> noGroupingEventsHandlingElement = new NoEntriesGrouper<LogMessage>(entryProcessor);
-                    return noGroupingEventsHandlingElement;
+                    return new NoEntriesGrouper<LogMessage>(entryProcessor);
                 }
 
-                var entriesGrouper = CreatePrimitiveEntriesGrouper(key, entryProcessor);
-                return entriesGrouper;
+                return CreatePrimitiveEntriesGrouper(key, entryProcessor);
             };
         }
 
@@ -65,9 +63,7 @@ namespace Enterprise.Logging.Aggregation
 
         private IEntriesGrouper<LogMessage> CreatePrimitiveEntriesGrouper(TKey key, Action<LogMessage> entryProcessor)
         {
-            Func<IAggregator<LogMessage>> aggregatorFactory = CreateAggregator(key, entryProcessor);
-
-            return new EntriesGrouper<LogMessage>(aggregatorFactory);
+            return new EntriesGrouper<LogMessage>(CreateAggregator(key, entryProcessor));
         }
 
         protected abstract LogMessage AggregateEntries(IEnumerable<LogMessage> entries);

@@ -31,10 +31,9 @@ namespace Enterprise.Logging.TraceListeners
 
             foreach (FileInfo fileInfo in filesToDelete)
             {
-                FileInfo fileInfo1 = fileInfo;
                 // A file that is locked is left for a later run instead of failing the whole
                 // cleanup.
-                ExceptionHandling.IgnoreFileBlockedError(() => File.Delete(fileInfo1.FullName));
+                ExceptionHandling.IgnoreFileBlockedError(() => File.Delete(fileInfo.FullName));
             }
         }
 

@@ -37,8 +37,7 @@ namespace Common.Logging
 
 		private IEnumerable<ComponentLoggerFilterRecord> GetMatchedFilter(EventSeverity severity, string eventMessage)
 		{
-			var res = _componentLoggerFilterRecords.Where(filter => filter.IsMatch(severity, eventMessage));
-			return res;
+			return _componentLoggerFilterRecords.Where(filter => filter.IsMatch(severity, eventMessage));
 		}
 	}
 }

@@ -112,8 +112,7 @@ namespace Common.Notifications
 
             // The aggregator holds at most three notifiers: product log, event log, email, in that
             // order.
-            var notifier = new NotifierAggregator(notifiers.ToArray());
-            return notifier;
+            return new NotifierAggregator(notifiers.ToArray());
         }
 
         /// <summary>

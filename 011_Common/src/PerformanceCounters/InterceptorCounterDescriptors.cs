@@ -15,8 +15,7 @@ namespace Common.PerformanceCounters
 			{
 				// The name string is the counter's identity within its category, so changing it
 				// orphans existing counter data.
-				var resultMailboxAntivirusCounter = new PerformanceCounterDescriptor("Time spent in Antivirus interceptor (Mailbox)", resourceProvider => resourceProvider.GetString_PerformanceCounters_MailboxAntivirusInterceptorDescription());
-				return resultMailboxAntivirusCounter;
+				return new PerformanceCounterDescriptor("Time spent in Antivirus interceptor (Mailbox)", resourceProvider => resourceProvider.GetString_PerformanceCounters_MailboxAntivirusInterceptorDescription());
 			}
 		}
 
@@ -24,8 +23,7 @@ namespace Common.PerformanceCounters
 		{
 			get
 			{
-				var resultTransportAntivirusCounter = new PerformanceCounterDescriptor("Time spent in Antivirus interceptor (Transport)", resourceProvider => resourceProvider.GetString_PerformanceCounters_TransportAntivirusInterceptorDescription());
-				return resultTransportAntivirusCounter;
+				return new PerformanceCounterDescriptor("Time spent in Antivirus interceptor (Transport)", resourceProvider => resourceProvider.GetString_PerformanceCounters_TransportAntivirusInterceptorDescription());
 			}
 		}
 
@@ -33,10 +31,7 @@ namespace Common.PerformanceCounters
 		{
 			get
 			{
-				// Returns a data-leak scanning descriptor even though its local variable is named
-				// after antivirus.
-				var resultTransportAntivirusCounter = new PerformanceCounterDescriptor("Time spent in Dlp interceptor (Transport)", resourceProvider => resourceProvider.GetString_PerformanceCounters_TransportDlpInterceptorDescription());
-				return resultTransportAntivirusCounter;
+				return new PerformanceCounterDescriptor("Time spent in Dlp interceptor (Transport)", resourceProvider => resourceProvider.GetString_PerformanceCounters_TransportDlpInterceptorDescription());
 			}
 		}
 
@@ -46,8 +41,7 @@ namespace Common.PerformanceCounters
 			{
 				// Antispam has a single transport counter, so its name carries no Mailbox or
 				// Transport suffix.
-				var resultTransportAntispamCounter = new PerformanceCounterDescriptor("Time spent in Antispam interceptor", resourceProvider => resourceProvider.GetString_PerformanceCounters_TransportAntispamInterceptorDescription());
-				return resultTransportAntispamCounter;
+				return new PerformanceCounterDescriptor("Time spent in Antispam interceptor", resourceProvider => resourceProvider.GetString_PerformanceCounters_TransportAntispamInterceptorDescription());
 			}
 		}
 	}

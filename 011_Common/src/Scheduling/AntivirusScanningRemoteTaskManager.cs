@@ -41,8 +41,7 @@ namespace Common.Scheduling
         /// </summary>
         public TaskState GetState()
         {
-            var state = _remoteTaskManager.GetTaskState("backgroundScanning");
-            return state;
+            return _remoteTaskManager.GetTaskState("backgroundScanning");
         }
     }
 }

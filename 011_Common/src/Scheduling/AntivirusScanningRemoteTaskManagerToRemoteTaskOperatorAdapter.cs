@@ -29,8 +29,7 @@ namespace Common.Scheduling
 
         public TaskState GetState()
         {
-            var state = _antivirusScanningRemoteTaskManager.GetState();
-            return state;
+            return _antivirusScanningRemoteTaskManager.GetState();
         }
     }
 }

@@ -37,8 +37,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Patch.ViewModel
             [EventLogAspect]
             get
             {
-                var result = _okCommand;
-                return result;
+                return _okCommand;
             }
 
             private set
@@ -52,8 +51,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Patch.ViewModel
             [EventLogAspect]
             get
             {
-                var result = _logText;
-                return result;
+                return _logText;
             }
 
             private set

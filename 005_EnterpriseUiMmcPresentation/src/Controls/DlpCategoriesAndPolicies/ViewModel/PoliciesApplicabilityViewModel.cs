@@ -196,8 +196,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
             {
                 // The NullIsOk attributes let SelectedItem be null when nothing is selected;
                 // OpenPolicyCommand's can-execute check relies on that.
-                var result = this.selectedItem;
-                return result;
+                return this.selectedItem;
             }
 
             [NullIsOk]

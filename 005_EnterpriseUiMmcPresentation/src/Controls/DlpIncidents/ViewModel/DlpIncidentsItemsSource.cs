@@ -55,8 +55,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
       get
       {
         // Counts every incident regardless of the current filter, so it can exceed Count.
-        var count = _metadataProvider.GetMetadataCount(new EverythingMatchExpression());
-        return count;
+        return _metadataProvider.GetMetadataCount(new EverythingMatchExpression());
       }
     }
 
@@ -68,8 +67,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
       get
       {
         // Counts only opened incidents, again ignoring the current filter.
-        var count = _metadataProvider.GetMetadataCount(DlpIncidentFilters.AnyOfStatuses(DlpIncidentStatusExtensions.Opened));
-        return count;
+        return _metadataProvider.GetMetadataCount(DlpIncidentFilters.AnyOfStatuses(DlpIncidentStatusExtensions.Opened));
       }
     }
 
@@ -101,8 +99,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
       {
         // The provider returns a uint; the cast to int wraps to a negative value above
         // int.MaxValue.
-        var count = (int) _metadataProvider.GetMetadataCount(CurrentFilter);
-        return count;
+        return (int) _metadataProvider.GetMetadataCount(CurrentFilter);
       }
     }
 
@@ -117,13 +114,12 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel
       // Sorting and filtering are applied by the metadata provider, so each page reflects the sort
       // and filter current at call time; the result is materialized so view models are created
       // once per call.
-      var viewModels = _metadataProvider.GetMetadata(new MetadataProvidingCriteria(zeroBasedPageNumber, pageSize, pagesCount)
+      return _metadataProvider.GetMetadata(new MetadataProvidingCriteria(zeroBasedPageNumber, pageSize, pagesCount)
         {
           SortingRule = _sortSettings, FilteringCriteria = CurrentFilter
         }).FoundMetadata
         .Select(metadata => _viewModelCreator(metadata))
         .ToArray();
-      return viewModels;
     }
 
     /// <summary>

@@ -90,8 +90,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidentsBackup.Services
 		{
 			var context = new DlpIncidentsBackupContext();
 			var backupIncidents = this.CreateBackupHandler(context);
-			var result = this.CreateWizardViewModel(closer, context, backupIncidents);
-			return result;
+			return this.CreateWizardViewModel(closer, context, backupIncidents);
 		}
 
 		private IAsyncCommandExecuter CreateBackupHandler(DlpIncidentsBackupContext context)

@@ -71,8 +71,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel
     {
       get
       {
-        var filterMode = _categoriesAndPoliciesFilter.FiltrationMode;
-        return filterMode;
+        return _categoriesAndPoliciesFilter.FiltrationMode;
       }
       set
       {

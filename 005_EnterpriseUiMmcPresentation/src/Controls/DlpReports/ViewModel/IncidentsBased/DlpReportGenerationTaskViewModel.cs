@@ -39,9 +39,8 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpReports.ViewModel.Incidents
             {
                 // A new localizer is created on each read. The display text comes from the
                 // attributes on the DlpReportType values, looked up through the resource provider.
-                var typeAsString = AttributeBasedEnumValueLocalizer<DlpReportType>.GetLocalizedValue(
+                return AttributeBasedEnumValueLocalizer<DlpReportType>.GetLocalizedValue(
                     Model.TaskSettings.ReportType, _localCommonServices.ResourceProvider);
-                return typeAsString;
             }
         }
 
