@@ -44,7 +44,7 @@ namespace Enterprise.Configuration.Subsets
 		private Dictionary<Type, ICollectionItemDescriber> GetIdentifiableItemDescribers()
 		{
 			// Both report task settings types are described by Id and task name.
-			IEnumerable<KeyValuePair<Type, ICollectionItemDescriber>>task = new Dictionary<Type, ICollectionItemDescriber>
+			IEnumerable<KeyValuePair<Type, ICollectionItemDescriber>>taskDescribers = new Dictionary<Type, ICollectionItemDescriber>
 			{
 				[typeof (Dlp.Reports.IDlpKpiReportGenerationTaskSettings)] = new TaskDescriber(),
 				[typeof (Dlp.Reports.IDlpIncidentsBasedReportGenerationTaskSettings)] = new TaskDescriber(),
@@ -52,8 +52,7 @@ namespace Enterprise.Configuration.Subsets
 
 			// ToDictionary throws if a product describer uses a type that is already listed here,
 			// so products must not register these two task types again.
-			var result = task.Concat(this.GetProductIdentifiableItemDescribers()).ToDictionary(x => x.Key, x => x.Value);
-			return result;
+			return taskDescribers.Concat(this.GetProductIdentifiableItemDescribers()).ToDictionary(x => x.Key, x => x.Value);
 		}
 
 		protected abstract Dictionary<Type, ICollectionItemDescriber> GetProductIdentifiableItemDescribers();

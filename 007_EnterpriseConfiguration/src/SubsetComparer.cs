@@ -132,10 +132,8 @@ namespace Enterprise.Configuration
             }
         }
 
-        private void CompareCollections(ObjectList left, ObjectList right, CompareResultBuilder resultBuilder, Func<object, ValueDescriber> formatItem)
+        private void CompareCollections(ObjectList leftList, ObjectList rightList, CompareResultBuilder resultBuilder, Func<object, ValueDescriber> formatItem)
         {
-            var leftList = left;
-            var rightList = right;
             var itemDescriber = GetItemDescriber(leftList.ElementType);
 
             // An item counts as added when no left item shares its identifier. The scan is
@@ -399,8 +397,7 @@ namespace Enterprise.Configuration
         {
             // Properties are taken from the interface and every interface it inherits, because
             // GetProperties on an interface type does not return inherited members.
-            var allProperties = GetAllInterfaces(interfaceType).SelectMany(ifaceType => ifaceType.GetProperties());
-            return allProperties;
+            return GetAllInterfaces(interfaceType).SelectMany(ifaceType => ifaceType.GetProperties());
         }
 
         private static IEnumerable<Type> GetAllInterfaces(Type interfaceType)

@@ -49,10 +49,10 @@ namespace Renvilia.InfoCollector
 			string shortName = new AssemblyName(assemblyName).Name;
 			// Resources are looked up in the entry assembly, and the resource name is built from
 			// its simple name plus ".EmbeddedResources." plus the requested short name and ".dll".
-			Assembly executingAssembly = Assembly.GetEntryAssembly();
-			string resourcePath = executingAssembly?.GetName().Name + ".EmbeddedResources." + shortName + ".dll";
+			Assembly entryAssembly = Assembly.GetEntryAssembly();
+			string resourcePath = entryAssembly?.GetName().Name + ".EmbeddedResources." + shortName + ".dll";
 
-			using (Stream stream = executingAssembly?.GetManifestResourceStream(resourcePath))
+			using (Stream stream = entryAssembly?.GetManifestResourceStream(resourcePath))
 			{
 				// Returning null lets the runtime continue its normal probing for assemblies that
 				// are not embedded.

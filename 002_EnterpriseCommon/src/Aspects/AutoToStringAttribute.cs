@@ -67,10 +67,9 @@ namespace Enterprise.Common.Aspects
         {
             var typeProperties = instance.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
 
-            var excludedTypeProperties = typeProperties.Where(PropertyShouldBeIncludedInStringPresentation);
-            var sortedExcludedTypeProperties = excludedTypeProperties.OrderBy(property => property.Name);
+            var includedTypeProperties = typeProperties.Where(PropertyShouldBeIncludedInStringPresentation);
 
-            return sortedExcludedTypeProperties;
+            return includedTypeProperties.OrderBy(property => property.Name);
         }
 
         /// <summary>
@@ -79,10 +78,9 @@ namespace Enterprise.Common.Aspects
         /// </summary>
         private static bool PropertyShouldBeIncludedInStringPresentation(PropertyInfo property)
         {
-            bool result =
+            return
                 !property.IsDefined(typeof(NotInStringPresentationAttribute), /* inherited */ true) &&
                 !property.IsDefined(typeof(SensitiveInformationAttribute), true);
-            return result;
         }
 
         #endregion

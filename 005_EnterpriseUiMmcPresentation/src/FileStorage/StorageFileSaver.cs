@@ -159,11 +159,11 @@ namespace Enterprise.Ui.Mmc.Presentation.FileStorage
 
       try
       {
-        using (Stream clientStream = _storageFileContentProvider.GetFileContent(item.MetadataId))
+        using (Stream storageStream = _storageFileContentProvider.GetFileContent(item.MetadataId))
         {
-          using (Stream serverStream = _fileOperations.CreateFile(filePath))
+          using (Stream fileStream = _fileOperations.CreateFile(filePath))
           {
-            clientStream.StoppableCarryAll(serverStream, bytesCopiedForFile =>
+            storageStream.StoppableCarryAll(fileStream, bytesCopiedForFile =>
             {
               operationTracker.WorkProcessed = beforeCopyingWorkCompleted +
                 TransferringFileOperationProgressUtils.GetFileTransferAmountOfWork(bytesCopiedForFile);

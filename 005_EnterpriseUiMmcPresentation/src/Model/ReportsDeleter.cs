@@ -49,7 +49,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Model
 				_resourceProvider.GetString_Reports_ReportRemovingMessage(), 
 				tracker => 
 				   {
-					   Action validationSuccessAction = () => NotifyUserReportsDeletedSuccessfully(reportIds);
+					   Action notifySuccessAction = () => NotifyUserReportsDeletedSuccessfully(reportIds);
 						   
 					   try
 					   {
@@ -67,7 +67,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Model
 						   
 					  // The success notice is returned as a continuation, so it runs only when the
 					  // whole operation completes.
-					  return validationSuccessAction; 
+					  return notifySuccessAction; 
 				   } )
 				{CancellationMode = OperationCancellationMode.Immediate });
 		}

@@ -16,8 +16,7 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
 		{
 			get
 			{
-				int rowCount = this._rowCountFor768PixelScreenHeight;
-				return rowCount;
+				return this._rowCountFor768PixelScreenHeight;
 			}
 			set
 			{
@@ -29,8 +28,7 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
 		{
 			get
 			{
-				int rowCount = this._rowCountFor1280PixelScreenHeight;
-				return rowCount;
+				return this._rowCountFor1280PixelScreenHeight;
 			}
 			set
 			{
@@ -50,13 +48,13 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
 			int rowCountFor1280PixelScreenHeight = this.RowCountFor1280PixelScreenHeight;
 			// Slope in rows per pixel between heights 768 and 1280. With 20 rows at 768 and 36 at
 			// 1280 it is 16/512 = 0.03125.
-			double num = (double)(rowCountFor768PixelScreenHeight - rowCountFor1280PixelScreenHeight) / -512.0;
+			double slope = (double)(rowCountFor768PixelScreenHeight - rowCountFor1280PixelScreenHeight) / -512.0;
 			// Intercept chosen so that a height of 768 gives exactly the 768-pixel row count. In
 			// the example it is 20 - 24 = -4.
-			double num2 = (double)rowCountFor768PixelScreenHeight - num * 768.0;
+			double intercept = (double)rowCountFor768PixelScreenHeight - slope * 768.0;
 			// Heights outside 768..1280 are extrapolated and the cast truncates toward zero. A
 			// height of 1024 in the example gives 28.
-			return (int)(num * (double)monitorHeightInPixels + num2);
+			return (int)(slope * (double)monitorHeightInPixels + intercept);
 		}
 
 		public PageSizeProvider()

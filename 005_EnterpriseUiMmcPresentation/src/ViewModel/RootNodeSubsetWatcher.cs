@@ -41,7 +41,7 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
                     // connected at most once. ServerConnectionManager must be assigned before this
                     // setter runs.
                     foreach (string server in RootPaneSubset.Servers.Where(server => ServerConnectionManager.ConnectedServers.All(
-                        str => str != server)))
+                        connectedServer => connectedServer != server)))
                         _serverConnectionManager.AddConnection(server);
                 }
 

@@ -92,8 +92,8 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
                 var current = dataReady;
                 while (true)
                 {
-                    var value1 = (Action)System.Delegate.Combine(current, value);
-                    var before = System.Threading.Interlocked.CompareExchange(ref dataReady, value1, current);
+                    var updated = (Action)System.Delegate.Combine(current, value);
+                    var before = System.Threading.Interlocked.CompareExchange(ref dataReady, updated, current);
                     // Reference comparison is intended here; delegate equality would treat
                     // distinct but equal invocation lists as unchanged and could drop a concurrent
                     // update.
@@ -109,8 +109,8 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
                 var current = dataReady;
                 while (true)
                 {
-                    var value1 = (Action)System.Delegate.Remove(current, value);
-                    var before = System.Threading.Interlocked.CompareExchange(ref dataReady, value1, current);
+                    var updated = (Action)System.Delegate.Remove(current, value);
+                    var before = System.Threading.Interlocked.CompareExchange(ref dataReady, updated, current);
                     if ((object)before == (object)current) break;
                     current = before;
                 }
@@ -171,7 +171,7 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
             // Removal runs only after confirmation, with No as the default button, and then as an
             // async operation; the returned delegate is what publishes the new settings to
             // listeners.
-            _taskSettingsManagerArguments.ConfirmationRequester.RequestConfirmation(_taskSettingsManagerArguments.TaskRemoveConfirmationMessage, () => _taskSettingsManagerArguments.AsyncOperationPerformer.Execute(new Enterprise.Ui.Mmc.Presentation.AsyncOperations.AsyncOperation(_taskSettingsManagerArguments.RemovingTaskMessage, x =>
+            _taskSettingsManagerArguments.ConfirmationRequester.RequestConfirmation(_taskSettingsManagerArguments.TaskRemoveConfirmationMessage, () => _taskSettingsManagerArguments.AsyncOperationPerformer.Execute(new Enterprise.Ui.Mmc.Presentation.AsyncOperations.AsyncOperation(_taskSettingsManagerArguments.RemovingTaskMessage, tracker =>
                                         {
                                             DoRemoveTasks(taskIds);
                                             return NotifySettingsUpdated;
@@ -369,9 +369,9 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
             // Matches are resolved into a list before any removal, so the collection is not
             // changed while the query enumerates it, and an unknown id throws before anything is
             // removed or saved.
-            foreach (var taskId in taskIds.Select(FindTaskSettingsByTaskId).ToList())
+            foreach (var taskSettings in taskIds.Select(FindTaskSettingsByTaskId).ToList())
             {
-                _settings.Items.Remove(taskId);   
+                _settings.Items.Remove(taskSettings);   
             }
 
             Save();

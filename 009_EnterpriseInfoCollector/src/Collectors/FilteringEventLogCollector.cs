@@ -71,9 +71,9 @@ namespace Enterprise.InfoCollector.Collectors
         if (processResult.ExitCode == 0)
         {
           var nameInArchive = Path.Combine(_pathInArchive, _nameInArchive + ".evt");
-          using (var memoryStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
+          using (var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
           {
-            archive.AddFile(nameInArchive, memoryStream);
+            archive.AddFile(nameInArchive, fileStream);
           }
           Logger.WriteInformation("EventLog " + _nameInArchive + " archived successfully.");
         }

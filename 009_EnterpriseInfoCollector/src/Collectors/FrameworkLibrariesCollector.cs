@@ -42,8 +42,8 @@ namespace Enterprise.InfoCollector.Collectors
       var installRoot64 = GetFrameworkInstallRoot64();
       if (Directory.Exists(installRoot64))
       {
-        FolderFilesCollector fourSixtyFourBitLibrariesCollector = CreateLibrariesCollector(installRoot64, @"FrameworkLibraries\x64");
-        fourSixtyFourBitLibrariesCollector.CollectInto(archive);
+        FolderFilesCollector x64LibrariesCollector = CreateLibrariesCollector(installRoot64, @"FrameworkLibraries\x64");
+        x64LibrariesCollector.CollectInto(archive);
       }
     }
 

@@ -15,9 +15,9 @@ namespace Enterprise.InfoCollector.Services
         private const char LineStart = '^';
         private const char LineFinish = '$';
         
-        public FileNamePatternBasedFilesFilter(Regex fileNameFileNamePattern)
+        public FileNamePatternBasedFilesFilter(Regex fileNamePattern)
         {
-            _fileNamePattern = fileNameFileNamePattern;
+            _fileNamePattern = fileNamePattern;
         }
 
         public string Description { get { return string.Format("Full name should match pattern \"{0}\"", _fileNamePattern); } }

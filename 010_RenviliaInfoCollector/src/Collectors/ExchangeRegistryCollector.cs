@@ -42,14 +42,14 @@ namespace Renvilia.InfoCollector.Collectors
 			using (var temporaryDirectory = new TemporaryDirectory())
 			{
 				// The file name is random, so a file exists only if regedit wrote one.
-				string batchFilePath = Path.Combine(temporaryDirectory.Path, Path.GetRandomFileName());
+				string registryFilePath = Path.Combine(temporaryDirectory.Path, Path.GetRandomFileName());
 				ConsoleProcessExecutionResult collectResult = ProcessUtils.ExecuteConsoleProcess("regedit.exe",
-					"/e \"" + batchFilePath + "\" " + ExchangeRegistryPath);
+					"/e \"" + registryFilePath + "\" " + ExchangeRegistryPath);
 				// A non-zero exit code fails the collector and carries regedit's error output.
 				Enterprise.Common.Guard.CheckTrue(collectResult.ExitCode == 0, collectResult.ErrorOutput);
 				// Checking for the file after a zero exit code turns a missing Exchange key into a
 				// note in the log rather than an error.
-				if (!File.Exists(batchFilePath))
+				if (!File.Exists(registryFilePath))
 				{
 					Logger.WriteInformation("There were no signs of Exchange Server values in Windows Registry.");
 					Logger.WriteInformation("ExchangeRegistry.reg will be absent in the archive.");
@@ -57,7 +57,7 @@ namespace Renvilia.InfoCollector.Collectors
 				}
 				// The file is added while the temporary directory still exists, before the using
 				// block deletes it.
-				using (var fileStream = new FileStream(batchFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
+				using (var fileStream = new FileStream(registryFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
 				{
 					archive.AddFile("ExchangeRegistry.reg", fileStream);
 				}

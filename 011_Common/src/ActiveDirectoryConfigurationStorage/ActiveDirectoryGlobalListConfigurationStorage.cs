@@ -58,10 +58,10 @@ namespace Common.ActiveDirectoryConfigurationStorage
         {
             // The cast throws InvalidCastException for any other type, and a null subset fails
             // when LocalSubsets is read.
-            var storage = (TGlobalList) subset;
+            var globalList = (TGlobalList) subset;
             // Items are saved one by one through the item storage, so the list itself is never
             // written as a whole. A failure partway leaves the earlier items already saved.
-            foreach (var localSubset in storage.LocalSubsets)
+            foreach (var localSubset in globalList.LocalSubsets)
             {
                 // Each item's storage decides where and how it is persisted; this loop adds no
                 // ordering or deduplication.

@@ -43,7 +43,7 @@ namespace Common.ActiveDirectoryConfigurationStorage
 			}
 
 			// True as soon as any role SID matches; a role with no SIDs gives false.
-			return _roleSidProvider.GetSidsForRole(userRole).Any(roleSid => СheckUserRoleMembership(roleSid, userSid));
+			return _roleSidProvider.GetSidsForRole(userRole).Any(roleSid => CheckUserRoleMembership(roleSid, userSid));
 		}
 
 		private bool TryDisclosureUserIfRequired(SecurityIdentifier userSecurityIdentifier, out SecurityIdentifier disclosureUser)
@@ -69,7 +69,7 @@ namespace Common.ActiveDirectoryConfigurationStorage
 			}
 		}
 
-		private bool СheckUserRoleMembership(SecurityIdentifier roleSid, SecurityIdentifier userSid)
+		private bool CheckUserRoleMembership(SecurityIdentifier roleSid, SecurityIdentifier userSid)
 		{
 			ActiveDirectoryObject group;
 			if (_directoryEntryFactory.TryGetObjectBySid(roleSid, out group))

@@ -172,8 +172,8 @@ namespace Common.Cytazo
 			// The deployment information is obtained from the factory on each call, so every
 			// report reflects the roles and components present at that moment.
 			IRenviliaDeploymentInformation renviliaDeploymentInformation = _renviliaDeploymentInformation();
-			bool value = renviliaDeploymentInformation.IsComponentInstalled("Antispam");
-			bool value2 = renviliaDeploymentInformation.IsComponentInstalled("AntivirusTransport");
+			bool antispamFeatureInstalled = renviliaDeploymentInformation.IsComponentInstalled("Antispam");
+			bool antivirusTransportFeatureInstalled = renviliaDeploymentInformation.IsComponentInstalled("AntivirusTransport");
 			bool vsapiFeatureInstalled = renviliaDeploymentInformation.IsComponentInstalled("AntivirusVsapi");
 			bool dlpFeatureInstalled = renviliaDeploymentInformation.IsComponentInstalled("Dlp");
 			// VSAPI enablement is computed once and reused below, so background mailbox scanning
@@ -185,20 +185,20 @@ namespace Common.Cytazo
 			// enabled.
 			return new RenviliaProductStatisticAdditionalInfo
 			{
-				AntispamFeatureInstalled = value,
-				AntivirusTransportFeatureInstalled = value2,
+				AntispamFeatureInstalled = antispamFeatureInstalled,
+				AntivirusTransportFeatureInstalled = antivirusTransportFeatureInstalled,
 				AntivirusVsapiFeatureInstalled = vsapiFeatureInstalled,
 				DlpFeatureInstalled = dlpFeatureInstalled,
-				AntispamEnabled = (value && AntispamGeneralSettings.ProtectionEnabled),
-				AntiphishingEnabled = (value && AntispamGeneralSettings.ProtectionEnabled && (AntiphishingSettings.UseStandardChecker || AntiphishingSettings.UseWmufChecker)),
-				TransportAntivirusEnabled = (value2 && TransportAntivirusSettings.ProtectionEnabled),
+				AntispamEnabled = (antispamFeatureInstalled && AntispamGeneralSettings.ProtectionEnabled),
+				AntiphishingEnabled = (antispamFeatureInstalled && AntispamGeneralSettings.ProtectionEnabled && (AntiphishingSettings.UseStandardChecker || AntiphishingSettings.UseWmufChecker)),
+				TransportAntivirusEnabled = (antivirusTransportFeatureInstalled && TransportAntivirusSettings.ProtectionEnabled),
 				VsapiAntivirusEnabled = vsapiAntivirusEnabled,
 				DlpEnabled = (dlpFeatureInstalled && DlpScanningSettings.IsDlpScanningEnabled),
 				IsEdge = renviliaDeploymentInformation.IsEdge,
 				IsHub = renviliaDeploymentInformation.IsHub,
 				IsMailbox = renviliaDeploymentInformation.IsMailbox,
 				ExchangeVersion = renviliaDeploymentInformation.ExchangeVersion.ToString(),
-				AttachmentFilteringEnabled = (value2 && AttachmentFilteringSettings.IsAttachmentFilteringEnabled),
+				AttachmentFilteringEnabled = (antivirusTransportFeatureInstalled && AttachmentFilteringSettings.IsAttachmentFilteringEnabled),
 				WhitelistSize = EmailWhitelistSettings.Items.Count,
 				IsBackgroundMailboxScanningEnabled = (vsapiAntivirusEnabled && VsapiBackgroundScanningScheduleSettings.Type != ScheduleType.Disable),
 				IsBasesDistributor = BasesDistributionSettings.IsBasesDistributor,

@@ -30,15 +30,15 @@ namespace Common.PowerShell
 			// Run returns or throws.
 			using (TemporaryDirectory temporaryDirectory = new TemporaryDirectory())
 			{
-				string text = Path.Combine(temporaryDirectory.Path, "script.ps1");
-				string text2 = FormatScript(scriptText);
-				File.WriteAllText(text, text2, Encoding.UTF8);
-				string text3 = MakeCommandLine(text, arguments);
-				_logger.WriteVerbose("executing powershell script: " + text2);
-				_logger.WriteVerbose("powershell command: " + text3);
+				string scriptFileName = Path.Combine(temporaryDirectory.Path, "script.ps1");
+				string formattedScript = FormatScript(scriptText);
+				File.WriteAllText(scriptFileName, formattedScript, Encoding.UTF8);
+				string commandLine = MakeCommandLine(scriptFileName, arguments);
+				_logger.WriteVerbose("executing powershell script: " + formattedScript);
+				_logger.WriteVerbose("powershell command: " + commandLine);
 				// Arguments are appended to the command line unquoted, so the caller must quote
 				// any values that contain spaces.
-				return ExecuteProcessSilently(text3);
+				return ExecuteProcessSilently(commandLine);
 			}
 		}
 
@@ -55,12 +55,12 @@ namespace Common.PowerShell
 				// 64-bit PowerShell; the finally block turns it back on even when the run fails.
 				Wow64EnableWow64FsRedirection(redirectionEnabled: false);
 				string folderPath = Environment.GetFolderPath(Environment.SpecialFolder.System);
-				string text = Path.Combine(folderPath, "WindowsPowerShell\\v1.0\\powershell.exe");
+				string powerShellPath = Path.Combine(folderPath, "WindowsPowerShell\\v1.0\\powershell.exe");
 				// With TimeSpan.MaxValue as the timeout, a hanging script blocks the caller
 				// indefinitely.
-				ConsoleProcessExecutionResult consoleProcessExecutionResult = ProcessUtils.ExecuteConsoleProcess(text, commandLine, TimeSpan.MaxValue);
+				ConsoleProcessExecutionResult consoleProcessExecutionResult = ProcessUtils.ExecuteConsoleProcess(powerShellPath, commandLine, TimeSpan.MaxValue);
 				// Any text on stderr counts as failure even when the exit code is 0.
-				Guard.CheckTrue(consoleProcessExecutionResult.ExitCode == 0 && consoleProcessExecutionResult.ErrorOutput.IsNullOrWhiteSpace(), () => new PowerShellScriptExecutionException(text, commandLine, consoleProcessExecutionResult));
+				Guard.CheckTrue(consoleProcessExecutionResult.ExitCode == 0 && consoleProcessExecutionResult.ErrorOutput.IsNullOrWhiteSpace(), () => new PowerShellScriptExecutionException(powerShellPath, commandLine, consoleProcessExecutionResult));
 				_logger.WriteInformation("Powershell execution succeeded: " + consoleProcessExecutionResult);
 				return consoleProcessExecutionResult.StandardOutput;
 			}
@@ -72,24 +72,24 @@ namespace Common.PowerShell
 
 		private string MakeCommandLine(string scriptFileName, string arguments)
 		{
-			string text;
+			string versionArgument;
 			switch (_powershellVersion)
 			{
 			case PowershellVersion.Default:
-				text = string.Empty;
+				versionArgument = string.Empty;
 				break;
 			case PowershellVersion.Version2:
-				text = "-ver 2";
+				versionArgument = "-ver 2";
 				break;
 			case PowershellVersion.Version3:
-				text = "-ver 3";
+				versionArgument = "-ver 3";
 				break;
 			default:
 				throw new InvalidEnumValueException(_powershellVersion);
 			}
 			// With Default this starts with a leading space, for example " -NoProfile ... -File
 			// \"C:\\t\\script.ps1\" ", which PowerShell accepts.
-			return text + " -NoProfile -NonInteractive -NoLogo -File \"" + scriptFileName + "\" " + arguments;
+			return versionArgument + " -NoProfile -NonInteractive -NoLogo -File \"" + scriptFileName + "\" " + arguments;
 		}
 	}
 }

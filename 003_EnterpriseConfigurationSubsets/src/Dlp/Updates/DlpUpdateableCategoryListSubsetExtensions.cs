@@ -27,13 +27,13 @@ namespace Enterprise.Configuration.Subsets.Dlp.Updates
 
                     // Subcategories get plain compliance categories; any deeper subcategories are
                     // not carried over.
-                    foreach (IDlpUpdateableCategory subsubcategory in category.Subcategories)
+                    foreach (IDlpUpdateableCategory subcategory in category.Subcategories)
                     {
-                        IDlpUpdateableCategoryDescription subsubcategoryDescription = FindDescription(cultureName, subsubcategory);
-                        var dlpComplianceCategory = new DlpComplianceCategory(subsubcategory.Id,
-                                                                              subsubcategoryDescription.Name,
-                                                                              subsubcategoryDescription.ShortDescription,
-                                                                              subsubcategoryDescription.FullDescription);
+                        IDlpUpdateableCategoryDescription subcategoryDescription = FindDescription(cultureName, subcategory);
+                        var dlpComplianceCategory = new DlpComplianceCategory(subcategory.Id,
+                                                                              subcategoryDescription.Name,
+                                                                              subcategoryDescription.ShortDescription,
+                                                                              subcategoryDescription.FullDescription);
                         dlpSubcategorizedComplianceCategory.Subcategories.Add(dlpComplianceCategory);
                     }
                     return dlpSubcategorizedComplianceCategory;

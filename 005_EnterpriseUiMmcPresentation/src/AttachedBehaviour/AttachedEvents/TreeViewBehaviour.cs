@@ -53,7 +53,7 @@ namespace Enterprise.Ui.Mmc.Presentation.AttachedBehaviour.AttachedEvents
         {
             public MouseRightButtonUpActionBehaviour()
             {
-                RegisterHandler(UIElement.MouseRightButtonUpEvent, SelectionChangedEventHandler);
+                RegisterHandler(UIElement.MouseRightButtonUpEvent, MouseRightButtonUpEventHandler);
             }
 
             protected override void CheckSender(DependencyObject sender)
@@ -61,7 +61,7 @@ namespace Enterprise.Ui.Mmc.Presentation.AttachedBehaviour.AttachedEvents
                 Guard.CheckTrue(sender is TreeView, () => new NotSupportedException("Only TreeView is supported."));
             }
 
-            private void SelectionChangedEventHandler(object sender, RoutedEventArgs eventArgs)
+            private void MouseRightButtonUpEventHandler(object sender, RoutedEventArgs eventArgs)
             {
                 TreeViewItem clickedItem;
                 // Clicks that do not land within a TreeViewItem, such as on empty tree space, run

@@ -126,8 +126,8 @@ namespace Common.Configuration.BigListStorage
             // This recreates the audit entry deleted above before any item is added, recording the
             // acting user.
             SetAuditData(actingUserLogin);
-                foreach (var t in items)
-                    AddItem(t, actingUserLogin);
+                foreach (var item in items)
+                    AddItem(item, actingUserLogin);
         }
 
         /// <summary>

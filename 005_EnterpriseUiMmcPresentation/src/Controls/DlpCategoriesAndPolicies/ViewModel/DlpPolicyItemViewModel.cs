@@ -42,7 +42,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
         /// <summary>
         /// Действие политики
         /// </summary>
-        private string _policyPolicyAction;
+        private string _policyAction;
 
         /// <summary>
         /// Тип рабочей политики
@@ -137,10 +137,10 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
         /// </summary>
         public string PolicyAction
         {
-            get { return _policyPolicyAction; }
+            get { return _policyAction; }
             set
             {
-                _policyPolicyAction = value;
+                _policyAction = value;
                 this.InvokePropertyChanged(() => PolicyAction);
             }
         }

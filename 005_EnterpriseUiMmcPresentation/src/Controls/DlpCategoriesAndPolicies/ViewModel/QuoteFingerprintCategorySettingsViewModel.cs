@@ -13,7 +13,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
     /// </summary>
     public sealed class QuoteFingerprintCategorySettingsViewModel : DlpFingerprintCategorySettingsViewModel
     {
-        private readonly QuoteFingerprintCategoryImportSettings _quiteImportSettings;
+        private readonly QuoteFingerprintCategoryImportSettings _quoteImportSettings;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="QuoteFingerprintCategorySettingsViewModel"/> class.
@@ -25,7 +25,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
         {
             // The base class receives the same import-settings object, so threshold edits here and
             // file edits in the base act on shared state.
-            _quiteImportSettings = categoryImportSettings;
+            _quoteImportSettings = categoryImportSettings;
             // Flags are computed once at construction so the warning is correct before the
             // threshold is first edited.
             InitializeFilesHashesCountLimitCrossing();
@@ -38,13 +38,12 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
         {
             get
             {
-                var result = _quiteImportSettings.DetectionThresholdInHashesCount;
-                return result;
+                return _quoteImportSettings.DetectionThresholdInHashesCount;
             }
 
             set
             {
-                _quiteImportSettings.DetectionThresholdInHashesCount = value;
+                _quoteImportSettings.DetectionThresholdInHashesCount = value;
                 // The flags must be recomputed before OnPropertiesChanged so that bindings such as
                 // DoesFilesWithHashesCountLessThenThresholdExist read fresh values.
                 InitializeFilesHashesCountLimitCrossing();
@@ -61,8 +60,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpCategoriesAndPolicies.ViewM
             {
                 // This is derived on every read from the per-file flags, so it is only as current
                 // as the last InitializeFilesHashesCountLimitCrossing call.
-                var result = Files.Any(file => file.HashesCountLessThenLimit);
-                return result;
+                return Files.Any(file => file.HashesCountLessThenLimit);
             }
         }
 
