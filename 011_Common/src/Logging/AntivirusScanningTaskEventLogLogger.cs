@@ -38,7 +38,7 @@ namespace Common.Logging
         {
             // Each action has its own fixed event id, 1011 to 1014, so event log entries can be
             // filtered by action; changing an id changes what existing filters match.
-            Log(_resourceProvider.GetString_Antivirus_ScanningTaskUserTriedToRun(requestedUserLogin), 1011);
+            Log(_resourceProvider.GetString_Antivirus_ScanningTaskUserTriedToRun(requestedUserLogin), EventLogEventId.UserTriedToRunScanningTask);
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace Common.Logging
         /// <param name="requestedUserLogin">The requested user login.</param>
         public void LogUserTriedToAbort(string requestedUserLogin)
         {
-            Log(_resourceProvider.GetString_Antivirus_ScanningTaskUserTriedToAbort(requestedUserLogin), 1012);
+            Log(_resourceProvider.GetString_Antivirus_ScanningTaskUserTriedToAbort(requestedUserLogin), EventLogEventId.UserTriedToAbortScanningTask);
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace Common.Logging
         {
             // The start reason is localized with the same resource provider before being inserted,
             // so the message and the reason share one language.
-            Log(_resourceProvider.GetString_Antivirus_ScanningTaskStarted(taskStartReason.GetLocalizedValue(_resourceProvider)), 1013);
+            Log(_resourceProvider.GetString_Antivirus_ScanningTaskStarted(taskStartReason.GetLocalizedValue(_resourceProvider)), EventLogEventId.ScanningTaskIsStarted);
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Common.Logging
         /// </summary>
         public void LogTaskStopped()
         {
-            Log(_resourceProvider.GetString_Antivirus_ScanningTaskStopped(), 1014);
+            Log(_resourceProvider.GetString_Antivirus_ScanningTaskStopped(), EventLogEventId.ScanningTaskIsStopped);
         }
 
         /// <summary>

@@ -35,25 +35,25 @@ namespace Common.Logging
         {
             // Event IDs 1011 to 1014 identify these four scan events in the event log and must
             // stay distinct.
-            Log(ResourcesStringsResourceProviderHelper.GetString_Antivirus_ScanningTaskUserTriedToRun(_resourceProvider, _localizedAntivirusScanningTaskTypeValue, requestedUserLogin), 1011, description => _kscEventsNotifier.KscEventSettingsFactory.CreateUserTriedToRunScanningTaskEventSettings().ToKscEventWithDescription(description));
+            Log(ResourcesStringsResourceProviderHelper.GetString_Antivirus_ScanningTaskUserTriedToRun(_resourceProvider, _localizedAntivirusScanningTaskTypeValue, requestedUserLogin), EventLogEventId.UserTriedToRunScanningTask, description => _kscEventsNotifier.KscEventSettingsFactory.CreateUserTriedToRunScanningTaskEventSettings().ToKscEventWithDescription(description));
         }
 
         public void LogUserTriedToAbort(string requestedUserLogin)
         {
-            Log(ResourcesStringsResourceProviderHelper.GetString_Antivirus_ScanningTaskUserTriedToAbort(_resourceProvider, _localizedAntivirusScanningTaskTypeValue, requestedUserLogin), 1012, description => _kscEventsNotifier.KscEventSettingsFactory.CreateUserTriedToAbortScanningTaskEventSettings().ToKscEventWithDescription(description));
+            Log(ResourcesStringsResourceProviderHelper.GetString_Antivirus_ScanningTaskUserTriedToAbort(_resourceProvider, _localizedAntivirusScanningTaskTypeValue, requestedUserLogin), EventLogEventId.UserTriedToAbortScanningTask, description => _kscEventsNotifier.KscEventSettingsFactory.CreateUserTriedToAbortScanningTaskEventSettings().ToKscEventWithDescription(description));
         }
 
         public void LogTaskStarted(TaskStartReason taskStartReason)
         {
             Log(
                 ResourcesStringsResourceProviderHelper.GetString_Antivirus_ScanningTaskStarted(_resourceProvider, _localizedAntivirusScanningTaskTypeValue, AttributeBasedEnumValueLocalizer<TaskStartReason>.GetLocalizedValue(taskStartReason, _resourceProvider)),
-                1013,
+                EventLogEventId.ScanningTaskIsStarted,
                 description => _kscEventsNotifier.KscEventSettingsFactory.CreateScanningTaskIsStartedEventSettings().ToKscEventWithDescription(description));
         }
 
         public void LogTaskStopped()
         {
-            Log(ResourcesStringsResourceProviderHelper.GetString_Antivirus_ScanningTaskStopped(_resourceProvider, _localizedAntivirusScanningTaskTypeValue), 1014, description => _kscEventsNotifier.KscEventSettingsFactory.CreateScanningTaskIsStoppedEventSettings().ToKscEventWithDescription(description));
+            Log(ResourcesStringsResourceProviderHelper.GetString_Antivirus_ScanningTaskStopped(_resourceProvider, _localizedAntivirusScanningTaskTypeValue), EventLogEventId.ScanningTaskIsStopped, description => _kscEventsNotifier.KscEventSettingsFactory.CreateScanningTaskIsStoppedEventSettings().ToKscEventWithDescription(description));
         }
 
         /// <summary>

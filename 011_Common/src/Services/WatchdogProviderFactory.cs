@@ -10,7 +10,7 @@ namespace Common.Services
 		/// Each call builds a new provider on this port; caching is left to the caller, such as
 		/// DisposableProviderFactoryAdapter.
 		/// </summary>
-		public WatchdogProviderFactory(int port = 13100)
+		public WatchdogProviderFactory(int port = WatchdogTcpEndpointDescriber.WatchdogServicePort)
 		{
 			_port = port;
 		}

@@ -2,6 +2,7 @@ namespace Common.Configuration.Diagnostics {
     using System;
 
     using Common.Dashboard;
+    using Common.Logging;
 
     using Enterprise.Common;
     using Enterprise.Common.Localizing;
@@ -84,14 +85,14 @@ namespace Common.Configuration.Diagnostics {
             this.LogIfModuleStateChanged(
                 this._dashboardBriefData.DeploymentDetails.Antispam,
                 freshDashboardBriefData.DeploymentDetails.Antispam,
-                1009,
+                EventLogEventId.ModuleStatusChanged,
                 "AntispamScanner",
                 newModuleState => this._resourceProvider.GetString_ModuleDiagnostics_AntispamModuleState(this.GetLocalizedModuleState(newModuleState)));
 
             this.LogIfModuleStateChanged(
                 this._dashboardBriefData.DeploymentDetails.AttachmentFiltering,
                 freshDashboardBriefData.DeploymentDetails.AttachmentFiltering,
-                1009,
+                EventLogEventId.ModuleStatusChanged,
                 "AttachmentFiltering",
                 newModuleState =>
                     this._resourceProvider.GetString_ModuleDiagnostics_AttachmentFilteringModuleState(
@@ -100,14 +101,14 @@ namespace Common.Configuration.Diagnostics {
             this.LogIfModuleStateChanged(
                 this._dashboardBriefData.DeploymentDetails.DlpScanner,
                 freshDashboardBriefData.DeploymentDetails.DlpScanner,
-                1009,
+                EventLogEventId.ModuleStatusChanged,
                 "Dlp",
                 newModuleState => this._resourceProvider.GetString_ModuleDiagnostics_DlpModuleState(this.GetLocalizedModuleState(newModuleState)));
 
             this.LogIfModuleStateChanged(
                 this._dashboardBriefData.DeploymentDetails.MailboxAntivirus,
                 freshDashboardBriefData.DeploymentDetails.MailboxAntivirus,
-                1009,
+                EventLogEventId.ModuleStatusChanged,
                 "AntivirusMailboxAgent",
                 newModuleState =>
                     this._resourceProvider.GetString_ModuleDiagnostics_AntivirusModuleState(
@@ -116,7 +117,7 @@ namespace Common.Configuration.Diagnostics {
             this.LogIfModuleStateChanged(
                 this._dashboardBriefData.DeploymentDetails.TransportAntivirus,
                 freshDashboardBriefData.DeploymentDetails.TransportAntivirus,
-                1009,
+                EventLogEventId.ModuleStatusChanged,
                 "AntivirusTransportAgent",
                 newModuleState =>
                     this._resourceProvider.GetString_ModuleDiagnostics_AntivirusModuleState(
@@ -128,7 +129,7 @@ namespace Common.Configuration.Diagnostics {
             this.LogIfModuleStateChanged(
                 this._dashboardBriefData.DeploymentDetails.DlpIncidentDatabase,
                 freshDashboardBriefData.DeploymentDetails.DlpIncidentDatabase,
-                1010,
+                EventLogEventId.SqlStatusChanged,
                 "DlpDatabase",
                 newModuleState =>
                 this._resourceProvider.GetString_ModuleDiagnostics_DlpDatabaseState(this.GetLocalizedSqlState(newModuleState)));
@@ -136,7 +137,7 @@ namespace Common.Configuration.Diagnostics {
             this.LogIfModuleStateChanged(
                 this._dashboardBriefData.DeploymentDetails.SqlServer,
                 freshDashboardBriefData.DeploymentDetails.SqlServer,
-                1010,
+                EventLogEventId.SqlStatusChanged,
                 "Database",
                 newModuleState => this._resourceProvider.GetString_ModuleDiagnostics_DatabaseState(this.GetLocalizedSqlState(newModuleState)));
 
