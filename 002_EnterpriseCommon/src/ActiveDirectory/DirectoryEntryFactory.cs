@@ -124,7 +124,7 @@ namespace Enterprise.Common.ActiveDirectory
         }
 
         /// <summary>
-        /// Searches the domain of RootDSE's default naming context for one account; null when none matches.
+        /// Searches the domain of RootDSE's default naming context for the group; throws when none matches.
         /// </summary>
         public SecurityIdentifier GetGroupSid(string groupName)
         {

@@ -121,7 +121,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Helpers
         {
             WriteAndSelectText(text);
             // Styling applies to the selection made by WriteAndSelectText, so it must follow the
-            // append. Regular is set explicitly so the text does not inherit the previous run's
+            // append. Bold is set explicitly so the text does not inherit the previous run's
             // style.
             _richTextBox.SelectionFont = new Font(_richTextBox.Font, FontStyle.Bold);
 

@@ -31,7 +31,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Model
         public void Save(IEnumerable<IReport> readyReports)
         {
 			// An empty sequence is rejected before any dialog opens. The sequence is enumerated up
-			// to three times here, so a lazy source is evaluated once per call.
+			// to three times here, so a lazy source is evaluated each time.
 			Guard.CheckTrue(readyReports.Any(), "reports");
 
             // Exactly one report goes through the save-file dialog with a suggested name; any

@@ -7,7 +7,7 @@ namespace Enterprise.Ui.Mmc.Presentation.ViewModel
     {
         public static IEnumerable<T> TakeAll<T>(this IItemsProvider<T> itemsProvider)
         {
-            // One page whose size equals Count, starting at page 0, so every item is returned;
+            // Count pages of one item each, starting at page 0, so every item is returned;
             // with Count 0 nothing is returned.
             return itemsProvider.Take(0, 1, itemsProvider.Count);
         }

@@ -114,8 +114,8 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpIncidents.ViewModel.Tests
                     _reactiveEventsReceiver.WaitForReactiveEvent<FingerprintCategoryEvents>("Dlp", FingerprintCategoryEvents.FingerprintCategoryStartUpdating);
                     _timeController.ShiftServiceTime(TimeSpan.FromHours(2));
                 });
-                // "##SLOW##" is passed as the file path exactly as written. No file of that name
-                // is combined from a real sample here.
+                // The sample "##SLOW##" is read from the samples folder like the others; the client
+                // sends the server only its file name.
                 var timeoutFilePath = Path.Combine(pathToSamples, "##SLOW##");
                 TryCreateCategory(timeoutFilePath);
             }
