@@ -40,6 +40,32 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void CopyToCopiesOnlyTheCountAskedForAndACountWithAllBitsSetCopiesTheRest()
+        {
+            var source = new MemoryStream(new byte[] { 1, 2, 3, 4, 5 });
+            var destination = new MemoryStream();
+            IStream comSource = new StreamToComStreamAdapter(source);
+            IStream comDestination = new StreamToComStreamAdapter(destination);
+            IntPtr read = Marshal.AllocHGlobal(8);
+            IntPtr written = Marshal.AllocHGlobal(8);
+            try
+            {
+                comSource.CopyTo(comDestination, 3, read, written);
+                Assert.Equal(new byte[] { 1, 2, 3 }, destination.ToArray());
+                Assert.Equal(3L, Marshal.ReadInt64(read));
+                Assert.Equal(3L, Marshal.ReadInt64(written));
+
+                comSource.CopyTo(comDestination, -1, IntPtr.Zero, IntPtr.Zero);
+                Assert.Equal(new byte[] { 1, 2, 3, 4, 5 }, destination.ToArray());
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(read);
+                Marshal.FreeHGlobal(written);
+            }
+        }
+
+        [Fact]
         public void StatReportsLengthAndAccessModeAndANullStreamIsAComError()
         {
             IStream readOnly = new StreamToComStreamAdapter(new MemoryStream(new byte[7], false));

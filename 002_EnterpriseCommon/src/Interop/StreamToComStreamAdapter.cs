@@ -27,9 +27,8 @@ namespace Enterprise.Common.Interop
 
         void IStream.Read(byte[] buffer, uint count, out uint bytesRead)
         {
-            // A count above Int32.MaxValue becomes negative after the int cast, and Math.Min
-            // leaves that negative value unchanged.
-            int length = Math.Min((int)count, Int32.MaxValue);
+            // A count above Int32.MaxValue is cut to Int32.MaxValue before the int cast.
+            int length = (int)Math.Min(count, Int32.MaxValue);
             // Reads at most one call's worth, so the result can be fewer bytes than requested,
             // with zero at end of stream.
             bytesRead = (uint)_stream.Read(buffer, 0, length);
@@ -37,7 +36,7 @@ namespace Enterprise.Common.Interop
 
         void IStream.Write(byte[] buffer, uint count, IntPtr bytesWrittenPtr)
         {
-            int length = Math.Min((int)count, Int32.MaxValue);
+            int length = (int)Math.Min(count, Int32.MaxValue);
             // The whole length is written, so the count reported through the pointer below equals
             // the requested length.
             _stream.Write(buffer, 0, length);
@@ -70,16 +69,19 @@ namespace Enterprise.Common.Interop
         {
             AdvancedGuard.CheckValuesNotNull(new { stream });
             
-            // The buffer has exactly count bytes and is reused for every pass.
-            var buffer = new byte[count];
+            // The count is unsigned for COM, so all bits set means the whole rest of the stream. The
+            // buffer is reused for every pass.
+            ulong bytesLeft = unchecked((ulong)count);
+            var buffer = new byte[Math.Min(bytesLeft, COPY_BUFFER_SIZE)];
             int bytesRead;
             long thisBytesRead = 0L;
             long thisBytesWritten = 0L;
-            // The loop repeats until a read returns zero, so it copies to the end of the source
-            // stream, not just count bytes.
+            // The loop repeats until count bytes are copied or a read returns zero at the end of
+            // the source stream.
             do
             {
-                bytesRead = _stream.Read(buffer, 0, (int)count);
+                bytesRead = _stream.Read(buffer, 0, (int)Math.Min(bytesLeft, (ulong)buffer.Length));
+                bytesLeft -= (ulong)bytesRead;
                 if (bytesReadPtr != IntPtr.Zero)
                 {
                     thisBytesRead += bytesRead;
@@ -99,7 +101,7 @@ namespace Enterprise.Common.Interop
                     thisBytesWritten += Marshal.ReadInt64(bytesWrittenPtr);
                     Marshal.WriteInt64(bytesWrittenPtr, thisBytesWritten);
                 }
-            } while (bytesRead > 0);
+            } while (bytesRead > 0 && bytesLeft > 0);
         }
 
         void IStream.SetSize(long value)
@@ -152,6 +154,7 @@ namespace Enterprise.Common.Interop
         private const int SSTGM_READ = 0x00000000;
         private const int SSTGM_WRITE = 0x00000001;
         private const int SSTGM_READWRITE = 0x00000003;
+        private const ulong COPY_BUFFER_SIZE = 81920;
         #endregion
     }    
 }
