@@ -27,11 +27,11 @@ namespace Enterprise.Ui.Mmc.Presentation.Converters
 
 		private static DateTime TreatUnspecifiedKindAsLocal(DateTime dateTime)
 		{
-			// Only Unspecified values change: ToLocalTime reads them as UTC, so at offset +02:00,
-			// 10:00 becomes 12:00 Local. Local and Utc values pass through unchanged.
+			// Only Unspecified values change: they are marked Local with the same clock time, so
+			// 10:00 stays 10:00. Local and Utc values pass through unchanged.
 			if (dateTime.Kind == DateTimeKind.Unspecified)
 			{
-				return dateTime.ToLocalTime();
+				return DateTime.SpecifyKind(dateTime, DateTimeKind.Local);
 			}
 
 			return dateTime;

@@ -113,7 +113,7 @@ namespace Enterprise.Ui.Mmc.Presentation.Controls.DlpDashboard.ViewModel
 		}
 
 		/// <summary>
-		/// Throws for any Period other than LastMonth or LastWeek; returns null until Statistics
+		/// Throws for any Period other than Month or Week; returns null until Statistics
 		/// has been set.
 		/// </summary>
 		public DlpTrafficStatisticsForOnePeriodViewModel StatisticsForCurrentPeriod
